@@ -1,0 +1,5 @@
+namespace BELDANOR.Xml;
+
+public partial class App : System.Windows.Application
+{
+}

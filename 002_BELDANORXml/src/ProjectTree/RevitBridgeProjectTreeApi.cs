@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Text;
+using System.Text.Json;
+using System.Xml.Linq;
+
+namespace BELDANOR.Xml.ProjectTree;
+
+/// <summary>
+/// Sends each call to the model over a named pipe; any reply with Success false becomes an
+/// InvalidOperationException.
+/// </summary>
+public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
+{
+    /// <summary>
+    /// Reported false locally; the response's CanSaveModel flag is not read.
+    /// </summary>
+    public bool CanSaveModel => false;
+
+    public IReadOnlyList<XElement> ReadComponents(string? filePath = null)
+    {
+        var response = Send(new RevitBridgeRequest { Command = "read", FilePath = filePath });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge read failed.");
+        }
+
+        // Whitespace is kept so component XML arrives unchanged.
+        return response.Components.Select(value => XElement.Parse(value, LoadOptions.PreserveWhitespace)).ToList();
+    }
+
+    public IReadOnlyList<XElement> CreateOrUpdateComponents(IEnumerable<XElement> beldanorComponents)
+    {
+        var response = Send(new RevitBridgeRequest
+        {
+            Command = "create",
+            Components = beldanorComponents.Select(value => value.ToString(SaveOptions.DisableFormatting)).ToList()
+        });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge create failed.");
+        }
+
+        return response.Components.Select(value => XElement.Parse(value, LoadOptions.PreserveWhitespace)).ToList();
+    }
+
+    public int DeleteComponents(IEnumerable<string> bids)
+    {
+        var response = Send(new RevitBridgeRequest { Command = "delete", Bids = bids.ToList() });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge delete failed.");
+        }
+
+        return response.Deleted;
+    }
+
+    public void SaveModel()
+    {
+        var response = Send(new RevitBridgeRequest { Command = "save" });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge save failed.");
+        }
+    }
+
+    /// <summary>
+    /// One connection per request: 4-byte length in machine byte order, then UTF-8 JSON, then the
+    /// same framing back.
+    /// </summary>
+    private static RevitBridgeResponse Send(RevitBridgeRequest request)
+    {
+        using var client = new NamedPipeClientStream(".", RevitBridgeProtocol.PipeName, PipeDirection.InOut);
+        // Throws TimeoutException if no server answers within 2 seconds.
+        client.Connect(2000);
+
+        var payload = JsonSerializer.Serialize(request);
+        var bytes = Encoding.UTF8.GetBytes(payload);
+        var length = BitConverter.GetBytes(bytes.Length);
+        client.Write(length, 0, length.Length);
+        client.Write(bytes, 0, bytes.Length);
+        client.Flush();
+
+        // Reuses the length buffer for the reply length.
+        Read(client, length, 0, length.Length);
+        var responseLength = BitConverter.ToInt32(length, 0);
+        var responseBytes = new byte[responseLength];
+        Read(client, responseBytes, 0, responseLength);
+        // A JSON null reply becomes an empty response whose Success is false, so callers throw.
+        return JsonSerializer.Deserialize<RevitBridgeResponse>(responseBytes) ?? new RevitBridgeResponse();
+    }
+
+    /// <summary>
+    /// Loops because a pipe Read may return fewer bytes than asked.
+    /// </summary>
+    private static void Read(Stream stream, byte[] buffer, int offset, int count)
+    {
+        var read = 0;
+        while (read < count)
+        {
+            var value = stream.Read(buffer, offset + read, count - read);
+            // Zero bytes means the peer closed before the frame was complete.
+            if (value <= 0)
+            {
+                throw new EndOfStreamException("Revit bridge disconnected.");
+            }
+
+            read += value;
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System.IO;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+
+namespace BELDANOR.Classes
+{
+    /// <summary>
+    /// Attached property that binds a RichTextBox to RTF text in both directions. The property name
+    /// says XAML, but both load and save use the RTF format.
+    /// </summary>
+    public class RichTextBoxHelper : DependencyObject
+    {
+        public static readonly DependencyProperty DocumentXamlProperty =
+            DependencyProperty.RegisterAttached(
+                "DocumentXaml",
+                typeof(string),
+                typeof(RichTextBoxHelper),
+                new FrameworkPropertyMetadata
+                {
+                    BindsTwoWayByDefault = true,
+                    PropertyChangedCallback = (obj, e) =>
+                    {
+                        // The callback assumes the property is only attached to RichTextBox; any
+                        // other target throws an invalid cast.
+                        var richTextBox = (RichTextBox)obj;
+
+                        // Load the RTF text into a new document
+                        var xaml = GetDocumentXaml(richTextBox);
+                        var doc = new FlowDocument();
+                        var range = new TextRange(doc.ContentStart, doc.ContentEnd);
+
+                        // RTF is read back from UTF-8 bytes, matching the UTF-8 decoding used when
+                        // saving below.
+                        using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xaml)))
+                        {
+                            range.Load(stream, DataFormats.Rtf);
+                        }
+
+                        // Set the document
+                        richTextBox.Document = doc;
+
+                        // When the document changes update the source
+                        range.Changed += (obj2, e2) =>
+                        {
+                            // Each load builds a new document and adds another handler. This check
+                            // makes handlers of replaced documents do nothing, so only the current
+                            // document writes back.
+                            if (richTextBox.Document == doc)
+                            {
+                                MemoryStream buffer = new MemoryStream();
+                                range.Save(buffer, DataFormats.Rtf);
+                                // Writing back re-enters the callback and rebuilds the document
+                                // from the saved RTF.
+                                SetDocumentXaml(richTextBox, Encoding.UTF8.GetString(buffer.ToArray()));
+                            }
+                        };
+                    }
+                }
+            );
+
+        public static string GetDocumentXaml(DependencyObject obj)
+        {
+            return (string)obj.GetValue(DocumentXamlProperty);
+        }
+
+        public static void SetDocumentXaml(DependencyObject obj, string value)
+        {
+            obj.SetValue(DocumentXamlProperty, value);
+        }
+    }
+}
