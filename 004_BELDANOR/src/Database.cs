@@ -232,7 +232,7 @@ namespace BELDANOR
         /// when an error occurred and false on success. Every list must be non-null; an empty list
         /// leaves that kind of element empty on the page.
         /// </summary>
-        public bool DeleteAndSavePage(string Id, List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Article> Articles, List<Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
+        public bool DeleteAndSavePage(string Id, List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Classes.Article> Articles, List<Classes.Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
         {
             try
             {
@@ -372,7 +372,7 @@ namespace BELDANOR
         /// and writes only BA-Database.xml. Pages that are not named by any item keep their
         /// articles. IDs that are not in the database are skipped.
         /// </summary>
-        public void DeleteAndSaveArticles(string Path, List<Article> Articles, List<Article> AdditionalArticles)
+        public void DeleteAndSaveArticles(string Path, List<Classes.Article> Articles, List<Classes.Article> AdditionalArticles)
         {
             try
             {
@@ -381,14 +381,14 @@ namespace BELDANOR
 
                 /// Eine Liste der Pages, welche nun geändert / überschrieben werden sollen.
                 List<string> PageIDs = new List<string>();
-                foreach (Article article in Articles)
+                foreach (Classes.Article article in Articles)
                 {
                     if (!PageIDs.Contains(article.PageID))
                     {
                         PageIDs.Add(article.PageID);
                     }
                 }
-                foreach (Article article in AdditionalArticles)
+                foreach (Classes.Article article in AdditionalArticles)
                 {
                     if (!PageIDs.Contains(article.PageID))
                     {
@@ -408,12 +408,12 @@ namespace BELDANOR
                         databasePage.DatabaseArticles.Clear();
                         databasePage.DatabaseAdditionalArticles.Clear();
                         ///Elemente anlegen
-                        List<Article> Articles_Component = Articles.Where(x => x.PageID == page).ToList();
+                        List<Classes.Article> Articles_Component = Articles.Where(x => x.PageID == page).ToList();
                         for (int i = 0; i < Articles_Component.Count(); i++)
                         {
                             databasePage.DatabaseArticles.Add(new DatabaseArticle(Articles_Component[i]));
                         }
-                        List<Article> AdditionalArticles_Component = AdditionalArticles.Where(x => x.PageID == page).ToList();
+                        List<Classes.Article> AdditionalArticles_Component = AdditionalArticles.Where(x => x.PageID == page).ToList();
                         for (int i = 0; i < AdditionalArticles_Component.Count(); i++)
                         {
                             databasePage.DatabaseAdditionalArticles.Add(new DatabaseArticle(AdditionalArticles_Component[i]));
@@ -767,7 +767,7 @@ namespace BELDANOR
     /// Existing pages are not looked up or cleared, and the new pages are appended to the end of
     /// the list. Every list must be non-null. Both files are written afterwards.
     /// </summary>
-    public void SavePaste(List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Article> Articles, List<Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
+    public void SavePaste(List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Classes.Article> Articles, List<Classes.Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
     {
         try
         {
@@ -805,14 +805,14 @@ namespace BELDANOR
                     PageIDs.Add(Interface.PageID);
                 }
             }
-            foreach (Article article in Articles)
+            foreach (Classes.Article article in Articles)
             {
                 if (!PageIDs.Contains(article.PageID))
                 {
                     PageIDs.Add(article.PageID);
                 }
             }
-            foreach (Article article in AdditionalArticles)
+            foreach (Classes.Article article in AdditionalArticles)
             {
                 if (!PageIDs.Contains(article.PageID))
                 {
@@ -893,7 +893,7 @@ namespace BELDANOR
                             databasePage.DatabaseInterfaces.Add(new DatabaseInterface(Interfaces_Page[i]));
                         }
                     }
-                    List<Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
                     if (Articles_Page != null)
                     {
                         for (int i = 0; i < Articles_Page.Count(); i++)
@@ -901,7 +901,7 @@ namespace BELDANOR
                             databasePage.DatabaseArticles.Add(new DatabaseArticle(Articles_Page[i]));
                         }
                     }
-                    List<Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
                     if (AdditionalArticles_Page != null)
                     {
                         for (int i = 0; i < AdditionalArticles_Page.Count(); i++)
@@ -966,7 +966,7 @@ namespace BELDANOR
     /// are cleared and refilled. For a page that does not exist yet, the page is created. Pages not
     /// named by any item keep all their data. Both files are written.
     /// </summary>
-    public void DeleteAndSaveTransfer(List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Article> Articles, List<Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
+    public void DeleteAndSaveTransfer(List<Component> Components, List<Datapoint> Datapoints, List<Wire> Wires, List<Interface> Interfaces, List<Classes.Article> Articles, List<Classes.Article> AdditionalArticles, List<Modul> Moduls, List<ModulIO> ModulIOs, List<Description> Descriptions, List<Paragraph> Paragraphs)
     {
         try
         {
@@ -1004,14 +1004,14 @@ namespace BELDANOR
                     PageIDs.Add(Interface.PageID);
                 }
             }
-            foreach (Article article in Articles)
+            foreach (Classes.Article article in Articles)
             {
                 if (!PageIDs.Contains(article.PageID))
                 {
                     PageIDs.Add(article.PageID);
                 }
             }
-            foreach (Article article in AdditionalArticles)
+            foreach (Classes.Article article in AdditionalArticles)
             {
                 if (!PageIDs.Contains(article.PageID))
                 {
@@ -1101,7 +1101,7 @@ namespace BELDANOR
                             databasePage.DatabaseInterfaces.Add(new DatabaseInterface(Interfaces_Page[i]));
                         }
                     }
-                    List<Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
                     if (Articles_Page != null)
                     {
                         for (int i = 0; i < Articles_Page.Count(); i++)
@@ -1109,7 +1109,7 @@ namespace BELDANOR
                             databasePage.DatabaseArticles.Add(new DatabaseArticle(Articles_Page[i]));
                         }
                     }
-                    List<Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
                     if (AdditionalArticles_Page != null)
                     {
                         for (int i = 0; i < AdditionalArticles_Page.Count(); i++)
@@ -1203,7 +1203,7 @@ namespace BELDANOR
                             databasePageAddPage.DatabaseInterfaces.Add(new DatabaseInterface(Interfaces_Page[i]));
                         }
                     }
-                    List<Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> Articles_Page = Articles.Where(x => x.PageID == page).ToList();
                     if (Articles_Page != null)
                     {
                         for (int i = 0; i < Articles_Page.Count(); i++)
@@ -1211,7 +1211,7 @@ namespace BELDANOR
                             databasePageAddPage.DatabaseArticles.Add(new DatabaseArticle(Articles_Page[i]));
                         }
                     }
-                    List<Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
+                    List<Classes.Article> AdditionalArticles_Page = AdditionalArticles.Where(x => x.PageID == page).ToList();
                     if (AdditionalArticles_Page != null)
                     {
                         for (int i = 0; i < AdditionalArticles_Page.Count(); i++)
@@ -1337,9 +1337,9 @@ namespace BELDANOR
         }
         return DefaultInterfaces;
     }
-    public List<Article> GetDefaultArticlesPage(string Id)
+    public List<Classes.Article> GetDefaultArticlesPage(string Id)
     {
-        List<Article> DefaultArticles = new List<Article>();
+        List<Classes.Article> DefaultArticles = new List<Classes.Article>();
 
         /// Holen der Page
         DatabasePage databasePage = DatabasePages.Where(x => x.ID == Id).FirstOrDefault();
@@ -1352,9 +1352,9 @@ namespace BELDANOR
         }
         return DefaultArticles;
     }
-    public List<Article> GetDefaultAdditionalArticlesPage(string Id)
+    public List<Classes.Article> GetDefaultAdditionalArticlesPage(string Id)
     {
-        List<Article> DefaultAdditionalArticles = new List<Article>();
+        List<Classes.Article> DefaultAdditionalArticles = new List<Classes.Article>();
 
         /// Holen der Page
         DatabasePage databasePage = DatabasePages.Where(x => x.ID == Id).FirstOrDefault();
@@ -1605,9 +1605,9 @@ namespace BELDANOR
     /// <summary>
     /// Collects the articles of all pages in page order, without the additional articles.
     /// </summary>
-    public List<Article> GetDefaultAllArticlesPages()
+    public List<Classes.Article> GetDefaultAllArticlesPages()
     {
-        List<Article> Articles_All = new List<Article>();
+        List<Classes.Article> Articles_All = new List<Classes.Article>();
         foreach (DatabasePage databasePage in this.DatabasePages)
         {
             /// Rückgabe der Articles
@@ -1621,9 +1621,9 @@ namespace BELDANOR
     /// <summary>
     /// Collects the additional articles of all pages in page order, without the normal articles.
     /// </summary>
-    public List<Article> GetDefaultAllAdditionalArticlesPages()
+    public List<Classes.Article> GetDefaultAllAdditionalArticlesPages()
     {
-        List<Article> Articles_All = new List<Article>();
+        List<Classes.Article> Articles_All = new List<Classes.Article>();
         foreach (DatabasePage databasePage in this.DatabasePages)
         {
             /// Rückgabe der Articles

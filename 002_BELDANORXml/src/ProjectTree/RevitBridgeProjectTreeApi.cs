@@ -22,7 +22,7 @@ public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
 
     public IReadOnlyList<XElement> ReadComponents(string? filePath = null)
     {
-        var response = Send(new RevitBridgeRequest { Command = "read", FilePath = filePath });
+        var response = Send(new RevitBridgeRequest { Command = "Read", FilePath = filePath });
         if (!response.Success)
         {
             throw new InvalidOperationException(response.Error ?? "Revit bridge read failed.");
@@ -36,7 +36,7 @@ public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
     {
         var response = Send(new RevitBridgeRequest
         {
-            Command = "create",
+            Command = "CreateOrUpdate",
             Components = beldanorComponents.Select(value => value.ToString(SaveOptions.DisableFormatting)).ToList()
         });
         if (!response.Success)
@@ -47,15 +47,37 @@ public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
         return response.Components.Select(value => XElement.Parse(value, LoadOptions.PreserveWhitespace)).ToList();
     }
 
-    public int DeleteComponents(IEnumerable<string> bids)
+    public int DeleteComponents(IEnumerable<string> uids)
     {
-        var response = Send(new RevitBridgeRequest { Command = "delete", Bids = bids.ToList() });
+        var response = Send(new RevitBridgeRequest { Command = "Delete", Uids = uids.ToList() });
         if (!response.Success)
         {
             throw new InvalidOperationException(response.Error ?? "Revit bridge delete failed.");
         }
 
         return response.Deleted;
+    }
+
+    public int UngroupAutomationGroup()
+    {
+        var response = Send(new RevitBridgeRequest { Command = "UngroupAutomationGroup" });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge ungroup failed.");
+        }
+
+        return response.Affected;
+    }
+
+    public int CreateAutomationGroup()
+    {
+        var response = Send(new RevitBridgeRequest { Command = "CreateAutomationGroup" });
+        if (!response.Success)
+        {
+            throw new InvalidOperationException(response.Error ?? "Revit bridge group failed.");
+        }
+
+        return response.Affected;
     }
 
     public void SaveModel()
@@ -68,8 +90,8 @@ public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
     }
 
     /// <summary>
-    /// One connection per request: 4-byte length in machine byte order, then UTF-8 JSON, then the
-    /// same framing back.
+    /// One connection per request: one line of UTF-8 JSON each way, as RevitBridgeServer reads and
+    /// writes it.
     /// </summary>
     private static RevitBridgeResponse Send(RevitBridgeRequest request)
     {
@@ -77,20 +99,14 @@ public class RevitBridgeProjectTreeApi : IRevitProjectTreeApi
         // Throws TimeoutException if no server answers within 2 seconds.
         client.Connect(2000);
 
-        var payload = JsonSerializer.Serialize(request);
-        var bytes = Encoding.UTF8.GetBytes(payload);
-        var length = BitConverter.GetBytes(bytes.Length);
-        client.Write(length, 0, length.Length);
-        client.Write(bytes, 0, bytes.Length);
-        client.Flush();
+        using var writer = new StreamWriter(client, new UTF8Encoding(false), 1024, leaveOpen: true) { AutoFlush = true };
+        using var reader = new StreamReader(client, Encoding.UTF8, false, 1024, leaveOpen: true);
+        writer.WriteLine(JsonSerializer.Serialize(request));
 
-        // Reuses the length buffer for the reply length.
-        Read(client, length, 0, length.Length);
-        var responseLength = BitConverter.ToInt32(length, 0);
-        var responseBytes = new byte[responseLength];
-        Read(client, responseBytes, 0, responseLength);
+        // Null means the peer closed before it answered.
+        var line = reader.ReadLine() ?? throw new EndOfStreamException("Revit bridge disconnected.");
         // A JSON null reply becomes an empty response whose Success is false, so callers throw.
-        return JsonSerializer.Deserialize<RevitBridgeResponse>(responseBytes) ?? new RevitBridgeResponse();
+        return JsonSerializer.Deserialize<RevitBridgeResponse>(line) ?? new RevitBridgeResponse();
     }
 
     /// <summary>

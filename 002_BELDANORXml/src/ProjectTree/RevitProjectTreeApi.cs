@@ -29,6 +29,16 @@ public class RevitProjectTreeApi : IRevitProjectTreeApi
         return 0;
     }
 
+    public int UngroupAutomationGroup()
+    {
+        return 0;
+    }
+
+    public int CreateAutomationGroup()
+    {
+        return 0;
+    }
+
     public void SaveModel()
     {
         throw new InvalidOperationException("The BELDANOR.Xml add-in is not loaded inside Revit.");

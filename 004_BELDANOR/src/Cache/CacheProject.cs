@@ -1,4 +1,4 @@
-using static BELDANOR.Enums;
+using BELDANOR.Enums;
 
 namespace BELDANOR.Cache
 {

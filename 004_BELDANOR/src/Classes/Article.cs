@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls;
 using MahApps.Metro.IconPacks;
-using BELDANOR.Classes.Modules;
 using BELDANOR.Propertygrid;
 using BELDANOR.QUAVOLIA;
 using BELDANOR.QUAVOLIA.References;
@@ -15,7 +14,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using System.Xml.Linq;
-using static BELDANOR.Directories;
 
 namespace BELDANOR.Classes
 {

@@ -1,7 +1,4 @@
 using MahApps.Metro.Controls.Dialogs;
-using BELDANOR.Propertygrid.Export.Data;
-using BELDANOR.Propertygrid.Flowcontrol;
-using BELDANOR.Propertygrid.Textbox;
 using BELDANOR.StyleMessageBox;
 using Spire.Doc.Documents;
 using System;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BELDANOR;
-using BELDANOR.Models;
 using BELDANOR.StyleMessageBox;
 using Spire.Pdf.Exporting.XPS.Schema;
 using System;
@@ -12,9 +11,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Xml.Linq;
 using System.Xml.Schema;
-using static BELDANOR.GlobalFunctions;
-using static BELDANOR.GlobalProjectFunctions;
-using if_languageConverter = BELDANOR.MultiLanguageConverter;
 
 namespace BELDANOR.Classes
 {

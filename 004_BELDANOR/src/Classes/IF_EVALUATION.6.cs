@@ -1,11 +1,6 @@
 using Microsoft.CSharp;
 using Newtonsoft.Json;
-using RDG;
-using BELDANOR.Controls;
 using BELDANOR.Converters;
-using BELDANOR.Frames;
-using BELDANOR.Script;
-using BELDANOR.Script.Event;
 using BELDANOR.StyleMessageBox;
 using Spire.Xls;
 using System;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using BELDANOR.Helper;
 
 namespace BELDANOR.Classes
 {

@@ -1,5 +1,4 @@
 using MahApps.Metro.IconPacks;
-using BELDANOR.Classes.ENERGY;
 using BELDANOR.Windows;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
-using BELDANOR.Classes.Properties;
 using BELDANOR.Enums;
-using BELDANOR.GridControl;
-using BELDANOR.LanguageConverter;
 using Spire.Xls;
 using System.Windows;
 using System.Windows.Controls;

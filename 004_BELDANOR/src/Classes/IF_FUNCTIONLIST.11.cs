@@ -1,4 +1,3 @@
-using BELDANOR.Controls;
 using BELDANOR.Windows;
 using System;
 using System.Collections.Generic;

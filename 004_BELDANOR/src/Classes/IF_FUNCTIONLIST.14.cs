@@ -14,7 +14,7 @@ namespace BELDANOR.Classes
     /// Stateless holder for the function-list builder. Every counter, running total and loaded
     /// document is a local of the method, so two calls never share page numbers or carried totals.
     /// </summary>
-    public class IF_FUNCTIONLIST
+    public partial class IF_FUNCTIONLIST
     {
         #region Insert FL Project ASP (FunctionsList2021
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
-using BELDANOR_ASP;
 
 namespace BELDANOR.Classes
 {

@@ -1,7 +1,6 @@
 using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 using BELDANOR.Classes;
-using BELDANOR.dragndrop;
 using Spire.Xls;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ namespace BELDANOR.Classes
     /// <summary>
     /// This class imports function lists from Excel workbooks using Spire.XLS.
     /// </summary>
-    public class IF_FUNCTIONLIST
+    public partial class IF_FUNCTIONLIST
     {
         /// <summary>
         /// This method reads the 2005-style function list from the given workbook path and returns

@@ -8,7 +8,7 @@ namespace BELDANOR.Classes
     /// Reads the "FL2005BW" sheet of a function-list workbook into one record per named row, for
     /// use by the planning tool.
     /// </summary>
-    public class IF_FUNCTIONLIST
+    public partial class IF_FUNCTIONLIST
     {
         /// <summary>
         /// Returns the records in sheet order, one per row with a non-empty column A. Any exception

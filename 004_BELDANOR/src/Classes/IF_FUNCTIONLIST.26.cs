@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Spire.Doc;
 using Spire.Xls;
-using BELDANOR.JSON;
 using BELDANOR.Converters;
 using System.ComponentModel;
 using System.Windows.Controls;
@@ -16,7 +15,7 @@ using BELDANOR.QUAVOLIA.References;
 
 namespace BELDANOR.Classes
 {
-    public partial class IF_FUNCTIONLIST : System.Windows.Controls.UserControl
+    public partial class IF_FUNCTIONLIST
     {
         #region Evaluate ===========================================================================
 
@@ -24,7 +23,7 @@ namespace BELDANOR.Classes
         #endregion
         #region Load =============================================================================================
         /// <summary>
-        /// These fields are created along with the control, so every instance has its own
+        /// These fields are created along with the object, so every instance has its own
         /// converter, key object and page list.
         /// </summary>
         private BELDANOR.Converters.LanguageConverter if_languageConverter = new BELDANOR.Converters.LanguageConverter();

@@ -1,4 +1,3 @@
-using BELDANOR.ModelSpire.TREE;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

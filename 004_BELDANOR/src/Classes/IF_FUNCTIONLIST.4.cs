@@ -208,7 +208,7 @@ namespace BELDANOR.Classes
 
                                 // If the cache holds several entries with this name, the first one
                                 // decides between hardware and software.
-                                Classes.DropCommunicationCache _temp = G_DropCache.G.Datapoint_Communication.First(x => x.Name == _datapoint.Communication.ToString());
+                                DropCommunicationCache _temp = G_DropCache.G.Datapoint_Communication.First(x => x.Name == _datapoint.Communication.ToString());
 
 
                                 // Datapoints typed "VDI" or with Communication "??" add nothing to

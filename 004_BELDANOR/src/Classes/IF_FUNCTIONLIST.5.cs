@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BELDANOR.Helpers;
 namespace BELDANOR.Classes
 {
     public partial class IF_FUNCTIONLIST

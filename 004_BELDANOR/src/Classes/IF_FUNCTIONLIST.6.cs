@@ -15,7 +15,7 @@ namespace BELDANOR.Classes
     /// Creates "SchemaF05" function-list pages. Each page is a copy of a template XML file whose
     /// named text fields are filled row by row with datapoint values, row marks and column totals.
     /// </summary>
-    public class IF_FUNCTIONLIST
+    public partial class IF_FUNCTIONLIST
     {
         /// <summary>
         /// Builds function-list pages for the datapoints that belong to the direct children of

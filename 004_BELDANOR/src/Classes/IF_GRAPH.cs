@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
-using BELDANOR.Aggregates;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,6 @@ using System.Xml.Linq;
 using System.Xml.Xsl;
 using BELDANOR.Converters;
 using BELDANOR.Enums;
-using BELDANOR.Mehods;
 using BELDANOR.StyleMessageBox;
 
 namespace BELDANOR.Classes

@@ -13,7 +13,6 @@ namespace BELDANOR.Classes
 {
     public partial class Printing
     {
-        StringToDoubleCollectionConverter stringToDoubleCollectionConverter;
 
         /// <summary>
         /// Add a polyline from a xml to a canvas

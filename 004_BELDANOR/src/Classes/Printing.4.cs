@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml.Linq;
-using static BELDANOR.Enums;
+using BELDANOR.Enums;
 using static BELDANOR.Schema.Functions.CombPathFinder;
 
 namespace BELDANOR.Classes

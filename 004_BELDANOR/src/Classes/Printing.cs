@@ -1,5 +1,3 @@
-using BriteTor.ClassesApp;
-using BriteTor.Converters;
 using Spire.Doc;
 using Spire.Doc.Documents;
 using Spire.Doc.Fields;
@@ -28,7 +26,6 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
-using BELDANOR.ClassesRessources;
 using BELDANOR.Converters;
 using BELDANOR.Enums;
 using SharpVectors.Converters;
@@ -43,14 +40,12 @@ using System.Dynamic;
 using static System.Net.Mime.MediaTypeNames;
 using DataFormat = Spire.Pdf.Graphics.DataFormat;
 using ToolTip = System.Windows.Controls.ToolTip;
-using Orientation = System.Printing.Orientation;
 using Pen = System.Windows.Media.Pen;
-using SerializationMode = System.Windows.Markup.SerializationMode;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using Ellipse = System.Windows.Shapes.Ellipse;
 using System.Drawing.Imaging;
 using StringToDoubleCollectionConverter = BELDANOR.Converters.StringToDoubleCollectionConverter;
-using Paragraph = BriteTor.ClassesApp.Paragraph;
+using Paragraph = BELDANOR.Classes.Paragraph;
 using PdfDocument = Spire.Pdf.PdfDocument;
 using PixelFormat = System.Windows.Media.PixelFormat;
 
@@ -114,18 +109,18 @@ namespace BELDANOR.Classes
             List<Description> ListAllDescriptions = new();
             List<Paragraph> ListAllParagraphs = new();
 
-            ListAllComponents = BELDANOR_Database.BELDANOR_Database.GetDefaultComponentsPage(PAGE_ID);
-            ListAllDatapoints = BELDANOR_Database.BELDANOR_Database.GetDefaultDatapointsPage(PAGE_ID);
+            ListAllComponents = G_Database.G.GetDefaultComponentsPage(PAGE_ID);
+            ListAllDatapoints = G_Database.G.GetDefaultDatapointsPage(PAGE_ID);
 
-            ListAllWires = BELDANOR_Database.BELDANOR_Database.GetDefaultWiresPage(PAGE_ID);
-            ListAllInterfaces = BELDANOR_Database.BELDANOR_Database.GetDefaultInterfacesPage(PAGE_ID);
+            ListAllWires = G_Database.G.GetDefaultWiresPage(PAGE_ID);
+            ListAllInterfaces = G_Database.G.GetDefaultInterfacesPage(PAGE_ID);
 
-            ListAllArticles = BELDANOR_Database.BELDANOR_Database.GetDefaultArticlesPage(PAGE_ID);
-           ListAllAdditionalArticles= BELDANOR_Database.BELDANOR_Database.GetDefaultAdditionalArticlesPage(PAGE_ID);
-            ListAllModuls = BELDANOR_Database.BELDANOR_Database.GetDefaultModulsPage(PAGE_ID);
-            ListAllModulIOs = BELDANOR_Database.BELDANOR_Database.GetDefaultModulIOsPage(PAGE_ID);
-            ListAllDescriptions = BELDANOR_Database.BELDANOR_Database.GetDefaultDescriptionsPage(PAGE_ID);
-            ListAllParagraphs = BELDANOR_Database.BELDANOR_Database.GetDefaultParagraphsPage(PAGE_ID);
+            ListAllArticles = G_Database.G.GetDefaultArticlesPage(PAGE_ID);
+           ListAllAdditionalArticles= G_Database.G.GetDefaultAdditionalArticlesPage(PAGE_ID);
+            ListAllModuls = G_Database.G.GetDefaultModulsPage(PAGE_ID);
+            ListAllModulIOs = G_Database.G.GetDefaultModulIOsPage(PAGE_ID);
+            ListAllDescriptions = G_Database.G.GetDefaultDescriptionsPage(PAGE_ID);
+            ListAllParagraphs = G_Database.G.GetDefaultParagraphsPage(PAGE_ID);
 
             #region Get Modul Datenpunkte Infos
             
@@ -135,7 +130,7 @@ namespace BELDANOR.Classes
             // page. This is because a datapoint can be wired to a module drawn on another page.
             foreach (var item in PAGE_DATAPOINTS_LIST)
             {
-                ListExcelModulIOs.AddRange(BELDANOR_Database.BELDANOR_Database.GetDefaultInfoModulIOsPage(item.PAGE_ID));
+                ListExcelModulIOs.AddRange(G_Database.G.GetDefaultInfoModulIOsPage(item.PAGE_ID));
             }
 
             foreach (Datapoint _datapoint in ListAllDatapoints)

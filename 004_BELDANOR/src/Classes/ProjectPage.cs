@@ -1,7 +1,3 @@
-using BELDANOR.Windows.Main;
-using static BELDANOR.Windows.Main.ProgramWindow;
-using static BELDANOR.ExtensionMethods.Base;
-using static BELDANOR.Windows.Main.ProgramDesignCables;
 using System.Security.Policy;
 
 namespace BELDANOR.Classes

@@ -19,7 +19,7 @@ namespace BELDANOR.Classes
 	/// template whose named textboxes are filled in row by row, and the column totals are carried
 	/// from sheet to sheet.
 	/// </summary>
-	public class IF_FUNCTIONLIST
+	public partial class IF_FUNCTIONLIST
 	{
 		/// <summary>
 		/// FL_Datapoints is consumed in list order, and each datapoint fills one row. The ASP

@@ -88,7 +88,7 @@ namespace BELDANOR.Converters
     /// 字符串查找转换器
     /// 将字符串转换为在当前应用程序中的已有资源，以此实现更改语言的功能
     /// </summary>
-    internal class LanguageConverter : IValueConverter
+    internal partial class LanguageConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {

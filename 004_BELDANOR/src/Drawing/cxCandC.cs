@@ -3,7 +3,6 @@ using System.ComponentModel;
 using BELDANOR.Drawing.Elements;
 using BELDANOR.Enums;
 using BELDANOR.Sql;
-using BELDANOR.Windows.DebugClasses;
 
 namespace BELDANOR.Drawing
 {

@@ -18,7 +18,8 @@ namespace BELDANOR.Enums
     {
         Image1,
         Image2,
-        Image
+        Image,
+        Image3
     }
     public enum ArrowSymbol
     {
@@ -251,7 +252,8 @@ namespace BELDANOR.Enums
 
         OverLine,
 
-        Strikethrough
+        Strikethrough,
+        Normal
     }
 
     /// <summary>
@@ -287,6 +289,8 @@ namespace BELDANOR.Enums
         Top,
 
         Center,
+
+        Hidden,
 
         None
     }
@@ -429,7 +433,20 @@ namespace BELDANOR.Enums
         /// <summary>
         /// Bottom
         /// </summary>
-        B
+        B,
+        /// <summary>
+        /// The symbol styles of xEdge; EdgeSerializer stores them as codes "0" to "9".
+        /// </summary>
+        None,
+        Point,
+        Ellipse,
+        Diamond,
+        Arrow_Right,
+        Arrow_Left,
+        Arrow_Top,
+        Arrow_Bottom,
+        Angle,
+        Curve
     }
 
     public enum EdgeSymbolStyle
@@ -459,7 +476,8 @@ namespace BELDANOR.Enums
         rect_top = 5,
         rect_bottom = 6,
         rect_horizontal = 7,
-        rect_vertical = 8
+        rect_vertical = 8,
+        special = 20
     }
 
     /// <summary>
@@ -472,6 +490,7 @@ namespace BELDANOR.Enums
         bezier_horizontal = 1,
         bezier_verical = 2,
         wire = 3,
+        Default = 4,
     }
 
     public enum GradientAttribute

@@ -2,8 +2,6 @@ using System.Windows;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using BELDANOR.CConfig;
-using BELDANOR.CProgram;
 
 namespace BELDANOR.Schema
 {

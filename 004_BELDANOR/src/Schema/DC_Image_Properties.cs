@@ -2,7 +2,6 @@ using System.ComponentModel;
 using BELDANOR.Propertygird;
 using BELDANOR.Enums;
 using System.Windows.Media;
-using BELDANOR.Language_Engine;
 
 namespace BELDANOR.Schema
 {

@@ -1,6 +1,4 @@
-using BELDANOR.ControlLibraries;
 using BELDANOR.Enums;
-using BELDANOR.Functions;
 using System.ComponentModel;
 using System.Text.Encodings.Web;
 using System.Text.Json;

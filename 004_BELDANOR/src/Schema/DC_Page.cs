@@ -1,5 +1,4 @@
 using BELDANOR.Drawing;
-using BELDANOR.Functions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

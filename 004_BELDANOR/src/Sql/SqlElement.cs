@@ -297,6 +297,10 @@ namespace BELDANOR.Sql
             Name = "";
             Points = "";
             Sequence = 0;
+
+            // Old Sequence des Elements
+            // Sortierung der Elemente in der Datei
+            SequenceOld = 1;
             Combined = "";
             Pins = "";
             Ports = "";
@@ -369,6 +373,11 @@ namespace BELDANOR.Sql
         public string Name { get; set; }
         public string Points { get; set; }
         public int Sequence { get; set; }
+        /// <summary>
+        /// SequenceOld starts at 1, not 0, so comparing it with Sequence on a new element shows a
+        /// difference. (Kept from the copy in QUAVOLIA/Sql, whose exports sort by it.)
+        /// </summary>
+        public int SequenceOld { get; set; }
         public string Combined { get; set; }
         public string Pins { get; set; }
         public string Ports { get; set; }

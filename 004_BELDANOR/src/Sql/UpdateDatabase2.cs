@@ -1,4 +1,3 @@
-using BELDANOR.Strings;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

@@ -28,7 +28,7 @@ public class BeldanorRevitCommand : IExternalCommand
                 Height = 760,
                 MinWidth = 900,
                 MinHeight = 560,
-                Content = new Frame
+                Content = new System.Windows.Controls.Frame
                 {
                     Content = projectTree,
                     NavigationUIVisibility = NavigationUIVisibility.Hidden

@@ -48,39 +48,29 @@ internal static class RevitBridgeServer
 
     private static void RunServer()
     {
-        // Serves exactly one request per connection, then opens a new pipe instance for the next
-        // client.
+        // Serves exactly one request per connection, then waits on the same pipe instance for the
+        // next client.
         while (true)
         {
             try
             {
                 // One server instance only, reachable only by the same user; a second client must
-                // wait until this instance is disposed.
+                // wait until this instance is free again.
                 using var pipe = new NamedPipeServerStream(
-                    "BELDANOR.Xml.RevitBridge",
+                    RevitBridgeProtocol.PipeName,
                     PipeDirection.InOut,
                     1,
                     PipeTransmissionMode.Byte,
                     PipeOptions.CurrentUserOnly);
-                pipe.WaitForConnection();
 
-                using var reader = new StreamReader(pipe, Encoding.UTF8, false, 1024, leaveOpen: true);
-                using var writer = new StreamWriter(pipe, Encoding.UTF8, 1024, leaveOpen: true)
+                // The instance is only disconnected between clients, not disposed: on Unix a
+                // disposed instance resets a client that connected meanwhile.
+                while (true)
                 {
-                    AutoFlush = true
-                };
-
-                // The protocol is one JSON line per request and one JSON line per response.
-                var line = reader.ReadLine();
-                var request = string.IsNullOrWhiteSpace(line)
-                    ? null
-                    : JsonSerializer.Deserialize<RevitBridgeRequest>(line);
-
-                var response = request is null
-                    ? Fail("Leere Anfrage an die Revit-Bridge.")
-                    : InvokeInRevit(request);
-
-                writer.WriteLine(JsonSerializer.Serialize(response));
+                    pipe.WaitForConnection();
+                    Serve(pipe);
+                    pipe.Disconnect();
+                }
             }
             catch
             {
@@ -89,6 +79,27 @@ internal static class RevitBridgeServer
                 Thread.Sleep(250);
             }
         }
+    }
+
+    private static void Serve(NamedPipeServerStream pipe)
+    {
+        using var reader = new StreamReader(pipe, Encoding.UTF8, false, 1024, leaveOpen: true);
+        using var writer = new StreamWriter(pipe, Encoding.UTF8, 1024, leaveOpen: true)
+        {
+            AutoFlush = true
+        };
+
+        // The protocol is one JSON line per request and one JSON line per response.
+        var line = reader.ReadLine();
+        var request = string.IsNullOrWhiteSpace(line)
+            ? null
+            : JsonSerializer.Deserialize<RevitBridgeRequest>(line);
+
+        var response = request is null
+            ? Fail("Leere Anfrage an die Revit-Bridge.")
+            : InvokeInRevit(request);
+
+        writer.WriteLine(JsonSerializer.Serialize(response));
     }
 
     private static RevitBridgeResponse InvokeInRevit(RevitBridgeRequest request)

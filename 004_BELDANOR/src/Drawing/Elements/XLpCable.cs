@@ -1,6 +1,4 @@
 using BELDANOR.Cache;
-using BELDANOR.Converters.Multiplications.Generics;
-using BELDANOR.Drawing.Helpers;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.Propertygrid;

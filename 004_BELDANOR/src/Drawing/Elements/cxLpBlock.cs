@@ -18,7 +18,7 @@ public class cxLpBlock : ICombine
 {
     private Designer Designer;
     private IElement Element;
-    public xType Type { get; set; } = xType.xLpRail;
+    public xType Type { get; set; } = xType.xLpBlock;
     private string name { get; set; } = string.Empty;
     private LoopBlockOrientation orientation { get; set; } = LoopBlockOrientation.Horizontal;
     private Brush fill { get; set; } = Brushes.Transparent;

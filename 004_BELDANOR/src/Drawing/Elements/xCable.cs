@@ -297,6 +297,15 @@ namespace BELDANOR.Drawing.Elements
         {
             return GetSql().GetXElement();
         }
+
+        /// <summary>
+        /// This type has no short form of its own (see XmlDrawingSerializerHelper), so the caller
+        /// receives null.
+        /// </summary>
+        public XElement GetXmlShort()
+        {
+            return null;
+        }
         /// <summary>
         /// The column layout must match InitializeFromSql: X11 to X17 hold the label and shield
         /// fields, and X20 to X25 the electrical values. This needs Designer, which the

@@ -12,7 +12,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml.Linq;
 using BELDANOR.Drawing.Elements.Combine;
-using static BELDANOR.Drawing.Elements.Combine.cxCombine;
+using static BELDANOR.Drawing.Elements.cxCombine;
 
 namespace BELDANOR.Drawing.Elements
 {
@@ -50,7 +50,7 @@ namespace BELDANOR.Drawing.Elements
             points.Add(new System.Windows.Point(p1.X + 0, p1.Y + 0));
             points.Add(new System.Windows.Point(p2.X + 0, p2.Y + 0));
 
-            this.cxCombine = new Combine.cxCombine(designer, p1, p2, this, sqlElements, dX,dY);
+            this.cxCombine = new cxCombine(designer, p1, p2, this, sqlElements, dX,dY);
         }
 
         #region IElement
@@ -278,11 +278,11 @@ namespace BELDANOR.Drawing.Elements
             if (sqlSubElements)
             {
                 Point cDimenson = BELDANOR.Helper.PointSerializer.DeserializeSingle(sql.X08);
-                this.cxCombine = new Combine.cxCombine(designer, points[0], points[1], this, sql.SubElements, cDimenson);
+                this.cxCombine = new cxCombine(designer, points[0], points[1], this, sql.SubElements, cDimenson);
             }
             else
             {
-                this.cxCombine = new Combine.cxCombine(designer, points[0], points[1], this, 0, 0, sql.Combined, sql.Pins, sql.Ports);
+                this.cxCombine = new cxCombine(designer, points[0], points[1], this, 0, 0, sql.Combined, sql.Pins, sql.Ports);
             }
 
         }

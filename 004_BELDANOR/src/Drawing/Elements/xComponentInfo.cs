@@ -12,13 +12,11 @@ using BELDANOR.Enums;
 using BELDANOR.Drawing.Elements;
 using BELDANOR.Helper;
 using System.ComponentModel.DataAnnotations;
-using BELDANOR.AutoUpdates;
 using BELDANOR.Cache;
 using BELDANOR.Sql;
 using BELDANOR.References;
 using System.Windows.Automation.Text;
 using System.Windows.Documents;
-using BELDANOR.Dialogs;
 
 //================================================
 namespace BELDANOR.Drawing.Elements

@@ -1,4 +1,3 @@
-using BELDANOR.Dialog;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.Propertygrid;

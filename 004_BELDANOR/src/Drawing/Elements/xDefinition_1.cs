@@ -25,7 +25,7 @@ namespace BELDANOR.Drawing.Elements
 {
     [Editor("DefinitionTextOrientation", typeof(CustomDropDownEditor))]
     [Editor("DefinitionStyle", typeof(CustomDropDownEditor))]
-    public partial class xDefinition : INotifyPropertyChanged, ISelect, ILoop
+    public partial class xDefinition : INotifyPropertyChanged, ISelect
     {
         private Designer Designer;
 
@@ -175,6 +175,15 @@ namespace BELDANOR.Drawing.Elements
         public XElement GetXml()
         {
             return GetSql().GetXElement();
+        }
+
+        /// <summary>
+        /// This type has no short form of its own (see XmlDrawingSerializerHelper), so the caller
+        /// receives null.
+        /// </summary>
+        public XElement GetXmlShort()
+        {
+            return null;
         }
 
         /// <summary>

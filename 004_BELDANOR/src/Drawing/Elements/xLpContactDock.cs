@@ -10,7 +10,6 @@ using System.Windows.Shapes;
 using System.Xml.Linq;
 using BELDANOR.Cache;
 using BELDANOR.Enums;
-using BELDANOR.Extension;
 using BELDANOR.Helper;
 using BELDANOR.References;
 using BELDANOR.Sql;

@@ -1,4 +1,3 @@
-using BELDANOR.Drawing.LoopEngine;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

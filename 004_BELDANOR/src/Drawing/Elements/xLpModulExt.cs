@@ -13,14 +13,11 @@ using System.Windows.Shapes;
 using System.Xml.Linq;
 using BELDANOR.Cache;
 using BELDANOR.Converters;
-using BELDANOR.Drawing.Drawings;
 using BELDANOR.Drawing.Elements.Combine;
-using BELDANOR.Drawing.Windows.DropDown;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.Propertygrid;
 using BELDANOR.References;
-using BELDANOR.Settings;
 using BELDANOR.Sql;
 using BELDANOR.Windows;
 

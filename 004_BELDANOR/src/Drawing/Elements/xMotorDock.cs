@@ -2,9 +2,7 @@ using Newtonsoft.Json.Linq;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.References;
-using BELDANOR.Schematic;
 using BELDANOR.Sql;
-using BELDANOR.Xml;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -218,6 +216,15 @@ public class xMotorDock : INotifyPropertyChanged, ISelect, IElement
     public XElement GetXml()
     {
         return default;
+    }
+
+    /// <summary>
+    /// This type has no short form of its own (see XmlDrawingSerializerHelper), so the caller
+    /// receives null.
+    /// </summary>
+    public XElement GetXmlShort()
+    {
+        return null;
     }
 
     public SqlElement GetSql()

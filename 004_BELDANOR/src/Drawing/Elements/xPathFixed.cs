@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml.Linq;
-using xDesigner;
 
 namespace BELDANOR.Drawing.Elements
 {

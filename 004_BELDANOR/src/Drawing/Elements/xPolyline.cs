@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Xml.Linq;
-using static BELDANOR.Enums;
+using BELDANOR.Enums;
 using Line = System.Windows.Shapes.Line;
 
 namespace BELDANOR.Drawing.Elements

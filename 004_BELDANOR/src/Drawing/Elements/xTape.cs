@@ -1,5 +1,4 @@
 using BELDANOR.Enums;
-using BELDANOR.Graphics;
 using BELDANOR.Helper;
 using BELDANOR.Propertygrid;
 using BELDANOR.Sql;

@@ -379,7 +379,7 @@ namespace BELDANOR.QUAVOLIA.Helper
         //TextDockPosition
         public static string TextDockSerialize(Enums.DockingPosition input)
         {
-            if (input == Enums.DockingPosition.Top) return "0";
+            if (input == Enums.DockingPosition.Top_Center) return "0";
             if (input == Enums.DockingPosition.Top_Left) return "1";
             if (input == Enums.DockingPosition.Top_Right) return "2";
             if (input == Enums.DockingPosition.Center_Center) return "3";

@@ -1,4 +1,4 @@
-using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Sql;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

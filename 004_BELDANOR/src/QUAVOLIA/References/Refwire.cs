@@ -1,4 +1,4 @@
-using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Sql;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using BELDANOR.Enums;
 
-namespace BELDANOR.QUAVOLIA.Sql
+namespace BELDANOR.Sql
 {
     /// <summary>
     /// This generic item uses a Guid for Uid, unlike the string Uid in the other records. It has
@@ -22,7 +23,7 @@ namespace BELDANOR.QUAVOLIA.Sql
         /// </summary>
         private void InitializeDefaults()
         {
-            Type = "";
+            Type = default;
 
             Pid = Guid.Empty;
 
@@ -164,7 +165,7 @@ namespace BELDANOR.QUAVOLIA.Sql
             SubItems = new List<SqlItem>();
         }
 
-        public string Type { get; set; }
+        public xItem Type { get; set; }
         public Guid Pid { get; set; }
         /// <summary>
         /// As a Guid, Uid can be compared directly with Pid to link an item to its parent, without

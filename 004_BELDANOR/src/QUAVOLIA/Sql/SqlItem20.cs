@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-namespace BELDANOR.QUAVOLIA.Sql
+namespace BELDANOR.Sql
 {
     /// <summary>
     /// Represents an item with 20 fields (X00-X20).

@@ -1,6 +1,4 @@
 using BELDANOR.Cache;
-using BELDANOR.Connect;
-using BELDANOR.Drawing.Elements.Interfaces;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.Sql;
@@ -24,7 +22,7 @@ namespace BELDANOR.Drawing.Elements.Combine
     /// the property grid.
     /// </summary>
     [Editor("PinMark", typeof(Propertygrid.CustomDropDownEditor))]
-    public class cxDataPin : ICombine, ILoop
+    public class cxDataPin : ICombine
     {
         Designer Designer;
         IElement Element;

@@ -18,7 +18,7 @@ using System.ComponentModel;
 namespace BELDANOR.Drawing.Elements.Combine
 {
     [Editor("Mark", typeof(CustomDropDownEditor))]
-    public class cxPin : ICombine, ILoop
+    public class cxPin : ICombine
     {
         private Designer Designer = null;
         private IElement Element = null;

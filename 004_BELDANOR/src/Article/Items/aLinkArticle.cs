@@ -1,0 +1,6 @@
+namespace BELDANOR.Article.Items
+{
+    public class aLinkArticle
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BELDANOR.Project.Excel
+{
+    public class ExcelWireList
+    {
+    }
+}

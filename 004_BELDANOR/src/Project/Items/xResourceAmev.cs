@@ -1,0 +1,6 @@
+namespace BELDANOR.Project.Items
+{
+    public class xResourceAmev
+    {
+    }
+}

@@ -1,0 +1,142 @@
+// Stand-in for Spire.Pdf's PdfDocument, PdfPageBase and page collection (Spire.Pdf is not served
+// here): loading, adding, appending and saving PDF pages, bookmarks and annotations, handing the
+// work on to PDFsharp. What no served package does (reading XPS, writing SVG/HTML, rendering a
+// page to an image) throws NotSupportedException and says so.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using PdfSharp.Pdf.IO;
+using Spire.Pdf.Annotations;
+using Spire.Pdf.Bookmarks;
+using Spire.Pdf.Graphics;
+using SharpDoc = PdfSharp.Pdf.PdfDocument;
+using SharpPage = PdfSharp.Pdf.PdfPage;
+
+namespace Spire.Pdf
+{
+    public enum FileFormat { PDF, XPS, SVG, HTML, DOCX, XLSX }
+
+    public class PdfDocument : IDisposable
+    {
+        internal SharpDoc Doc { get; private set; } = new SharpDoc();
+
+        public PdfDocument() { }
+
+        public PdfDocument(string fileName) { LoadFromFile(fileName); }
+
+        public PdfPageCollection Pages => new PdfPageCollection(this);
+
+        public PdfBookmarkCollection Bookmarks => new PdfBookmarkCollection(this, Doc.Outlines);
+
+        /// <summary>Reads the PDF file (into memory, so the same path may be saved over).</summary>
+        public void LoadFromFile(string fileName)
+        {
+            using var ms = new MemoryStream(File.ReadAllBytes(fileName));
+            Doc = PdfReader.Open(ms, PdfDocumentOpenMode.Modify);
+        }
+
+        /// <summary>
+        /// XPS to PDF: no served package (PDFsharp 6 included) reads XPS, so this throws.
+        /// </summary>
+        public void LoadFromXPS(Stream stream)
+        {
+            throw new NotSupportedException("XPS to PDF conversion is not available: no served package reads XPS (the Spire.Pdf stand-in hands PDF work on to PDFsharp, which writes PDF only).");
+        }
+
+        public void LoadFromXPS(string fileName)
+        {
+            throw new NotSupportedException("XPS to PDF conversion is not available: no served package reads XPS (the Spire.Pdf stand-in hands PDF work on to PDFsharp, which writes PDF only).");
+        }
+
+        /// <summary>Appends copies of all pages of the other document.</summary>
+        public void AppendPage(PdfDocument document)
+        {
+            // PDFsharp imports pages only from a document opened for import: go through a copy
+            using var ms = new MemoryStream();
+            document.Doc.Save(ms, false);
+            ms.Position = 0;
+            SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
+            foreach (SharpPage page in source.Pages) Doc.AddPage(page);
+        }
+
+        public void SaveToFile(string fileName) => SaveToFile(fileName, FileFormat.PDF);
+
+        public void SaveToFile(string fileName, FileFormat fileFormat)
+        {
+            if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
+            Doc.Save(fileName);
+        }
+
+        /// <summary>Saves pages startIndex..endIndex (0-based) as their own file.</summary>
+        public void SaveToFile(string fileName, int startIndex, int endIndex, FileFormat fileFormat)
+        {
+            if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
+            using var ms = new MemoryStream();
+            Doc.Save(ms, false);
+            ms.Position = 0;
+            SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
+            var part = new SharpDoc();
+            for (int i = startIndex; i <= endIndex && i < source.PageCount; i++) part.AddPage(source.Pages[i]);
+            part.Save(fileName);
+        }
+
+        /// <summary>Rendering a PDF page to a bitmap: no served package rasterises PDF, so this throws.</summary>
+        public System.Drawing.Image SaveAsImage(int pageIndex, PdfImageType type)
+        {
+            throw new NotSupportedException("Rendering a PDF page to an image is not available: no served package rasterises PDF (PDFsharp writes and edits PDF only).");
+        }
+
+        private static NotSupportedException NotWritable(FileFormat fileFormat) =>
+            new NotSupportedException($"Saving a PDF as {fileFormat} is not available: no served package converts PDF to {fileFormat} (PDFsharp writes PDF only).");
+
+        public void Close() => Doc.Close();
+
+        public void Dispose() => Doc.Dispose();
+    }
+
+    public class PdfPageCollection : IEnumerable<PdfPageBase>
+    {
+        private readonly PdfDocument _owner;
+        internal PdfPageCollection(PdfDocument owner) { _owner = owner; }
+
+        public int Count => _owner.Doc.PageCount;
+
+        public PdfPageBase this[int index] => new PdfPageBase(_owner.Doc.Pages[index]);
+
+        /// <summary>A new page of the size in points; the margins only matter for Spire's own layout.</summary>
+        public PdfPageBase Add(SizeF size, PdfMargins margins)
+        {
+            SharpPage page = _owner.Doc.AddPage();
+            page.Width = PdfSharp.Drawing.XUnit.FromPoint(size.Width);
+            page.Height = PdfSharp.Drawing.XUnit.FromPoint(size.Height);
+            return new PdfPageBase(page);
+        }
+
+        public PdfPageBase Add(SizeF size) => Add(size, new PdfMargins(0));
+
+        public IEnumerator<PdfPageBase> GetEnumerator()
+        {
+            foreach (SharpPage page in _owner.Doc.Pages) yield return new PdfPageBase(page);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class PdfPageBase
+    {
+        internal SharpPage Page { get; }
+        internal PdfPageBase(SharpPage page) { Page = page; }
+
+        /// <summary>The page size in points.</summary>
+        public SizeF ActualSize => new SizeF((float)Page.Width.Point, (float)Page.Height.Point);
+
+        public SizeF Size => ActualSize;
+
+        public PdfAnnotationCollection AnnotationsWidget => new PdfAnnotationCollection(this);
+
+        /// <summary>The page as a form that can be drawn onto another page.</summary>
+        public PdfTemplate CreateTemplate() => new PdfTemplate(this);
+    }
+}

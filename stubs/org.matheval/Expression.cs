@@ -1,0 +1,32 @@
+// Stand-in for org.matheval's Expression (org.matheval is not served here): binds variables and
+// evaluates a formula, handing the parsing and arithmetic on to NCalc (package NCalcSync).
+using System;
+
+namespace org.matheval
+{
+    public class Expression
+    {
+        private readonly NCalc.Expression _expression;
+
+        public Expression(string formula)
+        {
+            _expression = new NCalc.Expression(formula ?? string.Empty);
+        }
+
+        /// <summary>Gives the variable a value for the next Eval.</summary>
+        public Expression Bind(string name, object value)
+        {
+            _expression.Parameters[name] = value;
+            return this;
+        }
+
+        /// <summary>The formula's result; a formula that does not parse or evaluate throws.</summary>
+        public object Eval()
+        {
+            if (_expression.HasErrors()) throw new ArgumentException(_expression.Error?.Message ?? "invalid formula");
+            return _expression.Evaluate();
+        }
+
+        public T Eval<T>() => (T)Convert.ChangeType(Eval(), typeof(T));
+    }
+}
