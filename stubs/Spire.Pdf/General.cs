@@ -1,5 +1,6 @@
 // Stand-in for Spire.Pdf's destinations, go-to actions and bookmarks (Spire.Pdf is not served
 // here): bookmarks become PDFsharp outlines that jump to a page.
+using System.Collections.Generic;
 using System.Drawing;
 using PdfSharp.Pdf;
 
@@ -31,61 +32,58 @@ namespace Spire.Pdf.Bookmarks
 
     public class PdfBookmarkCollection
     {
-        private readonly PdfDocument _owner;
-        private readonly PdfOutlineCollection _outlines;
-        internal PdfBookmarkCollection(PdfDocument owner, PdfOutlineCollection outlines) { _owner = owner; _outlines = outlines; }
+        private readonly List<PdfBookmark> _list;
+        internal PdfBookmarkCollection(List<PdfBookmark> list) { _list = list; }
 
-        public int Count => _outlines.Count;
+        public int Count => _list.Count;
 
         public PdfBookmark Add(string title)
         {
-            var outline = new PdfOutline { Title = title, Opened = true };
-            _outlines.Add(outline);
-            return new PdfBookmark(_owner, outline);
+            var bookmark = new PdfBookmark(title);
+            _list.Add(bookmark);
+            return bookmark;
         }
     }
 
     /// <summary>An outline entry: its title's colour and style and the page it jumps to.</summary>
     public class PdfBookmark
     {
-        private readonly PdfDocument _owner;
-        private readonly PdfOutline _outline;
-        private Spire.Pdf.General.PdfDestination _destination;
+        private readonly List<PdfBookmark> _children = new List<PdfBookmark>();
 
-        internal PdfBookmark(PdfDocument owner, PdfOutline outline) { _owner = owner; _outline = outline; }
+        internal PdfBookmark(string title) { Title = title; }
 
-        public string Title { get => _outline.Title; set => _outline.Title = value; }
-
-        public Color Color
-        {
-            get => Color.FromArgb(_outline.TextColor.A <= 1 ? (int)(_outline.TextColor.A * 255) : 255, _outline.TextColor.R, _outline.TextColor.G, _outline.TextColor.B);
-            set => _outline.TextColor = PdfSharp.Drawing.XColor.FromArgb(value.A, value.R, value.G, value.B);
-        }
-
-        public PdfTextStyle DisplayStyle
-        {
-            get => (PdfTextStyle)(int)_outline.Style;
-            set => _outline.Style = (PdfOutlineStyle)(int)value;
-        }
-
-        public Spire.Pdf.General.PdfDestination Destination
-        {
-            get => _destination;
-            set
-            {
-                _destination = value;
-                _outline.DestinationPage = value.Page.Page;
-                _outline.PageDestinationType = PdfPageDestinationType.Xyz;
-                _outline.Left = value.Location.X;
-                _outline.Top = value.Page.Page.Height.Point - value.Location.Y;
-            }
-        }
+        public string Title { get; set; }
+        public Color Color { get; set; } = Color.Black;
+        public PdfTextStyle DisplayStyle { get; set; }
+        public Spire.Pdf.General.PdfDestination Destination { get; set; }
 
         public PdfBookmark Add(string title)
         {
-            var outline = new PdfOutline { Title = title, Opened = true };
-            _outline.Outlines.Add(outline);
-            return new PdfBookmark(_owner, outline);
+            var bookmark = new PdfBookmark(title);
+            _children.Add(bookmark);
+            return bookmark;
+        }
+
+        /// <summary>Adds the PDFsharp outline (then its children) for the document being saved.</summary>
+        internal void AddTo(PdfOutlineCollection outlines)
+        {
+            var outline = new PdfOutline
+            {
+                Title = Title,
+                Opened = true,
+                TextColor = PdfSharp.Drawing.XColor.FromArgb(Color.A, Color.R, Color.G, Color.B),
+                Style = (PdfOutlineStyle)(int)DisplayStyle,
+            };
+            if (Destination != null)
+            {
+                PdfPage page = Destination.Page.Page;
+                outline.DestinationPage = page;
+                outline.PageDestinationType = PdfPageDestinationType.Xyz;
+                outline.Left = Destination.Location.X;
+                outline.Top = page.Height.Point - Destination.Location.Y;
+            }
+            outlines.Add(outline);
+            foreach (PdfBookmark child in _children) child.AddTo(outline.Outlines);
         }
     }
 }

@@ -91,11 +91,8 @@ namespace Spire.Pdf.Graphics
 
         internal PdfTemplate(PdfPageBase page)
         {
-            var doc = page.Page.Owner;
-            using var ms = new MemoryStream();
-            doc.Save(ms, false);
-            _document = ms.ToArray();
-            for (int i = 0; i < doc.PageCount; i++) if (doc.Pages[i] == page.Page) _pageNumber = i + 1;
+            _document = page.Owner.Snapshot(false);
+            _pageNumber = page.Index + 1;
         }
 
         /// <summary>Draws the page at its own size with its top-left corner at the point.</summary>

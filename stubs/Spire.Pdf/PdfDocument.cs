@@ -28,7 +28,10 @@ namespace Spire.Pdf
 
         public PdfPageCollection Pages => new PdfPageCollection(this);
 
-        public PdfBookmarkCollection Bookmarks => new PdfBookmarkCollection(this, Doc.Outlines);
+        // Spire keeps bookmarks apart from the pages; they become PDF outlines when the file is saved
+        internal readonly List<PdfBookmark> RootBookmarks = new List<PdfBookmark>();
+
+        public PdfBookmarkCollection Bookmarks => new PdfBookmarkCollection(RootBookmarks);
 
         /// <summary>Reads the PDF file (into memory, so the same path may be saved over).</summary>
         public void LoadFromFile(string fileName)
@@ -54,9 +57,7 @@ namespace Spire.Pdf
         public void AppendPage(PdfDocument document)
         {
             // PDFsharp imports pages only from a document opened for import: go through a copy
-            using var ms = new MemoryStream();
-            document.Doc.Save(ms, false);
-            ms.Position = 0;
+            using var ms = new MemoryStream(document.Snapshot(false));
             SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
             foreach (SharpPage page in source.Pages) Doc.AddPage(page);
         }
@@ -66,16 +67,30 @@ namespace Spire.Pdf
         public void SaveToFile(string fileName, FileFormat fileFormat)
         {
             if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
-            Doc.Save(fileName);
+            File.WriteAllBytes(fileName, Snapshot(true));
+        }
+
+        /// <summary>
+        /// The document as PDF bytes. PDFsharp closes a document for good once it is saved, so the
+        /// document is read back from these bytes and stays usable (pages are found by index).
+        /// </summary>
+        internal byte[] Snapshot(bool withBookmarks)
+        {
+            if (withBookmarks)
+                foreach (PdfBookmark bookmark in RootBookmarks) bookmark.AddTo(Doc.Outlines);
+            using var ms = new MemoryStream();
+            Doc.Save(ms, false);
+            byte[] bytes = ms.ToArray();
+            Doc = PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Modify);
+            if (withBookmarks) Doc.Outlines.Clear();
+            return bytes;
         }
 
         /// <summary>Saves pages startIndex..endIndex (0-based) as their own file.</summary>
         public void SaveToFile(string fileName, int startIndex, int endIndex, FileFormat fileFormat)
         {
             if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
-            using var ms = new MemoryStream();
-            Doc.Save(ms, false);
-            ms.Position = 0;
+            using var ms = new MemoryStream(Snapshot(true));
             SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
             var part = new SharpDoc();
             for (int i = startIndex; i <= endIndex && i < source.PageCount; i++) part.AddPage(source.Pages[i]);
@@ -103,7 +118,7 @@ namespace Spire.Pdf
 
         public int Count => _owner.Doc.PageCount;
 
-        public PdfPageBase this[int index] => new PdfPageBase(_owner.Doc.Pages[index]);
+        public PdfPageBase this[int index] => new PdfPageBase(_owner, index);
 
         /// <summary>A new page of the size in points; the margins only matter for Spire's own layout.</summary>
         public PdfPageBase Add(SizeF size, PdfMargins margins)
@@ -111,14 +126,14 @@ namespace Spire.Pdf
             SharpPage page = _owner.Doc.AddPage();
             page.Width = PdfSharp.Drawing.XUnit.FromPoint(size.Width);
             page.Height = PdfSharp.Drawing.XUnit.FromPoint(size.Height);
-            return new PdfPageBase(page);
+            return new PdfPageBase(_owner, _owner.Doc.PageCount - 1);
         }
 
         public PdfPageBase Add(SizeF size) => Add(size, new PdfMargins(0));
 
         public IEnumerator<PdfPageBase> GetEnumerator()
         {
-            foreach (SharpPage page in _owner.Doc.Pages) yield return new PdfPageBase(page);
+            for (int i = 0; i < _owner.Doc.PageCount; i++) yield return new PdfPageBase(_owner, i);
         }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -126,8 +141,10 @@ namespace Spire.Pdf
 
     public class PdfPageBase
     {
-        internal SharpPage Page { get; }
-        internal PdfPageBase(SharpPage page) { Page = page; }
+        internal PdfDocument Owner { get; }
+        internal int Index { get; }
+        internal SharpPage Page => Owner.Doc.Pages[Index];
+        internal PdfPageBase(PdfDocument owner, int index) { Owner = owner; Index = index; }
 
         /// <summary>The page size in points.</summary>
         public SizeF ActualSize => new SizeF((float)Page.Width.Point, (float)Page.Height.Point);

@@ -154,7 +154,10 @@ namespace Syncfusion.UI.Xaml.Grid
                 if (info.GetIndexParameters().Length > 0) continue;
                 object value;
                 try { value = info.GetValue(item); } catch { continue; }
-                if (value != null && !(value is IEnumerable && !(value is string)) && value.ToString().IndexOf(SearchText, comparison) >= 0) return true;
+                if (value == null || (value is IEnumerable && !(value is string))) continue;
+                string shown = value.ToString();
+                // an object without its own text shows its type name: not a cell text to search
+                if (shown != value.GetType().ToString() && shown.IndexOf(SearchText, comparison) >= 0) return true;
             }
             return false;
         }

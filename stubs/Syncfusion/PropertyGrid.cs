@@ -431,7 +431,9 @@ namespace Syncfusion.Windows.PropertyGrid
                 open.Click += (s, e) => OpenCollectionEditor(item);
                 return open;
             }
-            TextBox text = new TextBox { IsReadOnly = !item.CanWrite, BorderThickness = new Thickness(0), VerticalContentAlignment = VerticalAlignment.Center };
+            // a value with no conversion from text is shown but not typed in
+            bool typeable = type == typeof(string) || type == typeof(object) || TypeDescriptor.GetConverter(type).CanConvertFrom(typeof(string));
+            TextBox text = new TextBox { IsReadOnly = !item.CanWrite || !typeable, BorderThickness = new Thickness(0), VerticalContentAlignment = VerticalAlignment.Center };
             text.SetBinding(TextBox.TextProperty, binding);
             text.KeyDown += (s, e) => { if (e.Key == Key.Enter) text.GetBindingExpression(TextBox.TextProperty)?.UpdateSource(); };
             return text;

@@ -1,4 +1,3 @@
-using MahApps.Metro.Controls.Dialogs;
 using BELDANOR.StyleMessageBox;
 using Spire.Doc.Documents;
 using System;

@@ -1,4 +1,3 @@
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using Spire.Xls;
 using System;

@@ -94,7 +94,23 @@ namespace BELDANOR.Drawing
 
         internal TrashService TrashService { get; }
 
-        public xPage DefaultPage { get; set; }
+        /// <summary>
+        /// The page's settings; the board takes the page's size.
+        /// </summary>
+        public xPage DefaultPage
+        {
+            get => defaultPage;
+            set
+            {
+                defaultPage = value;
+                if (Board != null && value != null)
+                {
+                    Board.Width = value.Width;
+                    Board.Height = value.Height;
+                }
+            }
+        }
+        private xPage defaultPage;
 
         public PageReference PageReference { get; set; }
 
@@ -500,6 +516,16 @@ namespace BELDANOR.Drawing
             {
                 if (element.Visual != null) element.Visual.RenderTransform = new TranslateTransform(offset.X, offset.Y);
             }
+            // Docks and info boxes draw their leader lines to the moving visuals.
+            Docks_Update();
+        }
+
+        private void Docks_Update()
+        {
+            foreach (IElement element in Elements.Where(e => e is xComponentDock || e is xComponentInfo || e is xLpContactDock || e is xMotorDock).ToList())
+            {
+                Host_Single_Update(element);
+            }
         }
 
         /// <summary>
@@ -514,15 +540,19 @@ namespace BELDANOR.Drawing
 
             Vector offset = Snap(e.GetPosition(CanvasBoard)) - Snap(MoveStart);
             List<IElement> moved = SelectionService.CurrentSelection.OfType<IElement>().Where(el => !el.Locked).ToList();
+            foreach (IElement element in moved)
+            {
+                if (element.Visual != null) element.Visual.RenderTransform = Transform.Identity;
+            }
+            Move = false;
             TrashService.NewIndex();
             foreach (IElement element in moved)
             {
                 TrashService.Add(element.Uid, element.GetType(), TashFunction.MovePoint, "Points", Helper.PointSerializer.Serialize(element.Points), typeof(string));
-                if (element.Visual != null) element.Visual.RenderTransform = Transform.Identity;
                 element.Points = element.Points.Select(p => p + offset).ToList();
             }
-            Move = false;
             foreach (IElement element in moved) Host_Single_Update(element);
+            Docks_Update();
             Selection_Points_Update();
         }
 

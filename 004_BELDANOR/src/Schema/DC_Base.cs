@@ -262,6 +262,8 @@ namespace BELDANOR.Schema
                 case "Stroke": return "StrokeColor";
                 case "Fill": return "FillColor";
                 case "Rounding": return "RadiusX";
+                case "InfoPosition": return "Position";
+                case "CombOrientation": return "Orientation";
                 default: return name;
             }
         }
@@ -335,9 +337,77 @@ namespace BELDANOR.Schema
             }
         }
 
+        /// <summary>
+        /// Writes the element's own child elements (info box, comb) back into its XML.
+        /// </summary>
+        protected virtual void Save_Children()
+        {
+        }
+
+        /// <summary>
+        /// Copies the values of same-named, same-typed properties (a database row into Properties
+        /// and back).
+        /// </summary>
+        public static void CopyByName(object _from, object _to)
+        {
+            if (_from == null || _to == null) return;
+            foreach (PropertyInfo source in _from.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                PropertyInfo target = _to.GetType().GetProperty(source.Name, BindingFlags.Public | BindingFlags.Instance);
+                if (target == null || !source.CanRead || !target.CanWrite || target.PropertyType != source.PropertyType) continue;
+                if (source.GetIndexParameters().Length > 0 || target.GetIndexParameters().Length > 0) continue;
+                target.SetValue(_to, source.GetValue(_from));
+            }
+        }
+
+        /// <summary>
+        /// The box of the element's points on the canvas.
+        /// </summary>
+        public Rect Bounds()
+        {
+            if (Points.Count == 0) return Rect.Empty;
+            Rect box = new Rect(Points[0].PositionPoint, Points[0].PositionPoint);
+            foreach (DC_Point point in Points)
+            {
+                box.Union(point.PositionPoint);
+            }
+            return box;
+        }
+
+        /// <summary>
+        /// Writes info lines beside the owner's box, at the corner InfoPosition names (Auto is the
+        /// upper right one, Hidden shows nothing).
+        /// </summary>
+        protected void Load_InfoText(List<string> _lines, Rect _owner, BELDANOR.Enums.DockInfoOrientation _position)
+        {
+            if (_owner.IsEmpty || _lines.Count == 0 || _position == BELDANOR.Enums.DockInfoOrientation.Hidden) return;
+            var text = new TextBlock
+            {
+                Text = string.Join(Environment.NewLine, _lines),
+                FontSize = _Canvas.InfoSize > 0 ? _Canvas.InfoSize : 6,
+                FontFamily = new FontFamily("Arial"),
+                Background = Brushes.White
+            };
+            text.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            double width = text.DesiredSize.Width;
+            double height = text.DesiredSize.Height;
+            Point at;
+            switch (_position)
+            {
+                case BELDANOR.Enums.DockInfoOrientation.Top_Left: at = new Point(_owner.Left - width - 2, _owner.Top - height - 2); break;
+                case BELDANOR.Enums.DockInfoOrientation.Bottom_Right: at = new Point(_owner.Right + 2, _owner.Bottom + 2); break;
+                case BELDANOR.Enums.DockInfoOrientation.Bottom_Left: at = new Point(_owner.Left - width - 2, _owner.Bottom + 2); break;
+                default: at = new Point(_owner.Right + 2, _owner.Top - height - 2); break;
+            }
+            Canvas.SetLeft(text, at.X);
+            Canvas.SetTop(text, at.Y);
+            _CanvasInner.Children.Add(text);
+        }
+
         public XElement XSave()
         {
             Save_Properties();
+            Save_Children();
             return new XElement(_xSource);
         }
 
@@ -378,7 +448,7 @@ namespace BELDANOR.Schema
         /// <summary>
         /// Removes handles and tree entry; the element itself is removed by the canvas.
         /// </summary>
-        public void Remove_Geometry()
+        public virtual void Remove_Geometry()
         {
             properties.PropertyChanged -= OnPropertiesChanged;
             if (DrawingElement != null)

@@ -1,4 +1,3 @@
-using MahApps.Metro.Controls.Dialogs;
 using Microsoft.VisualBasic;
 using BELDANOR.Propertygrid;
 using BELDANOR.Schema;

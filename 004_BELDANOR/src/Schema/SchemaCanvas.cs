@@ -410,6 +410,32 @@ namespace BELDANOR.Schema
         {
             if (page == null || string.IsNullOrEmpty(PAGE_PATH)) return;
             XSave().Save(PAGE_PATH);
+            Save_Database();
+        }
+
+        /// <summary>
+        /// Writes the rows of the page's components, modules and descriptions (with their
+        /// datapoints, wires, interfaces, articles, IOs and paragraphs) into the project database.
+        /// Pages opened without a project page (templates, libraries) have no rows.
+        /// </summary>
+        private void Save_Database()
+        {
+            if (string.IsNullOrEmpty(PAGE_ID) || G_Database.G == null) return;
+            var components = Children.OfType<DC_Component>().ToList();
+            var moduls = Children.OfType<DC_Modul>().ToList();
+            var descriptions = Children.OfType<DC_Description>().ToList();
+
+            G_Database.G.DeleteAndSavePage(PAGE_ID,
+                components.Select(x => x.GetComponent(PAGE_ID)).ToList(),
+                components.SelectMany(x => x.Datapoints).ToList(),
+                components.SelectMany(x => x.Wire).ToList(),
+                components.SelectMany(x => x.Interfaces).Concat(moduls.SelectMany(x => x.Interfaces)).ToList(),
+                components.SelectMany(x => x.HArticle).Concat(moduls.SelectMany(x => x.HArticle)).ToList(),
+                components.SelectMany(x => x.ZArticle).Concat(moduls.SelectMany(x => x.ZArticle)).ToList(),
+                moduls.Select(x => x.GetModul(PAGE_ID)).ToList(),
+                moduls.SelectMany(x => x.Modul_IOs).ToList(),
+                descriptions.Select(x => x.GetDescription(PAGE_ID)).ToList(),
+                descriptions.SelectMany(x => x.Paragraphs).ToList());
         }
 
         /// <summary>

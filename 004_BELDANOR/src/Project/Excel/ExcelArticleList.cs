@@ -1,6 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using BELDANOR.References;
+
 namespace BELDANOR.Project.Excel
 {
-    public class ExcelArticleList
+    /// <summary>
+    /// One row of the article list: an article or additional article of a component. As template the column properties hold the target cell or text box key; as row
+    /// they hold the values.
+    /// </summary>
+    public class ExcelArticleList : ExcelItem
     {
+        public string Name { get; set; } = "";
+        public string Template { get; set; } = "";
+        public string Sheet { get; set; } = "";
+        public int Row { get; set; } = 1;
+        public bool Optimize { get; set; } = false;
+        public string FilterA { get; set; } = "";
+        public string FilterB { get; set; } = "";
+        public string FilterValueA { get; set; } = "";
+        public string FilterValueB { get; set; } = "";
+        public string ArticleName { get; set; } = "";
+        public string PageType { get; set; } = "";
+        public string AspGeneratedKey { get; set; } = "";
+        public string AspGeneratedLabel { get; set; } = "";
+        public string SystemGeneratedKey { get; set; } = "";
+        public string SystemGeneratedLabel { get; set; } = "";
+        public string ArticleType { get; set; } = "";
+        public string ArticleQuantity { get; set; } = "";
+        [JsonIgnore]
+        public MarkReference Mark { get; set; }
+
+        public string GetJson()
+        {
+            return ListInput.Json(this);
+        }
+
+        public void InputRefComponent(RefComponent reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public void InputRefArticle(RefArticle reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
     }
 }

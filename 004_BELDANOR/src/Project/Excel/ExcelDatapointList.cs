@@ -1,6 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using BELDANOR.References;
+
 namespace BELDANOR.Project.Excel
 {
-    public class ExcelDatapointList
+    /// <summary>
+    /// One row of the datapoint list: a datapoint of a component, its articles and the port it is wired to. As template the column properties hold the target cell or text box key; as row
+    /// they hold the values.
+    /// </summary>
+    public class ExcelDatapointList : ExcelItem
     {
+        public string Name { get; set; } = "";
+        public string Template { get; set; } = "";
+        public string Sheet { get; set; } = "";
+        public int Row { get; set; } = 1;
+        public bool Optimize { get; set; } = false;
+        public string FilterA { get; set; } = "";
+        public string FilterB { get; set; } = "";
+        public string FilterValueA { get; set; } = "";
+        public string FilterValueB { get; set; } = "";
+        public string PageType { get; set; } = "";
+        public string AspGeneratedKey { get; set; } = "";
+        public string AspGeneratedLabel { get; set; } = "";
+        public string SystemGeneratedKey { get; set; } = "";
+        public string SystemGeneratedLabel { get; set; } = "";
+        public string ArticleName { get; set; } = "";
+        public string AdditionalName { get; set; } = "";
+        [JsonIgnore]
+        public MarkReference Mark { get; set; }
+
+        public string GetJson()
+        {
+            return ListInput.Json(this);
+        }
+
+        public void InputRefComponent(RefComponent reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public void InputRefDatapoint(RefDatapoint reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public void InputRefPort(RefPort reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
     }
 }

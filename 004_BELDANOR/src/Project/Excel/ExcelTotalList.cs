@@ -1,6 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using BELDANOR.References;
+
 namespace BELDANOR.Project.Excel
 {
-    public class ExcelTotalList
+    /// <summary>
+    /// One row of the total list: an article (or room type, bus device, protocol, wire summary) with its summed quantity. As template the column properties hold the target cell or text box key; as row
+    /// they hold the values.
+    /// </summary>
+    public class ExcelTotalList : ExcelItem
     {
+        public string Name { get; set; } = "";
+        public string Template { get; set; } = "";
+        public string Sheet { get; set; } = "";
+        public int Row { get; set; } = 1;
+        public bool Optimize { get; set; } = false;
+        public string FilterA { get; set; } = "";
+        public string FilterB { get; set; } = "";
+        public string FilterValueA { get; set; } = "";
+        public string FilterValueB { get; set; } = "";
+        public bool AddArticles { get; set; } = false;
+        public bool AddAdditionals { get; set; } = false;
+        public bool AddBusDevices { get; set; } = false;
+        public bool AddDatapointsProtocol { get; set; } = false;
+        public bool AddDatapointsProtocolType { get; set; } = false;
+        public bool AddDatapointsProtocolTypeLvb { get; set; } = false;
+        public bool AddDatapointsProtocolTypeSignal { get; set; } = false;
+        public bool AddRoomTypes { get; set; } = false;
+        public bool AddWiresConnections { get; set; } = false;
+        public bool AddWiresDistance { get; set; } = false;
+        public bool AddWiresPoints { get; set; } = false;
+        public bool ObserveMark { get; set; } = false;
+        public string PageType { get; set; } = "";
+        public string AspGeneratedKey { get; set; } = "";
+        public string AspGeneratedLabel { get; set; } = "";
+        public string SystemGeneratedKey { get; set; } = "";
+        public string SystemGeneratedLabel { get; set; } = "";
+        public string ArticleType { get; set; } = "";
+        public string ArticleName { get; set; } = "";
+        public string ArticleDescription { get; set; } = "";
+        public string ArticleGroup { get; set; } = "";
+        public string ArticleManufacturerL { get; set; } = "";
+        public string ArticleManufacturerS { get; set; } = "";
+        public string ArticleOrder { get; set; } = "";
+        public string ArticleUnit { get; set; } = "";
+        public string ArticleQuantity { get; set; } = "";
+        public string ArticleMark { get; set; } = "";
+        public bool ArticleOnSite { get; set; } = false;
+        [JsonIgnore]
+        public MarkReference Mark { get; set; }
+
+        public string GetJson()
+        {
+            return ListInput.Json(this);
+        }
+
+        public void InputRefComponent(RefComponent reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public void InputRefArticle(RefArticle reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public ExcelTotalList Clone()
+        {
+            return (ExcelTotalList)MemberwiseClone();
+        }
+
     }
 }

@@ -1,6 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using BELDANOR.References;
+
 namespace BELDANOR.Project.Excel
 {
-    public class ExcelWireList
+    /// <summary>
+    /// One row of the wire list: a wire of a component, its start point, its articles and the matched datapoint/port. As template the column properties hold the target cell or text box key; as row
+    /// they hold the values.
+    /// </summary>
+    public class ExcelWireList : ExcelItem
     {
+        public string Name { get; set; } = "";
+        public string Template { get; set; } = "";
+        public string Sheet { get; set; } = "";
+        public int Row { get; set; } = 1;
+        public bool Optimize { get; set; } = false;
+        public string FilterA { get; set; } = "";
+        public string FilterB { get; set; } = "";
+        public string FilterValueA { get; set; } = "";
+        public string FilterValueB { get; set; } = "";
+        public string DisplayStartpoint { get; set; } = "";
+        public string WireGeneratedKey { get; set; } = "";
+        public string WireKey { get; set; } = "";
+        public string PageType { get; set; } = "";
+        public string AspGeneratedKey { get; set; } = "";
+        public string AspGeneratedLabel { get; set; } = "";
+        public string SystemGeneratedKey { get; set; } = "";
+        public string SystemGeneratedLabel { get; set; } = "";
+        public string SystemSequence { get; set; } = "";
+        public string WireUid { get; set; } = "";
+        public string WireStart { get; set; } = "";
+        public string WirePower { get; set; } = "";
+        public string WireCurrent { get; set; } = "";
+        public string ArticleName { get; set; } = "";
+        public string AdditionalName { get; set; } = "";
+        public string CountHardwareAi { get; set; } = "";
+        public string CountHardwareAo { get; set; } = "";
+        public string CountHardwareBi { get; set; } = "";
+        public string CountHardwareBo { get; set; } = "";
+        public string CountHardwareElse { get; set; } = "";
+        public string CountSoftwareAi { get; set; } = "";
+        public string CountSoftwareAo { get; set; } = "";
+        public string CountSoftwareBi { get; set; } = "";
+        public string CountSoftwareBo { get; set; } = "";
+        public string CountSoftwareElse { get; set; } = "";
+        [JsonIgnore]
+        public MarkReference Mark { get; set; }
+
+        public string GetJson()
+        {
+            return ListInput.Json(this);
+        }
+
+        public void InputRefComponent(RefComponent reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        public void InputRefWire(RefWire reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
+        /// <summary>
+        /// Takes in the datapoint a wire is matched with and the port it is wired to.
+        /// </summary>
+        public void InputRefMatching(RefDatapoint datapoint, RefPort port)
+        {
+            ListInput.Copy(this, datapoint);
+            ListInput.Copy(this, port);
+        }
+
     }
 }

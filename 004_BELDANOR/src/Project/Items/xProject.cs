@@ -1,6 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Xml.Linq;
+using BELDANOR.Enums;
+using BELDANOR.References;
+using BELDANOR.Sql;
+
 namespace BELDANOR.Project.Items
 {
-    public class xProject
+    /// <summary>
+    /// The project root: key and the title block of every page (creator, client, revisions, images).
+    /// </summary>
+    public class xProject : xItemBase
     {
+        public xProject() : base(xItem.xProject, null) { }
+        public xProject(IItem parent) : base(xItem.xProject, parent) { }
+        public xProject(IItem parent, SqlItem item) : base(xItem.xProject, parent, item) { }
+
+        protected override Dictionary<string, string> Columns => new Dictionary<string, string>
+        {
+            ["Key"] = "X00",
+            ["Creator"] = "X30",
+            ["Client"] = "X31",
+            ["Project"] = "X32",
+            ["Commission"] = "X33",
+            ["DrawingNumber"] = "X34",
+            ["Notice"] = "X35",
+            ["CreatorName"] = "X36",
+            ["CreatorDate"] = "X37",
+            ["InspectorName"] = "X38",
+            ["InspectorDate"] = "X39",
+            ["Revision1"] = "X40",
+            ["Revision1Date"] = "X41",
+            ["Revision1Name"] = "X42",
+            ["Revision2"] = "X43",
+            ["Revision2Date"] = "X44",
+            ["Revision2Name"] = "X45",
+            ["Revision3"] = "X46",
+            ["Revision3Date"] = "X47",
+            ["Revision3Name"] = "X48",
+            ["Image1"] = "X49",
+            ["Image2"] = "X50",
+            ["Image3"] = "X51"
+        };
+
+        private string _key = "";
+        public string Key { get => _key; set => Set(ref _key, value); }
+        private string _creator = "";
+        public string Creator { get => _creator; set => Set(ref _creator, value); }
+        private string _client = "";
+        public string Client { get => _client; set => Set(ref _client, value); }
+        private string _project = "";
+        public string Project { get => _project; set => Set(ref _project, value); }
+        private string _commission = "";
+        public string Commission { get => _commission; set => Set(ref _commission, value); }
+        private string _drawingNumber = "";
+        public string DrawingNumber { get => _drawingNumber; set => Set(ref _drawingNumber, value); }
+        private string _notice = "";
+        public string Notice { get => _notice; set => Set(ref _notice, value); }
+        private string _creatorName = "";
+        public string CreatorName { get => _creatorName; set => Set(ref _creatorName, value); }
+        private string _creatorDate = "";
+        public string CreatorDate { get => _creatorDate; set => Set(ref _creatorDate, value); }
+        private string _inspectorName = "";
+        public string InspectorName { get => _inspectorName; set => Set(ref _inspectorName, value); }
+        private string _inspectorDate = "";
+        public string InspectorDate { get => _inspectorDate; set => Set(ref _inspectorDate, value); }
+        private string _revision1 = "";
+        public string Revision1 { get => _revision1; set => Set(ref _revision1, value); }
+        private string _revision1Date = "";
+        public string Revision1Date { get => _revision1Date; set => Set(ref _revision1Date, value); }
+        private string _revision1Name = "";
+        public string Revision1Name { get => _revision1Name; set => Set(ref _revision1Name, value); }
+        private string _revision2 = "";
+        public string Revision2 { get => _revision2; set => Set(ref _revision2, value); }
+        private string _revision2Date = "";
+        public string Revision2Date { get => _revision2Date; set => Set(ref _revision2Date, value); }
+        private string _revision2Name = "";
+        public string Revision2Name { get => _revision2Name; set => Set(ref _revision2Name, value); }
+        private string _revision3 = "";
+        public string Revision3 { get => _revision3; set => Set(ref _revision3, value); }
+        private string _revision3Date = "";
+        public string Revision3Date { get => _revision3Date; set => Set(ref _revision3Date, value); }
+        private string _revision3Name = "";
+        public string Revision3Name { get => _revision3Name; set => Set(ref _revision3Name, value); }
+        private string _image1 = "";
+        public string Image1 { get => _image1; set => Set(ref _image1, value); }
+        private string _image2 = "";
+        public string Image2 { get => _image2; set => Set(ref _image2, value); }
+        private string _image3 = "";
+        public string Image3 { get => _image3; set => Set(ref _image3, value); }
     }
 }

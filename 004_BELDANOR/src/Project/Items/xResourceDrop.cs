@@ -1,6 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Xml.Linq;
+using BELDANOR.Enums;
+using BELDANOR.References;
+using BELDANOR.Sql;
+
 namespace BELDANOR.Project.Items
 {
-    public class xResourceDrop
+    /// <summary>
+    /// The drop-down lists of the project, one per field.
+    /// </summary>
+    public class xResourceDrop : xItemBase
     {
+        public xResourceDrop() : base(xItem.xResourceDrop, null) { }
+        public ObservableCollection<DropReference> ArticleComment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleFileFunction { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleGroup { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleMacro { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleManufacturerL { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleManufacturerS { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleName { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleNote { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleSupplier { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleTenderGroup { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleTenderType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ArticleUnit { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> AspDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> AspKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> AspName { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> BuildingDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> BuildingKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentEngraved { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFunction { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFx1 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFx2 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFx3 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFx4 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentFx5 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentGroupKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentGroupName { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentInstallation { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentLevel { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentMacro { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentMediumKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentMediumName { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentRoom { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentSegment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentSymbol { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentTechnical { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentTemplate { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> ComponentType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> CpuDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> CpuKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointComment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointExtra { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointFunction { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointFunctionL { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointFunctionS { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointLvb { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointMacro { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointNote { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointOption { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointScale { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointSignal { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointUnit { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> DatapointVdiComment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InstallationDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InstallationKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceAlias { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceComment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceCounter { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceDns1 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceDns2 { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceGroup { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceGw { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceIp { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceLogin { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceMac { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceNote { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceOption { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfacePort { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceProtocol { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceSub { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> InterfaceType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LocationDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LocationKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopCounter { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopEngraved { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopFunction { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopGauge { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopInstallation { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopIntersectionsText { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopLabel { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopMacro { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopPinsCounter { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopPotential { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopSymbol { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopTechnical { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopTrade { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopUnique { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> LoopVoltage { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> PropertyDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> PropertyKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> RemarkCreator { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> RemarkRevision { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> RemarkSort { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> SystemDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> SystemKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> SystemMacro { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> SystemName { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> TradeDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> TradeKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> TypeDescription { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> TypeKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireComment { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireFunction { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireGauge { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireKey { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireNote { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireStart { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireTrade { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireType { get; set; } = new ObservableCollection<DropReference>();
+        public ObservableCollection<DropReference> WireVoltage { get; set; } = new ObservableCollection<DropReference>();
     }
 }

@@ -1,6 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Xml.Linq;
+using BELDANOR.Enums;
+using BELDANOR.References;
+using BELDANOR.Sql;
+
 namespace BELDANOR.Project.Items
 {
-    public class xResourceSheets
+    /// <summary>
+    /// The folder of the sheet (paper) definitions.
+    /// </summary>
+    public class xResourceSheets : xItemBase
     {
+        public xResourceSheets() : base(xItem.xResourceSheets, null) { }
     }
 }

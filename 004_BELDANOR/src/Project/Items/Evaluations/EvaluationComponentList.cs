@@ -1,6 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using BELDANOR.References;
+using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
-    public class EvaluationComponentList
+    /// <summary>
+    /// One row of the component evaluation: a component with its article and additional article names. As template the column properties hold the target cell or text box key; as row
+    /// they hold the values.
+    /// </summary>
+    public class EvaluationComponentList : EvaluationItem
     {
+        public string Name { get; set; } = "";
+        public string Sheet { get; set; } = "";
+        public int Rows { get; set; } = 1;
+        public string FilterA { get; set; } = "";
+        public string FilterB { get; set; } = "";
+        public string FilterValueA { get; set; } = "";
+        public string FilterValueB { get; set; } = "";
+        public string ComponentKeyCounter { get; set; } = "";
+        public string PageType { get; set; } = "";
+        public string AspGeneratedKey { get; set; } = "";
+        public string AspGeneratedLabel { get; set; } = "";
+        public string SystemGeneratedKey { get; set; } = "";
+        public string SystemGeneratedLabel { get; set; } = "";
+        public string ArticleName { get; set; } = "";
+        public string AdditionalName { get; set; } = "";
+        [JsonIgnore]
+        public MarkReference Mark { get; set; }
+
+        public string GetJson()
+        {
+            return ListInput.Json(this);
+        }
+
+        public void InputRefComponent(RefComponent reference)
+        {
+            ListInput.Copy(this, reference);
+        }
+
     }
 }

@@ -1,0 +1,58 @@
+// Tests of BELDANOR's own Excel import (Classes/IF_FUNCTIONLIST.24.cs) running on the Spire.Xls
+// replacement (stubs/Spire.Xls, on ClosedXML). The workbooks are written with ClosedXML as a
+// user's file would be; the reading goes through the program's code.
+using System.IO;
+using BELDANOR.Classes;
+using ClosedXML.Excel;
+using Xunit;
+
+namespace BELDANOR.Tests
+{
+    public class SpireReplacementTests
+    {
+        private static string NewPath(string ext) =>
+            Path.Combine(Directory.CreateTempSubdirectory("spire").FullName, "Functionlist" + ext);
+
+        [Fact]
+        public void Import2005_ReadsNamedRowsWithComputedAndFormattedValues_FromMacroWorkbook()
+        {
+            string path = NewPath(".xlsm");
+            using (var wb = new XLWorkbook())
+            {
+                var ws = wb.AddWorksheet("FL2005");
+                ws.Cell("A6").Value = "Pumpe";
+                ws.Cell("B6").FormulaA1 = "2*3";   // computed by CalculateAllValue before reading
+                ws.Cell("AZ6").Value = "Notiz";     // the note column
+                // row 7 empty: a gap of fewer than five rows does not end the list
+                ws.Cell("A8").Value = "Ventil";
+                ws.Cell("AY8").Value = 1.5;
+                ws.Cell("AY8").Style.NumberFormat.Format = "0.00"; // read as displayed
+                ws.Cell("A20").Value = "after five empty rows"; // never reached
+                wb.SaveAs(path);
+            }
+
+            var list = IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path);
+
+            Assert.Equal(2, list.Count);
+            Assert.Equal("Pumpe", list[0].Name);
+            Assert.Equal("6", list[0].VDI_1_1);
+            Assert.Equal("Notiz", list[0].Note);
+            Assert.Equal("Ventil", list[1].Name);
+            Assert.Equal("1.50", list[1].VDI_8_4);
+            Assert.Equal("", list[1].VDI_1_1);
+        }
+
+        [Fact]
+        public void Import2005_WorkbookWithoutTheSheet_GivesEmptyListInsteadOfThrowing()
+        {
+            string path = NewPath(".xlsx");
+            using (var wb = new XLWorkbook())
+            {
+                wb.AddWorksheet("Other").Cell("A6").Value = "Pumpe";
+                wb.SaveAs(path);
+            }
+
+            Assert.Empty(IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path));
+        }
+    }
+}
