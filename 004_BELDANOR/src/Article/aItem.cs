@@ -1,5 +1,4 @@
 using BELDANOR.Sql;
-using BELDANOR.Windows.DebugClasses;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

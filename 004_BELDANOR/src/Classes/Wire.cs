@@ -267,10 +267,11 @@ namespace BELDANOR.Classes {
         /// entries with different ids.
         /// </summary>
         public QUAVOLIA.References.RefWire RefSave() {
-            // Power and Current are parsed with the current culture. Empty or non-numeric text
-            // becomes 0, so "" and "n/a" both give 0, and an unset value cannot be told apart from
-            // a real 0.
-            double p, c;
+            // Power, Current and Distance are parsed with the current culture (ConnectionPoints as
+            // a whole number). Empty or non-numeric text becomes 0, so "" and "n/a" both give 0,
+            // and an unset value cannot be told apart from a real 0.
+            double p, c, d;
+            int cp;
             return new QUAVOLIA.References.RefWire() {
                 WireUid = Guid.NewGuid(),
                 WireKey = Key,
@@ -286,8 +287,8 @@ namespace BELDANOR.Classes {
                 WirePower = double.TryParse(Power, out p) ? p : 0,
                 WireCurrent = double.TryParse(Current, out c) ? c : 0,
                 WireMark = Mark,
-                WireDistance = Distance,
-                WireCore = ConnectionPoints
+                WireDistance = double.TryParse(Distance, out d) ? d : 0,
+                WireCore = int.TryParse(ConnectionPoints, out cp) ? cp : 0
 
             };
         }

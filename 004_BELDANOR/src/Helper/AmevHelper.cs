@@ -18,7 +18,6 @@ using Syncfusion.Windows.Controls.Input;
 using BELDANOR.Helper;
 using System.Windows.Controls;
 using Syncfusion.Windows.Shared;
-using BELDANOR.Manager;
 using BELDANOR.References.AmevBacTwin;
 using BELDANOR.References.AmevBacTwin.AmevBacTwin;
 using BELDANOR.Converters;

@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace BELDANOR.Helper;
 
 public static class FileHelper

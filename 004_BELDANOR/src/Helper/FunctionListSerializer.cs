@@ -1,5 +1,4 @@
 using BELDANOR.Enums;
-using BELDANOR.Model;
 using System.Resources;
 using System.Text.Json;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using BELDANOR.Enums;
-using BELDANOR.Model;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;

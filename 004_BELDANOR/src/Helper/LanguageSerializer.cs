@@ -1,5 +1,4 @@
 using BELDANOR.Enums;
-using BELDANOR.Model;
 using System.IO.Compression;
 using System.Windows.Controls;
 

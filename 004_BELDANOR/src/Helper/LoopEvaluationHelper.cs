@@ -1,4 +1,3 @@
-using BELDANOR.Query;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -9,8 +8,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Controls;
-using static BELDANOR.Helper.TemplateCutHelper;
-using BELDANOR.ViewModels;
 
 
 namespace BELDANOR.Helper

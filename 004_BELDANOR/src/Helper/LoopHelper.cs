@@ -244,6 +244,40 @@ public static class LoopHelper
 
         return Enums.MountStyle.Rectangle;
     }
+    public static string SerializeJoin(Enums.LoopJoin type)
+    {
+        if (type == Enums.LoopJoin.Internal) return "0";
+
+        if (type == Enums.LoopJoin.InternalExternal) return "1";
+
+        if (type == Enums.LoopJoin.External) return "2";
+
+        if (type == Enums.LoopJoin.Component) return "3";
+
+        return "0";
+    }
+    public static Enums.LoopJoin DeserializeJoin(string type)
+    {
+        if (type == "1") return Enums.LoopJoin.InternalExternal;
+
+        if (type == "2") return Enums.LoopJoin.External;
+
+        if (type == "3") return Enums.LoopJoin.Component;
+
+        return Enums.LoopJoin.Internal;
+    }
+    public static Enums.LoopPlace DeserializePlace(string type)
+    {
+        if (type == "1") return Enums.LoopPlace.MotorReference;
+
+        if (type == "2") return Enums.LoopPlace.Modul;
+
+        if (type == "3") return Enums.LoopPlace.ModulReference;
+
+        if (type == "4") return Enums.LoopPlace.External;
+
+        return Enums.LoopPlace.Motor;
+    }
     public static string SerializeShield(Enums.LoopShield type)
     {
         if (type == Enums.LoopShield.None) return "0";
@@ -827,6 +861,10 @@ public static class LoopHelper
             return canvas;
         }
     }
+    /// <summary>
+    /// The contact symbol of a motor's contact row: the vertical layout.
+    /// </summary>
+    public static Canvas GetContact(Enums.LoopContactType type, string pins) => GetContactVertical(type, pins);
     /// <summary>
     /// This is the horizontal counterpart, with labels above (y = -12) and below (y = 20) the
     /// shape. Canvas.Width is set per type (25, 15 or 14).

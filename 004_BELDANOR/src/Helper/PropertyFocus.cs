@@ -56,14 +56,14 @@ namespace BELDANOR.Helper
                     Keyboard.Focus(textBox);
                     return;
 
-                case ComboBox combo:
-                    combo.Focus();
-                    Keyboard.Focus(combo);
-                    return;
-
                 case ComboBoxAdv comboAdv:
                     comboAdv.Focus();
                     Keyboard.Focus(comboAdv);
+                    return;
+
+                case ComboBox combo:
+                    combo.Focus();
+                    Keyboard.Focus(combo);
                     return;
 
                 case CheckBox checkBox:

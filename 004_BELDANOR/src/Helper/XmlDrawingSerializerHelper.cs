@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
-using BELDANOR.Control.Container;
 using BELDANOR.Drawing.Elements;
-using BELDANOR.Drawing.Elements.Core;
-using BELDANOR.Drawing.Elements.Lp;
 using BELDANOR.Enums;
 using BELDANOR.Sql;
 using Spire.Pdf.Exporting.XPS.Schema;

@@ -1,9 +1,7 @@
 using Microsoft.Win32;
 using BELDANOR.Cache;
 using BELDANOR.Converters;
-using BELDANOR.Database;
 using BELDANOR.Helper;
-using BELDANOR.Parameter;
 using BELDANOR.Windows;
 using Syncfusion.Windows.PropertyGrid;
 using Syncfusion.Windows.Tools.Controls;

@@ -1,5 +1,4 @@
 using BELDANOR.Drawing.Elements;
-using BELDANOR.Drawing.Interface.One.Message;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
 using BELDANOR.Sql;

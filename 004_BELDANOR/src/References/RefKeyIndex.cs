@@ -308,7 +308,7 @@ namespace BELDANOR.References
         /// <summary>
         /// Pins also leave LoopSymbol unchanged, for the same reason as cables.
         /// </summary>
-        public void InputLpPin(Drawing.Elements.xLpPin pin)
+        public void InputLpPin(Drawing.Elements.Combine.cxLpPin pin)
         {
             LoopKey = pin.LoopKey;
             LoopCounter = pin.LoopCounter;
@@ -358,6 +358,41 @@ namespace BELDANOR.References
             LoopKey = pin.LoopKey;
             LoopCounter = pin.LoopCounter;
             LoopFunctionGroup = pin.LoopFunctionGroup;
+        }
+
+        /// <summary>
+        /// The motor generation (motors, their pins and cables) fills the same loop indices from
+        /// its own key and counter; only the motor has a symbol.
+        /// </summary>
+        public void InputRefMotor(RefMotor motor)
+        {
+            LoopKey = motor.MotorKey;
+            LoopCounter = motor.MotorCounter;
+            LoopSymbol = motor.MotorSymbol;
+        }
+
+        public void InputRefPin(RefPin pin)
+        {
+            LoopKey = pin.PinKey;
+            LoopCounter = pin.PinCounter;
+        }
+
+        public void InputRefCable(RefCable cable)
+        {
+            LoopKey = cable.CableKey;
+            LoopCounter = cable.CableCounter;
+        }
+
+        public void InputPin(Drawing.Elements.Combine.cxPin pin)
+        {
+            LoopKey = pin.PinKey;
+            LoopCounter = pin.PinCounter;
+        }
+
+        public void InputCable(Drawing.Elements.xCable cable)
+        {
+            LoopKey = cable.CableKey;
+            LoopCounter = cable.CableCounter;
         }
 
         /// <summary>

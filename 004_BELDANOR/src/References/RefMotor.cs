@@ -113,7 +113,7 @@ namespace BELDANOR.References
             refKeyGenerator.InputRefMotor(this);
             generated = "";
 
-            if (MotorPlace == LoopPlace.Internal)
+            if (MotorPlace == LoopPlace.Motor)
             {
                 Generated = KeyGenerator.Get("MotorInternalKey", refKeyGenerator);
             }

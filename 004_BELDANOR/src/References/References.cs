@@ -1,8 +1,5 @@
-using BELDANOR.Factory;
-using BELDANOR.Global;
 using BELDANOR.Helper;
 using BELDANOR.Propertygrid;
-using BELDANOR.OwnControls;
 using BELDANOR.Sql;
 using Syncfusion.UI.Xaml.TreeListView;
 using Syncfusion.Windows.Shared;

@@ -295,6 +295,10 @@ namespace BELDANOR.References
         #endregion Constructor
 
         #region GetSql
+        // The 10-column textorientations row of this 99-column orientation is the one UpdateDatabase2
+        // migrates it to (TorLoopPort layout).
+        BELDANOR.Sql.SqlItem10 ITextOrientations.GetSql() => BELDANOR.Sql.UpdateDatabase2.UpdateTextOrientations_TorLoopPort(GetSql());
+
         // Writes every setting into a new row, using the column layout that the SqlItem99
         // constructor reads. Each font family is turned into text with ToString, so a null family
         // throws NullReferenceException here. The setters accept null, so nothing earlier stops

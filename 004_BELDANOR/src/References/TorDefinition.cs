@@ -107,6 +107,10 @@ namespace BELDANOR.References
 		}
 
 
+        // The 10-column textorientations row of this 99-column orientation is the one UpdateDatabase2
+        // migrates it to (TorLoopDefinition layout).
+        BELDANOR.Sql.SqlItem10 ITextOrientations.GetSql() => BELDANOR.Sql.UpdateDatabase2.UpdateTextOrientations_TorLoopDefinition(GetSql());
+
         /// <summary>
         /// Builds the row the SqlItem99 constructor reads back. Both methods must keep the same
         /// column order, so moving or inserting a column means changing both.

@@ -272,6 +272,10 @@ namespace BELDANOR.References
             this.referenceOffsetY = double.Parse(sqlItem.X92, CultureInfo.InvariantCulture);
         }
 
+        // The 10-column textorientations row of this 99-column orientation is the one UpdateDatabase2
+        // migrates it to (TorLoopDefault layout).
+        BELDANOR.Sql.SqlItem10 ITextOrientations.GetSql() => BELDANOR.Sql.UpdateDatabase2.UpdateTextOrientations_TorLoopDefault(GetSql());
+
         /// <summary>
         /// Writes every setting into a new row, using the same column layout the loading
         /// constructor reads. A false visibility flag is written as an empty string, not "0", and

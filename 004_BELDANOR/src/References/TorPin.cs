@@ -99,6 +99,10 @@ namespace BELDANOR.References
             noteOffsetY = 0.0;
         }
 
+        // The 10-column textorientations row of this 99-column orientation is the one UpdateDatabase2
+        // migrates it to (TorLoopPin layout).
+        BELDANOR.Sql.SqlItem10 ITextOrientations.GetSql() => BELDANOR.Sql.UpdateDatabase2.UpdateTextOrientations_TorLoopPin(GetSql());
+
         /// <summary>
         /// Builds one database row. X00 is the name and X01 is always the constant "8". Each label
         /// then takes 13 consecutive columns in a fixed order: key uses X02–X14, counter X15–X27,

@@ -300,7 +300,6 @@ namespace BELDANOR.Schema
         /// </summary>
         private void Load_Elements(XElement _root, bool _library)
         {
-            DrawingSpeedUp = true;
             page = _library ? new DC_Page(this, _root, "Library") : new DC_Page(this, _root);
             page.Properties.PropertyChanged += OnPagePropertiesChanged;
             if (page.DrawingElement != null)
@@ -363,7 +362,6 @@ namespace BELDANOR.Schema
                 }
             }
 
-            DrawingSpeedUp = false;
             UpdateEdges();
             Width = page.Properties.Page_Width;
             Height = page.Properties.Page_Height;
@@ -396,6 +394,8 @@ namespace BELDANOR.Schema
             }
             foreach (UIElement element in Children)
             {
+                // Info boxes and combs are written inside their component or module.
+                if (element is DC_Component_Info || element is DC_Modul_Info || element is DC_Component_Comb) continue;
                 if (element is DC_EdgeLine edgeLine) root.Add(edgeLine.XSave());
                 else if (element is IDrawingElement drawing) root.Add(drawing.XSaveTrash());
                 else if (element is DC_Layout layout) root.Add(layout.XSave());
@@ -506,6 +506,7 @@ namespace BELDANOR.Schema
             TrashService.GenerateTrashNumber();
             TrashService.AddTrash("move");
             moveStart = Snap(_start);
+            Focus();
             CaptureMouse();
         }
 

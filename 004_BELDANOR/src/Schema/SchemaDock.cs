@@ -55,11 +55,14 @@ namespace BELDANOR.Schema
         }
 
         /// <summary>
-        /// Only a press on the canvas itself (not on an element) starts a rubberband.
+        /// Only a press on the canvas or the page (not on an element) starts a rubberband.
         /// </summary>
         private void Canvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.OriginalSource != Designer_Canvas && !(e.OriginalSource is DC_Page)) return;
+            for (DependencyObject hit = e.OriginalSource as DependencyObject; hit != null && hit != Designer_Canvas; hit = hit is Visual ? VisualTreeHelper.GetParent(hit) : LogicalTreeHelper.GetParent(hit))
+            {
+                if (hit is ISelect && !(hit is DC_Page)) return;
+            }
             Designer_Canvas.Focus();
             if (Keyboard.Modifiers == ModifierKeys.None)
             {

@@ -421,6 +421,10 @@ namespace BELDANOR.Sql
         /// written.
         /// </summary>
         public Guid Pid { get; set; }
+        /// <summary>
+        /// Pid as text (Guid.ToString: lower case, hyphenated), as the project tree compares it.
+        /// </summary>
+        public string PId => Pid.ToString();
         public string Uid { get; set; }
         public string Cid { get; set; }
         public string X00 { get; set; }

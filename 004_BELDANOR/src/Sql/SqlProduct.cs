@@ -106,6 +106,10 @@ namespace BELDANOR.Sql
         public Guid Pid { get; set; }
         public string Uid { get; set; }
         public string Cid { get; set; }
+        /// <summary>
+        /// The loop the product belongs to: the Guid held in Cid (Guid.Empty when Cid is none).
+        /// </summary>
+        public Guid LId => Guid.TryParse(Cid, out Guid lid) ? lid : Guid.Empty;
         public string X00 { get; set; }
         public string X01 { get; set; }
         public string X02 { get; set; }

@@ -1,6 +1,13 @@
+using System;
+using BELDANOR.References;
+
 namespace BELDANOR.Article.Items
 {
-    public class aBook
+    /// <summary>
+    /// A book of descriptions.
+    /// </summary>
+    public class aBook : aItemBase
     {
+        public aBook(aItem parent) : base(parent) { }
     }
 }

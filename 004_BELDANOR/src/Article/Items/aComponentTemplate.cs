@@ -1,6 +1,13 @@
+using System;
+using BELDANOR.References;
+
 namespace BELDANOR.Article.Items
 {
-    public class aComponentTemplate
+    /// <summary>
+    /// A template folder of components.
+    /// </summary>
+    public class aComponentTemplate : aItemBase
     {
+        public aComponentTemplate(aItem parent) : base(parent) { }
     }
 }

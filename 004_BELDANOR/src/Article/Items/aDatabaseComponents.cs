@@ -1,6 +1,14 @@
+using System;
+using BELDANOR.References;
+
 namespace BELDANOR.Article.Items
 {
-    public class aDatabaseComponents
+    /// <summary>
+    /// The root of the component templates of an article database.
+    /// </summary>
+    public class aDatabaseComponents : aItemBase
     {
+        public aDatabaseComponents() : base(null) { }
+        public aDatabaseComponents(aItem parent) : base(parent) { }
     }
 }

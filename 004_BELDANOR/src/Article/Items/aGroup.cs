@@ -1,6 +1,13 @@
+using System;
+using BELDANOR.References;
+
 namespace BELDANOR.Article.Items
 {
-    public class aGroup
+    /// <summary>
+    /// An article group of a manufacturer.
+    /// </summary>
+    public class aGroup : aItemBase
     {
+        public aGroup(aItem parent) : base(parent) { }
     }
 }

@@ -1,6 +1,29 @@
+using System;
+using BELDANOR.References;
+
 namespace BELDANOR.Article.Items
 {
-    public class aLinkArticle
+    /// <summary>
+    /// A link from an article to another article. A link whose target is missing (null) is broken.
+    /// </summary>
+    public class aLinkArticle : aItemBase
     {
+        public aLinkArticle(aItem parent, RefArticle reference) : base(parent)
+        {
+            Reference = reference;
+            IsBroken = reference == null;
+            if (reference != null)
+            {
+                Uid = reference.ArticleUid;
+                Name = reference.ArticleName ?? "";
+                Description = reference.ArticleDescription ?? "";
+            }
+        }
+
+        private RefArticle reference;
+        public RefArticle Reference { get => reference; set => Set(ref reference, value); }
+
+        private bool isBroken;
+        public bool IsBroken { get => isBroken; set => Set(ref isBroken, value); }
     }
 }

@@ -21,6 +21,7 @@ namespace BELDANOR.Project.Excel
         public string FilterValueA { get; set; } = "";
         public string FilterValueB { get; set; } = "";
         public string InterfaceKey { get; set; } = "";
+        public string InterfaceCounter { get; set; } = "";
         public string PageType { get; set; } = "";
         public string AspGeneratedKey { get; set; } = "";
         public string AspGeneratedLabel { get; set; } = "";

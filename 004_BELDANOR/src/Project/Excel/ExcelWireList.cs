@@ -23,6 +23,7 @@ namespace BELDANOR.Project.Excel
         public string DisplayStartpoint { get; set; } = "";
         public string WireGeneratedKey { get; set; } = "";
         public string WireKey { get; set; } = "";
+        public string WireCounter { get; set; } = "";
         public string PageType { get; set; } = "";
         public string AspGeneratedKey { get; set; } = "";
         public string AspGeneratedLabel { get; set; } = "";

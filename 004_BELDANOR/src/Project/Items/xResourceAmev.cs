@@ -6,6 +6,8 @@ using System.Xml.Linq;
 using BELDANOR.Enums;
 using BELDANOR.References;
 using BELDANOR.Sql;
+using BELDANOR.References.AmevBacTwin;
+using BELDANOR.References.AmevBacTwin.AmevBacTwin;
 
 namespace BELDANOR.Project.Items
 {
@@ -15,20 +17,20 @@ namespace BELDANOR.Project.Items
     public class xResourceAmev : xItemBase
     {
         public xResourceAmev() : base(xItem.xResourceAmev, null) { }
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevAi { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevAoAv { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevBi { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevBoBv { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevCal { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevDev { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevEe { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevLp { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevMi { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevMoMv { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevNc { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevSch { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevSv { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference> referenceAmevTl { get; set; } = new ObservableCollection<References.AmevBacTwin.AmevBacTwin.AmevReference>();
-        public ObservableCollection<Excel.AmevAggregate> referenceAmevTemplate { get; set; } = new ObservableCollection<Excel.AmevAggregate>();
+        public List<AmevAiReference> referenceAmevAi { get; set; } = new List<AmevAiReference>();
+        public List<AmevAoAvReference> referenceAmevAoAv { get; set; } = new List<AmevAoAvReference>();
+        public List<AmevBiReference> referenceAmevBi { get; set; } = new List<AmevBiReference>();
+        public List<AmevBoBvReference> referenceAmevBoBv { get; set; } = new List<AmevBoBvReference>();
+        public List<AmevCalReference> referenceAmevCal { get; set; } = new List<AmevCalReference>();
+        public List<AmevDevReference> referenceAmevDev { get; set; } = new List<AmevDevReference>();
+        public List<AmevEeReference> referenceAmevEe { get; set; } = new List<AmevEeReference>();
+        public List<AmevLpReference> referenceAmevLp { get; set; } = new List<AmevLpReference>();
+        public List<AmevMiReference> referenceAmevMi { get; set; } = new List<AmevMiReference>();
+        public List<AmevMoMvReference> referenceAmevMoMv { get; set; } = new List<AmevMoMvReference>();
+        public List<AmevNcReference> referenceAmevNc { get; set; } = new List<AmevNcReference>();
+        public List<AmevSchReference> referenceAmevSch { get; set; } = new List<AmevSchReference>();
+        public List<AmevSvReference> referenceAmevSv { get; set; } = new List<AmevSvReference>();
+        public List<AmevTlReference> referenceAmevTl { get; set; } = new List<AmevTlReference>();
+        public List<AmevTemplateReference> referenceAmevTemplate { get; set; } = new List<AmevTemplateReference>();
     }
 }

@@ -8,7 +8,7 @@ namespace BELDANOR.Sql
     /// This generic item uses a Guid for Uid, unlike the string Uid in the other records. It has
     /// sixty-one text fields, X00 to X60, and nests through SubItems.
     /// </summary>
-    public class SqlItem
+    public partial class SqlItem
     {
         /// <summary>
         /// Every field starts non-null, so any field can be read right after construction.

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Media;
 using BELDANOR.Propertygird.Cells;
 
 namespace BELDANOR.Propertygird
@@ -14,8 +15,10 @@ namespace BELDANOR.Propertygird
     /// Lists the public properties of SelectedObject, one row each, ordered by the SortOrder of
     /// their PropertyGridOptions. The label is the DisplayName (a LANG.* key looked up in the
     /// resources); the editor is the DataTemplate named by EditorDataTemplateResourceKey when the
-    /// resources hold it, a pick list for enums and PropertyGridEnumProperty, a check box for bool
-    /// and a text box otherwise. "EmptyEditor" rows are spacers.
+    /// resources hold it, else the editor that key names (OpacityEditor a slider, BigTextEditor a
+    /// multi-line box, ColorEnumEditor and the Font*Editor keys pick lists of the WPF named
+    /// values), a pick list for enums, a check box for bool and a text box otherwise.
+    /// "EmptyEditor" rows are spacers.
     /// </summary>
     public class PropertyGrid : ScrollViewer
     {
@@ -140,6 +143,33 @@ namespace BELDANOR.Propertygird
                 return new ContentControl { Content = SelectedObject, ContentTemplate = template };
             }
 
+            // Without such a template the editor the key names is built here.
+            switch (cell.EditorKey)
+            {
+                case "OpacityEditor":
+                    {
+                        var slider = new Slider { Minimum = 0, Maximum = 1, SmallChange = 0.05, LargeChange = 0.1, IsEnabled = canWrite };
+                        slider.SetBinding(Slider.ValueProperty, binding);
+                        return slider;
+                    }
+                case "BigTextEditor":
+                    {
+                        var big = new TextBox { IsReadOnly = !canWrite, AcceptsReturn = true, TextWrapping = TextWrapping.Wrap, MinHeight = 60, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
+                        big.SetBinding(TextBox.TextProperty, binding);
+                        return big;
+                    }
+                case "ColorEnumEditor":
+                    return PickList(typeof(Colors).GetProperties(BindingFlags.Public | BindingFlags.Static).Select(x => x.GetValue(null)).Distinct(), binding, canWrite, true);
+                case "FontFamilyEditor":
+                    return PickList(Fonts.SystemFontFamilies.OrderBy(x => x.Source).Cast<object>(), binding, canWrite, false);
+                case "FontStyleEditor":
+                    return PickList(typeof(FontStyles).GetProperties(BindingFlags.Public | BindingFlags.Static).Select(x => x.GetValue(null)), binding, canWrite, false);
+                case "FontWeightEditor":
+                    return PickList(typeof(FontWeights).GetProperties(BindingFlags.Public | BindingFlags.Static).Select(x => x.GetValue(null)).Distinct(), binding, canWrite, false);
+                case "FontStretchEditor":
+                    return PickList(typeof(FontStretches).GetProperties(BindingFlags.Public | BindingFlags.Static).Select(x => x.GetValue(null)).Distinct(), binding, canWrite, false);
+            }
+
             if (type == typeof(bool))
             {
                 var check = new CheckBox { IsEnabled = canWrite, VerticalAlignment = VerticalAlignment.Center };
@@ -157,6 +187,49 @@ namespace BELDANOR.Propertygird
             var text = new TextBox { IsReadOnly = !canWrite };
             text.SetBinding(TextBox.TextProperty, binding);
             return text;
+        }
+
+        /// <summary>
+        /// A pick list over the given values; colours show a swatch before their name.
+        /// </summary>
+        private static ComboBox PickList(IEnumerable<object> _values, Binding _binding, bool _canWrite, bool _swatch)
+        {
+            var combo = new ComboBox { IsEnabled = _canWrite, ItemsSource = _values.ToList() };
+            if (_swatch)
+            {
+                var panel = new FrameworkElementFactory(typeof(StackPanel));
+                panel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+                var swatch = new FrameworkElementFactory(typeof(Border));
+                swatch.SetValue(Border.WidthProperty, 14.0);
+                swatch.SetValue(Border.HeightProperty, 10.0);
+                swatch.SetValue(Border.MarginProperty, new Thickness(0, 0, 4, 0));
+                swatch.SetValue(Border.BorderBrushProperty, Brushes.Gray);
+                swatch.SetValue(Border.BorderThicknessProperty, new Thickness(0.5));
+                swatch.SetBinding(Border.BackgroundProperty, new Binding { Converter = new ColorBrushConverter() });
+                var name = new FrameworkElementFactory(typeof(TextBlock));
+                name.SetBinding(TextBlock.TextProperty, new Binding());
+                panel.AppendChild(swatch);
+                panel.AppendChild(name);
+                combo.ItemTemplate = new DataTemplate { VisualTree = panel };
+            }
+            combo.SetBinding(ComboBox.SelectedItemProperty, _binding);
+            return combo;
+        }
+
+        /// <summary>
+        /// Colour to brush for the swatches of the colour pick list.
+        /// </summary>
+        private class ColorBrushConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                return value is Color color ? new SolidColorBrush(color) : Brushes.Transparent;
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                throw new NotSupportedException();
+            }
         }
     }
 }

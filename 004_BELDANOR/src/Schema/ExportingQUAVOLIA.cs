@@ -1,0 +1,438 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using System.Xml.Linq;
+using BELDANOR.Classes;
+using BELDANOR.QUAVOLIA.Helper;
+using BELDANOR.QUAVOLIA.References;
+using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Schema;
+
+namespace BELDANOR.QUAVOLIA
+{
+    /// <summary>
+    /// Turns the pages of the older schema editor into QUAVOLIA rows for the .rrxp database at
+    /// DATABASE_PATH. OpenPage reads one page file: its drawing elements become SqlElements in the
+    /// column layout of the newer editor's elements (xLine, xRectangle, xCircle, xPolyline,
+    /// xPathFixed, xTextbox, xEdge, xCombine, xGroup; points with PointSerializer, brushes with
+    /// BrushSerializer), its components, modules and descriptions become references through their
+    /// RefSave. The mappings keep old page/component/datapoint ids beside the new ones, so
+    /// MainWindow can move module port links to the new ids. ClearPage empties the elements of
+    /// the current page only; the references collect over all pages.
+    /// </summary>
+    public class ExportingQUAVOLIA
+    {
+        public string DATABASE_PATH { get; set; } = "";
+
+        public List<SqlElement> elements = new List<SqlElement>();
+        public List<RefComponent> components = new List<RefComponent>();
+        public List<RefComponent> moduls = new List<RefComponent>();
+        public List<RefDescription> descriptions = new List<RefDescription>();
+        public List<ExportLayout> layouts = new List<ExportLayout>();
+
+        /// <summary>
+        /// (new port uid, old link page, old link component, old link datapoint) of module ports.
+        /// </summary>
+        public List<(Guid, string, string, string)> mappingPorts = new List<(Guid, string, string, string)>();
+        /// <summary>
+        /// (new component uid, old page id, old component id).
+        /// </summary>
+        public List<(Guid, Guid, Guid)> mappingComponents = new List<(Guid, Guid, Guid)>();
+        /// <summary>
+        /// (new datapoint uid, old page id, old component id, old datapoint id).
+        /// </summary>
+        public List<(Guid, Guid, Guid, Guid)> mappingDatapoints = new List<(Guid, Guid, Guid, Guid)>();
+
+        private int sequence;
+
+        /// <summary>
+        /// A layout frame used on the project's pages; it becomes one QUAVOLIA sheet.
+        /// </summary>
+        public class ExportLayout
+        {
+            public string PaperName { get; set; }
+            public double SheetXmm { get; set; }
+            public double SheetYmm { get; set; }
+            public XElement main { get; set; }
+        }
+
+        /// <summary>
+        /// Starts an export: empties every list and collects the layout frames the project's pages
+        /// use (one per name) as sheets.
+        /// </summary>
+        public void Load()
+        {
+            elements = new List<SqlElement>();
+            components = new List<RefComponent>();
+            moduls = new List<RefComponent>();
+            descriptions = new List<RefDescription>();
+            layouts = new List<ExportLayout>();
+            mappingPorts = new List<(Guid, string, string, string)>();
+            mappingComponents = new List<(Guid, Guid, Guid)>();
+            mappingDatapoints = new List<(Guid, Guid, Guid, Guid)>();
+            sequence = 0;
+
+            string folder = G_ProjectCache.G.Path + "\\XFilesProject";
+            if (!Directory.Exists(folder)) return;
+            foreach (string file in Directory.GetFiles(folder, "*.xml"))
+            {
+                try
+                {
+                    foreach (XElement layout in XElement.Load(file).Elements("Layout"))
+                    {
+                        string name = layout.Attribute("Name")?.Value ?? "";
+                        if (layouts.Any(x => x.PaperName == name)) continue;
+                        layouts.Add(new ExportLayout
+                        {
+                            PaperName = name,
+                            SheetXmm = Number(layout, "Width", 0),
+                            SheetYmm = Number(layout, "Height", 0),
+                            main = layout
+                        });
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        public void ClearPage()
+        {
+            elements = new List<SqlElement>();
+        }
+
+        /// <summary>
+        /// Reads the page file of page _id: drawing elements into elements, components, modules
+        /// and descriptions (with their database rows) into the reference lists.
+        /// </summary>
+        public void OpenPage(string _id, string _path)
+        {
+            Guid page = Guid.TryParse(_id, out Guid parsed) ? parsed : Guid.NewGuid();
+            XElement root = XElement.Load(_path);
+            AddElements(root, elements, page);
+            AddReferences(root, page, _id);
+        }
+
+        /// <summary>
+        /// Reads a symbol library file (.symb_beldanor) as a page of its own with the uid _page.
+        /// </summary>
+        public void OpenTemplate(Guid _page, string _path, SchemaCanvas _canvas)
+        {
+            XElement root = XElement.Load(_path);
+            AddElements(root, elements, _page);
+        }
+
+        /// <summary>
+        /// The sheet frame of a layout page: a rectangle of the sheet's size.
+        /// </summary>
+        public void AddPage(List<SqlElement> _list, double _width, double _height, Guid _page)
+        {
+            _list.Add(new SqlElement
+            {
+                Type = "xRectangle",
+                Pid = _page,
+                Uid = Guid.NewGuid().ToString(),
+                Name = "Page",
+                Points = PointSerializer.Serialize(new List<Point> { new Point(0, 0), new Point(_width, _height) }),
+                Sequence = sequence,
+                SequenceOld = sequence++,
+                X01 = "1",
+                X02 = "1",
+                X03 = "0",
+                X04 = "0",
+                X05 = "0",
+                X06 = BrushSerializer.Serialize(new SolidColorBrush(Colors.Transparent)),
+                X07 = BrushSerializer.Serialize(new SolidColorBrush(Colors.White)),
+                X08 = "0",
+                X09 = ((int)PenLineCap.Flat).ToString()
+            });
+        }
+
+        /// <summary>
+        /// The content of a layout frame as one combined element.
+        /// </summary>
+        public void AddCombined(XElement _layout, List<SqlElement> _list, Guid _page)
+        {
+            SqlElement combined = Element("xCombine", _layout, _page);
+            combined.X01 = Locked(_layout);
+            combined.X02 = Text(_layout, "Opacity", "1");
+            combined.X03 = Text(_layout, "Rotation", "0");
+            combined.X04 = Text(_layout, "ScaleX", "1");
+            combined.X05 = Text(_layout, "ScaleY", "1");
+            combined.X08 = PointSerializer.SerializeSingle(new Point(Number(_layout, "Width", 0), Number(_layout, "Height", 0)));
+            AddElements(_layout, combined.SubElements, _page);
+            _list.Add(combined);
+        }
+
+        #region Elements
+
+        private void AddElements(XElement _root, List<SqlElement> _list, Guid _page)
+        {
+            foreach (XElement el in _root.Elements())
+            {
+                SqlElement sql = null;
+                switch (el.Name.LocalName)
+                {
+                    case "Line":
+                    case "Polyline":
+                        sql = Element(el.Name.LocalName == "Line" ? "xLine" : "xPolyline", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Thickness", "1");
+                        sql.X04 = Brush(el, "StrokeColor");
+                        sql.X05 = Text(el, "Dash", "0");
+                        sql.X06 = Cap(el);
+                        break;
+                    case "Rectangle":
+                        sql = Element("xRectangle", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Thickness", "1");
+                        sql.X04 = Text(el, "RadiusX", "0");
+                        sql.X05 = Text(el, "RadiusY", "0");
+                        sql.X06 = Brush(el, "StrokeColor");
+                        sql.X07 = Brush(el, "FillColor");
+                        sql.X08 = Text(el, "Dash", "0");
+                        sql.X09 = Cap(el);
+                        break;
+                    case "Ellipse":
+                    case "Path":
+                        sql = Element(el.Name.LocalName == "Ellipse" ? "xCircle" : "xPathFixed", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Thickness", "1");
+                        sql.X04 = Brush(el, "StrokeColor");
+                        sql.X05 = Brush(el, "FillColor");
+                        sql.X06 = Text(el, "Dash", "0");
+                        sql.X07 = Cap(el);
+                        if (el.Name.LocalName == "Path") sql.X08 = Text(el, "Data", "");
+                        break;
+                    case "Textbox":
+                    case "Label":
+                    case "Hyperlink":
+                        sql = Element("xTextbox", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Thickness", "0");
+                        sql.X04 = Text(el, "RadiusX", "0");
+                        sql.X05 = Text(el, "RadiusY", "0");
+                        sql.X06 = Brush(el, "StrokeColor");
+                        sql.X07 = Brush(el, "FillColor");
+                        sql.X08 = Text(el, "Dash", "0");
+                        sql.X09 = Cap(el);
+                        sql.X10 = Text(el, "Rotation", "0");
+                        sql.X11 = Text(el, "ScaleX", "1");
+                        sql.X12 = Text(el, "ScaleY", "1");
+                        sql.X13 = Text(el, "Text", "");
+                        sql.X14 = Text(el, "FontSize", "8");
+                        sql.X15 = Font(() => FontSerializer.StyleSerialize((FontStyle)new FontStyleConverter().ConvertFromString(Text(el, "FontStyle", "Normal"))), "0");
+                        sql.X16 = Font(() => FontSerializer.WeightSerialize((FontWeight)new FontWeightConverter().ConvertFromString(Text(el, "FontWeight", "Normal"))), "");
+                        sql.X17 = Font(() => FontSerializer.StretchSerialize((FontStretch)new FontStretchConverter().ConvertFromString(Text(el, "FontStretch", "Normal"))), "");
+                        sql.X18 = Brush(el, "FontColor");
+                        sql.X19 = Text(el, "FontFamily", "Arial");
+                        sql.X20 = Font(() => FontSerializer.HorizontalAlignmentSerialize(Enum.Parse<HorizontalAlignment>(Text(el, "FontAlign", "Left"))), "");
+                        sql.X22 = Font(() => FontSerializer.DecorationSerialize(Enum.Parse<DecorationCustom>(Text(el, "FontDecoration", "None"))), "");
+                        break;
+                    case "Edge":
+                        sql = Element("xEdge", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = "1";
+                        sql.X03 = Text(el, "Thickness", "1");
+                        sql.X04 = Brush(el, "Color");
+                        sql.X05 = Text(el, "Dash", "0");
+                        sql.X25 = el.Attribute("Bridge")?.Value == "TRUE" ? "1" : "";
+                        break;
+                    case "Group":
+                        sql = Element("xGroup", el, _page);
+                        sql.X01 = Locked(el);
+                        break;
+                    case "Combined":
+                    case "Component":
+                    case "Modul":
+                    case "Description":
+                        // Symbols keep their drawing as a combined element; the component's
+                        // data goes to the references (Cid ties them together).
+                        sql = Element("xCombine", el, _page);
+                        sql.Cid = el.Name.LocalName == "Combined" ? "" : (el.Attribute("ID")?.Value ?? "");
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Rotation", "0");
+                        sql.X04 = Text(el, "ScaleX", "1");
+                        sql.X05 = Text(el, "ScaleY", "1");
+                        sql.X08 = PointSerializer.SerializeSingle(new Point(Number(el, "Width", 0), Number(el, "Height", 0)));
+                        AddElements(el, sql.SubElements, _page);
+                        break;
+                }
+                if (sql != null)
+                {
+                    _list.Add(sql);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The columns every element has: kind, page, uid, group, name, points and order.
+        /// </summary>
+        private SqlElement Element(string _type, XElement _el, Guid _page)
+        {
+            var points = new List<Point>();
+            foreach (XElement p in _el.Elements("Point"))
+            {
+                string[] value = p.Value.Split(';');
+                points.Add(new Point(double.Parse(value[0]), double.Parse(value[1])));
+            }
+            int z = int.TryParse(_el.Attribute("Z")?.Value, out int parsed) ? parsed : 0;
+            return new SqlElement
+            {
+                Type = _type,
+                Pid = _page,
+                Uid = _el.Attribute("ID")?.Value ?? Guid.NewGuid().ToString(),
+                Gid = _el.Attribute("IsGroup")?.Value == "TRUE" ? (_el.Attribute("Group_ID")?.Value ?? "") : "",
+                Name = _el.Attribute("Name")?.Value ?? "",
+                Points = PointSerializer.Serialize(points),
+                Sequence = z,
+                SequenceOld = sequence++
+            };
+        }
+
+        private static string Text(XElement _el, string _name, string _default) => _el.Attribute(_name)?.Value ?? _default;
+
+        private static double Number(XElement _el, string _name, double _default) =>
+            double.TryParse(_el.Attribute(_name)?.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double value) ? value : _default;
+
+        private static string Locked(XElement _el) => _el.Attribute("IsLocked")?.Value == "TRUE" ? "1" : "";
+
+        private static string Brush(XElement _el, string _name)
+        {
+            Color color = Colors.Transparent;
+            try
+            {
+                if (_el.Attribute(_name) != null) color = (Color)ColorConverter.ConvertFromString(_el.Attribute(_name).Value);
+            }
+            catch
+            {
+            }
+            return BrushSerializer.Serialize(new SolidColorBrush(color));
+        }
+
+        private static string Cap(XElement _el) =>
+            Enum.TryParse(_el.Attribute("LineCap")?.Value, out PenLineCap cap) ? ((int)cap).ToString() : ((int)PenLineCap.Round).ToString();
+
+        /// <summary>
+        /// A font value in the newer editor's code; a value the page file does not hold in a form
+        /// WPF reads gives the default.
+        /// </summary>
+        private static string Font(Func<string> _serialize, string _default)
+        {
+            try
+            {
+                return _serialize();
+            }
+            catch
+            {
+                return _default;
+            }
+        }
+
+        #endregion
+
+        #region References
+
+        /// <summary>
+        /// Components (with datapoints, wires, interfaces, articles), modules (with their IOs as
+        /// ports) and descriptions of the page, each under a new uid, with the old ids kept in
+        /// the mappings.
+        /// </summary>
+        private void AddReferences(XElement _root, Guid _page, string _oldPage)
+        {
+            Guid oldPage = Guid.TryParse(_oldPage, out Guid parsed) ? parsed : Guid.Empty;
+
+            foreach (XElement el in _root.Elements("Component"))
+            {
+                string id = el.Attribute("ID")?.Value ?? "";
+                Component row = G_Database.G.GetDefaultComponentsPage(_oldPage).FirstOrDefault(x => x.ComponentID == id);
+                if (row == null) continue;
+
+                RefComponent component = row.RefSave();
+                component.ComponentPid = _page;
+                component.ComponentUid = Guid.NewGuid();
+                component.ComponentSequence = components.Count;
+                if (Guid.TryParse(id, out Guid oldComponent))
+                {
+                    mappingComponents.Add((component.ComponentUid, oldPage, oldComponent));
+                }
+
+                foreach (Datapoint datapoint in G_Database.G.GetDefaultDatapointsPage(_oldPage).Where(x => x.ComponentID == id))
+                {
+                    RefDatapoint refDatapoint = datapoint.RefSave();
+                    refDatapoint.DatapointUid = Guid.NewGuid();
+                    refDatapoint.DatapointPid = _page;
+                    refDatapoint.ComponentUid = component.ComponentUid;
+                    component.ComponentDatapoints.Add(refDatapoint);
+                    if (Guid.TryParse(id, out Guid c) && Guid.TryParse(datapoint.DatapointID, out Guid d))
+                    {
+                        mappingDatapoints.Add((refDatapoint.DatapointUid, oldPage, c, d));
+                    }
+                }
+                foreach (Wire wire in G_Database.G.GetDefaultWiresPage(_oldPage).Where(x => x.ComponentID == id))
+                {
+                    component.ComponentWires.Add(wire.RefSave());
+                }
+                foreach (Interface item in G_Database.G.GetDefaultInterfacesPage(_oldPage).Where(x => x.ComponentID == id))
+                {
+                    component.ComponentInterfaces.Add(item.RefSave());
+                }
+                foreach (Classes.Article article in G_Database.G.GetDefaultArticlesPage(_oldPage).Where(x => x.ComponentID == id))
+                {
+                    component.ComponentArticles.Add(article.RefSave());
+                }
+                foreach (Classes.Article article in G_Database.G.GetDefaultAdditionalArticlesPage(_oldPage).Where(x => x.ComponentID == id))
+                {
+                    component.ComponentAdditionalArticles.Add(article.RefSave());
+                }
+                components.Add(component);
+            }
+
+            foreach (XElement el in _root.Elements("Modul"))
+            {
+                string id = el.Attribute("ID")?.Value ?? "";
+                Modul row = G_Database.G.GetDefaultModulsPage(_oldPage).FirstOrDefault(x => x.ModulID == id);
+                if (row == null) continue;
+
+                RefComponent modul = row.RefSave();
+                modul.ComponentPid = _page;
+                modul.ComponentUid = Guid.NewGuid();
+                modul.ComponentSequence = moduls.Count;
+                foreach (ModulIO io in G_Database.G.GetDefaultModulIOsPage(_oldPage).Where(x => x.ModulID == id))
+                {
+                    RefPort port = io.RefSave();
+                    port.PortUid = Guid.NewGuid();
+                    port.PortPid = _page;
+                    port.ComponentUid = modul.ComponentUid;
+                    port.PortUids = "";
+                    modul.ComponentPorts.Add(port);
+                    mappingPorts.Add((port.PortUid, io.Link_PageID ?? "", io.Link_ComponentID ?? "", io.Link_DatapointID ?? ""));
+                }
+                moduls.Add(modul);
+            }
+
+            foreach (XElement el in _root.Elements("Description"))
+            {
+                string id = el.Attribute("ID")?.Value ?? "";
+                Description row = G_Database.G.GetDefaultDescriptionsPage(_oldPage).FirstOrDefault(x => x.DescriptionID == id);
+                if (row == null) continue;
+
+                RefDescription description = row.RefSave();
+                description.DescriptionSequence = descriptions.Count;
+                descriptions.Add(description);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,107 @@
+// Tests of Helper/ code that touches no WPF type. ExcelHelper, AmevHelper, FunctionlistExporter
+// and BackupHelper are not run here: each of their jobs asks for its file through a Windows Forms
+// dialog or reports through CustomMessageBox (a WPF window) inside the same method, so the JIT
+// cannot compile them without the Windows desktop runtime.
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Xml.Linq;
+using BELDANOR.Enums;
+using BELDANOR.Helper;
+using BELDANOR.Sql;
+using Xunit;
+
+namespace BELDANOR.Tests
+{
+    public class HelperTests
+    {
+        [Fact]
+        public void Compression_RoundTripsXmlAndText()
+        {
+            var xml = new XElement("x.lpp", new XElement("x.lpo", new XAttribute("nm", "Pumpe ä"), "Text"));
+
+            string packed = CompressionHelper.XElementToCompressedBase64(xml);
+
+            Assert.Equal(xml.ToString(SaveOptions.DisableFormatting), CompressionHelper.CompressedBase64ToXElement(packed).ToString(SaveOptions.DisableFormatting));
+            Assert.Equal("<x.lpp><x.lpo nm=\"Pumpe ä\">Text</x.lpo></x.lpp>", CompressionHelper.CompressedBase64ToString(packed));
+        }
+
+        [Fact]
+        public void Compression_BadInputThrows()
+        {
+            Assert.Throws<FormatException>(() => CompressionHelper.CompressedBase64ToXElement("not base64!"));
+            // Valid Base64 that is no gzip stream.
+            Assert.Throws<InvalidDataException>(() => CompressionHelper.CompressedBase64ToString(Convert.ToBase64String(Encoding.UTF8.GetBytes("plain text"))));
+
+            // A gzip stream of text that is no XML: the text reader still returns it.
+            string packedText;
+            using (var stream = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(stream, CompressionLevel.Optimal))
+                    gzip.Write(Encoding.UTF8.GetBytes("no xml"));
+                packedText = Convert.ToBase64String(stream.ToArray());
+            }
+            Assert.Equal("no xml", CompressionHelper.CompressedBase64ToString(packedText));
+            Assert.Throws<System.Xml.XmlException>(() => CompressionHelper.CompressedBase64ToXElement(packedText));
+        }
+
+        /// <summary>
+        /// A shell link as Windows writes it: 0x4C header (flags at 0x14), item-ID list, link info
+        /// with the local base path, then the description string (UTF-16, counted in characters).
+        /// </summary>
+        private static string WriteLnk(string target, string comment)
+        {
+            string path = Path.Combine(Directory.CreateTempSubdirectory("lnk").FullName, "Plugin.lnk");
+            using var writer = new BinaryWriter(File.Create(path));
+            writer.Write(0x4C);
+            writer.Write(new byte[0x10]);
+            writer.Write(1u | 2u | 4u); // HasLinkTargetIDList | HasLinkInfo | HasName
+            writer.Write(new byte[0x4C - 0x18]);
+            writer.Write((ushort)6);
+            writer.Write(new byte[6]);
+            byte[] targetBytes = Encoding.UTF8.GetBytes(target);
+            writer.Write(0x1C + targetBytes.Length + 2); // LinkInfoSize
+            writer.Write(0x1C);                          // LinkInfoHeaderSize
+            writer.Write(1);                             // VolumeIDAndLocalBasePath
+            writer.Write(0);                             // VolumeIDOffset
+            writer.Write(0x1C);                          // LocalBasePathOffset
+            writer.Write(0);
+            writer.Write(0x1C + targetBytes.Length + 1); // CommonPathSuffixOffset
+            writer.Write(targetBytes);
+            writer.Write((byte)0);
+            writer.Write((byte)0);
+            writer.Write((ushort)comment.Length);
+            writer.Write(Encoding.Unicode.GetBytes(comment));
+            return path;
+        }
+
+        [Fact]
+        public void PluginLink_GivesTargetCommentAndItsTwoValues()
+        {
+            string lnk = WriteLnk(@"C:\Plugins\Tool.exe", "Tool {Export}{--silent}{ignored}");
+
+            Assert.Equal(@"C:\Plugins\Tool.exe", PluginHelper.GetLnkTargetPath(lnk));
+            string comment = PluginHelper.GetLnkComment(lnk);
+            Assert.Equal("Tool {Export}{--silent}{ignored}", comment);
+            Assert.Equal(("Export", "--silent"), PluginHelper.ParseTwoBracedValues(comment));
+            Assert.Equal(("only", string.Empty), PluginHelper.ParseTwoBracedValues("{only}"));
+        }
+
+        [Fact]
+        public void ShortDrawingXml_ReadsBackIntoTheColumnsItWasWrittenFrom()
+        {
+            var rectangle = new SqlElement { Type = xType.xRectangle, Name = "R1", Points = "0;0|10;5", X01 = "1", X04 = "2", X06 = "sc:#FF000000" };
+            var combine = new SqlElement { Type = xType.xCombine, Name = "C1", Points = "0;0|20;20", X08 = "20;20" };
+            combine.SubElements.Add(rectangle);
+
+            SqlElement read = XmlDrawingDeserializeHelper.FromShortXElementCombine(XmlDrawingSerializerHelper.GetShortXElementCombine(combine));
+
+            Assert.Equal(xType.xCombine, read.Type);
+            Assert.Equal("C1", read.Name);
+            SqlElement sub = Assert.Single(read.SubElements);
+            Assert.Equal(xType.xRectangle, sub.Type);
+            Assert.Equal(("R1", "0;0|10;5", "1", "2", "sc:#FF000000"), (sub.Name, sub.Points, sub.X01, sub.X04, sub.X06));
+            Assert.Null(XmlDrawingDeserializeHelper.FromShortXElement(new XElement("x.unknown")));
+        }
+    }
+}
