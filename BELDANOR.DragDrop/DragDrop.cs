@@ -185,9 +185,17 @@ namespace BELDANOR.DragDrop
             e.Handled = true;
         }
 
+        /// <summary>
+        /// Leaving one of the target's inner elements raises DragLeave too: the marker goes only
+        /// when the mouse has left the target itself.
+        /// </summary>
         private static void DropTarget_PreviewDragLeave(object sender, DragEventArgs e)
         {
-            RemoveAdorner();
+            var target = (UIElement)sender;
+            if (!new Rect(target.RenderSize).Contains(e.GetPosition(target)))
+            {
+                RemoveAdorner();
+            }
             e.Handled = true;
         }
 

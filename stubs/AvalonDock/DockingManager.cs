@@ -1,9 +1,8 @@
 // Stand-in for AvalonDock's DockingManager: shows its Layout with plain WPF controls (panels as
-// grids with splitters, panes as tab controls); builds the view again when the layout changes.
-using System.Collections;
+// grids with splitters, panes as tab controls) in its template's border; builds the view again
+// when the layout changes.
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using AvalonDock.Controls;
 using AvalonDock.Layout;
 
@@ -14,7 +13,10 @@ namespace AvalonDock
         public static readonly DependencyProperty LayoutProperty =
             DependencyProperty.Register(nameof(Layout), typeof(LayoutRoot), typeof(DockingManager), new FrameworkPropertyMetadata(null, OnLayoutChanged));
 
+        private const string HostPartName = "PART_Host";
+
         private LayoutView view;
+        private Border host;
 
         public LayoutRoot Layout
         {
@@ -36,6 +38,21 @@ namespace AvalonDock
             manager.BuildView();
         }
 
+        public DockingManager()
+        {
+            Template = new ControlTemplate(typeof(DockingManager)) { VisualTree = new FrameworkElementFactory(typeof(Border), HostPartName) };
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            host = GetTemplateChild(HostPartName) as Border;
+            if (host != null)
+            {
+                host.Child = view?.Element;
+            }
+        }
+
         /// <summary>
         /// Drops the shown view (handing the contents back) and builds one for the current layout.
         /// </summary>
@@ -44,40 +61,21 @@ namespace AvalonDock
             if (view != null)
             {
                 view.Release();
-                RemoveVisualChild(view.Element);
-                RemoveLogicalChild(view.Element);
+                if (host != null)
+                {
+                    host.Child = null;
+                }
                 view = null;
             }
             var rootPanel = Layout?.RootPanel;
             if (rootPanel != null)
             {
                 view = new LayoutView(rootPanel);
-                AddLogicalChild(view.Element);
-                AddVisualChild(view.Element);
             }
-            InvalidateMeasure();
-        }
-
-        protected override int VisualChildrenCount => view == null ? 0 : 1;
-
-        protected override Visual GetVisualChild(int index) => view?.Element;
-
-        protected override IEnumerator LogicalChildren => (view == null ? new object[0] : new object[] { view.Element }).GetEnumerator();
-
-        protected override Size MeasureOverride(Size constraint)
-        {
-            if (view == null)
+            if (host != null)
             {
-                return new Size();
+                host.Child = view?.Element;
             }
-            view.Element.Measure(constraint);
-            return view.Element.DesiredSize;
-        }
-
-        protected override Size ArrangeOverride(Size arrangeBounds)
-        {
-            view?.Element.Arrange(new Rect(arrangeBounds));
-            return arrangeBounds;
         }
     }
 }

@@ -4,6 +4,8 @@
 // that filters or selects the rows whose values contain the searched text.
 using System;
 using System.Collections;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -132,9 +134,7 @@ namespace Syncfusion.UI.Xaml.Grid
                 return;
             }
             view.Filter = null;
-            grid.SelectedItems.Clear();
-            foreach (object item in view)
-                if (Matches(item)) grid.SelectedItems.Add(item);
+            grid.SelectedItems = new ObservableCollection<object>(view.Cast<object>().Where(Matches));
             if (grid.SelectedItems.Count > 0) grid.ScrollIntoView(grid.SelectedItems[0]);
         }
 
@@ -173,6 +173,7 @@ namespace Syncfusion.UI.Xaml.Grid
         public SfDataGrid()
         {
             SearchHelper = new SearchHelper(this);
+            selectedItems.CollectionChanged += SelectedItems_CollectionChanged;
             GridColumnSizer = new GridColumnSizer(this);
             CanUserAddRows = false;
             // cells are read-only until AllowEditing is set
@@ -181,18 +182,55 @@ namespace Syncfusion.UI.Xaml.Grid
 
         public SearchHelper SearchHelper { get; }
 
-        /// <summary>The selected rows; setting a list selects exactly its rows, null clears the selection.</summary>
-        public new IList SelectedItems
+        private ObservableCollection<object> selectedItems = new ObservableCollection<object>();
+        private bool syncingSelection;
+
+        /// <summary>The selected rows, kept in step with the DataGrid's selection both ways; setting a list
+        /// selects exactly its rows, null clears the selection.</summary>
+        public new ObservableCollection<object> SelectedItems
         {
-            get => base.SelectedItems;
+            get => selectedItems;
             set
             {
-                if (ReferenceEquals(value, base.SelectedItems)) return;
-                UnselectAll();
-                if (value == null) return;
-                foreach (object item in value.Cast<object>().ToList()) base.SelectedItems.Add(item);
+                if (selectedItems != null) selectedItems.CollectionChanged -= SelectedItems_CollectionChanged;
+                selectedItems = value;
+                if (selectedItems != null) selectedItems.CollectionChanged += SelectedItems_CollectionChanged;
+                SelectionFromList();
             }
         }
+
+        private void SelectedItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => SelectionFromList();
+
+        private void SelectionFromList()
+        {
+            if (syncingSelection) return;
+            syncingSelection = true;
+            try
+            {
+                if (selectedItems == null || selectedItems.Count == 0) UnselectAll();
+                else if (SelectionMode == DataGridSelectionMode.Single) SelectedItem = selectedItems[selectedItems.Count - 1];
+                else
+                {
+                    foreach (object item in base.SelectedItems.Cast<object>().Where(i => !selectedItems.Contains(i)).ToList()) base.SelectedItems.Remove(item);
+                    foreach (object item in selectedItems.Where(i => !base.SelectedItems.Contains(i)).ToList()) base.SelectedItems.Add(item);
+                }
+            }
+            finally { syncingSelection = false; }
+        }
+
+        private void ListFromSelection(SelectionChangedEventArgs e)
+        {
+            if (syncingSelection) return;
+            syncingSelection = true;
+            try
+            {
+                if (selectedItems == null) SelectedItems = new ObservableCollection<object>();
+                foreach (object item in e.RemovedItems) selectedItems.Remove(item);
+                foreach (object item in e.AddedItems) if (!selectedItems.Contains(item)) selectedItems.Add(item);
+            }
+            finally { syncingSelection = false; }
+        }
+
         public GridColumnSizer GridColumnSizer { get; }
 
         public GridLengthUnitType ColumnSizer
@@ -253,6 +291,7 @@ namespace Syncfusion.UI.Xaml.Grid
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             base.OnSelectionChanged(e);
+            ListFromSelection(e);
             SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs(e.AddedItems, e.RemovedItems));
         }
 

@@ -36,6 +36,16 @@ namespace Syncfusion.Windows.Shared
     /// <summary>Syncfusion's chrome-less window: here a normal WPF window.</summary>
     public class ChromelessWindow : Window
     {
+        /// <summary>Colour of the window's frame: the window's own border.</summary>
+        public Brush ResizeBorderBrush
+        {
+            get => BorderBrush;
+            set
+            {
+                BorderBrush = value;
+                if (BorderThickness == default(Thickness)) BorderThickness = new Thickness(1);
+            }
+        }
     }
 
     /// <summary>A TextBox for a double: Value is parsed from the text and shown with NumberDecimalDigits decimals.</summary>

@@ -34,7 +34,7 @@ namespace BELDANOR.Converters
         /// Translates a property's display name. A type (e.g. the ComponentType of a ComponentFx
         /// property) qualifies the label: the resource "Name_Type" is taken first where it exists.
         /// </summary>
-        public static string ConvertDisplay(string displayName, string type)
+        public static string ConvertDisplay(string displayName, string type = "")
         {
             if (!string.IsNullOrEmpty(type))
             {
@@ -51,6 +51,27 @@ namespace BELDANOR.Converters
                 return key;
             string text = ConvertInCode(key);
             return text == NotSupported ? key : text;
+        }
+    }
+
+    /// <summary>
+    /// The same grid helpers called on the text itself (e.Category.ConvertCategory() ...).
+    /// </summary>
+    internal static class LanguageConverterExtensions
+    {
+        public static string ConvertCategory(this string category)
+        {
+            return LanguageConverter.ConvertCategory(category);
+        }
+
+        public static string ConvertDisplay(this string displayName, string type = "")
+        {
+            return LanguageConverter.ConvertDisplay(displayName, type);
+        }
+
+        public static string ConvertHeader(this string header)
+        {
+            return LanguageConverter.ConvertHeader(header);
         }
     }
 }

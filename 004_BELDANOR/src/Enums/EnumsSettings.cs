@@ -190,6 +190,25 @@ namespace BELDANOR.Enums
         xFunctionlistPage,
         xPdfPage,
         xImagePage,
-        xVirtualComponent
+        xVirtualComponent,
+        xFiles,
+        xFile,
+        xResources,
+        xResourceParameter,
+        xResourceKey,
+        xResourceColor,
+        xResourceMark,
+        xResourceDpcom,
+        xResourceLog,
+        xResourceTextOrientations,
+        xResourceFastpicker,
+        xResourceVdi,
+        xResourceAmev,
+        xResourceSheets,
+        xResourceEvaluations,
+        xResourceExcels,
+        xResourceEvaluation,
+        xResourceExcel,
+        xResourceDrop
     }
 }

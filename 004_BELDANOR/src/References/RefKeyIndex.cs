@@ -40,7 +40,7 @@ namespace BELDANOR.References
 
             PageProjectKey = page.ProjectKey;
             PageProjectName = page.ProjectName;
-            PageProjectDescription = page.PropertyDescription;
+            PageProjectDescription = page.ProjectDescription;
             PagePropertyKey = page.PropertyKey;
             PagePropertyDescription = page.PropertyDescription;
             PageBuildingKey = page.BuildingKey;

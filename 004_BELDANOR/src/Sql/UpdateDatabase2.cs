@@ -403,7 +403,7 @@ namespace BELDANOR.Sql
         /// Uses the same 13-column block layout as the component converter. The seventh block is
         /// named ref instead of lrs, and it also reads X80 to X92.
         /// </summary>
-        private static SqlItem10 UpdateTextOrientations_TorLoopDefault(SqlItem99 oldItem)
+        internal static SqlItem10 UpdateTextOrientations_TorLoopDefault(SqlItem99 oldItem)
         {
 #pragma warning disable CA1854
             SqlItem10 item = new SqlItem10();
@@ -459,7 +459,7 @@ namespace BELDANOR.Sql
         /// <summary>
         /// Four blocks, which read X02 to X53.
         /// </summary>
-        private static SqlItem10 UpdateTextOrientations_TorLoopPin(SqlItem99 oldItem)
+        internal static SqlItem10 UpdateTextOrientations_TorLoopPin(SqlItem99 oldItem)
         {
 #pragma warning disable CA1854
             SqlItem10 item = new SqlItem10();
@@ -478,7 +478,7 @@ namespace BELDANOR.Sql
         /// Seven blocks, which read X02 to X92. The last block is ref, as in the loop default
         /// layout.
         /// </summary>
-        private static SqlItem10 UpdateTextOrientations_TorLoopPort(SqlItem99 oldItem)
+        internal static SqlItem10 UpdateTextOrientations_TorLoopPort(SqlItem99 oldItem)
         {
 #pragma warning disable CA1854
             SqlItem10 item = new SqlItem10();
@@ -500,7 +500,7 @@ namespace BELDANOR.Sql
         /// Two blocks, gau and pai, which read X02 to X27. Unlike the other layouts, this one has
         /// no key block.
         /// </summary>
-        private static SqlItem10 UpdateTextOrientations_TorLoopDefinition(SqlItem99 oldItem)
+        internal static SqlItem10 UpdateTextOrientations_TorLoopDefinition(SqlItem99 oldItem)
         {
 #pragma warning disable CA1854
             SqlItem10 item = new SqlItem10();

@@ -338,8 +338,8 @@ namespace BELDANOR.Windows
                 }
             }
 
-            e.Category = e.Category?.ConvertCategory();
-            e.DisplayName = e.DisplayName.ConvertDisplay(param);
+            e.Category = LanguageConverter.ConvertCategory(e.Category);
+            e.DisplayName = LanguageConverter.ConvertDisplay(e.DisplayName, param);
         }
 
         private void PropertyGrid_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
@@ -603,7 +603,7 @@ namespace BELDANOR.Windows
         private void Grid_AutoGeneratingColumn(object sender, Syncfusion.UI.Xaml.Grid.AutoGeneratingColumnArgs e)
         {
             string? col = e.Column.HeaderText;
-            e.Column.HeaderText = col.ConvertHeader();
+            e.Column.HeaderText = LanguageConverter.ConvertHeader(col);
         }
 
         private void Grid_PreviewKeyDown(object sender, KeyEventArgs e)

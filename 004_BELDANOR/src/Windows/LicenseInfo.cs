@@ -1,4 +1,4 @@
-using BELDANOR.Propertygrid.CustomLicenseEditor;
+using static BELDANOR.Propertygrid.CustomLicenseEditor;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;

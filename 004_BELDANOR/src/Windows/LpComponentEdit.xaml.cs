@@ -1,8 +1,6 @@
 using BELDANOR.Converters;
 using BELDANOR.DragDrop;
-using BELDANOR.DragDrop.Windows;
 using BELDANOR.Drawing.Elements.Combine;
-using BELDANOR.Drawing.Layer;
 using BELDANOR.Helper;
 using BELDANOR.References;
 using Spire.Doc;

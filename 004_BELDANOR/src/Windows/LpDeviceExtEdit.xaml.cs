@@ -1,6 +1,5 @@
 using BELDANOR.Drawing.Elements.Combine;
 using BELDANOR.Helper;
-using BELDANOR.Model;
 using BELDANOR.References;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Tools.Controls;
@@ -116,12 +115,12 @@ namespace BELDANOR.Windows
             if (e.Key == Key.Tab && Keyboard.Modifiers.HasFlag(ModifierKeys.Shift))
             {
                 e.Handled = true;
-                BELDANOR.Helper.PropertyFocus.FocusNextProperty(PropertyGrid, forward: true);
+                BELDANOR.Helper.PropertyFocus.FocusNextProperty(PropertyGrid, backwards: true);
             }
             else if (e.Key == Key.Tab)
             {
                 e.Handled = true;
-                BELDANOR.Helper.PropertyFocus.FocusNextProperty(PropertyGrid, forward: false);
+                BELDANOR.Helper.PropertyFocus.FocusNextProperty(PropertyGrid, backwards: false);
             }
         }
 

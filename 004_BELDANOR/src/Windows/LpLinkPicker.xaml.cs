@@ -1,6 +1,5 @@
 using BELDANOR.Drawing.Elements.Combine;
 using BELDANOR.Helper;
-using BELDANOR.Model;
 using BELDANOR.References;
 using SharpVectors.Converters;
 using Syncfusion.UI.Xaml.Grid;

@@ -1,5 +1,4 @@
 using BELDANOR.Converters;
-using BELDANOR.Database;
 using BELDANOR.DragDrop;
 using BELDANOR.Helper;
 using BELDANOR.References;

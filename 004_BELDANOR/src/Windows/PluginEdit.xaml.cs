@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using BELDANOR.Database;
 using BELDANOR.DragDrop;
 using BELDANOR.Helper;
 using BELDANOR.References;

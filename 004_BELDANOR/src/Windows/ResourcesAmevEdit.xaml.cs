@@ -207,7 +207,7 @@ namespace BELDANOR.Windows
                 // Handled in preview so the default Tab focus move does not run. The Shift check
                 // must come before the plain Tab branch, which would match Shift+Tab too.
                 e.Handled = true;
-                FocusNextProperty(PropertyGrid, true);    // true : PrevProperty, false : NextProperty	
+                PropertyFocus.FocusNextProperty(PropertyGrid, true);    // true : PrevProperty, false : NextProperty	
             }
 
             // Tab 키만 눌렀을 때 처리 (Next)
@@ -215,7 +215,7 @@ namespace BELDANOR.Windows
             {
                 // Plain Tab moves to the next property inside the panel instead of leaving it.
                 e.Handled = true;
-                FocusNextProperty(PropertyGrid, false);    // true : PrevProperty, false : NextProperty
+                PropertyFocus.FocusNextProperty(PropertyGrid, false);    // true : PrevProperty, false : NextProperty
             }
         }
 

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.Shared;
 using Syncfusion.Windows.Tools.Controls;
-using static BELDANOR.Utilities.UserInterfaceUtils;
 using static BELDANOR.Converters.LanguageConverter;
 
 namespace BELDANOR.Windows

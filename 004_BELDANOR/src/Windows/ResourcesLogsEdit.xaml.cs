@@ -2,7 +2,6 @@ using BELDANOR.Helper;
 using BELDANOR.Project;
 using BELDANOR.Project.Items;
 using BELDANOR.Windows;
-using BELDANOR.Windows.Base;
 using Syncfusion.UI.Xaml.Grid;
 using Syncfusion.Windows.PropertyGrid;
 using Syncfusion.Windows.Shared;

@@ -1,7 +1,6 @@
 using BELDANOR.Converters;
 using BELDANOR.Helper;
 using BELDANOR.References;
-using BELDANOR.Windows.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

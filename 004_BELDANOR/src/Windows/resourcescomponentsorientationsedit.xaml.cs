@@ -1,5 +1,6 @@
 using Syncfusion.Windows.PropertyGrid;
 using BELDANOR.Converters;
+using BELDANOR.Drawing.Elements;
 using BELDANOR.Helper;
 using BELDANOR.Project;
 using BELDANOR.Project.Items;
@@ -313,8 +314,8 @@ namespace BELDANOR.Windows
                 {
                     var selectedItem = selectedItems[i] as ITextOrientations;
 
-                    if (selectedItem.GetType().HasProperty(propertyName))
-                        selectedItem.SetPropertyDirectly(propertyName, propertyValue);
+                    if (PropertyChecker.HasProperty(selectedItem.GetType(), propertyName))
+                        PropertySetter.SetPropertyDirectly(selectedItem, propertyName, propertyValue);
                 }
             }
         }
@@ -561,8 +562,8 @@ namespace BELDANOR.Windows
                 {
                     var selectedItem = selectedItems[i] as ITextOrientations;
 
-                    if (selectedItem.GetType().HasProperty(propertyName))
-                        selectedItem.SetPropertyDirectly(propertyName, propertyValue);
+                    if (PropertyChecker.HasProperty(selectedItem.GetType(), propertyName))
+                        PropertySetter.SetPropertyDirectly(selectedItem, propertyName, propertyValue);
                 }
             }
         }

@@ -63,7 +63,8 @@ namespace BELDANOR.Drawing.Elements
                 X03 = thickness.ToString(CultureInfo.InvariantCulture),
                 X04 = BELDANOR.Helper.BrushSerializer.Serialize(stroke),
                 X05 = dash.ToString(),
-                X06 = BELDANOR.Helper.PenSettingsSerializer.SerializePenLineCap(cap)
+                X06 = BELDANOR.Helper.PenSettingsSerializer.SerializePenLineCap(cap),
+                X07 = BELDANOR.Helper.LineStyleSerializer.Serialize(style)
             };
         }
 

@@ -80,7 +80,7 @@ namespace BELDANOR.Drawing.Elements
         //
         public BELDANOR.Sql.SqlElement GetSql()
         {
-            // Slots X02 to X04 and X12 to X19 must match the constructor.
+            // Slots X02 to X04, X12 to X19 and X30 must match the constructor.
             return new BELDANOR.Sql.SqlElement()
             {
                 Type = Type,
@@ -97,7 +97,8 @@ namespace BELDANOR.Drawing.Elements
                 X16 = BELDANOR.Helper.FontSerializer.WeightSerialize(fontWeight),
                 X17 = BELDANOR.Helper.FontSerializer.StretchSerialize(fontStretch),
                 X18 = BELDANOR.Helper.BrushSerializer.Serialize(fontColor),
-                X19 = fontFamily.ToString()
+                X19 = fontFamily.ToString(),
+                X30 = BELDANOR.Helper.TapeSerializer.SerializeOrientation(orientation)
             };
         }
         ////////////////////////////////////////////////////////////////////////// VISUAL

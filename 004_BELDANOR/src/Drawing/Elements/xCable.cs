@@ -846,9 +846,9 @@ namespace BELDANOR.Drawing.Elements
             // CableIntersections.
             cableIntersectionsText = "rt,bl,glb,gr";
             cableTextOrientation = "";
-            // The default orientation is the first TorCable among the cached orientations. If
+            // The default orientation is the first TorLoopCable among the cached orientations. If
             // there is none, the name stays empty.
-            BELDANOR.References.TorCable? Test = G_CacheResources.G.xItemResourceTextOrientations.Orientations.OfType<BELDANOR.References.TorCable>().FirstOrDefault();
+            BELDANOR.References.TorLoopCable? Test = G_CacheResources.G.xItemResourceTextOrientations.Orientations.OfType<BELDANOR.References.TorLoopCable>().FirstOrDefault();
             if (Test != null)
             {
                 cableTextOrientation = Test.Name;
@@ -934,7 +934,7 @@ namespace BELDANOR.Drawing.Elements
             // The orientation is looked up by name among the cached tendencies. The key index
             // below needs Designer, so a cable from the parameterless constructor cannot show a
             // key.
-            BELDANOR.References.TorCable? res = G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => x.Name == cableTextOrientation) as BELDANOR.References.TorCable;
+            BELDANOR.References.TorLoopCable? res = G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => x.Name == cableTextOrientation) as BELDANOR.References.TorLoopCable;
             if (res != null)
             {
                 BELDANOR.References.MarkReference? mar = G_CacheResources.G.xItemResourceMark.Marks.FirstOrDefault(x => x.Name == cableMark);
@@ -1185,7 +1185,7 @@ namespace BELDANOR.Drawing.Elements
         /// </summary>
         public void UpdateIntersections()
         {
-            BELDANOR.References.TorCable? res = G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => x.Name == cableTextOrientation) as BELDANOR.References.TorCable;
+            BELDANOR.References.TorLoopCable? res = G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => x.Name == cableTextOrientation) as BELDANOR.References.TorLoopCable;
             if (res != null)
             {
                 // The number of labels is the smaller of the intersection count and the entry

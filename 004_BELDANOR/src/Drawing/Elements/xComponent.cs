@@ -504,6 +504,15 @@ namespace BELDANOR.Drawing.Elements
             return new RefComponent(this);
         }
 
+        /// <summary>
+        /// A short text naming the component: its generated key, or else its key and counter.
+        /// </summary>
+        public string GetDisplayText()
+        {
+            if (!string.IsNullOrEmpty(ComponentGeneratedKey)) return ComponentGeneratedKey;
+            return (ComponentKey ?? "") + (ComponentCounter ?? "");
+        }
+
         #region Dock and info
         private void Dock_Add()
         {

@@ -12,6 +12,7 @@ namespace BELDANOR.Project.Excel
     public class ExcelSelectList
     {
         public string FileName { get; set; } = "";
+        public bool Selected { get; set; } = false;
 
     }
 }

@@ -16,6 +16,6 @@ namespace BELDANOR.Project.Items
     {
         public xResourceColor() : base(xItem.xResourceColor, null) { }
         public ObservableCollection<ColorReference> Colors { get; set; } = new ObservableCollection<ColorReference>();
-        public ObservableCollection<DefinitionReference> Definitions { get; set; } = new ObservableCollection<DefinitionReference>();
+        public ObservableCollection<LpDefinitionReference> Definitions { get; set; } = new ObservableCollection<LpDefinitionReference>();
     }
 }

@@ -306,6 +306,12 @@ public class cxLpPin : ICombine, ILoop, INotifyPropertyChanged
     {
     }
 
+    /// <summary>
+    /// The loop function group, as RefLpPin and xLpCable have it (RefKeyIndex.InputLpPin reads it).
+    /// </summary>
+    [Display(AutoGenerateField = false)]
+    public string LoopFunctionGroup { get; set; } = "";
+
     // PROPERTYGRID
     [Category("Basic")]
     public string LoopKey

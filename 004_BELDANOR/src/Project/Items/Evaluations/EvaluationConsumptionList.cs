@@ -46,8 +46,12 @@ namespace BELDANOR.Project.Items.Evaluations
             return ListInput.Json(this);
         }
 
+        /// <summary>
+        /// Takes the values of the component and of its page (page type, generated keys).
+        /// </summary>
         public void InputRefComponent(RefComponent reference)
         {
+            ListInput.Copy(this, reference?.pageReference);
             ListInput.Copy(this, reference);
         }
 
