@@ -1,9 +1,4 @@
-using System.Collections.ObjectModel;
-using System.Data.SQLite;
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Xml.Linq;
-using BELDANOR.Classes;
 using BELDANOR.Enums;
 using BELDANOR.Sql;
 using Xunit;
@@ -26,30 +21,7 @@ namespace BELDANOR.Tests
 
         public void Dispose()
         {
-            SQLiteConnection.ClearAllPools();
             try { Directory.Delete(folder, true); } catch (IOException) { }
-        }
-
-        private string Db(string name = "Database.db3") => Path.Combine(folder, name);
-
-        private static void Execute(string database, string sql)
-        {
-            using var connection = new SQLiteConnection($"Data Source={database}");
-            connection.Open();
-            using var command = new SQLiteCommand(sql, connection);
-            command.ExecuteNonQuery();
-        }
-
-        private static List<string> Columns(string database, string table)
-        {
-            using var connection = new SQLiteConnection($"Data Source={database}");
-            connection.Open();
-            using var command = new SQLiteCommand($"PRAGMA table_info({table});", connection);
-            using var reader = command.ExecuteReader();
-            var columns = new List<string>();
-            while (reader.Read())
-                columns.Add(reader.GetString(1));
-            return columns;
         }
 
         // ---- XElement forms -------------------------------------------------------------------
