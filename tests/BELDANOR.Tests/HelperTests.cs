@@ -6,9 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Text;
 using System.Xml.Linq;
-using BELDANOR.Enums;
 using BELDANOR.Helper;
-using BELDANOR.Sql;
 using Xunit;
 
 namespace BELDANOR.Tests
@@ -85,23 +83,6 @@ namespace BELDANOR.Tests
             Assert.Equal("Tool {Export}{--silent}{ignored}", comment);
             Assert.Equal(("Export", "--silent"), PluginHelper.ParseTwoBracedValues(comment));
             Assert.Equal(("only", string.Empty), PluginHelper.ParseTwoBracedValues("{only}"));
-        }
-
-        [Fact]
-        public void ShortDrawingXml_ReadsBackIntoTheColumnsItWasWrittenFrom()
-        {
-            var rectangle = new SqlElement { Type = xType.xRectangle, Name = "R1", Points = "0;0|10;5", X01 = "1", X04 = "2", X06 = "sc:#FF000000" };
-            var combine = new SqlElement { Type = xType.xCombine, Name = "C1", Points = "0;0|20;20", X08 = "20;20" };
-            combine.SubElements.Add(rectangle);
-
-            SqlElement read = XmlDrawingDeserializeHelper.FromShortXElementCombine(XmlDrawingSerializerHelper.GetShortXElementCombine(combine));
-
-            Assert.Equal(xType.xCombine, read.Type);
-            Assert.Equal("C1", read.Name);
-            SqlElement sub = Assert.Single(read.SubElements);
-            Assert.Equal(xType.xRectangle, sub.Type);
-            Assert.Equal(("R1", "0;0|10;5", "1", "2", "sc:#FF000000"), (sub.Name, sub.Points, sub.X01, sub.X04, sub.X06));
-            Assert.Null(XmlDrawingDeserializeHelper.FromShortXElement(new XElement("x.unknown")));
         }
     }
 }

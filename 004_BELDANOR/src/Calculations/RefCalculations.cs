@@ -79,7 +79,7 @@ namespace BELDANOR.Calculations
                 // The field must be assigned before this, because the voltage setter recalculates
                 // at once and reads CrossSectionMains. A mains change therefore recalculates
                 // twice.
-                if (CrossSectionMains == Mains.SinglePhase) CrossSectionVoltage = 230;
+                if (CrossSectionMains == Mains.OnePhase) CrossSectionVoltage = 230;
                 if (CrossSectionMains == Mains.ThreePhase) CrossSectionVoltage = 400;
                 // This still runs when the value is neither SinglePhase nor ThreePhase, in which
                 // case the voltage is kept and only this call recalculates.
@@ -205,7 +205,7 @@ namespace BELDANOR.Calculations
                         return;
                     }
                 }
-                else if (CrossSectionMains == Mains.SinglePhase)
+                else if (CrossSectionMains == Mains.OnePhase)
                 {
                     if(CrossSectionMaterial == Material.Copper)
                     {
@@ -256,7 +256,7 @@ namespace BELDANOR.Calculations
                 powerMains = value;
                 // Same order as CrossSectionMains: the field is assigned first because the
                 // PowerVoltage setter recalculates with the current mains.
-                if (PowerMains == Mains.SinglePhase) PowerVoltage = 230;
+                if (PowerMains == Mains.OnePhase) PowerVoltage = 230;
                 if (PowerMains == Mains.ThreePhase) PowerVoltage = 400;
                 PowerChanged();
             }
@@ -329,7 +329,7 @@ namespace BELDANOR.Calculations
                     PowerResult = PowerVoltage * PowerCurrent * 1.73 / 1000;
                     return;
                 }
-                else if (PowerMains == Mains.SinglePhase)
+                else if (PowerMains == Mains.OnePhase)
                 {
                     // For example, 230 V at 10 A gives 2.3 kW.
                     PowerResult = PowerVoltage * PowerCurrent / 1000;
@@ -362,7 +362,7 @@ namespace BELDANOR.Calculations
                 currentMains = value;
                 // The field is assigned first, because the CurrentVoltage setter recalculates with
                 // the current mains.
-                if (CurrentMains == Mains.SinglePhase) CurrentVoltage = 230;
+                if (CurrentMains == Mains.OnePhase) CurrentVoltage = 230;
                 if (CurrentMains == Mains.ThreePhase) CurrentVoltage = 400;
                 CurrentChanged();
             }
@@ -432,7 +432,7 @@ namespace BELDANOR.Calculations
                     CurrentResult = CurrentPower * 1000 / (CurrentVoltage * 1.73);
                     return;
                 }
-                if (CurrentMains == Mains.SinglePhase)
+                if (CurrentMains == Mains.OnePhase)
                 {
                     // For example, 2.3 kW at 230 V gives 10 A.
                     CurrentResult = CurrentPower * 1000 / CurrentVoltage;

@@ -1,4 +1,3 @@
-using BELDANOR.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,7 +19,6 @@ using MahApps.Metro.IconPacks;
 using BELDANOR.Classes;
 using BELDANOR.StyleMessageBox;
 using Spire.Xls;
-using BELDANOR.Interfaces;
 using BELDANOR.DragDrop;
 using System.Windows.Media.TextFormatting;
 using BELDANOR.Converters;
@@ -29,8 +27,6 @@ namespace BELDANOR.Docks
 {
     public partial class Articledatabase : Page, System.ComponentModel.INotifyPropertyChanged, IDropTarget
     {
-        IF_SQLITE_ARTICLE if_sqlite = new IF_SQLITE_ARTICLE();
-        LanguageConverter if_languageConverter = new LanguageConverter();
 
         #region ####################### E X P O R T Database ##########################
         /// <summary>
@@ -44,8 +40,8 @@ namespace BELDANOR.Docks
         {
             try
             {
-                List<Article> la = new List<Article>();
-                List<Article> ladd = new List<Article>();
+                List<Classes.Article> la = new List<Classes.Article>();
+                List<Classes.Article> ladd = new List<Classes.Article>();
                 List<Datapoint> ldp = new List<Datapoint>();
                 List<Wire> lw = new List<Wire>();
                 List<BELDANOR.Classes.Interface> li = new List<BELDANOR.Classes.Interface>();
@@ -65,7 +61,7 @@ namespace BELDANOR.Docks
 
                     // One query per table per article. With 200 articles that is 800 database
                     // reads, and the related lists are grouped by article in the order of la.
-                    foreach (Article article in la)
+                    foreach (Classes.Article article in la)
                     {
                         ldp.AddRange(if_sqlite.ReadData_Datapoints(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3", article.ArticleID.ToString()).ToList());
                         lw.AddRange(if_sqlite.ReadData_Wires(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3", article.ArticleID.ToString()).ToList());
@@ -84,7 +80,7 @@ namespace BELDANOR.Docks
                         la = la.Where(x => x.Manufacturer_Long == _manufacturer).ToList();
                     }
 
-                    foreach (Article article in la)
+                    foreach (Classes.Article article in la)
                     {
                         ldp.AddRange(if_sqlite.ReadData_Datapoints(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3", article.ArticleID.ToString()).ToList());
                         lw.AddRange(if_sqlite.ReadData_Wires(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3", article.ArticleID.ToString()).ToList());

@@ -137,7 +137,7 @@ namespace BELDANOR.Docks
                             List<string> _Links_Local_EXIST = new List<string>();
                             List<string> _Links_Local = ExtractFromString(_Links, "[", "]");
 
-                            List<Article> _ListLocalArticle = new List<Article>();
+                            List<Classes.Article> _ListLocalArticle = new List<Classes.Article>();
                             // The whole article table of the local store is read again to fill in
                             // name, description and note for each link id. The rebuilt link
                             // children reflect the database, not the old tree nodes.
@@ -264,7 +264,7 @@ namespace BELDANOR.Docks
                             List<string> _Links_Server_EXIST = new List<string>();
                             List<string> _Links_Server = ExtractFromString(_Links, "[", "]");
 
-                            List<Article> _ListServerArticle = new List<Article>();
+                            List<Classes.Article> _ListServerArticle = new List<Classes.Article>();
                             // Link text comes from the server store's database at
                             // Pfad_ResourcenXServer, so the server path must be reachable; a
                             // failure ends in the catch after the node has already been moved.

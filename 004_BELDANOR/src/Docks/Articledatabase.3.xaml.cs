@@ -9,7 +9,6 @@ using BELDANOR.StyleMessageBox;
 using BELDANOR.Classes;
 using BELDANOR.Windows;
 using org.matheval;
-using static BELDANOR.DragDrop.DragDropManager;
 using System.ComponentModel;
 using BELDANOR.DragDrop;
 using Microsoft.Win32;
@@ -81,9 +80,9 @@ namespace BELDANOR.Docks
                     // database write. Both the catch block and the final line clear it, so it is
                     // reset on success, on cancel and on error.
                     Mouse.OverrideCursor = Cursors.Wait;
-                    List<Article> list_Article = new();
+                    List<Classes.Article> list_Article = new();
                     List<Datapoint> list_Datapoint = new();
-                    List<Article> list_AdditionalArticles = new();
+                    List<Classes.Article> list_AdditionalArticles = new();
                     List<Wire> list_Wire = new();
                     List<Interface> list_Interface = new();
                     // The workbook is loaded completely into memory. A file that is missing or
@@ -219,7 +218,7 @@ namespace BELDANOR.Docks
                         // exactly as written, not normalised.
                         if (Guid.TryParse(ArticleID, out _))
                         {
-                            Article article = new Article();
+                            Classes.Article article = new Classes.Article();
                             article.ArticleID = ArticleID;
                             article.MakroID = MakroID;
                             article.LinkID = LinkID;
@@ -285,7 +284,7 @@ namespace BELDANOR.Docks
                             // least two characters long. A one-letter name or group is counted as
                             // an unusable row. Such a row gets a fresh GUID, so importing the same
                             // sheet twice creates two separate articles.
-                            Article article = new Article();
+                            Classes.Article article = new Classes.Article();
                             article.ArticleID = Guid.NewGuid().ToString();
                             article.MakroID = MakroID;
                             article.LinkID = LinkID;
@@ -455,7 +454,7 @@ namespace BELDANOR.Docks
                         // empty or any text.
                         if (Guid.TryParse(PageID, out _))
                         {
-                            Article article = new Article();
+                            Classes.Article article = new Classes.Article();
                             article.PageID = PageID;
                             article.ArticleID = ArticleID;
                             article.MakroID = MakroID;

@@ -14,7 +14,6 @@ namespace BELDANOR.Docks
     /// </summary>
     public partial class Articledatabase : Page, IDropTarget, INotifyPropertyChanged
     {
-        private IF_SQLITE_ARTICLE if_sqlite;
 
 
 
@@ -24,7 +23,7 @@ namespace BELDANOR.Docks
         /// either node when absent, then adds the article with one child per linked id. Any _source
         /// other than "DatabaseLocal" or "DatabaseServer" adds nothing.
         /// </summary>
-        public void PasteArticleTree(Article _article, string _source)
+        public void PasteArticleTree(Classes.Article _article, string _source)
         {
             bool found_manufacturer = false;
             bool found_group = false;
@@ -81,7 +80,7 @@ namespace BELDANOR.Docks
                 // below as the extra linked articles. Both are taken from the same LinkID text,
                 // e.g. "[a][b]{c}" gives two links and one extra link.
                 links = ExtractFromString(_article.LinkID, "[", "]");
-                List<Article> articles = new List<Article>();
+                List<Classes.Article> articles = new List<Classes.Article>();
 
                 // The whole local article database is read again on each paste so that every link
                 // can be resolved against it.
@@ -164,7 +163,7 @@ namespace BELDANOR.Docks
 
                 List<string> links = new List<string>();
                 links = ExtractFromString(_article.LinkID, "[", "]");
-                List<Article> articles = new List<Article>();
+                List<Classes.Article> articles = new List<Classes.Article>();
 
                 // The links of a server article are resolved only against the server database,
                 // never against the local one.

@@ -37,8 +37,8 @@ namespace BELDANOR.Docks
 
                 // The article, child, datapoint, wire and interface lists are built up in order
                 // across the selected article and all its links, and nothing removes duplicates.
-                List<Article> article = new List<Article>();
-                List<Article> childs = new List<Article>();
+                List<Classes.Article> article = new List<Classes.Article>();
+                List<Classes.Article> childs = new List<Classes.Article>();
                 List<Datapoint> datapoints = new List<Datapoint>();
                 List<Wire> wires = new List<Wire>();
                 List<Interface> interfaces = new List<Interface>();

@@ -209,8 +209,8 @@ namespace BELDANOR.Docks
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Article> alle_artikel = new List<Article>();
-                List<Article> Alle_artikel = new List<Article>();
+                List<Classes.Article> alle_artikel = new List<Classes.Article>();
+                List<Classes.Article> Alle_artikel = new List<Classes.Article>();
 
                 alle_artikel = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3").ToList();
                 Alle_artikel = if_sqlite.ReadData_All_AdditionalArticles(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3").ToList();
@@ -222,7 +222,7 @@ namespace BELDANOR.Docks
                 // skipped entirely, so absolute paths never appear in either list. The marker is
                 // replaced by the local XFilesArticle folder. A path shared by several articles is
                 // listed once per reference.
-                foreach (Article a in alle_artikel) //Artikel durchgehen
+                foreach (Classes.Article a in alle_artikel) //Artikel durchgehen
                 {
                     if(a.File_Path_1.Contains("$DB$"))
                     {
@@ -293,8 +293,8 @@ namespace BELDANOR.Docks
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Article> alle_artikel = new List<Article>();
-                List<Article> Alle_artikel = new List<Article>();
+                List<Classes.Article> alle_artikel = new List<Classes.Article>();
+                List<Classes.Article> Alle_artikel = new List<Classes.Article>();
 
                 alle_artikel = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3").ToList();
                 Alle_artikel = if_sqlite.ReadData_All_AdditionalArticles(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3").ToList();
@@ -302,7 +302,7 @@ namespace BELDANOR.Docks
                 List<string> Verteiler = new List<string>();
                 List<string> Ok = new List<string>();
                 List<string> Error = new List<string>();
-                foreach (Article a in alle_artikel) //Artikel durchgehen
+                foreach (Classes.Article a in alle_artikel) //Artikel durchgehen
                 {
                     if (a.File_Path_1.Contains("$DBSRV$"))
                     {
@@ -368,15 +368,15 @@ namespace BELDANOR.Docks
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Article> alle_artikel = new List<Article>();
-                List<Article> Alle_artikel = new List<Article>();
+                List<Classes.Article> alle_artikel = new List<Classes.Article>();
+                List<Classes.Article> Alle_artikel = new List<Classes.Article>();
 
                 alle_artikel = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3").ToList();
                 Alle_artikel = if_sqlite.ReadData_All_AdditionalArticles(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3").ToList();
                 alle_artikel.AddRange(Alle_artikel);
                 List<string> Verteiler = new List<string>();
                 List<string> Ganz = new List<string>();
-                foreach (Article a in alle_artikel) //Artikel durchgehen
+                foreach (Classes.Article a in alle_artikel) //Artikel durchgehen
                 {
                     if (a.File_Path_1.Contains("$DB$"))
                     {
@@ -464,15 +464,15 @@ namespace BELDANOR.Docks
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Article> alle_artikel = new List<Article>();
-                List<Article> Alle_artikel = new List<Article>();
+                List<Classes.Article> alle_artikel = new List<Classes.Article>();
+                List<Classes.Article> Alle_artikel = new List<Classes.Article>();
 
                 alle_artikel = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3").ToList();
                 Alle_artikel = if_sqlite.ReadData_All_AdditionalArticles(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3").ToList();
                 alle_artikel.AddRange(Alle_artikel);
                 List<string> Verteiler = new List<string>();
                 List<string> Ganz = new List<string>();
-                foreach (Article a in alle_artikel) //Artikel durchgehen
+                foreach (Classes.Article a in alle_artikel) //Artikel durchgehen
                 {
                     if (a.File_Path_1.Contains("$DBSRV$"))
                     {

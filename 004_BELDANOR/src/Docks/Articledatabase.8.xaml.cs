@@ -34,14 +34,14 @@ namespace BELDANOR.Docks
 			if (Docking_Treeview.SelectedItem is TreeNodeArticle treeNodeArticle && treeNodeArticle.Type == "ArticleOnline")
 			{
 				// Leere Listen für Artikel, Datenpunkte, Wires und Interfaces
-				List<Article> list = new List<Article>();
-				List<Article> list2 = new List<Article>();
+				List<Classes.Article> list = new List<Classes.Article>();
+				List<Classes.Article> list2 = new List<Classes.Article>();
 				List<Datapoint> list3 = new List<Datapoint>();
 				List<Wire> list4 = new List<Wire>();
 				List<Interface> list5 = new List<Interface>();
-				List<Article> list6 = new List<Article>();
-				List<Article> list7 = new List<Article>();
-				List<Article> list8 = new List<Article>();
+				List<Classes.Article> list6 = new List<Classes.Article>();
+				List<Classes.Article> list7 = new List<Classes.Article>();
+				List<Classes.Article> list8 = new List<Classes.Article>();
 				List<string> list9 = new List<string>();
 				List<string> list10 = new List<string>();
 				// All reads use the catalogue copied to the temp folder; the selected node's ID
@@ -97,42 +97,42 @@ namespace BELDANOR.Docks
 				{
 					if (_harticle)
 					{
-						foreach (Article item3 in list)
+						foreach (Classes.Article item3 in list)
 						{
 							// Each copy gets a fresh ArticleID so that several selected
 							// components, or repeated assignments, never share one ID; the list
 							// item itself is changed and then serialized into a new Article.
 							item3.ArticleID = Guid.NewGuid().ToString();
 							item3.Mark = "";
-							currentSelection.HArticle.Add(new Article(item3.XSave()));
+							currentSelection.HArticle.Add(new Classes.Article(item3.XSave()));
 						}
 
-						foreach (Article item4 in list7)
+						foreach (Classes.Article item4 in list7)
 						{
 							item4.ArticleID = Guid.NewGuid().ToString();
 							item4.Mark = "";
-							currentSelection.HArticle.Add(new Article(item4.XSave()));
+							currentSelection.HArticle.Add(new Classes.Article(item4.XSave()));
 						}
 
 						// Linked additional articles are added as additional articles to the
 						// component, but only when the main-article option is set.
-						foreach (Article item5 in list8)
+						foreach (Classes.Article item5 in list8)
 						{
 							item5.ArticleID = Guid.NewGuid().ToString();
 							item5.Mark = "";
-							currentSelection.ZArticle.Add(new Article(item5.XSave()));
+							currentSelection.ZArticle.Add(new Classes.Article(item5.XSave()));
 						}
 					}
 					if (_zarticle)
 					{
-						foreach (Article item6 in list)
+						foreach (Classes.Article item6 in list)
 						{
 							item6.ArticleID = Guid.NewGuid().ToString();
 							item6.Mark = "";
 							// With this option the main article is stored as an additional article
 							// via XSaveAdditional; if _harticle is also set, the component
 							// receives it twice, once in each role.
-							currentSelection.ZArticle.Add(new Article(item6.XSaveAdditional()));
+							currentSelection.ZArticle.Add(new Classes.Article(item6.XSaveAdditional()));
 						}
 					}
 					if (_datapoints)
@@ -165,17 +165,17 @@ namespace BELDANOR.Docks
 					}
 					if (_additionalarticle)
 					{
-						foreach (Article item10 in list6)
+						foreach (Classes.Article item10 in list6)
 						{
 							item10.ArticleID = Guid.NewGuid().ToString();
 							// Additional articles read from linked nodes use XSaveAdditional,
 							// while those of the selected article itself use XSave.
-							currentSelection.ZArticle.Add(new Article(item10.XSaveAdditional()));
+							currentSelection.ZArticle.Add(new Classes.Article(item10.XSaveAdditional()));
 						}
-						foreach (Article item11 in list2)
+						foreach (Classes.Article item11 in list2)
 						{
 							item11.ArticleID = Guid.NewGuid().ToString();
-							currentSelection.ZArticle.Add(new Article(item11.XSave()));
+							currentSelection.ZArticle.Add(new Classes.Article(item11.XSave()));
 						}
 					}
 					// The project is flagged as changed once per component, even when no option is
@@ -191,33 +191,33 @@ namespace BELDANOR.Docks
 				{
 					if (_harticle)
 					{
-						foreach (Article item12 in list)
+						foreach (Classes.Article item12 in list)
 						{
 							item12.ArticleID = Guid.NewGuid().ToString();
 							// Unlike the component branch and the linked articles below, the main
 							// article keeps its Mark here.
-							currentSelection2.HArticle.Add(new Article(item12.XSave()));
+							currentSelection2.HArticle.Add(new Classes.Article(item12.XSave()));
 						}
-						foreach (Article item13 in list7)
+						foreach (Classes.Article item13 in list7)
 						{
 							item13.ArticleID = Guid.NewGuid().ToString();
 							item13.Mark = "";
-							currentSelection2.HArticle.Add(new Article(item13.XSave()));
+							currentSelection2.HArticle.Add(new Classes.Article(item13.XSave()));
 						}
 
-						foreach (Article item14 in list8)
+						foreach (Classes.Article item14 in list8)
 						{
 							item14.ArticleID = Guid.NewGuid().ToString();
 							item14.Mark = "";
-							currentSelection2.ZArticle.Add(new Article(item14.XSave()));
+							currentSelection2.ZArticle.Add(new Classes.Article(item14.XSave()));
 						}
 					}
 					if (_zarticle)
 					{
-						foreach (Article item15 in list)
+						foreach (Classes.Article item15 in list)
 						{
 							item15.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Article(item15.XSaveAdditional()));
+							currentSelection2.ZArticle.Add(new Classes.Article(item15.XSaveAdditional()));
 						}
 					}
 					if (_interfaces)
@@ -230,15 +230,15 @@ namespace BELDANOR.Docks
 					}
 					if (_additionalarticle)
 					{
-						foreach (Article item17 in list6)
+						foreach (Classes.Article item17 in list6)
 						{
 							item17.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Article(item17.XSaveAdditional()));
+							currentSelection2.ZArticle.Add(new Classes.Article(item17.XSaveAdditional()));
 						}
-						foreach (Article item18 in list2)
+						foreach (Classes.Article item18 in list2)
 						{
 							item18.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Article(item18.XSave()));
+							currentSelection2.ZArticle.Add(new Classes.Article(item18.XSave()));
 						}
 					}
 					G_ProjectCache.G.Changes = true;

@@ -37,15 +37,15 @@ namespace BELDANOR.Docks
                 // other node type leave the selection untouched.
                 if (_tn.Type == "ArticleServer")
                 {
-                    List<Article> _article = new List<Article>();
-                    List<Article> _article_additional = new List<Article>();
+                    List<Classes.Article> _article = new List<Classes.Article>();
+                    List<Classes.Article> _article_additional = new List<Classes.Article>();
                     List<Datapoint> _datapoints_l = new List<Datapoint>();
                     List<Wire> _wires_l = new List<Wire>();
                     List<Interface> _interfaces_l = new List<Interface>();
 
-                    List<Article> _link = new List<Article>();
-                    List<Article> _link_additional = new List<Article>();
-                    List<Article> _link_hzarticle = new List<Article>();
+                    List<Classes.Article> _link = new List<Classes.Article>();
+                    List<Classes.Article> _link_additional = new List<Classes.Article>();
+                    List<Classes.Article> _link_hzarticle = new List<Classes.Article>();
 
                     List<string> _links_article = new List<string>();
                     List<string> _links_article_additional = new List<string>();
@@ -107,13 +107,13 @@ namespace BELDANOR.Docks
                                 // The mark is cleared so the copy starts without a mark on this
                                 // element.
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link_hzarticle)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             // Articles from additional links go to ZArticle under the HArticle
                             // flag, which means a ZArticle-only assignment never brings them
@@ -122,7 +122,7 @@ namespace BELDANOR.Docks
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         // The ZArticle flag attaches the same selected article through
@@ -134,7 +134,7 @@ namespace BELDANOR.Docks
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
                         if (_datapoints)
@@ -173,12 +173,12 @@ namespace BELDANOR.Docks
                             foreach (var b in _link_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                             foreach (var b in _article_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         // The change flag and the info refresh run for every selected component,
@@ -198,19 +198,19 @@ namespace BELDANOR.Docks
                             foreach (var b in _article)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link_hzarticle)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         if (_zarticle)
@@ -218,7 +218,7 @@ namespace BELDANOR.Docks
                             foreach (var b in _article)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
                         if (_interfaces)
@@ -234,12 +234,12 @@ namespace BELDANOR.Docks
                             foreach (var b in _link_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                             foreach (var b in _article_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         // Modules refresh their info text instead of calling Update_Info and
@@ -343,15 +343,15 @@ namespace BELDANOR.Docks
                 // selection untouched.
                 if (_tn.Type == "ArticleLocal")
                 {
-                    List<Article> _article = new List<Article>();
-                    List<Article> _article_additional = new List<Article>();
+                    List<Classes.Article> _article = new List<Classes.Article>();
+                    List<Classes.Article> _article_additional = new List<Classes.Article>();
                     List<Datapoint> _datapoints_l = new List<Datapoint>();
                     List<Wire> _wires_l = new List<Wire>();
                     List<Interface> _interfaces_l = new List<Interface>();
 
-                    List<Article> _link = new List<Article>();
-                    List<Article> _link_additional = new List<Article>();
-                    List<Article> _link_hzarticle = new List<Article>();
+                    List<Classes.Article> _link = new List<Classes.Article>();
+                    List<Classes.Article> _link_additional = new List<Classes.Article>();
+                    List<Classes.Article> _link_hzarticle = new List<Classes.Article>();
 
                     List<string> _links_article = new List<string>();
                     List<string> _links_article_additional = new List<string>();
@@ -404,13 +404,13 @@ namespace BELDANOR.Docks
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link_hzarticle)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             // Additional-link articles go to ZArticle only when the HArticle flag
                             // is set.
@@ -418,7 +418,7 @@ namespace BELDANOR.Docks
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         if (_zarticle)
@@ -427,7 +427,7 @@ namespace BELDANOR.Docks
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
                         if (_datapoints)
@@ -463,12 +463,12 @@ namespace BELDANOR.Docks
                             foreach (var b in _link_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                             foreach (var b in _article_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         G_ProjectCache.G.Changes = true;
@@ -485,19 +485,19 @@ namespace BELDANOR.Docks
                             foreach (var b in _article)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link_hzarticle)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.HArticle.Add(new Article(b.XSave()));
+                                a.HArticle.Add(new Classes.Article(b.XSave()));
                             }
                             foreach (var b in _link)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
                                 b.Mark = "";
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         if (_zarticle)
@@ -505,7 +505,7 @@ namespace BELDANOR.Docks
                             foreach (var b in _article)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
                         if (_interfaces)
@@ -521,12 +521,12 @@ namespace BELDANOR.Docks
                             foreach (var b in _link_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSaveAdditional()));
+                                a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                             foreach (var b in _article_additional)
                             {
                                 b.ArticleID = Guid.NewGuid().ToString();
-                                a.ZArticle.Add(new Article(b.XSave()));
+                                a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
                         // The project is flagged as changed per module regardless of the flags.

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using BELDANOR.Classes;
 using BELDANOR.DragDrop;
 using BELDANOR.Pops;
-using BELDANOR.Services;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -125,7 +125,7 @@ namespace BELDANOR.Docks
 
                         // Link names, descriptions and notes come from a fresh read of the whole
                         // database file rather than from the tree nodes being copied.
-                        List<Article> ResultListArticles = new List<Article>();
+                        List<Classes.Article> ResultListArticles = new List<Classes.Article>();
                         ResultListArticles = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXLocal + "\\Article\\Database.db3").ToList();
                         ResultListArticles = Sort(ResultListArticles);
 
@@ -242,7 +242,7 @@ namespace BELDANOR.Docks
 
                         List<string> Links = this.ExtractFromString(links, "[", "]");
 
-                        List<Article> ResultListArticles = new List<Article>();
+                        List<Classes.Article> ResultListArticles = new List<Classes.Article>();
                         // The server database is read in full on every duplicate, so its cost
                         // grows with the size of the catalogue.
                         ResultListArticles = if_sqlite.ReadData_All_Articles(G_Settings.G.Pfad_ResourcenXServer + "\\Article\\Database.db3").ToList();

@@ -1,16 +1,9 @@
 using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
-using BELDANOR.Docks.Classes;
 using BELDANOR.DragDrop;
 using BELDANOR.DragDrop.Controls;
 using BELDANOR.DragDrop.Utilities;
-using BELDANOR.Dx;
-using BELDANOR.Metro;
-using BELDANOR.Pages;
 using BELDANOR.Schema;
-using BELDANOR.Schema.Models;
-using BELDANOR.Structure;
-using BELDANOR.WorkSpace;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

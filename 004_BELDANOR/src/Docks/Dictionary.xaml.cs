@@ -3,8 +3,6 @@ using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using BELDANOR.Converters;
-using BELDANOR.Dialogs;
-using BELDANOR.Language;
 using Spire.Doc;
 using Spire.Doc.Documents;
 using Spire.Doc.Fields;

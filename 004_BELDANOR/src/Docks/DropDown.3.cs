@@ -1,5 +1,3 @@
-using BELDANOR.Docks.ModelView;
-using BELDANOR.Settings;
 using System;
 using System.Collections.Generic;
 using System.IO;

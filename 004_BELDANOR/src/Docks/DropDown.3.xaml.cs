@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Spire.Xls;
 using Spire.Xls.Core;
 using Spire.Xls.Core.Spreadsheet;
-using BELDANOR.Cad;
 
 namespace BELDANOR.Docks
 {

@@ -3,13 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Newtonsoft.Json.Linq;
-using static BELDANOR.Docks.DownloadInternet;
-using static BELDANOR.Docks.InformationDevice;
-using static BELDANOR.Docks.Outlook;
 using Mouse = System.Windows.Input.Mouse;
 using Page = System.Windows.Controls.Page;
 using DataFormats = System.Windows.DataFormats;
-using BELDANOR.Dialog;
 
 namespace BELDANOR.Docks;
 

@@ -1,7 +1,6 @@
 using ControlzEx.Theming;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using BELDANOR.BaseClass;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Windows;

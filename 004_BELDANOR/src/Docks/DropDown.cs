@@ -1,9 +1,6 @@
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using BELDANOR.CAD;
 using BELDANOR.Converters;
-using BELDANOR.Extensions;
-using BELDANOR.Kernel.INI_DLL;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -12,7 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Xml.Linq;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.Classes.IF_FUNCTIONLIST;
+using static BELDANOR.Classes.IF_FUNCTIONLIST;
 using BELDANOR.Converters;
 
 namespace BELDANOR.Docks

@@ -1,5 +1,6 @@
 using BELDANOR.Classes;
 using BELDANOR.Converters;
+using BELDANOR.Helper;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
