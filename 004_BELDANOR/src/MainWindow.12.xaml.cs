@@ -31,9 +31,7 @@ using MessageBox = System.Windows.MessageBox;
 using System.Windows.Interop;
 using System.Windows.Shell;
 using DataColumn = System.Data.DataColumn;
-using BELDANOR.Dialogs;
 using BELDANOR.DragDrop;
-using BELDANOR.RevitElements;
 using Path = System.IO.Path;
 using TreeView = System.Windows.Controls.TreeView;
 using ToolTip = System.Windows.Controls.ToolTip;
@@ -44,23 +42,17 @@ using Point = System.Windows.Point;
 using BELDANOR.Propertygrid;
 using System.Windows.Media.Media3D;
 using Color = System.Windows.Media.Color;
-using BELDANOR.RevitData;
 using DataRow = System.Data.DataRow;
 using ListView = System.Windows.Controls.ListView;
-using BELDANOR.Visio;
-using BELDANOR.Navisworks;
-using BELDANOR.UC_PropertyGrid;
 using Spire.Doc.Documents;
 using Spire.Pdf;
-using BELDANOR.GDBKomponents;
-using BELDANOR.PDF;
 
 namespace BELDANOR
 {
   /// <summary>
   /// MainWindow.xaml einen Interaktionslogik
   /// </summary>
-  public partial class MainWindow : MetroWindow, IDropTarget, INotifyPropertyChanged
+  public partial class MainWindow : MetroWindow, BELDANOR.DragDrop.IDropTarget, INotifyPropertyChanged
   {
     /// <summary>
     /// Builds the report data for one panel node and its child pages. A null node returns an empty

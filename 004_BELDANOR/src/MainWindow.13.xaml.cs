@@ -16,8 +16,6 @@ using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using BELDANOR.Classes;
 using BELDANOR.DragDrop.DropHandler;
-using BELDANOR.StringExtension;
-using BELDANOR.Themes;
 using Spire.Doc.Fields;
 using Spire.Doc.Fields.Shapes;
 using Spire.Doc.Interface;
@@ -851,9 +849,9 @@ namespace BELDANOR
                                 datapoint_temp_fl05.keyValues.KEY_LOCAL_SYSTEM = local_component.keyValues.KEY_LOCAL_SYSTEM;
                                 // A communication identifier missing from the drop cache sets no
                                 // flag. Scoring then depends only on the function list.
-                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Identifier == datapoint_temp_fl05.Communication))
+                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Name == datapoint_temp_fl05.Communication))
                                 {
-                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Identifier == datapoint_temp_fl05.Communication);
+                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Name == datapoint_temp_fl05.Communication);
                                     // Datapoints of type "VDI" or with communication "??" get no
                                     // hardware or software flag. A function list can still score
                                     // them below.
@@ -923,9 +921,9 @@ namespace BELDANOR
                                         // First returns the earliest entry whose Tag matches, so a
                                         // duplicated Tag in a list is scored with its first
                                         // occurrence only.
-                                        if (S_F_List_Local_2005.Where(F => F.Tag == datapoint_temp_fl05.Function_Name).Count() > 0)
+                                        if (S_F_List_Local_2005.Where(F => F.Name == datapoint_temp_fl05.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Local_2005.First(F => F.Tag == datapoint_temp_fl05.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Local_2005.First(F => F.Name == datapoint_temp_fl05.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05.VDI_1_1, out int_first);
@@ -1043,9 +1041,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Server":
-                                        if (S_F_List_Server_2005.Where(F => F.Tag == datapoint_temp_fl05.Function_Name).Count() > 0)
+                                        if (S_F_List_Server_2005.Where(F => F.Name == datapoint_temp_fl05.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Server_2005.First(F => F.Tag == datapoint_temp_fl05.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Server_2005.First(F => F.Name == datapoint_temp_fl05.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05.VDI_1_1, out int_first);
@@ -1144,9 +1142,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Project":
-                                        if (S_F_List_Project_2005.Where(F => F.Tag == datapoint_temp_fl05.Function_Name).Count() > 0)
+                                        if (S_F_List_Project_2005.Where(F => F.Name == datapoint_temp_fl05.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Project_2005.First(F => F.Tag == datapoint_temp_fl05.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Project_2005.First(F => F.Name == datapoint_temp_fl05.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05.VDI_1_1, out int_first);
@@ -1321,9 +1319,9 @@ namespace BELDANOR
                                 datapoint_temp_fl05_bw.keyValues.KEY_LOCAL_SYSTEM_NAME = local_component.keyValues.KEY_LOCAL_SYSTEM_NAME;
                                 datapoint_temp_fl05_bw.keyValues.KEY_LOCAL_SYSTEM_DESCRIPTION = local_component.keyValues.KEY_LOCAL_SYSTEM_DESCRIPTION;
                                 datapoint_temp_fl05_bw.keyValues.KEY_LOCAL_SYSTEM = local_component.keyValues.KEY_LOCAL_SYSTEM;
-                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Identifier == datapoint_temp_fl05_bw.Communication))
+                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Name == datapoint_temp_fl05_bw.Communication))
                                 {
-                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Identifier == datapoint_temp_fl05_bw.Communication);
+                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Name == datapoint_temp_fl05_bw.Communication);
                                     if ((datapoint_temp_fl05_bw.Type != "VDI") && (datapoint_temp_fl05_bw.Communication != "??"))
                                     {
                                         if (temp_communication.Function == "hardware")
@@ -1376,9 +1374,9 @@ namespace BELDANOR
                                 switch (datapoint_temp_fl05_bw.Function_Source)
                                 {
                                     case "Local":
-                                        if (S_F_List_Local_2005_BW.Where(F => F.Tag == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
+                                        if (S_F_List_Local_2005_BW.Where(F => F.Name == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Local_2005_BW.First(F => F.Tag == datapoint_temp_fl05_bw.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Local_2005_BW.First(F => F.Name == datapoint_temp_fl05_bw.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05_bw.VDI_1_1, out int_first);
@@ -1529,9 +1527,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Server":
-                                        if (S_F_List_Server_2005_BW.Where(F => F.Tag == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
+                                        if (S_F_List_Server_2005_BW.Where(F => F.Name == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Server_2005_BW.First(F => F.Tag == datapoint_temp_fl05_bw.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Server_2005_BW.First(F => F.Name == datapoint_temp_fl05_bw.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05_bw.VDI_1_1, out int_first);
@@ -1678,9 +1676,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Project":
-                                        if (S_F_List_Project_2005_BW.Where(F => F.Tag == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
+                                        if (S_F_List_Project_2005_BW.Where(F => F.Name == datapoint_temp_fl05_bw.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Project_2005_BW.First(F => F.Tag == datapoint_temp_fl05_bw.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2005 functionlist = S_F_List_Project_2005_BW.First(F => F.Name == datapoint_temp_fl05_bw.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl05_bw.VDI_1_1, out int_first);
@@ -1906,9 +1904,9 @@ namespace BELDANOR
                                 datapoint_temp_fl21.VDI_Communication = datapoint_temp_fl21.Communication;
 
 
-                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Identifier == datapoint_temp_fl21.Communication))
+                                if (G_DropCache.G.Datapoint_Communication.Any(C => C.Name == datapoint_temp_fl21.Communication))
                                 {
-                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Identifier == datapoint_temp_fl21.Communication);
+                                    DropCommunicationCache temp_communication = G_DropCache.G.Datapoint_Communication.First(C => C.Name == datapoint_temp_fl21.Communication);
                                     // In the 2021 scoring the communication column is cleared for
                                     // "VDI" datapoints and for communications whose Function is
                                     // "function" or "function hidden". The type flags below are
@@ -1963,9 +1961,9 @@ namespace BELDANOR
                                 switch (datapoint_temp_fl21.Function_Source)
                                 {
                                     case "Local":
-                                        if (S_F_List_Local_2021.Where(F => F.Tag == datapoint_temp_fl21.Function_Name).Count() > 0)
+                                        if (S_F_List_Local_2021.Where(F => F.Name == datapoint_temp_fl21.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Local_2021.First(F => F.Tag == datapoint_temp_fl21.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Local_2021.First(F => F.Name == datapoint_temp_fl21.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             // The same add-and-blank rule as in the 2005 passes
@@ -2083,9 +2081,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Server":
-                                        if (S_F_List_Server_2021.Where(F => F.Tag == datapoint_temp_fl21.Function_Name).Count() > 0)
+                                        if (S_F_List_Server_2021.Where(F => F.Name == datapoint_temp_fl21.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Server_2021.First(F => F.Tag == datapoint_temp_fl21.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Server_2021.First(F => F.Name == datapoint_temp_fl21.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl21.VDI_1_1_1, out int_first);
@@ -2194,9 +2192,9 @@ namespace BELDANOR
                                         }
                                         break;
                                     case "Project":
-                                        if (S_F_List_Project_2021.Where(F => F.Tag == datapoint_temp_fl21.Function_Name).Count() > 0)
+                                        if (S_F_List_Project_2021.Where(F => F.Name == datapoint_temp_fl21.Function_Name).Count() > 0)
                                         {
-                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Project_2021.First(F => F.Tag == datapoint_temp_fl21.Function_Name);
+                                            IF_FUNCTIONLIST.F_List_2021 functionlist = S_F_List_Project_2021.First(F => F.Name == datapoint_temp_fl21.Function_Name);
                                             int_first = 0;
                                             int_second = 0;
                                             int.TryParse(datapoint_temp_fl21.VDI_1_1_1, out int_first);

@@ -8,13 +8,13 @@ using BELDANOR.Converters;
 using BELDANOR.DragDrop;
 using BELDANOR.QUAVOLIA;
 using BELDANOR.QUAVOLIA.References;
-using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Sql;
 using BELDANOR.Schema;
 using BELDANOR.StyleMessageBox;
 
 namespace BELDANOR
 {
-    public partial class MainWindow : MahApps.Metro.Controls.MetroWindow, BELDANOR.DragDrop.IDropTarget, System.ComponentModel.INotifyPropertyChanged, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : MahApps.Metro.Controls.MetroWindow, BELDANOR.DragDrop.IDropTarget, System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
         /// Writes a single "xProject" record for the project folder, then flattens that record into

@@ -3,8 +3,6 @@ using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using BELDANOR.Classes;
 using BELDANOR.DragDrop;
-using BELDANOR.EplanImportSystem;
-using BELDANOR.Stuecklisten;
 using Spire.Xls;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -24,12 +22,12 @@ namespace BELDANOR
         //------------------------------------------------------------------------------------------
         // Style der Einträge im Projektbaum (Doppelklick und Sichtbarmachen)
 
-        Style CreateProjektbaumItemStyle()
+        System.Windows.Style CreateProjektbaumItemStyle()
         {
             // Style has no TargetType, so whatever item container it is applied to receives both
             // setters; the events here are declared on Control and FrameworkElement, which tree
             // items inherit.
-            Style style = new Style();
+            System.Windows.Style style = new System.Windows.Style();
 
             // MouseDoubleClick bubbles, so nested tree items each raise it for one double-click;
             // the handler must tolerate repeated calls.

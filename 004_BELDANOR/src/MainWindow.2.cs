@@ -325,11 +325,11 @@ namespace BELDANOR
 
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Project> pList = new List<Project>();
+                List<Classes.Project> pList = new List<Classes.Project>();
 
                 // Guid.Empty in ID_P marks the root of the clipboard set. Paste replaces it with
                 // the target node's ID.
-                pList.Add(new Project
+                pList.Add(new Classes.Project
                 {
                     Path = "",
                     ID = selectedNode.ID.ToString(),
@@ -434,8 +434,8 @@ namespace BELDANOR
                 var componentList = new List<Component>();
                 var datapointList = new List<Datapoint>();
                 var wireList = new List<Wire>();
-                var articleList = new List<Article>();
-                var additionalArticleList = new List<Article>();
+                var articleList = new List<Classes.Article>();
+                var additionalArticleList = new List<Classes.Article>();
                 var modulList = new List<Modul>();
                 var modulIOList = new List<ModulIO>();
                 var descriptionList = new List<Classes.Description>();
@@ -478,7 +478,7 @@ namespace BELDANOR
 
                 XElement rootNode = new XElement("Root");
 
-                foreach (Project pProject in pList)
+                foreach (Classes.Project pProject in pList)
                     rootNode.Add(pProject.XSave());
 
                 foreach (var ccomp in componentList)
@@ -527,13 +527,13 @@ namespace BELDANOR
         /// Copies all descendants depth-first. ID_P keeps the old parent ID, which paste translates
         /// through its ID map. Nodes below the root are stored collapsed.
         /// </summary>
-        private List<Project> CopyTreeProjectSubNode(TreeNodeProject _StartNode)
+        private List<Classes.Project> CopyTreeProjectSubNode(TreeNodeProject _StartNode)
         {
-            var toRet = new List<Project>();
+            var toRet = new List<Classes.Project>();
 
             foreach (var subNode in _StartNode.Children)
             {
-                toRet.Add(new Project
+                toRet.Add(new Classes.Project
                 {
                     Path = "",
                     ID = subNode.ID.ToString(),
@@ -661,18 +661,18 @@ namespace BELDANOR
                 var datapointList = new List<Datapoint>();
                 var wireList = new List<Wire>();
                 var interfaceList = new List<Interface>();
-                var articleList = new List<Article>();
-                var additionalArticleList = new List<Article>();
+                var articleList = new List<Classes.Article>();
+                var additionalArticleList = new List<Classes.Article>();
                 var modulList = new List<Modul>();
                 var modulIOList = new List<ModulIO>();
                 var descriptionList = new List<Classes.Description>();
                 var paragraphList = new List<Paragraph>();
-                var projectList = new List<Project>();
+                var projectList = new List<Classes.Project>();
 
                 // Each element type is read by its own name. An element the copy side did not
                 // write, such as Interface, simply yields an empty list.
                 foreach (var subItem in root.Elements("Project"))
-                    projectList.Add(new Project(subItem));
+                    projectList.Add(new Classes.Project(subItem));
 
                 foreach (var comp in root.Elements("Component"))
                 {
@@ -704,10 +704,10 @@ namespace BELDANOR
                 }
 
                 foreach (var artl in root.Elements("Article"))
-                    articleList.Add(new Article(artl));
+                    articleList.Add(new Classes.Article(artl));
 
                 foreach (var aArle in root.Elements("AdditionalArticle"))
-                    additionalArticleList.Add(new Article(aArle));
+                    additionalArticleList.Add(new Classes.Article(aArle));
 
                 foreach (var modl in root.Elements("Modul"))
                     modulList.Add(new Modul(modl));
@@ -883,7 +883,7 @@ namespace BELDANOR
         /// Builds children by matching ID_P against the new ID of the node, recursing depth-first.
         /// Nodes whose parent is not in the list are never attached.
         /// </summary>
-        private void PastGetSubNodes(TreeNodeProject _node, List<Project> _subNodes)
+        private void PastGetSubNodes(TreeNodeProject _node, List<Classes.Project> _subNodes)
         {
             foreach (var subItem in _subNodes.Where(x => x.ID_P == _node.ID.ToString()))
             {

@@ -14,7 +14,6 @@ using BELDANOR.DragDrop.Utilities;
 using BELDANOR.Schema;
 using BELDANOR.DragDrop;
 using System.Diagnostics;
-using BELDANOR.Interfaces;
 using BELDANOR.Propertygird.Cells;
 using BELDANOR.Classes;
 using System.Data;
@@ -22,14 +21,12 @@ using System.Windows.Forms;
 using Spire.Doc;
 using Spire.Xls;
 using Spire.Pdf;
-using BELDANOR.Printer;
 using Spire.Doc.Documents;
 using BELDANOR.StyleMessageBox;
 using Application = Spire.Doc.Application;
 using BELDANOR.Project;
 using System.Windows.Input;
 using System.IO;
-using BELDANOR.Language;
 using Microsoft.Win32;
 using MahApps.Metro.IconPacks;
 using System.Windows.Controls.Primitives;
@@ -41,7 +38,6 @@ using System.Collections.Specialized;
 using PropertyGrid = BELDANOR.Propertygird.PropertyGrid;
 using static Spire.Doc.Bookmark;
 using Task = System.Threading.Tasks.Task;
-using BELDANOR.File;
 using static BELDANOR.DragDrop.Utilities.VisualTreeExtensions;
 using static BELDANOR.Converters.LanguageConverter;
 using System.Net.Http;
@@ -337,7 +333,7 @@ namespace BELDANOR
 
         private void LeftBoundTreeView_Loaded(object sender, RoutedEventArgs e)
         {
-            ScrollContentPresenter scrollContent =  GetVisualDescendent<ScrollContentPresenter>(sender as System.Windows.Controls.TreeView);
+            ScrollContentPresenter scrollContent =  (sender as System.Windows.Controls.TreeView).GetVisualDescendent<ScrollContentPresenter>();
             if (scrollContent != null)
             {
                 // Loaded can fire more than once, for example after the tree is re-templated.

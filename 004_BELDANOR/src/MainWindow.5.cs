@@ -19,16 +19,9 @@ using Newtonsoft.Json;
 using org.matheval;
 using BELDANOR;
 using BELDANOR.Classes;
-using BELDANOR.Classes.ADO;
-using BELDANOR.Classes.API;
-using BELDANOR.Classes.Vault;
-using BELDANOR.Classes.Visio;
 using BELDANOR.DragDrop;
-using BELDANOR.HTMLEditor;
 using BELDANOR.Propertygrid;
-using BELDANOR.Simulator;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.Tab;
 using Spire.Pdf;
 using Spire.Pdf.Conversion;
 using Spire.Xls;
@@ -51,7 +44,7 @@ namespace BELDANOR {
     /// <summary>
     /// MainWindow
     /// </summary>
-    public partial class MainWindow : MahApps.Metro.Controls.MetroWindow, BELDANOR.DragDrop.IDropTarget, System.ComponentModel.INotifyPropertyChanged, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class MainWindow : MahApps.Metro.Controls.MetroWindow, BELDANOR.DragDrop.IDropTarget, System.ComponentModel.INotifyPropertyChanged {
         
         
         /// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Shapes;
 using MahApps.Metro.Controls;
 using BELDANOR.Schema;
 using System.IO;
-using BELDANOR.MyProperties;
 using System.Windows.Interop;
 using System.ComponentModel;
 using System.Reflection;
@@ -29,10 +28,8 @@ using Microsoft.Win32;
 using System.Text.Json;
 using Newtonsoft.Json;
 using SharpVectors.Converters;
-using BELDANOR.Classes.OpcUaClient;
 using System.Data.SQLite;
 using System.Windows.Media.Media3D;
-using BELDANOR.Properties;
 
 namespace BELDANOR
 {

@@ -11,10 +11,7 @@ using System.Windows.Media.Effects;
 using System.Xml.Linq;
 using MahApps.Metro.Controls;
 using BELDANOR.DragDrop;
-using BELDANOR.DrawVisio;
-using BELDANOR.StyleControl;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.StyleToast;
 using SharpVectors.Dom.Stylesheets;
 using static System.Windows.Media.Effects.DropShadowEffect;
 

@@ -31,8 +31,8 @@ namespace BELDANOR
                 // loops and in the catch) clear it, so it never outlives the check.
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 
-                List<Article> article = new List<Article>();
-                List<Article> article_Project = new List<Article>();
+                List<Classes.Article> article = new List<Classes.Article>();
+                List<Classes.Article> article_Project = new List<Classes.Article>();
 
                 article = G_Database.G.GetDefaultAllArticlesPages();
                 article_Project = G_Database.G.GetDefaultAllAdditionalArticlesPages();
@@ -42,7 +42,7 @@ namespace BELDANOR
                 // within this run.
                 List<string> pathsExists = new List<string>();
                 List<string> pathsNotExists = new List<string>();
-                foreach (Article _article in article)
+                foreach (Classes.Article _article in article)
                 {
                     // An empty slot is skipped entirely, so it appears in neither list.
                     if (_article.File_Path_1.Length > 0)
@@ -213,7 +213,7 @@ namespace BELDANOR
 
                 // Project articles feed into the same two lists as the default articles. A file
                 // referenced from both sources is therefore reported once.
-                foreach (Article _article in article_Project)
+                foreach (Classes.Article _article in article_Project)
                 {
                     if (_article.File_Path_1.Length > 0)
                     {
@@ -409,9 +409,9 @@ namespace BELDANOR
         /// Flattens the tree below startNode into Project rows in depth-first pre-order: each node
         /// comes before its own children.
         /// </summary>
-        private List<Project> Docking_Projektbaum_GetSubPages(TreeNodeProject startNode, int level)
+        private List<Classes.Project> Docking_Projektbaum_GetSubPages(TreeNodeProject startNode, int level)
         {
-            List<Project> items = new List<Project>();
+            List<Classes.Project> items = new List<Classes.Project>();
             // The level is incremented once per call, so all direct children share parent level +
             // 1. Starting with level 0 gives 1 for the first tier, 2 for the next, and so on.
             level++;
@@ -426,7 +426,7 @@ namespace BELDANOR
                 // happens only inside this branch.
                 if(item.Function != "Report")
                 {
-                    items.Add(new Project() { ID = item.ID.ToString(), isExpanded = false, Level = item.Level.ToString(), Name = item.Name, Description = item.Description, Type = item.Type, Format = item.Format, Function = item.Function, Mark = item.Mark, Version = item.Version, CreatorDate = item.CreatorDate, Creator = item.Creator, Editor = item.Editor, EditorDate = item.EditorDate, Image1 = item.Image1, Image2 = item.Image2, NoPrint = item.NoPrint, StartpointWire = item.StartpointWire,
+                    items.Add(new Classes.Project() { ID = item.ID.ToString(), isExpanded = false, Level = item.Level.ToString(), Name = item.Name, Description = item.Description, Type = item.Type, Format = item.Format, Function = item.Function, Mark = item.Mark, Version = item.Version, CreatorDate = item.CreatorDate, Creator = item.Creator, Editor = item.Editor, EditorDate = item.EditorDate, Image1 = item.Image1, Image2 = item.Image2, NoPrint = item.NoPrint, StartpointWire = item.StartpointWire,
                                             
                         KEY1 = item.Key1, KEY2 = item.Key2, KEY3 = item.Key3, KEY4 = item.Key4, KEY5 = item.Key5,
 
@@ -494,7 +494,7 @@ namespace BELDANOR
                 // ProjectOpen ends up holding the ancestors ordered from nearest to farthest, up
                 // to and including the "Project" node. When Node is itself the project node, the
                 // list stays empty.
-                ProjectOpen = new List<Project>();
+                ProjectOpen = new List<Classes.Project>();
 
                 TreeNodeProject parent = Node;
                 TreeNodeProject IspAspNode = null;
@@ -525,8 +525,8 @@ namespace BELDANOR
                     // nodes below the root.
                     if (Node._parent.Children.Any(x => x.Function == "ASP") == true)
                     {
-                        ProjectOpen = new List<Project>();
-                        Project project = new Project();
+                        ProjectOpen = new List<Classes.Project>();
+                        Classes.Project project = new Classes.Project();
                         project = Node._parent.Children.First(x => x.Function == "ASP").GetProject();
                         // The borrowed sibling ASP contributes only its images and R fields. Its
                         // keys, name and description are blanked so they do not appear as if they
@@ -544,8 +544,8 @@ namespace BELDANOR
                     {
                         if (Node._parent._parent.Children.Any(x => x.Function == "ASP") == true)
                         {
-                            ProjectOpen = new List<Project>();
-                            Project project = new Project();
+                            ProjectOpen = new List<Classes.Project>();
+                            Classes.Project project = new Classes.Project();
                             project = Node._parent._parent.Children.First(x => x.Function == "ASP").GetProject();
                             project.KEY1 = "";
                             project.KEY2 = "";
@@ -561,7 +561,7 @@ namespace BELDANOR
 
                 // Entries are applied nearest first. Where several System, RoomControl or ASP
                 // ancestors exist, the farthest one processed last sets the final field values.
-                foreach (Project item in ProjectOpen)
+                foreach (Classes.Project item in ProjectOpen)
                 {
                     // A system-level ancestor resets the level, room and page type. A SchemaRoom
                     // node can refill them further down.

@@ -1,12 +1,8 @@
 using Newtonsoft.Json;
 using BELDANOR.Classes;
-using BELDANOR.Classes.Object_Classes;
-using BELDANOR.Classes.SearchEngine;
 using BELDANOR.Converters;
 using BELDANOR.DragDrop;
-using BELDANOR.Functions;
 using BELDANOR.Pops;
-using BELDANOR.Properties;
 using BELDANOR.StyleMessageBox;
 using Spire.Doc;
 using Spire.Pdf.Fonts;
@@ -67,7 +63,7 @@ namespace BELDANOR
                         // "" rather than left null. The dialogs and the tree node receive defined
                         // values, and the types differ only in Name, Type, Function,
                         // StartpointWire and KEY1 to KEY5.
-                        Project R_Project = new Project
+                        Classes.Project R_Project = new Classes.Project
                         {
                             ID = Guid.NewGuid().ToString(),          //ID
                             ID_P = Guid.Empty.ToString(),
@@ -226,7 +222,7 @@ namespace BELDANOR
                         // RoundUP with "2". For example, with three children already present,
                         // RoundUP(4, "2") gives the name. The count includes children of any type,
                         // such as covers.
-                        Project R_Project = new Project
+                        Classes.Project R_Project = new Classes.Project
                         {
                             ID = Guid.NewGuid().ToString(),          //ID
                             ID_P = Guid.Empty.ToString(),
@@ -369,7 +365,7 @@ namespace BELDANOR
                     // A room-control section starts with the name "EZR", KEY1 "EZR" and
                     // StartpointWire "Controller". The RoomControl edit function later writes
                     // StartpointWire back from the dialog.
-                    Project R_Project = new Project
+                    Classes.Project R_Project = new Classes.Project
                     {
                         ID = Guid.NewGuid().ToString(),          //ID
                         ID_P = Guid.Empty.ToString(),
@@ -495,7 +491,7 @@ namespace BELDANOR
                     if (I_TreeNodeProject.Function == "System")
                     {
 
-                        Project R_Project = new Project
+                        Classes.Project R_Project = new Classes.Project
                         {
                             ID = Guid.NewGuid().ToString(),          //ID
                             ID_P = Guid.Empty.ToString(),
@@ -663,7 +659,7 @@ namespace BELDANOR
 		        {
 			        // GetProject gives the working Project that the dialog edits. The node is
 			        // updated only through the explicit copy-back below.
-			        Project R_Project = I_TreeNodeProject.GetProject();
+			        Classes.Project R_Project = I_TreeNodeProject.GetProject();
 
 			        R_Project.EditorDate = DateTime.Now.ToString();
 			        R_Project.Editor = G_Settings.G.Lic_User;
@@ -785,7 +781,7 @@ namespace BELDANOR
                     if (I_TreeNodeProject.Function == "RoomControl")
                     {
 
-                        Project R_Project = new Project
+                        Classes.Project R_Project = new Classes.Project
                         {
                             ID = Guid.NewGuid().ToString(),          //ID
                             ID_P = Guid.Empty.ToString(),
@@ -921,7 +917,7 @@ namespace BELDANOR
                     if (I_TreeNodeProject.Function == "RoomControl")
                     {
 
-                        Project R_Project = new Project
+                        Classes.Project R_Project = new Classes.Project
                         {
                             ID = Guid.NewGuid().ToString(),          //ID
                             ID_P = Guid.Empty.ToString(),
@@ -1106,7 +1102,7 @@ namespace BELDANOR
             {
                 if (I_TreeNodeProject.Function == "RoomControl")
                 {
-                    Project R_Project = I_TreeNodeProject.GetProject();
+                    Classes.Project R_Project = I_TreeNodeProject.GetProject();
 
                     R_Project.EditorDate = DateTime.Now.ToString();
                     R_Project.Editor = G_Settings.G.Lic_User;
@@ -1324,7 +1320,7 @@ namespace BELDANOR
                     || I_TreeNodeProject.Function == "SchemaF05"
                     || I_TreeNodeProject.Function == "SchemaF21")
                 {
-                    Project R_Project = I_TreeNodeProject.GetProject();
+                    Classes.Project R_Project = I_TreeNodeProject.GetProject();
 
                     // The edit stamp is written before the dialog opens, so the dialog shows the
                     // current user and time.

@@ -20,7 +20,7 @@ using HwndSource = System.Windows.Interop.HwndSource;
 using System.Drawing.Imaging;
 
 using BELDANOR.QUAVOLIA;
-using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Sql;
 
 
 namespace BELDANOR

@@ -1,7 +1,5 @@
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
-using BELDANOR.DataExchange.DatExProject;
-using BELDANOR.DataExchange.GAEB;
 using BELDANOR.DragDrop;
 using BELDANOR.Pops;
 using BELDANOR.Schema;
@@ -23,7 +21,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static BELDANOR.Defines.Enums.EnumSchemaSheetFormat;
 namespace BELDANOR
 {
     #region <<< Docking Projectbaumcontext Report >>>

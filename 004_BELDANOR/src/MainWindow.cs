@@ -1,9 +1,7 @@
 using ControlzEx.Theming;
 using MahApps.Metro.Controls;
 using BELDANOR.DragDrop;
-using BELDANOR.PropertyGridUtility;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.StyleMessageBox.SubWindows;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,7 +10,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using BELDANOR.Classes;
-using BELDANOR.UserControls;
 
 namespace BELDANOR
 {

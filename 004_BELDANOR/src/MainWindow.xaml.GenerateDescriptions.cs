@@ -1,4 +1,3 @@
-using G_Database;
 using BELDANOR.Classes;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using BELDANOR.Classes;
 using BELDANOR.Pops;
-using BELDANOR.SettingsFolder;
-using BELDANOR.Stammdaten;
 using BELDANOR.StyleMessageBox;
 using System;
 using System.Collections.Generic;
@@ -87,7 +85,7 @@ namespace BELDANOR
             {
                 for (int i = 0; i < indexpages; i++)  // create pages
                 {
-                    Project PROJECT = new Project
+                    Classes.Project PROJECT = new Classes.Project
                     {
                         ID = Guid.NewGuid().ToString(),
                         ID_P = Guid.Empty.ToString(),

@@ -1,6 +1,4 @@
 using BELDANOR.DragDrop;
-using BELDANOR.AvalonEditB.CodeCompletion;
-using BELDANOR.SchemaControler;
 using BELDANOR.StyleMessageBox;
 using System;
 using System.Collections.Generic;

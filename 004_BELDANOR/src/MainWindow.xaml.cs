@@ -1,18 +1,10 @@
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using Microsoft.BourBon42;
-using Microsoft.BourBon42.Projectstate;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using BELDANOR.API;
-using BELDANOR.API.Dropbox;
-using BELDANOR.API.OneDrive;
 using BELDANOR.Classes;
-using BELDANOR.Classes.DataStructures;
 using BELDANOR.Converters;
 using BELDANOR.Docks;
-using BELDANOR.Schema.Components;
-using BELDANOR.Serp2Pdf;
 using BELDANOR.StyleMessageBox;
 using SharpVectors.Converters;
 using SharpVectors.Dom;
@@ -73,9 +65,9 @@ namespace BELDANOR
                 treeProject = value;
             }
         }
-        public List<Project> Project = new();
-        public List<Project> ProjectCopy = new();
-        public List<Project> ProjectOpen = new();
+        public List<Classes.Project> Project = new();
+        public List<Classes.Project> ProjectCopy = new();
+        public List<Classes.Project> ProjectOpen = new();
         public List<ProjectPage> ProjectAspIspPages = new();
         public XElement ProjectXmlCopy = new("Root");
         private TreeNodeProject treeNodeReport = new("Report", null);

@@ -327,7 +327,7 @@ namespace BELDANOR
                                     //
                                     List<Classes.ExcelDatapoint> datapoints_component = excelDatapoints.Where(n => n.ComponentID == excelComponent.ComponentID).ToList();
                                     //
-                                    DropMarkStyleCache? mark_styleCache = G_DropCache.G.Mark_Style.FirstOrDefault(n => n.Mark == excelComponent.Mark);
+                                    DropMarkStyleCache? mark_styleCache = G_DropCache.G.Mark_Style.FirstOrDefault(n => n.Name == excelComponent.Mark);
                                     //
                                     foreach (Classes.ExcelDatapoint datapoint in datapoints_component)
                                     {
@@ -426,7 +426,7 @@ namespace BELDANOR
                                                     datapoint_x.mark_style = mark_styleCache.Style;
                                                 }
                                                 //
-                                                DropMarkStyleCache? mark_style = G_DropCache.G.Mark_Style.FirstOrDefault(n => n.Mark == datapoint_x.Mark);
+                                                DropMarkStyleCache? mark_style = G_DropCache.G.Mark_Style.FirstOrDefault(n => n.Name == datapoint_x.Mark);
                                                 //
                                                 if (mark_style != null)
                                                 {

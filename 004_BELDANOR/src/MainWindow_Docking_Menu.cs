@@ -17,12 +17,10 @@ using System.Xml.Serialization;
 using System.Windows.Ink;
 using System.Security.Cryptography;
 using BELDANOR.Pops;
-using static BELDANOR.Classes.ASPIOTree;
 using Microsoft.Win32.SafeHandles;
 
 using org.matheval;
 using MahApps.Metro.IconPacks;
-using BELDANOR.Classes.ExportSelect;
 using System.Text.Json;
 using System.Text.Encodings.Web;
 using System.Text.Json.Serialization;
@@ -30,7 +28,6 @@ using System.Reflection.Emit;
 using System.ComponentModel.Design.Serialization;
 
 using ControlzEx;
-using BELDANOR.Classes.Logging;
 using SharpVectors.Renderers.Wpf;
 
 namespace BELDANOR
@@ -39,7 +36,7 @@ namespace BELDANOR
     /// Interaktionslogik für MainWindow.xaml
     /// </summary>
 
-    public partial class MainWindow : MetroWindow, IDropTarget, INotifyPropertyChanged
+    public partial class MainWindow : MetroWindow, BELDANOR.DragDrop.IDropTarget, INotifyPropertyChanged
     {
   
         #region Projekttestbaum Kontextmenü

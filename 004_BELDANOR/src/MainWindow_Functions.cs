@@ -4,15 +4,10 @@ using MahApps.Metro.IconPacks;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using org.matheval;
-using BELDANOR.ABS_QM.Mask;
-using BELDANOR.AvalonDock.Controls;
 using BELDANOR.Classes;
-using BELDANOR.ClassesAPC;
 using BELDANOR.Converters;
 using BELDANOR.DragDrop;
-using BELDANOR.Gridview;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.UserControls;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -46,15 +41,15 @@ namespace BELDANOR
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                List<Article> template1 = new List<Article>();
-                List<Article> template2 = new List<Article>();
+                List<Classes.Article> template1 = new List<Classes.Article>();
+                List<Classes.Article> template2 = new List<Classes.Article>();
 
                 //holt die aktuelle Datenbank
                 template1 = G_Database.G.GetDefaultAllArticlesPages();
                 template2 = G_Database.G.GetDefaultAllAdditionalArticlesPages();
 
                 //tauscht default-db-path in project-path
-                foreach (Article art in template1)
+                foreach (Classes.Article art in template1)
                 {
                     //----------------------------------------------------------
                     //File 1
@@ -374,7 +369,7 @@ namespace BELDANOR
                 // The additional articles go through the same four-slot rules. They share the same
                 // target folders, so a file copied for a default article with the same
                 // manufacturer, function and name is reused here rather than copied again.
-                foreach (Article art in template2)
+                foreach (Classes.Article art in template2)
                 {
                     //----------------------------------------------------------
                     //File 1

@@ -23,7 +23,7 @@ namespace BELDANOR.Docks
 
 
         //Server
-        private void Assing_Server(bool _harticle, bool _zarticle, bool _datapoints, bool _interfaces, bool _wires, bool _additionalarticle)
+        private void Assing_Server(bool is_HArticle, bool is_ZArticle = false, bool withDatapoints = false, bool withInterfaces = false, bool withWires = false, bool _additionalarticle = false)
         {
             // Assigns the catalogue entry selected in the tree, read from the server database, to
             // every selected component and module. Each flag adds one kind of data; with all flags
@@ -96,7 +96,7 @@ namespace BELDANOR.Docks
                     // copy takes with it.
                     foreach (var a in schemaCanvas.SelectionService.CurrentSelection.OfType<DC_Component>())
                     {
-                        if (_harticle)
+                        if (is_HArticle)
                         {
                             foreach (var b in _article)
                             {
@@ -128,7 +128,7 @@ namespace BELDANOR.Docks
                         // The ZArticle flag attaches the same selected article through
                         // XSaveAdditional, while the HArticle branch uses XSave, so the two
                         // options serialize it differently.
-                        if (_zarticle)
+                        if (is_ZArticle)
                         {
                             foreach (var b in _article)
                             {
@@ -137,7 +137,7 @@ namespace BELDANOR.Docks
                                 a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
-                        if (_datapoints)
+                        if (withDatapoints)
                         {
                             foreach (var b in _datapoints_l)
                             {
@@ -148,7 +148,7 @@ namespace BELDANOR.Docks
                                 a.Datapoints.Add(new Datapoint(b.XSave()));
                             }
                         }
-                        if (_wires)
+                        if (withWires)
                         {
                             foreach (var b in _wires_l)
                             {
@@ -157,7 +157,7 @@ namespace BELDANOR.Docks
                                 a.Wire.Add(new Wire(b.XSave()));
                             }
                         }
-                        if (_interfaces)
+                        if (withInterfaces)
                         {
                             foreach (var b in _interfaces_l)
                             {
@@ -191,7 +191,7 @@ namespace BELDANOR.Docks
                     // point and wire flags have no effect on them.
                     foreach (var a in schemaCanvas.SelectionService.CurrentSelection.OfType<DC_Modul>())
                     {
-                        if (_harticle)
+                        if (is_HArticle)
                         {
                             // Unlike the component branch, the mark is not cleared here for the
                             // selected article itself, only for linked articles.
@@ -213,7 +213,7 @@ namespace BELDANOR.Docks
                                 a.ZArticle.Add(new Classes.Article(b.XSave()));
                             }
                         }
-                        if (_zarticle)
+                        if (is_ZArticle)
                         {
                             foreach (var b in _article)
                             {
@@ -221,7 +221,7 @@ namespace BELDANOR.Docks
                                 a.ZArticle.Add(new Classes.Article(b.XSaveAdditional()));
                             }
                         }
-                        if (_interfaces)
+                        if (withInterfaces)
                         {
                             foreach (var b in _interfaces_l)
                             {

@@ -6,8 +6,8 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the article list: an article or additional article of a component. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the article list: an article or additional article of a component. As template
+    /// the column properties hold the target cell or text box key; as row they hold the values.
     /// </summary>
     public class ExcelArticleList : ExcelItem
     {

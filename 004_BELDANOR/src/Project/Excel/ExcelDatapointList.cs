@@ -6,7 +6,8 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the datapoint list: a datapoint of a component, its articles and the port it is wired to. As template the column properties hold the target cell or text box key; as row
+    /// One row of the datapoint list: a datapoint of a component, its articles and the port it is
+    /// wired to. As template the column properties hold the target cell or text box key; as row
     /// they hold the values.
     /// </summary>
     public class ExcelDatapointList : ExcelItem

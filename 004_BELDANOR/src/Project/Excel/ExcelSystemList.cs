@@ -7,8 +7,9 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the system list: a system (or, under Children, one datapoint protocol of it) with its datapoint counts per kind. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the system list: a system (or, under Children, one datapoint protocol of it) with
+    /// its datapoint counts per kind. As template the column properties hold the target cell or
+    /// text box key; as row they hold the values.
     /// </summary>
     public class ExcelSystemList : ExcelItem
     {

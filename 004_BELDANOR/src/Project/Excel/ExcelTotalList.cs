@@ -6,8 +6,9 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the total list: an article (or room type, bus device, protocol, wire summary) with its summed quantity. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the total list: an article (or room type, bus device, protocol, wire summary)
+    /// with its summed quantity. As template the column properties hold the target cell or text box
+    /// key; as row they hold the values.
     /// </summary>
     public class ExcelTotalList : ExcelItem
     {

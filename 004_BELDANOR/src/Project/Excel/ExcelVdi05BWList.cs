@@ -6,8 +6,10 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the VDI 3814 (05 BW) function list: the function list entry of a datapoint, scaled by the component factor; rows of one component, system or station merge into one. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the VDI 3814 (05 BW) function list: the function list entry of a datapoint,
+    /// scaled by the component factor; rows of one component, system or station merge into one. As
+    /// template the column properties hold the target cell or text box key; as row they hold the
+    /// values.
     /// </summary>
     public class ExcelVdi05BWList : ExcelItem
     {

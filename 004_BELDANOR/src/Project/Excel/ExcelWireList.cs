@@ -6,8 +6,9 @@ using BELDANOR.References;
 namespace BELDANOR.Project.Excel
 {
     /// <summary>
-    /// One row of the wire list: a wire of a component, its start point, its articles and the matched datapoint/port. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the wire list: a wire of a component, its start point, its articles and the
+    /// matched datapoint/port. As template the column properties hold the target cell or text box
+    /// key; as row they hold the values.
     /// </summary>
     public class ExcelWireList : ExcelItem
     {

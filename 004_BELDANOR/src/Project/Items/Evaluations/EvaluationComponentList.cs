@@ -6,8 +6,9 @@ using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
     /// <summary>
-    /// One row of the component evaluation: a component with its article and additional article names. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the component evaluation: a component with its article and additional article
+    /// names. As template the column properties hold the target cell or text box key; as row they
+    /// hold the values.
     /// </summary>
     public class EvaluationComponentList : EvaluationItem
     {

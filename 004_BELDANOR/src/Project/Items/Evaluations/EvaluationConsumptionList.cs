@@ -6,8 +6,9 @@ using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
     /// <summary>
-    /// One row of the consumption evaluation: a system's consumers summed per voltage column (Column1..Column15). As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the consumption evaluation: a system's consumers summed per voltage column
+    /// (Column1..Column15). As template the column properties hold the target cell or text box key;
+    /// as row they hold the values.
     /// </summary>
     public class EvaluationConsumptionList : EvaluationItem
     {

@@ -7,8 +7,9 @@ using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
     /// <summary>
-    /// One row of the system evaluation: as the Excel system list, for evaluation pages. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the system evaluation: as the Excel system list, for evaluation pages. As
+    /// template the column properties hold the target cell or text box key; as row they hold the
+    /// values.
     /// </summary>
     public class EvaluationSystemList : EvaluationItem
     {

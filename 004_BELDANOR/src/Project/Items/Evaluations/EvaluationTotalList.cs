@@ -6,8 +6,8 @@ using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
     /// <summary>
-    /// One row of the total evaluation: as the Excel total list, for evaluation pages. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the total evaluation: as the Excel total list, for evaluation pages. As template
+    /// the column properties hold the target cell or text box key; as row they hold the values.
     /// </summary>
     public class EvaluationTotalList : EvaluationItem
     {

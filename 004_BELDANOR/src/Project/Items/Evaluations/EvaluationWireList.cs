@@ -6,8 +6,8 @@ using BELDANOR.Project.Excel;
 namespace BELDANOR.Project.Items.Evaluations
 {
     /// <summary>
-    /// One row of the wire evaluation: as the Excel wire list, for evaluation pages. As template the column properties hold the target cell or text box key; as row
-    /// they hold the values.
+    /// One row of the wire evaluation: as the Excel wire list, for evaluation pages. As template
+    /// the column properties hold the target cell or text box key; as row they hold the values.
     /// </summary>
     public class EvaluationWireList : EvaluationItem
     {
