@@ -147,9 +147,12 @@ namespace BELDANOR {
             Docking_Projektbaum_Treeview.KeyDown += Docking_Projektbaum_Treeview_KeyDown;
             Docking_Projektbaum_Treeview.RequestBringIntoView += Docking_Projektbaum_Treeview_RequestBringIntoView;
             Docking_Projektbaum_Treeview.PreviewMouseRightButtonDown += Docking_Projektbaum_Treeview_PreviewMouseRightButtonDown;
+            BELDANOR.DragDrop.DragDrop.SetIsDragSource(Docking_Projektbaum_Treeview, true);
+            BELDANOR.DragDrop.DragDrop.SetIsDropTarget(Docking_Projektbaum_Treeview, true);
+            BELDANOR.DragDrop.DragDrop.SetDropHandler(Docking_Projektbaum_Treeview, this);
 
             // Projektbaum Kontextmenüs
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Project", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Project", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Project_Settings_Click,
                 Docking_Projektbaum_Treeview_Context_Project_ISP_Click,
                 Docking_Projektbaum_Treeview_Context_Project_Kennzeichnungsschlüssel_Click,
@@ -183,7 +186,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_Project_Evaluate_Click,
                 Docking_Projektbaum_Treeview_Context_Project_Print_Background_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_ASP", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_ASP", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_ASP_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_ASP_Settings_Click,
                 Docking_Projektbaum_Treeview_Context_ASP_Delete_Click,
@@ -228,18 +231,18 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_ASP_Evaluate_Click,
                 Docking_Projektbaum_Treeview_Context_ASP_Print_Background_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Report", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Report", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Report_FolderOpen_Click,
                 Docking_Projektbaum_Treeview_Context_Report_FolderReload_Click,
                 Docking_Projektbaum_Treeview_Context_Report_File_Open_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Template", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Template", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Template_Open_Click,
                 Docking_Projektbaum_Treeview_Context_Template_Reload_Click,
                 Docking_Projektbaum_Treeview_Context_Template_Open_Folder_Click,
                 Docking_Projektbaum_Treeview_Context_Template_Open_File_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_System", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_System", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_System_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_System_Delete_Click,
                 Docking_Projektbaum_Treeview_Context_Mark_None,
@@ -254,7 +257,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_System_Add_Page_Click,
                 Docking_Projektbaum_Treeview_Context_System_Add_PageD_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_RoomControl", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_RoomControl", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_RoomControl_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Delete_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Tabel_Click,
@@ -271,7 +274,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_RoomControl_Add_Page_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Add_PageD_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Page", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Page", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Page_Open_Click,
                 Docking_Projektbaum_Treeview_Context_Page_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_Page_Delete_Click,
@@ -287,7 +290,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_Page_Print,
                 Docking_Projektbaum_Treeview_Context_Page_NoPrint));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_RoomControl_Page", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_RoomControl_Page", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_RoomControl_Page_Open_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Page_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Page_Delete_Click,
@@ -309,7 +312,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_RoomControl_Project_TransferToVersion_Click,
                 Docking_Projektbaum_Treeview_Context_RoomControl_Project_TransferToSame_Click));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Description", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Description", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Description_Open_Click,
                 Docking_Projektbaum_Treeview_Context_Description_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_Description_Delete_Click,
@@ -325,7 +328,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_Page_Print,
                 Docking_Projektbaum_Treeview_Context_Page_NoPrint));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Index_Folder", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Index_Folder", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Index_Folder_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_Index_Folder_Update_Click,
                 Docking_Projektbaum_Treeview_Context_Index_Folder_Delete_Click,
@@ -339,7 +342,7 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_Mark_High_Priority,
                 Docking_Projektbaum_Treeview_Context_Mark_Medium_Priority));
 
-            Docking_Projektbaum_Treeview.Resources.Add("ContextMenu_Evaluation_Folder", Layout_ContextMenu(
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Evaluation_Folder", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Evaluation_Folder_Edit_Click,
                 Docking_Projektbaum_Treeview_Context_Evaluation_Folder_Update_Click,
                 Docking_Projektbaum_Treeview_Context_Evaluation_Folder_Delete_Click,
@@ -365,32 +368,32 @@ namespace BELDANOR {
             DockPanel.SetDock(Projektbaum_Buttons, Dock.Top);
             Projektbaum_Panel.Children.Add(Projektbaum_Buttons);
             Projektbaum_Panel.Children.Add(Docking_Projektbaum_Treeview);
-            Docking_Projektbaum = new LayoutAnchorable { Content = Projektbaum_Panel };
+            Docking_Projektbaum = new LayoutAnchorable { ContentId = "Docking_Projektbaum", Content = Projektbaum_Panel };
 
             // Artikeldatenbank
             Frame_Artikeldatenbank = new Frame();
-            Docking_Artikeldatenbank = new LayoutAnchorable { Content = Frame_Artikeldatenbank };
+            Docking_Artikeldatenbank = new LayoutAnchorable { ContentId = "Docking_Artikeldatenbank", Content = Frame_Artikeldatenbank };
 
             // Schema grafisch
             Frame_Schemadock = new Frame();
-            Docking_Schema_Grafisch = new LayoutAnchorable { Content = Frame_Schemadock };
+            Docking_Schema_Grafisch = new LayoutAnchorable { ContentId = "Docking_Schema_Grafisch", Content = Frame_Schemadock };
             Docking_Schema_Grafisch.FloatingPropertiesUpdated += Docking_Schema_Grafisch_FloatingPropertiesUpdated;
 
             // Dictionary
             Frame_Dictionary = new Frame();
-            Docking_Dictionary = new LayoutAnchorable { Content = Frame_Dictionary };
+            Docking_Dictionary = new LayoutAnchorable { ContentId = "Docking_Dictionary", Content = Frame_Dictionary };
 
             // Dropdown
             Frame_Dropdown = new Frame();
-            Docking_Dropdown = new LayoutAnchorable { Content = Frame_Dropdown };
+            Docking_Dropdown = new LayoutAnchorable { ContentId = "Docking_Dropdown", Content = Frame_Dropdown };
 
             // Funktionsliste
             Frame_Funktionsliste = new Frame();
-            Docking_Funktionsliste = new LayoutAnchorable { Content = Frame_Funktionsliste };
+            Docking_Funktionsliste = new LayoutAnchorable { ContentId = "Docking_Funktionsliste", Content = Frame_Funktionsliste };
 
             // InfoGrid
             Frame_InfoGrid = new Frame();
-            Docking_InfoGrid = new LayoutAnchorable { Content = Frame_InfoGrid };
+            Docking_InfoGrid = new LayoutAnchorable { ContentId = "Docking_InfoGrid", Content = Frame_InfoGrid };
 
             // Bibliothek
             Docking_Library_Load_Local = new Button(); Docking_Library_Load_Local.Click += Docking_Library_Load_Local_Click;
@@ -410,18 +413,18 @@ namespace BELDANOR {
             Library_Panel.Children.Add(Library_Buttons);
             Library_Panel.Children.Add(Docking_Library_Search);
             Library_Panel.Children.Add(Docking_Library_Scroll);
-            Docking_Bibliothek = new LayoutAnchorable { Content = Library_Panel };
+            Docking_Bibliothek = new LayoutAnchorable { ContentId = "Docking_Bibliothek", Content = Library_Panel };
 
             // Treeview
             Docking_Treeview_Tree = new TreeView();
             Docking_Treeview_Tree.SelectedItemChanged += Docking_Treeview_Tree_SelectedItemChanged;
             Docking_Treeview_Tree.Loaded += Docking_Treeview_Tree_Loaded;
             Docking_Treeview_Tree.PreviewMouseLeftButtonUp += Docking_Treeview_Tree_PreviewMouseLeftButtonUp;
-            Docking_Treeview = new LayoutAnchorable { Content = Docking_Treeview_Tree };
+            Docking_Treeview = new LayoutAnchorable { ContentId = "Docking_Treeview", Content = Docking_Treeview_Tree };
 
             // Eigenschaften
             Docking_Eigenschaften_Grid = new BELDANOR.Propertygird.PropertyGrid();
-            Docking_Eigenschaften = new LayoutAnchorable { Content = Docking_Eigenschaften_Grid };
+            Docking_Eigenschaften = new LayoutAnchorable { ContentId = "Docking_Eigenschaften", Content = Docking_Eigenschaften_Grid };
 
             // Docking Manager
             var Pane_Left = new LayoutAnchorablePane();

@@ -157,8 +157,8 @@ namespace BELDANOR
                     // Descriptions and paragraphs are each loaded once per page. Paragraphs are
                     // then matched to their description in memory instead of with one query per
                     // description.
-                    List<ExcelDescription> eD = db_getdocumentation.GetExcelDescriptionsPage(_page.PAGE_ID);
-                    excelParagraphs = db_getdocumentation.GetExcelParagraphsPage(_page.PAGE_ID);
+                    List<ExcelDescription> eD = G_Database.G.GetExcelDescriptionsPage(_page.PAGE_ID);
+                    excelParagraphs = G_Database.G.GetExcelParagraphsPage(_page.PAGE_ID);
 
                     // Page description
                     foreach (ExcelDescription excelD in eD)

@@ -195,7 +195,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                         // while interfaces and ports use the parameterless Copy. Each component in
                         // the selection receives its own copies, not shared instances.
                         foreach (BELDANOR.References.RefDatapoint item2 in from x in article3.ArticleDatapoints
-                                                                      select x.Copy(usage: false))
+                                                                      select x.Copy(false))
                         {
                             list3[i].ComponentDatapoints.Add(item2);
                         }
@@ -206,7 +206,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
                         foreach (BELDANOR.References.RefDatapoint item3 in from x in additional.ArticleDatapoints
-                                                                       select x.Copy(usage: false))
+                                                                       select x.Copy(false))
                         {
                             list3[i].ComponentDatapoints.Add(item3);
                         }
@@ -226,7 +226,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     foreach (BELDANOR.References.RefArticle article4 in articles)
                     {
                         foreach (BELDANOR.References.RefWire item4 in from x in article4.ArticleWires
-                                                                 select x.Copy(usage: false))
+                                                                 select x.Copy(false))
                         {
                             list3[i].ComponentWires.Add(item4);
                         }
@@ -235,7 +235,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     foreach (BELDANOR.References.RefArticle additional2 in additionals)
                     {
                         foreach (BELDANOR.References.RefWire item5 in from x in additional2.ArticleWires
-                                                                 select x.Copy(usage: false))
+                                                                 select x.Copy(false))
                         {
                             list3[i].ComponentWires.Add(item5);
                         }

@@ -1,6 +1,4 @@
-using BELDANOR.Guides;
 using BELDANOR.References;
-using BELDANOR.Settings;
 using BELDANOR.Sql;
 using BELDANOR.Windows;
 using Spire.Xls;

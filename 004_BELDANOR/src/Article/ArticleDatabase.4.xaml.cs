@@ -1,10 +1,6 @@
-using BELDANOR.Avalon;
 using BELDANOR.DragDrop;
-using BELDANOR.Light;
 using BELDANOR.References;
 using BELDANOR.Sql;
-using BELDANOR.Uis;
-using BELDANOR.Value;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -264,7 +264,7 @@ public partial class ArticleDatabase : Page, IDropTarget
                         // the assembly's group key, and the original node is left unchanged.
                         if (nodes.Any(i => i.ComponentUnique == childern.UUID))
                         {
-                            var add = nodes.FirstOrDefault(i => i.ComponentUnique == childern.UUID).Copy();
+                            var add = nodes.FirstOrDefault(i => i.ComponentUnique == childern.UUID).Copy(false);
                             add.ComponentCounter = "xx";
                             add.ComponentTemplate = item.Template;
                             add.ComponentGroupKey = item.ObjectAssembly + item.ObjectAssemblyNumber;
@@ -377,7 +377,7 @@ public partial class ArticleDatabase : Page, IDropTarget
                     {
                         if (nodes.Any(i => i.ComponentUnique == childern.UUID))
                         {
-                            var add = nodes.FirstOrDefault(i => i.ComponentUnique == childern.UUID).Copy();
+                            var add = nodes.FirstOrDefault(i => i.ComponentUnique == childern.UUID).Copy(false);
                             add.ComponentCounter = "xx";
                             add.ComponentTemplate = item.Template;
                             add.ComponentGroupKey = item.ObjectAssembly + item.ObjectAssemblyNumber;
@@ -392,7 +392,7 @@ public partial class ArticleDatabase : Page, IDropTarget
                             // the assembly node, its aggregate copies and its equipment
                             // components. Example: plant template "X_ANL" and assembly template
                             // "Y_BGP" give "X_ANL~Y_BGP".
-                            foreach (var childnodes in groups.Where(i => i.ComponentUnique == childern.UUID).Select(i => i.Copy()).ToList() !)
+                            foreach (var childnodes in groups.Where(i => i.ComponentUnique == childern.UUID).Select(i => i.Copy(false)).ToList() !)
                             {
                                 childnodes.ComponentTemplate = item.Template + "~" + childnodes.ComponentTemplate;
                                 childnodes.ComponentGroupKey = item.ObjectAssembly + item.ObjectAssemblyNumber;
@@ -467,7 +467,7 @@ public partial class ArticleDatabase : Page, IDropTarget
                 var nodesConvert = new List<SqlComponent>();
                 // PLINQ without AsOrdered does not keep the source order, so nodesConvert may not
                 // follow nodestotal's order.
-                nodesConvert = nodestotal.AsParallel().Select(i => i.Convert()).ToList();
+                nodesConvert = nodestotal.AsParallel().Select(i => i.GetSql()).ToList();
 
                 // The delete must run before the insert. Otherwise the fresh rows would be removed
                 // by their own IDs.

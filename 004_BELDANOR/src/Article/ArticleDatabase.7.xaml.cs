@@ -1,13 +1,8 @@
 using Microsoft.Win32;
 using BELDANOR.Article.Items;
 using BELDANOR.DragDrop;
-using BELDANOR.Interface;
-using BELDANOR.Properties;
-using BELDANOR.Property;
 using BELDANOR.References;
-using BELDANOR.ReferenceService;
 using BELDANOR.Sql;
-using BELDANOR.Storage;
 using BELDANOR.Style;
 using Syncfusion.Windows.Tools.Controls;
 using Syncfusion.Windows.TreeView;
@@ -22,10 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using static BELDANOR.Output.Functions;
-using static BELDANOR.Storage.Directory;
-using static BELDANOR.Storage.File;
-using static BELDANOR.Storage.Text;
 using DataObject = System.Windows.DataObject;
 using Path = System.IO.Path;
 

@@ -6,6 +6,7 @@ using BELDANOR.Library;
 using BELDANOR.References;
 using BELDANOR.Sql;
 using BELDANOR.Windows;
+using static BELDANOR.Docks.Articledatabase;
 using System;
 using System.Buffers;
 using System.Collections.Generic;

@@ -60,7 +60,7 @@ namespace BELDANOR.Docks
             TreeArticle.Add(TreeNodeLocal);
             TreeArticle.Add(TreeNodeServer);
             TreeArticle.Add(TreeNodeOnline);
-            Docking_Treeview.DataContext = this;
+            Docking_Treeview.DataContext = TreeArticle;
         }
         #region DragDrop
         #region DragOver

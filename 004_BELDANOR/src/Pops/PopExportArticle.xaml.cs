@@ -2,8 +2,6 @@ using MahApps.Metro.Controls;
 using BELDANOR.Converters;
 using System.ComponentModel;
 using System.Windows;
-using static BELDANOR.Pops.DialogEx;
-using static BELDANOR.VAR;
 
 namespace BELDANOR.Pops
 {

@@ -18,6 +18,8 @@ using System.Xml.Linq;
 
 namespace BELDANOR.Pops
 {
+    using Article = BELDANOR.Classes.Article;
+
     /// <summary>
     /// Interaktionslogik für Pop_Article.xaml
     /// </summary>

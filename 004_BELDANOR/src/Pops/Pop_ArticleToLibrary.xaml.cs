@@ -14,6 +14,8 @@ using System.Windows.Input;
 using System.ComponentModel;
 
 namespace BELDANOR.Pops {
+    using Article = BELDANOR.Classes.Article;
+
     /// <summary>
     /// Interaktionslogik für Pop_ArticleToLibrary.xaml
     /// </summary>

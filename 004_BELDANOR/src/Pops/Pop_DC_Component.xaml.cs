@@ -14,6 +14,9 @@ using Path = System.IO.Path;
 
 namespace BELDANOR.Pops;
 
+using Article = BELDANOR.Classes.Article;
+using Component = BELDANOR.Classes.Component;
+
 public partial class Pop_DC_Component
 {
     #region - Variables AutoOpen -

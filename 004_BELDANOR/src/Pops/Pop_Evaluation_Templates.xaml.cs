@@ -1,17 +1,12 @@
 using BELDANOR.Classes;
-using BELDANOR.Classes.Documents;
-using BELDANOR.Classes.UserSettings;
 using BELDANOR.Converters;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.Templates;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows;
 using static BELDANOR.StyleMessageBox.XMessageBox;
 using System.Windows.Input;
-using BELDANOR.Classes.Projects;
-using G_Settings;
 using System.Xml.Linq;
 using System.Windows.Controls;
 

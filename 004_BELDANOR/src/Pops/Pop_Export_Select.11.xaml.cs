@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
+using BELDANOR.Helper;
 using Forms = System.Windows.Forms;
 namespace BELDANOR.Pops
 {

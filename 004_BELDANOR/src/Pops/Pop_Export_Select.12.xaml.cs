@@ -15,7 +15,6 @@ using System.Xml.Linq;
 using System.Xaml;
 using Microsoft.Win32;
 using BELDANOR.Classes;
-using BELDANOR.Functions;
 using BELDANOR.Windows;
 using System.Windows.Forms;
 
@@ -23,9 +22,7 @@ using Path = System.IO.Path;
 using static System.Net.Mime.MediaTypeNames;
 using System.ComponentModel;
 using BELDANOR.Converters;
-using BELDANOR.Classes.ClassesCommon;
 using MessageBox = System.Windows.MessageBox;
-using BELDANOR.Converters.ConvertArticlesToLegend;
 
 namespace BELDANOR.Pops
 {

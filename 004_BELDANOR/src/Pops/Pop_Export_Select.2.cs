@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using BELDANOR.Helper;
 using BELDANOR.Classes;
 
 namespace BELDANOR.Pops

@@ -1,8 +1,6 @@
 using MahApps.Metro.Controls;
 using M=MahApps.Metro.Controls;
 using BELDANOR.Classes;
-using BELDANOR.PropertyGrid;
-using BELDANOR.PropertyGrid.Editors;
 using Spire.Doc;
 using Spire.Pdf;
 using Spire.Xls;
@@ -33,7 +31,6 @@ using System.IO.Packaging;
 using BELDANOR.StyleMessageBox;
 using System.Windows.Controls.Primitives;
 using Task = System.Threading.Tasks.Task;
-using tabler.icons;
 
 namespace BELDANOR.Pops
 {

@@ -1,6 +1,4 @@
-using Global;
 using MahApps.Metro.Controls;
-using BELDANOR.Functions;
 using Spire.Doc.Documents;
 using Spire.Doc;
 using Spire.Pdf;
@@ -27,7 +25,6 @@ using System.Diagnostics;
 using System.Transactions;
 using BELDANOR.StyleMessageBox;
 using System.Drawing;
-using BELDANOR.DataGrid2D.Global;
 using Table = Spire.Doc.Table;
 using Spire.Xls.Core.Spreadsheet.Collections;
 using Color = System.Windows.Media.Color;

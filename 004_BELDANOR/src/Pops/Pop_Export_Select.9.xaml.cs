@@ -1,9 +1,6 @@
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using BELDANOR.Classes;
-using BELDANOR.Codesoft;
-using BELDANOR.if_project;
-using BELDANOR.if_ribbon;
 using BELDANOR.StyleMessageBox;
 using Spire.Xls;
 using System;

@@ -1,9 +1,5 @@
 using MahApps.Metro.Controls;
-using BELDANOR.DataControl;
 using BELDANOR.Helper;
-using BELDANOR.HelperClasses;
-using BELDANOR.Properties;
-using BELDANOR.Renderer;
 using BELDANOR.StyleMessageBox;
 using Spire.Xls;
 using System;
@@ -18,15 +14,9 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Linq;
-using static BELDANOR.DragDrop.DragDropListTreeListview;
-using static BELDANOR.G;
 using MessageBox = System.Windows.MessageBox;
 using Color = System.Windows.Media.Color;
-using BELDANOR.Logging;
 using BELDANOR.Classes;
-using static BELDANOR.Classes.Classes;
-using BELDANOR.TemplateClasses;
-using BELDANOR.EngineeringControlIC600.IcControlDataGrid;
 using System.Windows.Markup;
 
 namespace BELDANOR.Pops
@@ -48,11 +38,11 @@ namespace BELDANOR.Pops
                 TreeNodeExport tnew = new TreeNodeExport("ExcelArticle", _template.xelement.Attribute("Name").Value, "ExcelArticle");
 
                 // Only the last File element counts, because each pass overwrites pathsource. The
-                // attribute value is appended to G.pathsource as it stands, with no separator
+                // attribute value is appended to this.pathsource as it stands, with no separator
                 // added.
                 foreach (var nod in _template.xelement.Elements("File"))
                 {
-                    pathsource = G.pathsource + nod.Attribute("Val").Value;
+                    pathsource = this.pathsource + nod.Attribute("Val").Value;
                 }
                 // A template whose file is missing ends the export silently, with no message and
                 // no output file.

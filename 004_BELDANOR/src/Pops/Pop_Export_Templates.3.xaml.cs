@@ -1,7 +1,5 @@
 using MahApps.Metro.Controls;
 using BELDANOR.Converters;
-using BELDANOR.CustomControls.ProgBar;
-using BELDANOR.Log;
 using BELDANOR.StyleMessageBox;
 using System;
 using System.Collections.Generic;

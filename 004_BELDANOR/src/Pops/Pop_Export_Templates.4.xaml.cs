@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using static BELDANOR.Functions.File_ImportExport;
 
 namespace BELDANOR.Pops
 {

@@ -1,10 +1,6 @@
 using System.ComponentModel;
 using System.IO;
 using System.Windows;
-using static BELDANOR.Data.FileCollections;
-using static BELDANOR.Data.Language;
-using static BELDANOR.Data.Project;
-using static BELDANOR.Data.VariableCollections;
 using static BELDANOR.Pops.Pop_Export_Templates;
 
 namespace BELDANOR.Pops

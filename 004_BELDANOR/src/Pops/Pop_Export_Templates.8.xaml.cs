@@ -7,7 +7,6 @@ using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro.IconPacks;
 using BELDANOR.Classes;
 using BELDANOR.Converters;
-using BELDANOR.DataGrid;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace BELDANOR.Pops

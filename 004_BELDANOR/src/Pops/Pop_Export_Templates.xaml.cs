@@ -83,7 +83,7 @@ namespace BELDANOR.Pops
                 // Type names are compared case-sensitively, and a node whose type is in neither
                 // list does nothing.
                 if(node.Type == "ExcelWire" || node.Type == "ExcelInterface" || node.Type == "ExcelSystem" || node.Type == "ExcelArticle" ||
-                    node.Type == "ExcelDatapoint" || node.Type == "ExcelComponent" || node.Type == "ExcelMatch" || node.Type == "ExcelTotalArticle" || node.Type == "ExcelFL05" || node.Type == "ExcelFL21" || node.Type == "ExcelFLBw")
+                    node.Type == "ExcelDatapoint" || node.Type == "ExcelComponent" || node.Type == "ExcelMatch" || node.Type == "ExcelTotalArticle" || node.Type == "ExcelFL05" || node.Type == "ExcelFL21" || node.Type == "ExcelFL05BW")
                 {
                     Share share = new Classes.Share();
                     share.Share1 = node.Cell;

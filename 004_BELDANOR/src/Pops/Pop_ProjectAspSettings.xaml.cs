@@ -23,10 +23,10 @@ namespace BELDANOR.Pops
 
         // ********** Variablen
 
-        private Project Local_Project = new Project();
+        private Classes.Project Local_Project = new Classes.Project();
 
         // ********** Construktor
-        public Pop_ProjectAspSettings(ref Project _project)
+        public Pop_ProjectAspSettings(ref Classes.Project _project)
         {
             InitializeComponent();
 

@@ -15,8 +15,8 @@ namespace BELDANOR.Pops
         /// Replaced by the caller's project in the constructor. Save writes the edited fields into
         /// that object.
         /// </summary>
-        Project Local_Project = new Project();
-        public Pop_RoomControl_Page_Edit(ref Project _project)
+        Classes.Project Local_Project = new Classes.Project();
+        public Pop_RoomControl_Page_Edit(ref Classes.Project _project)
         {
             
             InitializeComponent();

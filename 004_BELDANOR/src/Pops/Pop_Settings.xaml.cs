@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using License = BELDANOR.Classes.License;
 
 namespace BELDANOR.Pops
 {

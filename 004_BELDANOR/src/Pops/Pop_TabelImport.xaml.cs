@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using AvalonDock;
 
 using BELDANOR.Classes;
-using BELDANOR.Events;
 using BELDANOR.Converters;
 using BELDANOR.StyleMessageBox;
 

@@ -1,7 +1,5 @@
 using AvalonDock.Layout;
-using BELDANOR.Main.Commands;
 using BELDANOR.StyleMessageBox;
-using BELDANOR.XAML.UC_Space;
 using Spire.Xls;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using MahApps.Metro.Controls;
 using BELDANOR.Classes;
 using BELDANOR.Converters;
-using BELDANOR.Converters.DropdownValues;
 using BELDANOR.StyleMessageBox;
 using System;
 using System.Collections.Generic;
@@ -15,6 +14,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using BELDANOR.Helper;
 using WinForms = System.Windows.Forms;
 
 namespace BELDANOR.Pops

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
-using BELDANOR.Project.BeliMo;
 using BELDANOR.Project.Excel;
 using BELDANOR.References;
 using System;

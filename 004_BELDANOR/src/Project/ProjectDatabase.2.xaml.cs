@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Controls;
 using BELDANOR.DragDrop;
-using BELDANOR.Global.Entities;
-using BELDANOR.Global.Helpers;
 using BELDANOR.Project.Items;
 using BELDANOR.Project.Items.Evaluations;
 using BELDANOR.References;

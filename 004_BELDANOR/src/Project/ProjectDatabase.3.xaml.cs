@@ -1,15 +1,10 @@
 using org.matheval;
 using org.matheval.Parser.Node;
 using org.matheval.Paths;
-using BELDANOR.Architectural_Plans;
-using BELDANOR.Datasheets;
-using BELDANOR.DeviceManager;
 using BELDANOR.DragDrop;
 using BELDANOR.Helper;
-using BELDANOR.Items;
 using BELDANOR.Project.Items;
 using BELDANOR.Project.Items.Evaluations;
-using BELDANOR.Sinumerik;
 using Syncfusion.SfSkinManager;
 using Syncfusion.Windows.PropertyGrid;
 using System;

@@ -1,9 +1,7 @@
-using BELDANOR.Calculation;
 using BELDANOR.Cache;
 using BELDANOR.Converters;
 using BELDANOR.Enums;
 using BELDANOR.Helper;
-using BELDANOR.IO;
 using BELDANOR.Project.Excel;
 using BELDANOR.Project.Items;
 using BELDANOR.References;

@@ -1,16 +1,9 @@
 using BELDANOR.Cache;
-using BELDANOR.Commands;
-using BELDANOR.Commands.IODevice;
-using BELDANOR.Communication;
-using BELDANOR.DocumentData;
-using BELDANOR.DocumentInterfaces;
 using BELDANOR.DragDrop;
 using System.Windows;
 using BELDANOR.Enums;
-using BELDANOR.Lists;
 using BELDANOR.Project.Excel;
 using BELDANOR.References;
-using BELDANOR.Services;
 using BELDANOR.Windows;
 using System;
 using System.Collections.Generic;

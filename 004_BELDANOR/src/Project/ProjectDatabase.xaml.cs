@@ -1,8 +1,6 @@
 using BELDANOR.Cache;
 using BELDANOR.Enums;
-using BELDANOR.Licensing;
 using BELDANOR.Project.Items;
-using BELDANOR.Project.UpdateProject;
 using BELDANOR.References;
 using BELDANOR.Sql;
 using BELDANOR.Windows;
@@ -16,8 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using BELDANOR.DragDrop;
-using BELDANOR.Dialogues;
-using BELDANOR.Project.Dialogues;
 using Syncfusion.Windows.Tools.Controls;
 using System.Windows.Documents;
 using System.Collections.ObjectModel;

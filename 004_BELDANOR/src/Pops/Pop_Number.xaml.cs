@@ -1,0 +1,41 @@
+using MahApps.Metro.Controls;
+using BELDANOR.Classes;
+using System.ComponentModel;
+using System.Windows.Input;
+
+namespace BELDANOR.Pops
+{
+    /// <summary>
+    /// Numbering options for datapoints and components: Share1 is the number of digits every
+    /// counter is padded to (RoundUP with "D" + Share1, e.g. "3" gives 007). Share2 is handed on
+    /// unchanged.
+    /// </summary>
+    public partial class Pop_Number : MetroWindow
+    {
+        /// <summary>
+        /// The caller's Share instance; the edited values are written back into it when the window
+        /// closes.
+        /// </summary>
+        public Share share = new Share();
+        public Pop_Number(ref Share _share)
+        {
+            InitializeComponent();
+            Mouse.OverrideCursor = null;
+            share = _share;
+            Tb_Digits.Text = share.Share1;
+        }
+
+        private void MetroWindow_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter || e.Key == Key.Escape) { Close(); }
+        }
+
+        /// <summary>
+        /// Runs on every close, so the values are always written back (as Pop_Rename does).
+        /// </summary>
+        private void MetroWindow_Closing(object sender, CancelEventArgs e)
+        {
+            share.Share1 = Tb_Digits.Text;
+        }
+    }
+}
