@@ -506,9 +506,9 @@ namespace BELDANOR
               }
 
               List<ExcelInterface> _interfaces = new List<ExcelInterface>();
-              // Interfaces are matched on MakroID and page. An interface that matches here and
+              // Interfaces are matched by their ComponentID on the modul's MakroID and page. An interface that matches here and
               // also matches a component by ComponentID below is listed under both.
-              foreach (ExcelInterface _interface in interfaces.Where(x => x.MakroID == _modul.MakroID && x.PageID == page.PAGE_ID ).ToList())
+              foreach (ExcelInterface _interface in interfaces.Where(x => x.ComponentID == _modul.MakroID && x.PageID == page.PAGE_ID ).ToList())
               {
                 ExcelInterface _newinterface = new ExcelInterface();
                 _newinterface.InterfaceID = _interface.InterfaceID;

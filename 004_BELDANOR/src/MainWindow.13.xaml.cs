@@ -496,7 +496,7 @@ namespace BELDANOR
                             }
 
                             List<ExcelInterface> G_M_EI_T_temp = new List<ExcelInterface>();
-                            foreach (var modul_interface in G_M_EI_T.Where(I => I.ComponentID == local_modul.ComponentID).ToList())
+                            foreach (var modul_interface in G_M_EI_T.Where(I => I.ComponentID == local_modul.MakroID).ToList())
                             {
                                 ExcelInterface local_modul_interface = new ExcelInterface();
                                 local_modul_interface.InterfaceID = modul_interface.InterfaceID;

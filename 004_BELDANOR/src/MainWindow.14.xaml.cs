@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using BELDANOR.Converters;
 using BELDANOR.DragDrop;
+using BELDANOR.Enums;
 using BELDANOR.QUAVOLIA;
 using BELDANOR.QUAVOLIA.References;
 using BELDANOR.Sql;
@@ -26,7 +27,7 @@ namespace BELDANOR
 
             foreach (var item in TreeProject)
             {
-                config.Type = "xProject";
+                config.Type = xItem.xProject;
                 config.Uid = guid;
                 config.Name = new DirectoryInfo(G_ProjectCache.G.Path).Name;
                 config.Description = "";
@@ -312,7 +313,7 @@ namespace BELDANOR
                     SqlService.SqlDrawingInsertAll(Exporting.DATABASE_PATH, "elements", "subelements", Elements, SubElements);
 
                     SqlItem SystemPage = new SqlItem();
-                    SystemPage.Type = "xSystemPage";
+                    SystemPage.Type = xItem.xSystemPage;
                     SystemPage.Uid = guidPage;
                     SystemPage.Pid = parent;
                     SystemPage.Name = Path.GetFileNameWithoutExtension(item);
@@ -333,7 +334,7 @@ namespace BELDANOR
                 Guid _guid = Guid.NewGuid();
 
                 SqlItem SystemChild = new SqlItem();
-                SystemChild.Type = "xSystemFolder";
+                SystemChild.Type = xItem.xSystemFolder;
                 SystemChild.Uid = _guid;
                 SystemChild.Pid = parent;
                 SystemChild.Name = Path.GetFileName(item);

@@ -151,6 +151,14 @@ namespace BELDANOR {
             BELDANOR.DragDrop.DragDrop.SetIsDropTarget(Docking_Projektbaum_Treeview, true);
             BELDANOR.DragDrop.DragDrop.SetDropHandler(Docking_Projektbaum_Treeview, this);
 
+            // Einträge: Name, Kinder, Auf-/Zuklappen und Auswahl der TreeNodeProject-Knoten
+            var Projektbaum_Text = new FrameworkElementFactory(typeof(TextBlock));
+            Projektbaum_Text.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Name"));
+            Docking_Projektbaum_Treeview.ItemTemplate = new HierarchicalDataTemplate { ItemsSource = new System.Windows.Data.Binding("Children"), VisualTree = Projektbaum_Text };
+            Docking_Projektbaum_Treeview.ItemContainerStyle = CreateProjektbaumItemStyle();
+            Docking_Projektbaum_Treeview.ItemContainerStyle.Setters.Add(new Setter(TreeViewItem.IsExpandedProperty, new System.Windows.Data.Binding("IsExpanded") { Mode = System.Windows.Data.BindingMode.TwoWay }));
+            Docking_Projektbaum_Treeview.ItemContainerStyle.Setters.Add(new Setter(TreeViewItem.IsSelectedProperty, new System.Windows.Data.Binding("IsSelected") { Mode = System.Windows.Data.BindingMode.TwoWay }));
+
             // Projektbaum Kontextmenüs
             Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Project", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Project_Settings_Click,
@@ -235,6 +243,15 @@ namespace BELDANOR {
                 Docking_Projektbaum_Treeview_Context_Report_FolderOpen_Click,
                 Docking_Projektbaum_Treeview_Context_Report_FolderReload_Click,
                 Docking_Projektbaum_Treeview_Context_Report_File_Open_Click));
+
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Report_File", Layout_ContextMenu(
+                Docking_Projektbaum_Treeview_Context_Report_File_Open_Click));
+
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Template_Folder", Layout_ContextMenu(
+                Docking_Projektbaum_Treeview_Context_Template_Open_Folder_Click));
+
+            Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Template_File", Layout_ContextMenu(
+                Docking_Projektbaum_Treeview_Context_Template_Open_File_Click));
 
             Docking_Projektbaum_Treeview.Resources.Add("Docking_Projektbaum_Treeview_Context_Template", Layout_ContextMenu(
                 Docking_Projektbaum_Treeview_Context_Template_Open_Click,

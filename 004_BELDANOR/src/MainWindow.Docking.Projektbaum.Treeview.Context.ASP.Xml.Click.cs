@@ -1,4 +1,3 @@
-using Func;
 using BELDANOR.Classes;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -67,7 +66,7 @@ namespace BELDANOR
 
                     // Cancelling the dialog skips all of the work below. The wait cursor is set
                     // only after OK, and it is cleared unconditionally at the end of the method.
-                    if (saveFileDialogXlsx.ShowDialog() == DialogResult.OK)
+                    if (saveFileDialogXlsx.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 

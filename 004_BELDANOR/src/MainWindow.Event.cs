@@ -569,7 +569,7 @@ namespace BELDANOR
                     openFileDialog1.InitialDirectory = TemplatePath;
                 }
 
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     var _path = G_ProjectCache.G.Path;
                     var _extension = System.IO.Path.GetExtension(openFileDialog1.FileName);
@@ -706,7 +706,7 @@ namespace BELDANOR
                     openFileDialog1.FilterIndex = 1;
                     openFileDialog1.RestoreDirectory = true;
 
-                    if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                    if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         var _path = System.IO.Path.GetDirectoryName(openFileDialog1.FileName);
                         var _extension = System.IO.Path.GetExtension(openFileDialog1.FileName);

@@ -159,6 +159,9 @@ namespace BELDANOR
             schemaCanvas = schemaDock.Designer_Canvas;
             Frame_Schemadock.Content = schemaDock;
             Frame_Artikeldatenbank.Content = articleDatabaseDock;
+            Frame_Dropdown.Content = new DropDown();
+            Frame_Dictionary.Content = new Docks.Dictionary();
+            Frame_Funktionsliste.Content = new F_List();
             articleDatabaseDock.schemaCanvas = schemaCanvas;
             Frame_InfoGrid.Content = new InfoGrid(this);
             schemaCanvas.articleDatabaseDock = articleDatabaseDock;

@@ -61,6 +61,7 @@ namespace BELDANOR.Docks
             TreeArticle.Add(TreeNodeServer);
             TreeArticle.Add(TreeNodeOnline);
             Docking_Treeview.DataContext = TreeArticle;
+            BELDANOR.DragDrop.DragDrop.SetDropHandler(Docking_Treeview, this);
         }
         #region DragDrop
         #region DragOver

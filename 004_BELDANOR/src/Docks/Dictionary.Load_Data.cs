@@ -22,7 +22,16 @@ namespace BELDANOR.Docks
                 return;
             }
 
-            JObject scheme = JObject.Parse(File.ReadAllText(pfad_dictionary));
+            // An unreadable file leaves the lists empty, as DropDown's Load_Data does.
+            JObject scheme;
+            try
+            {
+                scheme = JObject.Parse(File.ReadAllText(pfad_dictionary));
+            }
+            catch
+            {
+                return;
+            }
             ListeAnlagenkennzeichnung = scheme["ListeAnlagenkennzeichnung"]?.ToObject<List<Kennzeichnung>>() ?? new List<Kennzeichnung>();
             ListeBetriebsmittelkennzeichnung = scheme["ListeBetriebsmittelkennzeichnung"]?.ToObject<List<KennzeichnungG>>() ?? new List<KennzeichnungG>();
             ListeRohrdurchmesser = scheme["ListeRohrdurchmesser"]?.ToObject<List<Rohrdurchmesser>>() ?? new List<Rohrdurchmesser>();

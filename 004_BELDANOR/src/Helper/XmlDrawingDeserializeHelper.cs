@@ -1,4 +1,5 @@
 using BELDANOR.Enums;
+using BELDANOR.References;
 using BELDANOR.Sql;
 using System;
 using System.Collections.Generic;
@@ -24,8 +25,12 @@ namespace BELDANOR.Helper
         private static readonly Lazy<Dictionary<string, (xType Type, Dictionary<string, PropertyInfo> Columns)>> Layouts = new(BuildLayouts);
 
         /// <summary>
-        /// One row from one element as GetShortXElement wrote it. A module written with its ports
-        /// expanded gets them back as its compressed port list. Unknown elements give null.
+        /// One row from one element as GetShortXElement wrote it, with what the short export hangs
+        /// under it: a module written with its ports expanded gets them back as its compressed port
+        /// list; the component ("cmp"), description ("desc") and loop products ("pdt") that
+        /// XmlHelper.SerializeShort / SerializeShortLoop and the loop elements append come back as
+        /// the row's HelperRefComponent, HelperRefDescription and HelperRefProduct. Unknown elements
+        /// give null.
         /// </summary>
         public static SqlElement FromShortXElement(XElement element)
         {
@@ -34,11 +39,40 @@ namespace BELDANOR.Helper
             {
                 return null;
             }
-            if (sql.Type == xType.xLpModul && element.Attribute("lpp") == null && element.HasElements)
+            List<XElement> ports = element.Elements().Where(e => e.Name.LocalName.StartsWith("x.")).ToList();
+            if (sql.Type == xType.xLpModul && element.Attribute("lpp") == null && ports.Count > 0)
             {
-                sql.Ports = CompressionHelper.XElementToCompressedBase64(new XElement("x.lpp", element.Elements()));
+                sql.Ports = CompressionHelper.XElementToCompressedBase64(new XElement("x.lpp", ports));
+            }
+            if (element.Elements().Count() > ports.Count)
+            {
+                ReadHelpers(sql, element);
             }
             return sql;
+        }
+
+        private static void ReadHelpers(SqlElement sql, XElement element)
+        {
+            foreach (XElement child in element.Elements())
+            {
+                switch (child.Name.LocalName)
+                {
+                    case "cmp":
+                        sql.HelperRefComponent = new RefComponent();
+                        sql.HelperRefComponent.SetXmlShort(child);
+                        break;
+                    case "desc":
+                        sql.HelperRefDescription = new RefDescription();
+                        sql.HelperRefDescription.SetXmlShort(child);
+                        break;
+                    case "pdt":
+                        RefProduct product = new RefProduct();
+                        product.SetXmlShort(child);
+                        sql.HelperRefProduct ??= new List<RefProduct>();
+                        sql.HelperRefProduct.Add(product);
+                        break;
+                }
+            }
         }
 
         /// <summary>

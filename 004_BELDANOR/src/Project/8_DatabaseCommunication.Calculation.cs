@@ -193,7 +193,7 @@ namespace BELDANOR.Project
 					counter++;
 					keyMapping[generatedKey] = counter;
 				}
-				item.SystemSequence = keyMapping[generatedKey];
+				item.SystemSequence = keyMapping[generatedKey].ToString();
 			}
 			// Wires and components with duplicate UIDs collapse to the first one, so ToDictionary
 			// does not throw.

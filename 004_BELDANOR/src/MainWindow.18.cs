@@ -1,0 +1,275 @@
+using BELDANOR.Classes;
+using BELDANOR.Enums;
+using BELDANOR.References;
+using BELDANOR.Sql;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using System.Xml.Linq;
+
+namespace BELDANOR
+{
+    /// <summary>
+    /// The QUAVOLIA export steps beside the written QUAVOLIA_Save* ones: each writes one kind of
+    /// the old project's data into the tables of the .rrxp database (Exporting.DATABASE_PATH)
+    /// that the newer generation reads, replacing what the template holds there.
+    /// </summary>
+    public partial class MainWindow
+    {
+        /// <summary>
+        /// Backs the project up (zip in XBackup) before anything is written or cleared.
+        /// </summary>
+        private void QUAVOLIA_Backup()
+        {
+            Docking_Projektbaum_Backup_Click(this, new RoutedEventArgs());
+        }
+
+        /// <summary>
+        /// Empties the exported project's data in memory and in its saved files; the tree is
+        /// cleared by the caller.
+        /// </summary>
+        private void QUAVOLIA_Clear()
+        {
+            G_Database.G.Clear();
+            G_Database.G.XSave();
+        }
+
+        /// <summary>
+        /// "parameters": one 99-column row. X00 the project name, X01 "1" for a project export
+        /// ("0" for a library), X02..X31 the title block R1..R30 of the project node, X32/X33 its
+        /// images (project only).
+        /// </summary>
+        private void QUAVOLIA_SaveParameters(bool project)
+        {
+            TreeNodeProject node = GetProjectNode();
+            SqlItem99 row = new SqlItem99();
+            row.X00 = new DirectoryInfo(G_ProjectCache.G.Path).Name;
+            row.X01 = project ? "1" : "0";
+            for (int i = 1; i <= 30; i++)
+            {
+                string value = node == null ? "" : (string)typeof(TreeNodeProject).GetProperty("R" + i).GetValue(node) ?? "";
+                typeof(SqlItem99).GetProperty("X" + (i + 1).ToString("00")).SetValue(row, value);
+            }
+            row.X32 = project && node != null ? node.Image1 : "";
+            row.X33 = project && node != null ? node.Image2 : "";
+
+            SqlService.Sql99Delete(Exporting.DATABASE_PATH, "parameters");
+            SqlService.Sql99Insert(Exporting.DATABASE_PATH, new List<SqlItem99> { row }, "parameters");
+        }
+
+        /// <summary>
+        /// "keys": one row per key part of G_KeyCache: X00 the list (ASP_KEY ...), X01 name, X02
+        /// description, X03 icon.
+        /// </summary>
+        private void QUAVOLIA_SaveKeys()
+        {
+            List<SqlItem10> rows = new List<SqlItem10>();
+            foreach (var list in typeof(KeyCache).GetProperties().Where(x => x.PropertyType == typeof(List<KeyPart>)))
+            {
+                foreach (KeyPart part in (List<KeyPart>)list.GetValue(G_KeyCache.G) ?? new List<KeyPart>())
+                {
+                    rows.Add(new SqlItem10 { X00 = list.Name, X01 = part.Name, X02 = part.Description, X03 = part.Icon });
+                }
+            }
+            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "keys");
+            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "keys");
+        }
+
+        /// <summary>
+        /// "marks": the mark styles of the drop data as MarkReference rows.
+        /// </summary>
+        private void QUAVOLIA_Marks()
+        {
+            List<SqlItem10> rows = new List<SqlItem10>();
+            foreach (DropMarkStyleCache mark in G_DropCache.G.Mark_Style)
+            {
+                MarkReference reference = new MarkReference
+                {
+                    Name = mark.Name,
+                    Stroke = new SolidColorBrush(mark.Stroke),
+                    Fill = new SolidColorBrush(mark.Fill),
+                    ExcelStroke = new SolidColorBrush(mark.Excel_Stroke),
+                    ExcelFill = new SolidColorBrush(mark.Excel_Fill)
+                };
+                if (Enum.TryParse(mark.Style, true, out DecorationCustom decoration)) reference.Decoration = decoration;
+                rows.Add(reference.GetSql());
+            }
+            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "marks");
+            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "marks");
+        }
+
+        /// <summary>
+        /// "drops": one 20-column row per entry of every list of the drop data: X00 the list
+        /// (Component_Key ...), X01 the entry.
+        /// </summary>
+        private void QUAVOLIA_Dropdown()
+        {
+            List<SqlItem20> rows = new List<SqlItem20>();
+            foreach (var list in typeof(DropCache).GetProperties().Where(x => x.PropertyType == typeof(List<string>)))
+            {
+                foreach (string entry in (List<string>)list.GetValue(G_DropCache.G) ?? new List<string>())
+                {
+                    rows.Add(new SqlItem20 { X00 = list.Name, X01 = entry });
+                }
+            }
+            SqlService.Sql20Delete(Exporting.DATABASE_PATH, "drops");
+            SqlService.Sql20Insert(Exporting.DATABASE_PATH, rows, "drops");
+        }
+
+        /// <summary>
+        /// "fastpicker": the datapoints and wires of the fast pickers (server resources first,
+        /// local as fallback, as Pop_Fastpicker_* read them) as component rows.
+        /// </summary>
+        private void QUAVOLIA_Fastpicker()
+        {
+            List<SqlComponent> rows = new List<SqlComponent>();
+            XElement datapoints = QUAVOLIA_LoadResource("Fastpicker_Datapoint.config");
+            XElement wires = QUAVOLIA_LoadResource("Fastpicker_Wire.config");
+            if (datapoints != null)
+                foreach (XElement element in datapoints.Elements("Datapoint")) rows.Add(new Datapoint(element).RefSave().GetSql());
+            if (wires != null)
+                foreach (XElement element in wires.Elements("Wire")) rows.Add(new Wire(element).RefSave().GetSql());
+
+            SqlService.SqlFastpickerDelete(Exporting.DATABASE_PATH, "fastpicker");
+            SqlService.SqlFastpickerInsert(Exporting.DATABASE_PATH, "fastpicker", rows);
+        }
+
+        private static XElement QUAVOLIA_LoadResource(string name)
+        {
+            if (File.Exists(G_Settings.G.Pfad_ResourcenXServer + "\\System\\" + name))
+                return XElement.Load(G_Settings.G.Pfad_ResourcenXServer + "\\System\\" + name);
+            if (File.Exists(G_Settings.G.Pfad_ResourcenXLocal + "\\System\\" + name))
+                return XElement.Load(G_Settings.G.Pfad_ResourcenXLocal + "\\System\\" + name);
+            return null;
+        }
+
+        /// <summary>
+        /// "dpcoms": the datapoint communications of the drop data as DpcomReference rows.
+        /// </summary>
+        private void QUAVOLIA_Dpcoms()
+        {
+            List<SqlItem10> rows = new List<SqlItem10>();
+            foreach (DropCommunicationCache communication in G_DropCache.G.Datapoint_Communication)
+            {
+                DpcomReference reference = new DpcomReference { Name = communication.Name, Fill = new SolidColorBrush(communication.Color) };
+                if (Enum.TryParse(communication.Function, true, out DatapointCommunicationType type)) reference.Type = type;
+                rows.Add(reference.GetSql());
+            }
+            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "dpcoms");
+            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "dpcoms");
+        }
+
+        /// <summary>
+        /// "vdi": the function list of the project workbook (XFilesProject\BA-Fl.xlsx, the one
+        /// FList_Embed stores) in the chosen version ("2005", "2005BW" or "2021").
+        /// </summary>
+        private void QUAVOLIA_Vdi(string vdi)
+        {
+            string path = G_ProjectCache.G.Path + "\\XFilesProject\\BA-Fl.xlsx";
+            List<SqlItem10> rows = vdi == "2021" ? IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2021(path).Select(x => x.GetSql()).ToList()
+                : vdi == "2005BW" ? IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005BW(path).Select(x => x.GetSql()).ToList()
+                : IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path).Select(x => x.GetSql()).ToList();
+            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "vdi");
+            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "vdi");
+        }
+
+        /// <summary>
+        /// The project tree as items: the project record (as QUAVOLIA_SaveLibraryTree writes it)
+        /// and below it every node with its own ID as uid, so the pages QUAVOLIA_SavePages wrote
+        /// under Node.ID hang in their places. Report nodes stay out, as in the page export.
+        /// </summary>
+        private void QUAVOLIA_SaveTree()
+        {
+            List<SqlItem> items = new List<SqlItem>();
+            Guid root = Guid.NewGuid();
+            QUAVOLIA_SaveLibraryTree(root, items);
+            foreach (TreeNodeProject node in TreeProject)
+                QUAVOLIA_SaveTree(node, root, items);
+
+            SqlService.Delete(Exporting.DATABASE_PATH);
+            SqlService.Insert(Exporting.DATABASE_PATH, items);
+        }
+
+        private void QUAVOLIA_SaveTree(TreeNodeProject _StartNode, Guid parent, List<SqlItem> items)
+        {
+            int sequence = 0;
+            foreach (TreeNodeProject node in _StartNode.Children)
+            {
+                xItem? type = node.Function switch
+                {
+                    "ASP" => xItem.xAsp,
+                    "System" => xItem.xSystemFolder,
+                    "RoomControl" => xItem.xRoomFolder,
+                    "Folder Index" => xItem.xIndexFolder,
+                    "Folder Evaluation" => xItem.xEvaluationFolder,
+                    "Schema" => xItem.xSystemPage,
+                    "SchemaRoom" => xItem.xRoomPage,
+                    "Index" => xItem.xIndexPage,
+                    "Evaluation" => xItem.xEvaluationPage,
+                    "Cover" => xItem.xCover,
+                    "Description" => xItem.xComment,
+                    "SchemaF05" => xItem.xFunctionlistPage,
+                    "SchemaF21" => xItem.xFunctionlistPage,
+                    _ => null
+                };
+                if (type == null) continue;
+
+                Guid uid = new Guid(node.ID.ToString());
+                items.Add(new SqlItem
+                {
+                    Type = type.Value,
+                    Uid = uid,
+                    Pid = parent,
+                    Name = node.Name,
+                    Description = node.Description,
+                    X00 = node.Key1, X01 = node.Key2, X02 = node.NoPrint ? "0" : "1", X03 = node.Key3, X04 = node.Key4, X05 = node.Key5,
+                    X06 = node.Version, X07 = node.Mark, X08 = node.StartpointWire, X09 = (sequence++).ToString()
+                });
+                QUAVOLIA_SaveTree(node, uid, items);
+            }
+        }
+
+        /// <summary>
+        /// "textorientations": the label layout of the nine docking positions, one row each: X00
+        /// the position, X01 the position values as XML (the DockingLayout.config form).
+        /// </summary>
+        private void QUAVOLIA_SavePostionsValues()
+        {
+            List<SqlItem10> rows = new List<SqlItem10>();
+            if (G_DockingLayoutCache.G != null)
+            foreach (var position in typeof(DockingLayoutCache).GetProperties().Where(x => x.PropertyType == typeof(DockingPositionValues)))
+            {
+                if (position.GetValue(G_DockingLayoutCache.G) is DockingPositionValues values)
+                {
+                    XElement element = new XElement("PositionValues");
+                    foreach (var p in typeof(DockingPositionValues).GetProperties().Where(x => x.CanRead))
+                        element.Add(new XAttribute(p.Name, Convert.ToString(p.GetValue(values), System.Globalization.CultureInfo.InvariantCulture) ?? ""));
+                    rows.Add(new SqlItem10 { X00 = position.Name, X01 = element.ToString(SaveOptions.DisableFormatting) });
+                }
+            }
+            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "textorientations");
+            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "textorientations");
+        }
+
+        /// <summary>
+        /// The texts between each start and end marker, in order: "{a}{b}" gives a, b.
+        /// </summary>
+        private static List<string> ExtractFromString(string text, string start, string end)
+        {
+            List<string> found = new List<string>();
+            int index = 0;
+            while ((index = text.IndexOf(start, index, StringComparison.Ordinal)) >= 0)
+            {
+                int from = index + start.Length;
+                int to = text.IndexOf(end, from, StringComparison.Ordinal);
+                if (to < 0) break;
+                found.Add(text.Substring(from, to - from));
+                index = to + end.Length;
+            }
+            return found;
+        }
+    }
+}
