@@ -28,13 +28,29 @@ namespace BELDANOR
         }
 
         /// <summary>
-        /// Empties the exported project's data in memory and in its saved files; the tree is
-        /// cleared by the caller.
+        /// Empties the exported project (it lives on in the .rrxp and in the backup taken first):
+        /// its database, its page files and its structure; the caller then closes the tree.
         /// </summary>
         private void QUAVOLIA_Clear()
         {
             G_Database.G.Clear();
             G_Database.G.XSave();
+            foreach (TreeNodeProject node in TreeProject)
+            {
+                foreach (TreeNodeProject page in node.Children.Where(x => x.Function != "Report").ToList())
+                {
+                    QUAVOLIA_ClearFiles(page);
+                    node.Children.Remove(page);
+                }
+            }
+            Docking_Projektbaum_SaveTree("QUAVOLIA_Clear");
+        }
+
+        private static void QUAVOLIA_ClearFiles(TreeNodeProject node)
+        {
+            string file = G_ProjectCache.G.Path + "\\XFilesProject\\" + node.ID.ToString() + ".xml";
+            if (File.Exists(file)) File.Delete(file);
+            foreach (TreeNodeProject child in node.Children) QUAVOLIA_ClearFiles(child);
         }
 
         /// <summary>

@@ -160,17 +160,16 @@ namespace BELDANOR.Project
                         xLoopPage loopspage = new xLoopPage(null, item);
                         iitems.Add(loopspage);
 
-                        // Loops are matched on the page's Uid, and each one is wrapped in a new
-                        // RefLoop before it is added to the page.
-                        foreach (var loop in loops.Where(x => x.Uid == item.Uid).Select(x => new BELDANOR.References.RefLoop(x)).ToList())
+                        // Loops are matched on their Pid, the Uid of the page they stand on.
+                        foreach (var loop in loops.Where(x => x.Pid == item.Uid).ToList())
                         {
                             // Only RefLoopBase loops carry products. Each one gets a fresh
-                            // collection of products whose LId equals the loop's Uid. A loop with
+                            // collection of products whose Cid equals the loop's Uid. A loop with
                             // no products gets an empty collection, not null.
                             if(loop is RefLoopBase loopbase)
                             {
                                 ObservableCollection<RefProduct> obcproducts = new ObservableCollection<RefProduct>();
-                                foreach (var product in products.Where(x => x.LId == loop.Uid).ToList()) 
+                                foreach (var product in products.Where(x => x.Cid == loopbase.Uid.ToString()).ToList()) 
                                 {
                                     obcproducts.Add(new RefProduct(product));
                                 };

@@ -340,6 +340,18 @@ namespace BELDANOR.Sql
             InsertComponents(database, "components", components);
         }
 
+        /// <summary>Reads the components of all pages.</summary>
+        public static List<SqlComponent> SqlReadComponents(string database)
+        {
+            return ReadComponents(database, "components", null, null);
+        }
+
+        /// <summary>Deletes the components of the given pages (pid).</summary>
+        public static void SqlDeleteComponents(string database, List<Guid> pids)
+        {
+            DeleteRows(database, "components", "pid", pids.Select(x => x.ToString()));
+        }
+
         public static void SqlInsertDescriptions(string database, List<SqlDescription> descriptions)
         {
             using (SQLiteConnection connection = Open(database))
