@@ -4,6 +4,7 @@ using BELDANOR.Helper;
 using BELDANOR.Project.Items;
 using BELDANOR.Project.Items.Evaluations;
 using BELDANOR.References;
+using BELDANOR.References.AmevBacTwin.AmevBacTwin;
 using BELDANOR.Sql;
 using Newtonsoft.Json;
 using System;
@@ -251,15 +252,15 @@ namespace BELDANOR.Project
                 {
                     case "Templates": amev.referenceAmevTemplate.Add(new AmevTemplateReference(row)); break;
                     case "AI": amev.referenceAmevAi.Add(new AmevAiReference(row)); break;
-                    case "AO/AV": amev.referenceAmevAoAv.Add(new AmevAoAvReference(row)); break;
+                    case "AO_AV": amev.referenceAmevAoAv.Add(new AmevAoAvReference(row)); break;
                     case "BI": amev.referenceAmevBi.Add(new AmevBiReference(row)); break;
-                    case "BO/BV": amev.referenceAmevBoBv.Add(new AmevBoBvReference(row)); break;
+                    case "BO_BV": amev.referenceAmevBoBv.Add(new AmevBoBvReference(row)); break;
                     case "CAL": amev.referenceAmevCal.Add(new AmevCalReference(row)); break;
                     case "DEV": amev.referenceAmevDev.Add(new AmevDevReference(row)); break;
                     case "EE": amev.referenceAmevEe.Add(new AmevEeReference(row)); break;
                     case "LP": amev.referenceAmevLp.Add(new AmevLpReference(row)); break;
                     case "MI": amev.referenceAmevMi.Add(new AmevMiReference(row)); break;
-                    case "MO/MV": amev.referenceAmevMoMv.Add(new AmevMoMvReference(row)); break;
+                    case "MO_MV": amev.referenceAmevMoMv.Add(new AmevMoMvReference(row)); break;
                     case "NC": amev.referenceAmevNc.Add(new AmevNcReference(row)); break;
                     case "SCH": amev.referenceAmevSch.Add(new AmevSchReference(row)); break;
                     case "SV": amev.referenceAmevSv.Add(new AmevSvReference(row)); break;

@@ -9,7 +9,8 @@ using System.Xml.Linq;
 using BELDANOR.Classes;
 using BELDANOR.QUAVOLIA.Helper;
 using BELDANOR.QUAVOLIA.References;
-using BELDANOR.QUAVOLIA.Sql;
+using BELDANOR.Sql;
+using BELDANOR.Enums;
 using BELDANOR.Schema;
 
 namespace BELDANOR.QUAVOLIA
@@ -134,7 +135,7 @@ namespace BELDANOR.QUAVOLIA
         {
             _list.Add(new SqlElement
             {
-                Type = "xRectangle",
+                Type = xType.xRectangle,
                 Pid = _page,
                 Uid = Guid.NewGuid().ToString(),
                 Name = "Page",
@@ -236,7 +237,7 @@ namespace BELDANOR.QUAVOLIA
                         sql.X18 = Brush(el, "FontColor");
                         sql.X19 = Text(el, "FontFamily", "Arial");
                         sql.X20 = Font(() => FontSerializer.HorizontalAlignmentSerialize(Enum.Parse<HorizontalAlignment>(Text(el, "FontAlign", "Left"))), "");
-                        sql.X22 = Font(() => FontSerializer.DecorationSerialize(Enum.Parse<DecorationCustom>(Text(el, "FontDecoration", "None"))), "");
+                        sql.X22 = Font(() => FontSerializer.DecorationSerialize(Enum.Parse<BELDANOR.QUAVOLIA.Helper.DecorationCustom>(Text(el, "FontDecoration", "None"))), "");
                         break;
                     case "Edge":
                         sql = Element("xEdge", el, _page);
@@ -289,7 +290,7 @@ namespace BELDANOR.QUAVOLIA
             int z = int.TryParse(_el.Attribute("Z")?.Value, out int parsed) ? parsed : 0;
             return new SqlElement
             {
-                Type = _type,
+                Type = Enum.Parse<xType>(_type),
                 Pid = _page,
                 Uid = _el.Attribute("ID")?.Value ?? Guid.NewGuid().ToString(),
                 Gid = _el.Attribute("IsGroup")?.Value == "TRUE" ? (_el.Attribute("Group_ID")?.Value ?? "") : "",
