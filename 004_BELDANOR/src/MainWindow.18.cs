@@ -56,7 +56,8 @@ namespace BELDANOR
         /// <summary>
         /// "parameters": one 99-column row. X00 the project name, X01 "1" for a project export
         /// ("0" for a library), X02..X31 the title block R1..R30 of the project node, X32/X33 its
-        /// images (project only).
+        /// images (project only); from X34 the switches ProjectDatabase reads: function list
+        /// version, AMEV macro picker, old key system (this program's), question disabled, XFiles.
         /// </summary>
         private void QUAVOLIA_SaveParameters(bool project)
         {
@@ -71,25 +72,33 @@ namespace BELDANOR
             }
             row.X32 = project && node != null ? node.Image1 : "";
             row.X33 = project && node != null ? node.Image2 : "";
+            row.X34 = (G_DropCache.G.Datapoint_Function_2005_2005BW_2021 == 1 ? FunctionListVersion.FL05BW : G_DropCache.G.Datapoint_Function_2005_2005BW_2021 == 2 ? FunctionListVersion.FL21 : FunctionListVersion.FL05).ToString();
+            row.X35 = "0";
+            row.X36 = "1";
+            row.X37 = "0";
+            row.X38 = Directory.Exists(G_ProjectCache.G.Path + "\\XFiles") ? "1" : "0";
 
             SqlService.Sql99Delete(Exporting.DATABASE_PATH, "parameters");
             SqlService.Sql99Insert(Exporting.DATABASE_PATH, new List<SqlItem99> { row }, "parameters");
         }
 
         /// <summary>
-        /// "keys": one row per key part of G_KeyCache: X00 the list (ASP_KEY ...), X01 name, X02
-        /// description, X03 icon.
+        /// "keys": one row per key of the ResourcesKeyEdit form, X00 its name, X01 the names of its
+        /// parts joined by ", ", from the lists of this program's G_KeyCache.
         /// </summary>
         private void QUAVOLIA_SaveKeys()
         {
-            List<SqlItem10> rows = new List<SqlItem10>();
-            foreach (var list in typeof(KeyCache).GetProperties().Where(x => x.PropertyType == typeof(List<KeyPart>)))
+            var names = new (string Key, List<KeyPart> Parts)[]
             {
-                foreach (KeyPart part in (List<KeyPart>)list.GetValue(G_KeyCache.G) ?? new List<KeyPart>())
-                {
-                    rows.Add(new SqlItem10 { X00 = list.Name, X01 = part.Name, X02 = part.Description, X03 = part.Icon });
-                }
-            }
+                ("AspKey", G_KeyCache.G.ASP_KEY), ("AspKeyPage", G_KeyCache.G.ASP_PAGE_KEY),
+                ("SystemKey", G_KeyCache.G.SYSTEM_KEY), ("SystemKeyPage", G_KeyCache.G.SYSTEM_PAGE_KEY),
+                ("ComponentKey", G_KeyCache.G.COMPONENT_KEY), ("ComponentKeyDock", G_KeyCache.G.COMPONENT_PAGE_KEY),
+                ("ComponentLabel", G_KeyCache.G.COMPONENT_LABEL_KEY), ("ComponentKeySymbol", G_KeyCache.G.COMPONENT_SYMBOL_KEY),
+                ("ComponentLabelSymbol", G_KeyCache.G.COMPONENT_SYMBOL_PRECENT_KEY), ("DatapointKey", G_KeyCache.G.DATAPOINT_KEY),
+                ("DatapointKeyDock", G_KeyCache.G.DATAPOINT_PAGE_KEY), ("DatapointLabel", G_KeyCache.G.DATAPOINT_LABEL_KEY),
+                ("WireKey", G_KeyCache.G.WIRE_KEY), ("InterfaceKey", G_KeyCache.G.INTERFACE_KEY)
+            };
+            List<SqlItem10> rows = names.Select(x => new SqlItem10 { X00 = x.Key, X01 = string.Join(", ", (x.Parts ?? new List<KeyPart>()).Select(p => p.Name)) }).ToList();
             SqlService.Sql10Delete(Exporting.DATABASE_PATH, "keys");
             SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "keys");
         }
@@ -250,7 +259,7 @@ namespace BELDANOR
 
         /// <summary>
         /// "textorientations": the label layout of the nine docking positions, one row each: X00
-        /// the position, X01 the position values as XML (the DockingLayout.config form).
+        /// the position, X01 the kind "1" (component), X02 the position values as XML.
         /// </summary>
         private void QUAVOLIA_SavePostionsValues()
         {
@@ -263,7 +272,7 @@ namespace BELDANOR
                     XElement element = new XElement("PositionValues");
                     foreach (var p in typeof(DockingPositionValues).GetProperties().Where(x => x.CanRead))
                         element.Add(new XAttribute(p.Name, Convert.ToString(p.GetValue(values), System.Globalization.CultureInfo.InvariantCulture) ?? ""));
-                    rows.Add(new SqlItem10 { X00 = position.Name, X01 = element.ToString(SaveOptions.DisableFormatting) });
+                    rows.Add(new SqlItem10 { X00 = position.Name, X01 = "1", X02 = element.ToString(SaveOptions.DisableFormatting) });
                 }
             }
             SqlService.Sql10Delete(Exporting.DATABASE_PATH, "textorientations");

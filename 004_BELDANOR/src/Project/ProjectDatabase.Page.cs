@@ -29,6 +29,76 @@ namespace BELDANOR.Project
         {
             InitializeComponent();
             DataContext = this;
+            Tree.SelectedItemChanged += Tree_SelectedItemChanged;
+            Tree.PreviewMouseRightButtonDown += Tree_PreviewMouseRightButtonDown;
+        }
+
+        /// <summary>
+        /// The selected item brings its context menu (the ContextMenu_* of its kind), its
+        /// properties and a step of the history.
+        /// </summary>
+        private void Tree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            if (e.NewValue is not IItem item) { Tree.ContextMenu = null; return; }
+            string key = ContextMenuKey(item);
+            Tree.ContextMenu = key != null ? TryFindResource(key) as ContextMenu : null;
+            PropertyShow.ItemsSource = new List<IItem> { item };
+            History_Add();
+        }
+
+        /// <summary>
+        /// A right click selects the item under the mouse, so its menu acts on it.
+        /// </summary>
+        private void Tree_PreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            DependencyObject source = e.OriginalSource as DependencyObject;
+            while (source != null && source is not TreeViewItem) { source = System.Windows.Media.VisualTreeHelper.GetParent(source); }
+            if (source is TreeViewItem container && container.DataContext is IItem item) { item.IsSelected = true; }
+        }
+
+        private static string ContextMenuKey(IItem item)
+        {
+            switch (item)
+            {
+                case xProject: return "ContextMenu_Project";
+                case xBundle: return "ContextMenu_Folder";
+                case xAsp: return "ContextMenu_System";
+                case xSystemFolder: return "ContextMenu_SystemFolder";
+                case xRoomFolder: return "ContextMenu_Room";
+                case xIndexFolder: return "ContextMenu_IndexFolder";
+                case xEvaluationFolder: return "ContextMenu_EvaluationFolder";
+                case xSystemPage: return "ContextMenu_Item1";
+                case xRoomPage: return "ContextMenu_Item2";
+                case xLoopPage: return "ContextMenu_Item3";
+                case xCover: return "ContextMenu_Item4";
+                case xIndexPage: return "ContextMenu_Item5";
+                case xEvaluationPage: return "ContextMenu_Item6";
+                case xComment: return "ContextMenu_Item7";
+                case xPdfPage: return "ContextMenu_Item8";
+                case xImagePage: return "ContextMenu_Item9";
+                case xFunctionlistPage: return "ContextMenu_Item10";
+                case xVirtualComponent: return "ContextMenu_Item11";
+                case xFiles:
+                case xFile: return "ContextMenu_File";
+                case xResourceParameter: return "ContextMenu_Resource1";
+                case xResourceKey: return "ContextMenu_Resource2";
+                case xResourceColor: return "ContextMenu_Resource3";
+                case xResourceMark: return "ContextMenu_Resource4";
+                case xResourceDpcom: return "ContextMenu_Resource5";
+                case xResourceTextOrientations: return "ContextMenu_Resource6";
+                case xResourceDrop: return "ContextMenu_Resource7";
+                case xResourceFastpicker: return "ContextMenu_Resource8";
+                case xResourceVdi: return "ContextMenu_Resource9";
+                case xResourceSheets when item.Parent is xResourceSheets: return "ContextMenu_Resource11";
+                case xResourceAmev:
+                case xResourceSheets: return "ContextMenu_Resource10";
+                case xResourceEvaluations:
+                case xResourceEvaluation: return "ContextMenu_EvaluationResource";
+                case xResourceExcels:
+                case xResourceExcel: return "ContextMenu_ExcelEvaluationResource";
+                case xResourceLog: return "ContextMenu_Resource12";
+                default: return null;
+            }
         }
 
         #region Roots
@@ -51,12 +121,12 @@ namespace BELDANOR.Project
         #region Load
 
         /// <summary>
-        /// Loads the project database of the project cache into the tree (Loaded of the tree and
-        /// the reload button).
+        /// Loads the project database of the project cache into the tree when the tree first
+        /// shows (the tab control loads it again on every switch; the reload button reads anew).
         /// </summary>
         private void TreeInitialisieren(object sender, RoutedEventArgs e)
         {
-            Load();
+            if (xItemProject == null) { Load(); }
         }
 
         private void Load()
@@ -79,9 +149,14 @@ namespace BELDANOR.Project
                     loops.AddRange(GetPageLoops(loopPage.Uid));
                 }
 
-                CreateTree(items, components, products, loops, null);
+                if (items.Any(x => x.Type == xItem.xProject))
+                { CreateTree(items, components, products, loops, null); }
                 CreateResources();
                 CreateFiles();
+                // The resource and file nodes carry no stored name: they show their kind.
+                List<IItem> nodes = new List<IItem>();
+                foreach (IItem root in xItemDefault.Children.Where(x => x is not xProject)) { nodes.Add(root); GetFlattedItems(nodes, root); }
+                foreach (IItem node in nodes.Where(x => string.IsNullOrEmpty(x.Name) && x is not xFile)) { node.Name = node.Type.ToString().Substring(1); }
                 Tree.ItemsSource = xItemDefault.Children;
 
                 if (xItemProject != null)
@@ -194,13 +269,15 @@ namespace BELDANOR.Project
         }
 
         /// <summary>
-        /// "drops": X00 the list (the property of xResourceDrop), the rest the entry.
+        /// "drops": X00 the list (the property of xResourceDrop; the older export writes the
+        /// DropCache names, Component_Key for ComponentKey), the rest the entry.
         /// </summary>
         private void Resource_Drops_Load()
         {
             foreach (SqlItem20 row in SqlService.Sql20Read(G_CacheProject.G.Database, "drops"))
             {
-                if (typeof(xResourceDrop).GetProperty(row.X00 ?? "")?.GetValue(G_CacheResources.G.xItemResourceDrop) is ObservableCollection<DropReference> list)
+                var property = typeof(xResourceDrop).GetProperty(row.X00 ?? "") ?? typeof(xResourceDrop).GetProperty((row.X00 ?? "").Replace("_", ""));
+                if (property?.GetValue(G_CacheResources.G.xItemResourceDrop) is ObservableCollection<DropReference> list)
                 { list.Add(new DropReference(row)); }
             }
         }
@@ -488,7 +565,7 @@ namespace BELDANOR.Project
 
         /// <summary>
         /// Stores the project tree (table "items") and the components of every page (table
-        /// "components", pid the page); caller names what asked for it in the log of errors.
+        /// "components"); caller names what asked for it in the error message.
         /// </summary>
         private void Save(string caller)
         {
@@ -503,9 +580,9 @@ namespace BELDANOR.Project
                 SqlService.Delete(G_CacheProject.G.Database);
                 SqlService.Insert(G_CacheProject.G.Database, items);
 
-                ObservableCollection<RefComponent> components = new ObservableCollection<RefComponent>();
-                GetComponents(xItemProject, components);
-                ClearSaveComponents(components);
+                List<IItem> pages = new List<IItem> { xItemProject };
+                GetFlattedItems(pages, xItemProject);
+                ClearSaveComponents(pages);
             }
             catch (Exception ex)
             { Windows.CustomMessageBox.Show(Converters.LanguageConverter.ConvertInCode("Message.Error"), caller + "\n" + ex.ToString(), MessageBoxButton.OK, Windows.MessageBoxStyle.Error); }
@@ -516,9 +593,53 @@ namespace BELDANOR.Project
         /// </summary>
         private void ClearSaveComponents(ObservableCollection<RefComponent> Components)
         {
-            List<Guid> pages = Components.Select(x => x.ComponentPid).Distinct().ToList();
-            SqlService.SqlDeleteComponents(G_CacheProject.G.Database, pages);
-            SqlService.SqlInsertComponents(G_CacheProject.G.Database, Components.Select(x => x.GetSql()).ToList());
+            List<Guid> uids = Components.Select(x => x.ComponentPid).Distinct().ToList();
+            List<IItem> pages = new List<IItem>();
+            if (xItemProject != null)
+            {
+                pages.Add(xItemProject);
+                GetFlattedItems(pages, xItemProject);
+            }
+            ClearSaveComponents(pages.Where(x => uids.Contains(x.Uid)).ToList());
+        }
+
+        /// <summary>
+        /// Replaces the stored components of the given pages by the pages' components. Cover,
+        /// comment, index and function list pages share their components under a fixed pid (as
+        /// CreateTree reads them): those are stored once under it.
+        /// </summary>
+        private static void ClearSaveComponents(List<IItem> items)
+        {
+            List<Guid> pids = new List<Guid>();
+            List<SqlComponent> rows = new List<SqlComponent>();
+            foreach (IItem item in items)
+            {
+                ObservableCollection<RefComponent> components = item is IItemPage page ? page.Components : item is xVirtualComponent virtualComponent ? virtualComponent.Components : null;
+                if (components == null) { continue; }
+                Guid pid = SharedComponentsPid(item) ?? item.Uid;
+                if (pids.Contains(pid)) { continue; }
+                pids.Add(pid);
+                foreach (RefComponent component in components)
+                {
+                    SqlComponent row = component.GetSql();
+                    row.Pid = pid;
+                    rows.Add(row);
+                }
+            }
+            SqlService.SqlDeleteComponents(G_CacheProject.G.Database, pids);
+            SqlService.SqlInsertComponents(G_CacheProject.G.Database, rows);
+        }
+
+        private static Guid? SharedComponentsPid(IItem item)
+        {
+            switch (item)
+            {
+                case xCover: return new Guid("00000000-0000-0000-0000-000000000001");
+                case xComment: return new Guid("00000000-0000-0000-0000-000000000002");
+                case xIndexPage: return new Guid("00000000-0000-0000-0000-000000000003");
+                case xFunctionlistPage: return new Guid("00000000-0000-0000-0000-000000000004");
+                default: return null;
+            }
         }
 
         #endregion
@@ -597,7 +718,7 @@ namespace BELDANOR.Project
         {
             IItem root = Selected;
             while (root.Parent != null) { root = root.Parent; }
-            Index_Pages(root);
+            ProjectDatabaseNumbering.Pages(root);
             UpdateReference(root, "Index_Logic");
             Save("Index_Logic");
         }
@@ -607,47 +728,9 @@ namespace BELDANOR.Project
         /// </summary>
         private void Index_Simple(IItem Selected)
         {
-            Index_Pages(Selected);
+            ProjectDatabaseNumbering.Pages(Selected);
             UpdateReference(Selected, "Index_Simple");
             Save("Index_Simple");
-        }
-
-        /// <summary>
-        /// The numbering rule: the printable pages (an item and all its parents print) in tree
-        /// order get Page 1..n and Pages n; within each parent, SystemPage 1..m and SystemPages m.
-        /// </summary>
-        internal static void Index_Pages(IItem root)
-        {
-            List<IItem> pages = new List<IItem>();
-            Index_CollectPages(root, pages);
-            for (int n = 0; n < pages.Count; n++)
-            {
-                Index_SetValue(pages[n], "Page", (n + 1).ToString());
-                Index_SetValue(pages[n], "Pages", pages.Count.ToString());
-            }
-            foreach (var group in pages.GroupBy(x => x.Parent))
-            {
-                int m = 0;
-                int count = group.Count();
-                foreach (IItem page in group)
-                {
-                    Index_SetValue(page, "SystemPage", (++m).ToString());
-                    Index_SetValue(page, "SystemPages", count.ToString());
-                }
-            }
-        }
-
-        private static void Index_CollectPages(IItem item, List<IItem> pages)
-        {
-            if (!item.Printing) { return; }
-            if (item is IItemPage) { pages.Add(item); return; }
-            foreach (IItem child in item.Children) { Index_CollectPages(child, pages); }
-        }
-
-        private static void Index_SetValue(IItem item, string property, string value)
-        {
-            var info = item.GetType().GetProperty(property);
-            if (info != null && info.PropertyType == typeof(string) && info.CanWrite) { info.SetValue(item, value); }
         }
 
         #endregion
