@@ -258,8 +258,9 @@ namespace BELDANOR
         }
 
         /// <summary>
-        /// "textorientations": the label layout of the nine docking positions, one row each: X00
-        /// the position, X01 the kind "1" (component), X02 the position values as XML.
+        /// "textorientations": the label layout of the docking positions of DockingLayout.config,
+        /// one TorComponent row each (named by the position; kind "1" component), its Key,
+        /// Function, TechnicalSpecification, Engraved, Installation and LRS labels taken over.
         /// </summary>
         private void QUAVOLIA_SavePostionsValues()
         {
@@ -269,10 +270,26 @@ namespace BELDANOR
             {
                 if (position.GetValue(G_DockingLayoutCache.G) is DockingPositionValues values)
                 {
-                    XElement element = new XElement("PositionValues");
-                    foreach (var p in typeof(DockingPositionValues).GetProperties().Where(x => x.CanRead))
-                        element.Add(new XAttribute(p.Name, Convert.ToString(p.GetValue(values), System.Globalization.CultureInfo.InvariantCulture) ?? ""));
-                    rows.Add(new SqlItem10 { X00 = position.Name, X01 = "1", X02 = element.ToString(SaveOptions.DisableFormatting) });
+                    TorComponent tor = new TorComponent { Name = position.Name };
+                    foreach (var (from, to) in new[] { ("Key", "Key"), ("Function", "Function"), ("TechnicalSpecification", "Technical"), ("Engraved", "Engraved"), ("Installation", "Installation"), ("LRS", "Lrs") })
+                    {
+                        object Get(string name) => typeof(DockingPositionValues).GetProperty(from + "_" + name).GetValue(values);
+                        void Set(string name, object value) => typeof(TorComponent).GetProperty(to + name).SetValue(tor, value);
+                        string dock = Get("Position").ToString().Replace("_Center", "").Replace("_", "");
+                        Set("Visible", Enum.TryParse(dock, out TextOrientation orientation));
+                        Set("Dock", orientation);
+                        Set("FontColor", new SolidColorBrush((Color)Get("Color")));
+                        Set("FontFamily", Get("FontFamily"));
+                        Set("FontSize", Get("FontSize"));
+                        Set("FontStretch", Get("FontStretch"));
+                        Set("FontStyle", Get("FontStyle"));
+                        Set("FontWeight", Get("FontWeight"));
+                        Set("FontAlign", Enum.TryParse(Get("TextAlign").ToString(), out TextAlignment align) ? align : TextAlignment.Left);
+                        Set("Rotation", Get("Rotation"));
+                        Set("OffsetX", Get("X"));
+                        Set("OffsetY", Get("Y"));
+                    }
+                    rows.Add(tor.GetSql());
                 }
             }
             SqlService.Sql10Delete(Exporting.DATABASE_PATH, "textorientations");

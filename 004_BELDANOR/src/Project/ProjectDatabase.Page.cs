@@ -377,10 +377,10 @@ namespace BELDANOR.Project
             xResourceVdi vdi = G_CacheResources.G.xItemResourceVdi;
             foreach (SqlItem10 row in SqlService.Sql10Read(G_CacheProject.G.Database, "vdi"))
             {
-                switch (G_CacheResources.G.xItemResourceParameter.FunctionList.ToString())
+                switch (G_CacheResources.G.xItemResourceParameter.FunctionList)
                 {
-                    case var v when v.Contains("BW"): vdi.reference05BW.Add(new Functionlist05BWReference(row)); break;
-                    case var v when v.Contains("21"): vdi.reference21.Add(new Functionlist21Reference(row)); break;
+                    case FunctionListVersion.FL05BW: vdi.reference05BW.Add(new Functionlist05BWReference(row)); break;
+                    case FunctionListVersion.FL21: vdi.reference21.Add(new Functionlist21Reference(row)); break;
                     default: vdi.reference05.Add(new Functionlist05Reference(row)); break;
                 }
             }
