@@ -100,7 +100,7 @@ namespace BELDANOR
                         // Exporting holds a single current page, so it must be cleared before each
                         // open. Otherwise elements from the previous page would be inserted again.
                         Exporting.ClearPage();
-                        Exporting.OpenPage(Node.ID, G_ProjectCache.G.Path + @"\XFilesProject\" + Node.ID + ".xml");
+                        Exporting.OpenPage(Node.ID.ToString(), G_ProjectCache.G.Path + @"\XFilesProject\" + Node.ID + ".xml");
 
                         Drawings = Exporting.elements;
 
