@@ -1,3 +1,5 @@
+using System.Xml.Linq;
+
 namespace BELDANOR.Classes
 {
     /// <summary>
@@ -95,7 +97,40 @@ namespace BELDANOR.Classes
             RC28 = "";
             RC29 = "";
             RC30 = "";
+            Path = "";
         }
+
+        /// <summary>
+        /// Reads a "Project" element written by XSave (the clipboard form of copied tree nodes):
+        /// each attribute sets the property of its name.
+        /// </summary>
+        public Project(XElement _xElement) : this()
+        {
+            foreach (var property in typeof(Project).GetProperties())
+            {
+                string value = _xElement.Attribute(property.Name)?.Value;
+                if (value == null)
+                {
+                    continue;
+                }
+                property.SetValue(this, property.PropertyType == typeof(bool) ? bool.Parse(value) : value);
+            }
+        }
+
+        public XElement XSave()
+        {
+            XElement element = new XElement("Project");
+            foreach (var property in typeof(Project).GetProperties())
+            {
+                element.Add(new XAttribute(property.Name, property.GetValue(this)?.ToString() ?? ""));
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// The page's XML file at copy time (empty for nodes that are no page).
+        /// </summary>
+        public string Path { get; set; }
 
         public bool isExpanded { get; set; }
         public bool NoPrint { get; set; }

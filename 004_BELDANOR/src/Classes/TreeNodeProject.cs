@@ -15,8 +15,8 @@ namespace BELDANOR
     {
         public TreeNodeProject()
         {
-            ID = "";
-            Level = "";
+            ID = Guid.Empty;
+            Level = 0;
             Name = "";
             Description = "";
             Type = "";
@@ -105,11 +105,22 @@ namespace BELDANOR
         /// <summary>
         /// Takes the values of a Classes.Project; parent becomes _parent (null for a root).
         /// </summary>
+        /// <summary>
+        /// A fixed node of the tree that stands for no project row (the "Report" node): its name
+        /// and function are the given text.
+        /// </summary>
+        public TreeNodeProject(string function, TreeNodeProject parent) : this()
+        {
+            _parent = parent;
+            Name = function;
+            Function = function;
+        }
+
         public TreeNodeProject(Classes.Project project, TreeNodeProject parent) : this()
         {
             _parent = parent;
-            ID = project.ID ?? "";
-            Level = project.Level ?? "";
+            ID = Guid.TryParse(project.ID, out Guid id) ? id : Guid.Empty;
+            Level = int.TryParse(project.Level, out int level) ? level : 0;
             Name = project.Name ?? "";
             Description = project.Description ?? "";
             Type = project.Type ?? "";
@@ -203,8 +214,8 @@ namespace BELDANOR
         public TreeNodeProject(XElement element, TreeNodeProject parent) : this()
         {
             _parent = parent;
-            ID = element.Attribute("id")?.Value ?? "";
-            Level = element.Attribute("level")?.Value ?? "";
+            ID = Guid.TryParse(element.Attribute("id")?.Value, out Guid id) ? id : Guid.Empty;
+            Level = int.TryParse(element.Attribute("level")?.Value, out int level) ? level : 0;
             Name = element.Attribute("name")?.Value ?? "";
             Description = element.Attribute("description")?.Value ?? "";
             Type = element.Attribute("type")?.Value ?? "";
@@ -303,8 +314,8 @@ namespace BELDANOR
         public XElement XSave()
         {
             XElement element = new XElement("node");
-            element.Add(new XAttribute("id", ID ?? ""));
-            element.Add(new XAttribute("level", Level ?? ""));
+            element.Add(new XAttribute("id", ID));
+            element.Add(new XAttribute("level", Level));
             element.Add(new XAttribute("name", Name ?? ""));
             element.Add(new XAttribute("description", Description ?? ""));
             element.Add(new XAttribute("type", Type ?? ""));
@@ -404,9 +415,9 @@ namespace BELDANOR
         {
             return new Classes.Project
             {
-                ID_P = _parent != null ? _parent.ID : System.Guid.Empty.ToString(),
-                ID = ID,
-                Level = Level,
+                ID_P = (_parent != null ? _parent.ID : System.Guid.Empty).ToString(),
+                ID = ID.ToString(),
+                Level = Level.ToString(),
                 Name = Name,
                 Description = Description,
                 Type = Type,
@@ -497,8 +508,8 @@ namespace BELDANOR
         public TreeNodeProject _parent { get; set; }
         public ObservableCollection<TreeNodeProject> Children { get; set; }
 
-        private string _id;
-        public string ID
+        private Guid _id;
+        public Guid ID
         {
             get { return _id; }
             set
@@ -511,8 +522,8 @@ namespace BELDANOR
             }
         }
 
-        private string _level;
-        public string Level
+        private int _level;
+        public int Level
         {
             get { return _level; }
             set
