@@ -78,7 +78,7 @@ namespace BELDANOR.Tests
             Assert.Equal("3", system.Page);
             Assert.Same(read, system._parent);
             // GetProject hands the parent's ID on as ID_P.
-            Assert.Equal(asp.ID, system.GetProject().ID_P);
+            Assert.Equal(asp.ID.ToString(), system.GetProject().ID_P);
             Assert.Equal("L01", read.GetProject().KEY1);
         }
 
