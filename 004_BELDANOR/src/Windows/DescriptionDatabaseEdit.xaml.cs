@@ -48,23 +48,6 @@ namespace BELDANOR.Windows
             }
         }
 
-        /// <summary>
-        /// The text (DescriptionContent, hidden from the grid) is edited in DescriptionTextEdit,
-        /// which takes and returns it through Share1.
-        /// </summary>
-        private void Text_Click(object sender, RoutedEventArgs e)
-        {
-            ShareWindow shareText = new ShareWindow();
-            shareText.Share1 = shareDescription.DescriptionContent;
-            DescriptionTextEdit tWindow = new(ref shareText);
-            tWindow.ShowDialog();
-            if (shareText.Share1 != shareDescription.DescriptionContent)
-            {
-                shareDescription.DescriptionContent = shareText.Share1;
-                share.Share1 = "ChangesMade";
-            }
-        }
-
         private void DescriptionGrid_AutoGeneratingPropertyGridItem(object sender, AutoGeneratingPropertyGridItemEventArgs e)
         {
             e.Category = LanguageConverter.ConvertCategory(e.Category);
