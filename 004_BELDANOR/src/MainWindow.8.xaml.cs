@@ -35,9 +35,9 @@ namespace BELDANOR
         private void Docking_Projektbaum_Treeview_Context_Template_Open_File_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             TreeNodeProject tn = Docking_Projektbaum_Treeview.SelectedItem as TreeNodeProject;
-            // Only nodes of type "Template File" are loaded onto the canvas; folders and other
+            // Only nodes of function "Template File" are loaded onto the canvas; folders and other
             // node types are ignored here.
-            if (tn != null) { if (tn.Type == "Template File") OpenTemplateFile(tn); }
+            if (tn != null) { if (tn.Function == "Template File") OpenTemplateFile(tn); }
             e.Handled = true;
         }
         /// <summary>

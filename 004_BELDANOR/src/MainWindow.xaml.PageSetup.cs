@@ -152,7 +152,8 @@ public partial class MainWindow : IDropTarget
                     itemProject.Function == "Cover" ||
                     itemProject.Function == "Index" ||
                     itemProject.Function == "SchemaF05" ||
-                    itemProject.Function == "SchemaF21")
+                    itemProject.Function == "SchemaF21" ||
+                    itemProject.Function == "SchemaRoom")
                 {
                     // delete page in database
                     G_Database.G.DeletePage(itemProject.ID.ToString());

@@ -80,6 +80,8 @@ namespace BELDANOR.Tests
             // GetProject hands the parent's ID on as ID_P.
             Assert.Equal(asp.ID.ToString(), system.GetProject().ID_P);
             Assert.Equal("L01", read.GetProject().KEY1);
+            // DeletePage and the page files take a node by its ToString(): the ID.
+            Assert.Equal(system.ID.ToString(), system.ToString());
         }
 
         // ---- JSON files -----------------------------------------------------------------------

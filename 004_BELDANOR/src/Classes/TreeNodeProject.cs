@@ -1726,6 +1726,9 @@ namespace BELDANOR
             }
         }
 
+        /// <summary>The node's ID: DeletePage and the file names of pages take the node by it.</summary>
+        public override string ToString() => ID.ToString();
+
         public event PropertyChangedEventHandler PropertyChanged;
         protected void OnPropertyChanged(string propertyName)
         {
