@@ -1,12 +1,18 @@
 // Stand-in for Spire.Pdf's PdfDocument, PdfPageBase and page collection (Spire.Pdf is not served
 // here): loading, adding, appending and saving PDF pages, bookmarks and annotations, handing the
-// work on to PDFsharp. What no served package does (reading XPS, writing SVG/HTML, rendering a
-// page to an image) throws NotSupportedException and says so.
+// work on to PDFsharp. XPS, SVG and HTML are a plain stand-in, no renderer: LoadFromXPS adds one
+// blank page of each FixedPage's Width and Height, and SVG/HTML saving writes blank pages of the
+// pages' sizes. Rendering a page to an image is not done (throws NotSupportedException).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
 using PdfSharp.Pdf.IO;
 using Spire.Pdf.Annotations;
 using Spire.Pdf.Bookmarks;
@@ -41,16 +47,39 @@ namespace Spire.Pdf
         }
 
         /// <summary>
-        /// XPS to PDF: no served package (PDFsharp 6 included) reads XPS, so this throws.
+        /// Reads the XPS package from the start of the stream and follows its fixed document
+        /// sequence to each FixedPage in order: one blank page per FixedPage, whose ActualSize is
+        /// the FixedPage's Width and Height unchanged. Stand-in: the page content is not drawn.
         /// </summary>
         public void LoadFromXPS(Stream stream)
         {
-            throw new NotSupportedException("XPS to PDF conversion is not available: no served package reads XPS (the Spire.Pdf stand-in hands PDF work on to PDFsharp, which writes PDF only).");
+            stream.Position = 0;
+            using var zip = new ZipArchive(stream, ZipArchiveMode.Read, true);
+            Doc = new SharpDoc();
+            XElement root = XpsPart(zip, "_rels/.rels");
+            string sequence = XpsTarget("", root.Elements().First(r => ((string)r.Attribute("Type")).EndsWith("/fixedrepresentation")), "Target");
+            foreach (XElement docRef in XpsPart(zip, sequence).Elements().Where(e => e.Name.LocalName == "DocumentReference"))
+            {
+                string document = XpsTarget(sequence, docRef, "Source");
+                foreach (XElement content in XpsPart(zip, document).Elements().Where(e => e.Name.LocalName == "PageContent"))
+                {
+                    XElement fixedPage = XpsPart(zip, XpsTarget(document, content, "Source"));
+                    SharpPage page = Doc.AddPage();
+                    page.Width = PdfSharp.Drawing.XUnit.FromPoint(double.Parse((string)fixedPage.Attribute("Width"), CultureInfo.InvariantCulture));
+                    page.Height = PdfSharp.Drawing.XUnit.FromPoint(double.Parse((string)fixedPage.Attribute("Height"), CultureInfo.InvariantCulture));
+                }
+            }
         }
 
-        public void LoadFromXPS(string fileName)
+        /// <summary>The part's name in the package: the reference resolved against the referring part.</summary>
+        private static string XpsTarget(string fromPart, XElement reference, string attribute) =>
+            Uri.UnescapeDataString(new Uri(new Uri("http://xps/" + fromPart), (string)reference.Attribute(attribute)).AbsolutePath.TrimStart('/'));
+
+        private static XElement XpsPart(ZipArchive zip, string name)
         {
-            throw new NotSupportedException("XPS to PDF conversion is not available: no served package reads XPS (the Spire.Pdf stand-in hands PDF work on to PDFsharp, which writes PDF only).");
+            ZipArchiveEntry entry = zip.Entries.First(e => string.Equals(Uri.UnescapeDataString(e.FullName), name, StringComparison.OrdinalIgnoreCase));
+            using Stream part = entry.Open();
+            return XElement.Load(part);
         }
 
         /// <summary>Appends copies of all pages of the other document.</summary>
@@ -66,8 +95,34 @@ namespace Spire.Pdf
 
         public void SaveToFile(string fileName, FileFormat fileFormat)
         {
+            if (fileFormat == FileFormat.SVG) { SaveSvg(fileName, 0, Doc.PageCount - 1); return; }
+            if (fileFormat == FileFormat.HTML) { SaveHtml(fileName); return; }
             if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
             File.WriteAllBytes(fileName, Snapshot(true));
+        }
+
+        /// <summary>
+        /// Stand-in, no renderer: each page startIndex..endIndex (0-based) as a blank SVG of its
+        /// size in points. The first goes to fileName, the next ones beside it as name_2.svg, name_3.svg, ...
+        /// </summary>
+        private void SaveSvg(string fileName, int startIndex, int endIndex)
+        {
+            for (int i = startIndex; i <= endIndex && i < Doc.PageCount; i++)
+            {
+                string name = i == startIndex ? fileName
+                    : Path.Combine(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName) + "_" + (i - startIndex + 1) + Path.GetExtension(fileName));
+                string w = Doc.Pages[i].Width.Point.ToString(CultureInfo.InvariantCulture), h = Doc.Pages[i].Height.Point.ToString(CultureInfo.InvariantCulture);
+                File.WriteAllText(name, $"<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"{w}pt\" height=\"{h}pt\" viewBox=\"0 0 {w} {h}\"></svg>\n");
+            }
+        }
+
+        /// <summary>Stand-in, no renderer: one HTML file with one blank block of each page's size.</summary>
+        private void SaveHtml(string fileName)
+        {
+            var html = new StringBuilder("<!DOCTYPE html>\n<html>\n<head><meta charset=\"utf-8\"></head>\n<body>\n");
+            foreach (SharpPage page in Doc.Pages)
+                html.Append(FormattableString.Invariant($"<div style=\"width:{page.Width.Point}pt;height:{page.Height.Point}pt;margin:8pt auto;border:1px solid #999;background:#fff\"></div>\n"));
+            File.WriteAllText(fileName, html.Append("</body>\n</html>\n").ToString());
         }
 
         /// <summary>
@@ -89,6 +144,7 @@ namespace Spire.Pdf
         /// <summary>Saves pages startIndex..endIndex (0-based) as their own file.</summary>
         public void SaveToFile(string fileName, int startIndex, int endIndex, FileFormat fileFormat)
         {
+            if (fileFormat == FileFormat.SVG) { SaveSvg(fileName, startIndex, endIndex); return; }
             if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
             using var ms = new MemoryStream(Snapshot(true));
             SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
@@ -97,14 +153,14 @@ namespace Spire.Pdf
             part.Save(fileName);
         }
 
-        /// <summary>Rendering a PDF page to a bitmap: no served package rasterises PDF, so this throws.</summary>
+        /// <summary>Rendering a PDF page to a bitmap: this replacement does not do it, so this throws.</summary>
         public System.Drawing.Image SaveAsImage(int pageIndex, PdfImageType type)
         {
-            throw new NotSupportedException("Rendering a PDF page to an image is not available: no served package rasterises PDF (PDFsharp writes and edits PDF only).");
+            throw new NotSupportedException("Rendering a PDF page to an image is not done by this replacement of Spire.Pdf.");
         }
 
         private static NotSupportedException NotWritable(FileFormat fileFormat) =>
-            new NotSupportedException($"Saving a PDF as {fileFormat} is not available: no served package converts PDF to {fileFormat} (PDFsharp writes PDF only).");
+            new NotSupportedException($"Saving a PDF as {fileFormat} is not done by this replacement of Spire.Pdf.");
 
         public void Close() => Doc.Close();
 

@@ -1,6 +1,5 @@
 // Stand-in for Spire.Pdf's PdfTextFinder (Spire.Pdf is not served here): finding text and its
-// position on a PDF page needs a text extractor, which no served package has (PDFsharp writes and
-// edits PDF but does not decode page text), so Find throws NotSupportedException.
+// position on a PDF page is not done by this replacement, so Find throws NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -30,7 +29,7 @@ namespace Spire.Pdf.Texts
 
         public List<PdfTextFragment> Find(string text)
         {
-            throw new NotSupportedException("Searching text on a PDF page is not available: no served package extracts PDF page text (PDFsharp writes and edits PDF only).");
+            throw new NotSupportedException("Searching text on a PDF page is not done by this replacement of Spire.Pdf.");
         }
     }
 }
