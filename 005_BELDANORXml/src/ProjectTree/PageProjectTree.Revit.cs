@@ -36,15 +36,16 @@ namespace BELDANOR.Xml.ProjectTree
                 ProjectItems.Clear();
                 foreach (var component in components)
                 {
-                    ProjectItems.Add(new BeldanorProjectTreeItem
+                    var item = ComponentItem(component, BeldanorProjectTreeItemKind.Component);
+                    foreach (var child in component.Elements())
                     {
-                        Kind = BeldanorProjectTreeItemKind.Component,
-                        SourceElement = component,
-                        Name = (string)component.Attribute("nam"),
-                        Key = (string)component.Attribute("g.ky"),
-                        Label = (string)component.Attribute("g.lb"),
-                        Uid = (string)component.Attribute("uid")
-                    });
+                        if (ChildKinds.TryGetValue(child.Name.LocalName, out var kind))
+                        {
+                            item.Children.Add(ComponentItem(child, kind));
+                        }
+                    }
+
+                    ProjectItems.Add(item);
                 }
             }
             catch (Exception ex)
@@ -53,6 +54,28 @@ namespace BELDANOR.Xml.ProjectTree
                 DebugDialog.Visibility = Visibility.Visible;
             }
         }
+
+        /// <summary>
+        /// A component's child elements that become its children in the tree, with their kinds; an
+        /// article child is what may be dropped onto the template tree.
+        /// </summary>
+        private static readonly Dictionary<string, BeldanorProjectTreeItemKind> ChildKinds = new()
+        {
+            ["datapoint"] = BeldanorProjectTreeItemKind.DataPoint,
+            ["wire"] = BeldanorProjectTreeItemKind.Wire,
+            ["article"] = BeldanorProjectTreeItemKind.Article,
+            ["additional"] = BeldanorProjectTreeItemKind.Additional
+        };
+
+        private static BeldanorProjectTreeItem ComponentItem(XElement element, BeldanorProjectTreeItemKind kind) => new()
+        {
+            Kind = kind,
+            SourceElement = element,
+            Name = (string)element.Attribute("nam"),
+            Key = (string)element.Attribute("g.ky"),
+            Label = (string)element.Attribute("g.lb"),
+            Uid = (string)element.Attribute("uid")
+        };
 
         private sealed partial class LoopReferenceContext
         {
