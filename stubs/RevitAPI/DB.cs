@@ -62,6 +62,20 @@ public class Element
 
 public class ElementType : Element
 {
+    /// <summary>Like Revit, refuses a name that another type of the same class in the document has.</summary>
+    public override string Name
+    {
+        get => base.Name;
+        set
+        {
+            if (Document?.Elements.Any(element => element != this && element.GetType() == GetType() && element.Name == value) == true)
+            {
+                throw new Exceptions.ArgumentException($"The name \"{value}\" is already in use for this element type.");
+            }
+
+            base.Name = value;
+        }
+    }
 }
 
 public class GroupType : ElementType

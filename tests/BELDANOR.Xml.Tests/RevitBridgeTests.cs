@@ -87,10 +87,14 @@ public class RevitBridgeTests : IClassFixture<RevitHostFixture>
             .Select(component => (string)component.Attribute("uid")).ToList();
         host.UiApplication.ActiveUIDocument.Selection.SetElementIds(uids.Select(uid => host.Document.GetElement(uid).Id).ToList());
 
-        Assert.Equal(2, bridge.CreateAutomationGroup());
-        Assert.All(uids, uid => Assert.NotEqual(ElementId.InvalidElementId, host.Document.GetElement(uid).GroupId));
-        Assert.Equal(2, bridge.UngroupAutomationGroup());
-        Assert.All(uids, uid => Assert.Equal(ElementId.InvalidElementId, host.Document.GetElement(uid).GroupId));
+        // Twice: the first group's type stays after ungrouping, and Revit refuses a second type of its name.
+        for (var round = 0; round < 2; round++)
+        {
+            Assert.Equal(2, bridge.CreateAutomationGroup());
+            Assert.All(uids, uid => Assert.NotEqual(ElementId.InvalidElementId, host.Document.GetElement(uid).GroupId));
+            Assert.Equal(2, bridge.UngroupAutomationGroup());
+            Assert.All(uids, uid => Assert.Equal(ElementId.InvalidElementId, host.Document.GetElement(uid).GroupId));
+        }
     }
 
     [Fact]

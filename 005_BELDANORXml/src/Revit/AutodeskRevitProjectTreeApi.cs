@@ -107,7 +107,7 @@ internal class AutodeskRevitProjectTreeApi : IRevitProjectTreeApi
         var groups = new FilteredElementCollector(document)
             .OfClass(typeof(Group))
             .Cast<Group>()
-            .Where(group => group.GroupType.Name == AutomationGroupName)
+            .Where(group => group.GroupType.Name.StartsWith(AutomationGroupName, StringComparison.Ordinal))
             .ToList();
         if (groups.Count == 0)
         {
@@ -144,7 +144,9 @@ internal class AutodeskRevitProjectTreeApi : IRevitProjectTreeApi
         using var transaction = new Transaction(document, "BELDANOR Automationsgruppe bilden");
         transaction.Start();
         var group = document.Create.NewGroup(ids);
-        group.GroupType.Name = AutomationGroupName;
+        // Revit refuses a second type of one name, and a group type stays after ungrouping: each new
+        // type gets a name of its own (its id is unique in the document).
+        group.GroupType.Name = $"{AutomationGroupName} {group.GroupType.Id.Value}";
         transaction.Commit();
         return ids.Count;
     }
