@@ -14,8 +14,6 @@ public class DocumentSet : IEnumerable<Document>
 {
     private readonly List<Document> documents = [];
 
-    public int Size => documents.Count;
-
     internal void Insert(Document document) => documents.Add(document);
 
     public IEnumerator<Document> GetEnumerator() => documents.GetEnumerator();

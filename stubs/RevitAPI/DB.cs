@@ -116,17 +116,13 @@ public class Group : Element
 
 public class DirectShape : Element
 {
-    public ElementId Category { get; private set; }
-
     public static DirectShape CreateElement(Document document, ElementId categoryId)
-        => document.Add(new DirectShape { Category = categoryId });
+        => document.Add(new DirectShape());
 }
 
 public class ElementSet : IEnumerable<Element>
 {
     private readonly List<Element> elements = [];
-
-    public void Insert(Element element) => elements.Add(element);
 
     public IEnumerator<Element> GetEnumerator() => elements.GetEnumerator();
 
@@ -218,15 +214,12 @@ public enum TransactionStatus
 public class Transaction : IDisposable
 {
     private readonly Document document;
+    private TransactionStatus status = TransactionStatus.Uninitialized;
 
     public Transaction(Document document, string name)
     {
         this.document = document;
-        Name = name;
     }
-
-    public string Name { get; }
-    public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
 
     public TransactionStatus Start()
     {
@@ -236,21 +229,21 @@ public class Transaction : IDisposable
         }
 
         document.IsModifiable = true;
-        return Status = TransactionStatus.Started;
+        return status = TransactionStatus.Started;
     }
 
     public TransactionStatus Commit()
     {
         document.IsModifiable = false;
-        return Status = TransactionStatus.Committed;
+        return status = TransactionStatus.Committed;
     }
 
     public void Dispose()
     {
-        if (Status == TransactionStatus.Started)
+        if (status == TransactionStatus.Started)
         {
             document.IsModifiable = false;
-            Status = TransactionStatus.RolledBack;
+            status = TransactionStatus.RolledBack;
         }
     }
 }
@@ -276,8 +269,6 @@ public class FilteredElementCollector : IEnumerable<Element>
         filters.Add(element => element is not ElementType);
         return this;
     }
-
-    public IList<Element> ToElements() => [.. this];
 
     public IEnumerator<Element> GetEnumerator()
         => document.Elements.Where(element => filters.All(filter => filter(element))).ToList().GetEnumerator();

@@ -6,15 +6,13 @@ public class Schema
 {
     private static readonly Dictionary<Guid, Schema> Registered = [];
 
-    internal Schema(Guid guid, string schemaName, IEnumerable<KeyValuePair<string, Type>> fields)
+    internal Schema(Guid guid, IEnumerable<KeyValuePair<string, Type>> fields)
     {
         GUID = guid;
-        SchemaName = schemaName;
         Fields = fields.ToDictionary(field => field.Key, field => field.Value);
     }
 
     public Guid GUID { get; }
-    public string SchemaName { get; }
     internal Dictionary<string, Type> Fields { get; }
 
     public static Schema Lookup(Guid guid)
@@ -56,18 +54,13 @@ public class SchemaBuilder
 {
     private readonly Guid guid;
     private readonly List<FieldBuilder> fields = [];
-    private string schemaName = string.Empty;
 
     public SchemaBuilder(Guid guid)
     {
         this.guid = guid;
     }
 
-    public SchemaBuilder SetSchemaName(string name)
-    {
-        schemaName = name;
-        return this;
-    }
+    public SchemaBuilder SetSchemaName(string name) => this;
 
     public FieldBuilder AddSimpleField(string fieldName, Type fieldType)
     {
@@ -77,7 +70,7 @@ public class SchemaBuilder
     }
 
     public Schema Finish()
-        => Schema.Register(new Schema(guid, schemaName, fields.Select(field => KeyValuePair.Create(field.Name, field.Type))));
+        => Schema.Register(new Schema(guid, fields.Select(field => KeyValuePair.Create(field.Name, field.Type))));
 }
 
 /// <summary>Values of one schema's fields; an entity without a schema is invalid.</summary>

@@ -43,13 +43,12 @@ public class ExternalEvent : IDisposable
     private static readonly SemaphoreSlim RaisedSignal = new(0);
     private readonly IExternalEventHandler handler;
     private bool disposed;
+    private bool pending;
 
     private ExternalEvent(IExternalEventHandler handler)
     {
         this.handler = handler;
     }
-
-    public bool IsPending { get; private set; }
 
     public static ExternalEvent Create(IExternalEventHandler handler) => new(handler);
 
@@ -63,12 +62,12 @@ public class ExternalEvent : IDisposable
                 return ExternalEventRequest.Denied;
             }
 
-            if (IsPending)
+            if (pending)
             {
                 return ExternalEventRequest.Pending;
             }
 
-            IsPending = true;
+            pending = true;
             Raised.Add(this);
         }
 
@@ -98,7 +97,7 @@ public class ExternalEvent : IDisposable
         {
             events = [.. Raised];
             Raised.Clear();
-            events.ForEach(item => item.IsPending = false);
+            events.ForEach(item => item.pending = false);
         }
 
         foreach (var item in events)
@@ -204,12 +203,8 @@ public class RibbonPanel
 
     public RibbonItem AddItem(RibbonItemData itemData)
     {
-        RibbonItem item = itemData is PushButtonData button
-            ? new PushButton { AssemblyName = button.AssemblyName, ClassName = button.ClassName }
-            : new RibbonItem();
+        RibbonItem item = itemData is PushButtonData ? new PushButton() : new RibbonItem();
         item.Name = itemData.Name;
-        item.ItemText = itemData.Text;
-        item.ToolTip = itemData.ToolTip;
         items.Add(item);
         return item;
     }
@@ -218,14 +213,10 @@ public class RibbonPanel
 public class RibbonItem
 {
     public string Name { get; internal set; }
-    public string ItemText { get; set; }
-    public string ToolTip { get; set; }
 }
 
 public class PushButton : RibbonItem
 {
-    public string AssemblyName { get; internal set; }
-    public string ClassName { get; internal set; }
 }
 
 public abstract class RibbonItemData
