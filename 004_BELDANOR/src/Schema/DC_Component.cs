@@ -31,17 +31,22 @@ namespace BELDANOR.Schema
         public DC_Component_Info Component_Info;
         public List<DC_Component_Comb> Combs = new List<DC_Component_Comb>();
 
+        /// <summary>
+        /// The macro of the component's row (Properties has none); GetComponent writes it back.
+        /// </summary>
+        private string makroID = "";
+
         public DC_Component(SchemaCanvas _Canvas, XElement _xElement, double _OffsetX, double _OffsetY, int _OffsetZ, bool _AddToCanvas)
             : base(_Canvas, _xElement, _OffsetX, _OffsetY, _OffsetZ, _AddToCanvas)
         {
             Load_Data();
             foreach (XElement info in _xSource.Elements("Info"))
             {
-                Component_Info = new DC_Component_Info(_Canvas, info, 0, 0, 0, true) { Component = this };
+                Component_Info = new DC_Component_Info(_Canvas, info, _OffsetX, _OffsetY, 0, true) { Component = this };
             }
             foreach (XElement comb in _xSource.Elements("Comb"))
             {
-                Combs.Add(new DC_Component_Comb(_Canvas, comb, 0, 0, 0, true) { Component = this });
+                Combs.Add(new DC_Component_Comb(_Canvas, comb, _OffsetX, _OffsetY, 0, true) { Component = this });
             }
             Update_Info();
             Update_Comb();
@@ -64,7 +69,9 @@ namespace BELDANOR.Schema
             {
                 string id = ID.ToString();
                 string page = _Canvas.PAGE_ID;
-                CopyByName(G_Database.G.GetDefaultComponentsPage(page).FirstOrDefault(x => x.ComponentID == id), Properties);
+                Classes.Component row = G_Database.G.GetDefaultComponentsPage(page).FirstOrDefault(x => x.ComponentID == id);
+                CopyByName(row, Properties);
+                makroID = row?.MakroID ?? "";
                 Datapoints = G_Database.G.GetDefaultDatapointsPage(page).Where(x => x.ComponentID == id).ToList();
                 Wire = G_Database.G.GetDefaultWiresPage(page).Where(x => x.ComponentID == id).ToList();
                 Interfaces = G_Database.G.GetDefaultInterfacesPage(page).Where(x => x.ComponentID == id).ToList();
@@ -85,6 +92,7 @@ namespace BELDANOR.Schema
             CopyByName(Properties, component);
             component.PageID = _PageID;
             component.ComponentID = ID.ToString();
+            component.MakroID = makroID;
             return component;
         }
 
