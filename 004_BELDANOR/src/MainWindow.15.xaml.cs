@@ -434,6 +434,10 @@ namespace BELDANOR {
 
             // Treeview
             Docking_Treeview_Tree = new TreeView();
+            // Einträge: Name und Kinder der DrawingComponent-Einträge (Seite, ihre Elemente, Gruppen)
+            var Treeview_Text = new FrameworkElementFactory(typeof(TextBlock));
+            Treeview_Text.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Name"));
+            Docking_Treeview_Tree.ItemTemplate = new HierarchicalDataTemplate { ItemsSource = new System.Windows.Data.Binding("SubSubComponents"), VisualTree = Treeview_Text };
             Docking_Treeview_Tree.SelectedItemChanged += Docking_Treeview_Tree_SelectedItemChanged;
             Docking_Treeview_Tree.Loaded += Docking_Treeview_Tree_Loaded;
             Docking_Treeview_Tree.PreviewMouseLeftButtonUp += Docking_Treeview_Tree_PreviewMouseLeftButtonUp;
