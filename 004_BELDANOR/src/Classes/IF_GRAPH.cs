@@ -488,7 +488,7 @@ namespace BELDANOR.Classes
                 }
                 // Copied as the XAML data format, which only an app reading that format and this
                 // element layout can paste.
-                Clipboard.SetData(DataFormats.Xaml, xml1);
+                Clipboard.SetData(DataFormats.Xaml, xml1.ToString());
             }
             catch (Exception ex)
             {

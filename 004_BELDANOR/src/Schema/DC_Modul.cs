@@ -26,7 +26,7 @@ namespace BELDANOR.Schema
         {
             Load_Data();
             XElement info = _xSource.Element("Info") ?? new XElement("Info", new XAttribute("Position", "Auto"));
-            Modul_Info = new DC_Modul_Info(_Canvas, info, 0, 0, 0, true) { Modul = this };
+            Modul_Info = new DC_Modul_Info(_Canvas, info, _OffsetX, _OffsetY, 0, true) { Modul = this };
             Modul_Info.Update_Text();
         }
 

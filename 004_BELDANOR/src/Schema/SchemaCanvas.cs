@@ -22,7 +22,9 @@ namespace BELDANOR.Schema
     /// are the elements (Line, Rectangle, ..., Component, Modul, Description, Edge, EdgeLine,
     /// Group, Layout) which become DC_* elements on this canvas. MainWindow fills the PAGE_ and
     /// KEY_ header values before it opens a page; labels and IF_KEY read them back.
-    /// Save (Ctrl+S), Delete, Undo (Ctrl+Z) and Select all (Ctrl+A) are bound on the canvas.
+    /// Save (Ctrl+S), Delete, Undo (Ctrl+Z), Select all (Ctrl+A) and Paste (Ctrl+V) are bound on
+    /// the canvas; a symbol library tile dropped on it puts the symbol there, and a drag from one
+    /// DC_Edge that is not selected to another draws a DC_EdgeLine between them.
     /// </summary>
     public class SchemaCanvas : Canvas, INotifyPropertyChanged
     {
@@ -176,11 +178,14 @@ namespace BELDANOR.Schema
             TrashService = new TrashService(this);
             Background = Brushes.Transparent;
             Focusable = true;
+            AllowDrop = true;
+            Drop += (s, e) => Drop_Library(e);
 
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Save, (s, e) => Save_Executed()));
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Delete, (s, e) => Delete_Executed()));
-            CommandBindings.Add(new CommandBinding(ApplicationCommands.Undo, (s, e) => TrashService.UndoTrash()));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Undo, (s, e) => { TrashService.UndoTrash(); UpdateEdges(); }));
             CommandBindings.Add(new CommandBinding(ApplicationCommands.SelectAll, (s, e) => SelectionService.SelectAll()));
+            CommandBindings.Add(new CommandBinding(ApplicationCommands.Paste, (s, e) => Paste_Executed(), (s, e) => e.CanExecute = Clipboard.ContainsData(DataFormats.Xaml)));
         }
 
         #region | Geometry helpers |
@@ -295,8 +300,7 @@ namespace BELDANOR.Schema
         }
 
         /// <summary>
-        /// Builds the page and its elements. Edge lines are built after the edges they join,
-        /// grouped elements are hung under their groups once all are built.
+        /// Builds the page and its elements.
         /// </summary>
         private void Load_Elements(XElement _root, bool _library)
         {
@@ -307,30 +311,43 @@ namespace BELDANOR.Schema
                 page.DrawingElement.SubSubComponents = SubComponents;
             }
 
+            Load_Children(_root, 0, 0, 0);
+            Width = page.Properties.Page_Width;
+            Height = page.Properties.Page_Height;
+        }
+
+        /// <summary>
+        /// Builds the elements below _root, their points shifted by _offsetX/_offsetY and their
+        /// z-index by _offsetZ (a page opens with none, a paste or a dropped symbol with some).
+        /// Edge lines are built after the edges they join, grouped elements are hung under their
+        /// groups once all are built; both are looked up among these elements only.
+        /// </summary>
+        private List<object> Load_Children(XElement _root, double _offsetX, double _offsetY, int _offsetZ)
+        {
             var elements = new List<object>();
             foreach (XElement el in _root.Elements())
             {
                 switch (el.Name.LocalName)
                 {
-                    case "Group": elements.Add(new DC_Group(this, el)); break;
-                    case "Layout": elements.Add(new DC_Layout(this, el, 0, 0, 0, true)); break;
-                    case "Xaml": elements.Add(new DC_Xaml(this, el, 0, 0, 0, true)); break;
-                    case "Line": elements.Add(new DC_Line(this, el, 0, 0, 0, true)); break;
-                    case "Edge": elements.Add(new DC_Edge(this, el, 0, 0, 0, true)); break;
-                    case "Ellipse": elements.Add(new DC_Ellipse(this, el, 0, 0, 0, true)); break;
-                    case "Rectangle": elements.Add(new DC_Rectangle(this, el, 0, 0, 0, true)); break;
-                    case "Polyline": elements.Add(new DC_Polyline(this, el, 0, 0, 0, true)); break;
-                    case "Textbox": elements.Add(new DC_Textbox(this, el, 0, 0, 0, true)); break;
-                    case "Label": elements.Add(new DC_Label(this, el, 0, 0, 0, true)); break;
-                    case "Annotation": elements.Add(new DC_Annotation(this, el, 0, 0, 0, true)); break;
-                    case "Hyperlink": elements.Add(new DC_Hyperlink(this, el, 0, 0, 0, true)); break;
-                    case "SVG": elements.Add(new DC_SVG(this, el, 0, 0, 0, true)); break;
-                    case "Image": elements.Add(new DC_Image(this, el, 0, 0, 0, true)); break;
-                    case "Path": elements.Add(new DC_Path(this, el, 0, 0, 0, true)); break;
-                    case "Component": elements.Add(new DC_Component(this, el, 0, 0, 0, true)); break;
-                    case "Description": elements.Add(new DC_Description(this, el, 0, 0, 0, true)); break;
-                    case "Modul": elements.Add(new DC_Modul(this, el, 0, 0, 0, true)); break;
-                    case "Combined": elements.Add(new DC_Combined(this, el, 0, 0, 0, true)); break;
+                    case "Group": elements.Add(new DC_Group(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Layout": elements.Add(new DC_Layout(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Xaml": elements.Add(new DC_Xaml(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Line": elements.Add(new DC_Line(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Edge": elements.Add(new DC_Edge(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Ellipse": elements.Add(new DC_Ellipse(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Rectangle": elements.Add(new DC_Rectangle(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Polyline": elements.Add(new DC_Polyline(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Textbox": elements.Add(new DC_Textbox(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Label": elements.Add(new DC_Label(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Annotation": elements.Add(new DC_Annotation(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Hyperlink": elements.Add(new DC_Hyperlink(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "SVG": elements.Add(new DC_SVG(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Image": elements.Add(new DC_Image(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Path": elements.Add(new DC_Path(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Component": elements.Add(new DC_Component(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Description": elements.Add(new DC_Description(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Modul": elements.Add(new DC_Modul(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
+                    case "Combined": elements.Add(new DC_Combined(this, el, _offsetX, _offsetY, _offsetZ, true)); break;
                 }
             }
 
@@ -341,7 +358,7 @@ namespace BELDANOR.Schema
                 DC_Edge end = edges.FirstOrDefault(x => x.ID.ToString() == el.Attribute("End")?.Value);
                 if (start != null && end != null)
                 {
-                    elements.Add(new DC_EdgeLine(this, el, 0, 0, 0, true, start, end));
+                    elements.Add(new DC_EdgeLine(this, el, _offsetX, _offsetY, _offsetZ, true, start, end));
                 }
             }
 
@@ -363,8 +380,58 @@ namespace BELDANOR.Schema
             }
 
             UpdateEdges();
-            Width = page.Properties.Page_Width;
-            Height = page.Properties.Page_Height;
+            return elements;
+        }
+
+        /// <summary>
+        /// Puts the elements below _root on the open page, shifted by _offset and above the
+        /// others: every ID they carry is made new (Group_ID, Start and End follow it), and the
+        /// new elements are selected and recorded as one "add" step, so Undo takes them off.
+        /// </summary>
+        private void Add_Elements(XElement _root, Vector _offset)
+        {
+            var ids = _root.Descendants().Attributes("ID").Select(x => x.Value).Distinct().ToDictionary(x => x, x => Guid.NewGuid().ToString());
+            foreach (XAttribute link in _root.Descendants().Attributes().Where(x => (x.Name == "ID" || x.Name == "Group_ID" || x.Name == "Start" || x.Name == "End") && ids.ContainsKey(x.Value)))
+            {
+                link.Value = ids[link.Value];
+            }
+            Record_Add(Load_Children(_root, _offset.X, _offset.Y, MaxZIndex()));
+        }
+
+        private void Record_Add(List<object> _elements)
+        {
+            SelectionService.ClearSelection();
+            foreach (ISelect item in _elements.OfType<ISelect>())
+            {
+                SelectionService.AddToSelection(item);
+            }
+            TrashService.GenerateTrashNumber();
+            TrashService.AddTrash("add");
+            UpdateEdges();
+            Focus();
+        }
+
+        /// <summary>
+        /// Pastes the "Elements" that Generate_Graph (IF_GRAPH) puts on the clipboard as XAML,
+        /// a little below and right of where they were.
+        /// </summary>
+        public void Paste_Executed()
+        {
+            Add_Elements(XElement.Parse(Clipboard.GetData(DataFormats.Xaml).ToString()), new Vector(10, 10));
+        }
+
+        /// <summary>
+        /// A tile of the symbol library (Style.ToolboxItem) dropped on the page: its
+        /// .symb_beldanor file, read as Open_Library_Executed reads it, lands with the top left of
+        /// its elements at the drop point.
+        /// </summary>
+        private void Drop_Library(DragEventArgs e)
+        {
+            if (e.Data.GetData(typeof(BELDANOR.Style.ToolboxItem)) is not BELDANOR.Style.ToolboxItem tile || !File.Exists(tile.PfadXml)) return;
+            XElement root = XElement.Load(tile.PfadXml);
+            var points = root.Elements().Where(x => x.Name != "EdgeLine").Elements("Point").Select(x => x.Value.Split(';')).ToList();
+            Point origin = points.Count == 0 ? new Point() : new Point(points.Min(x => double.Parse(x[0])), points.Min(x => double.Parse(x[1])));
+            Add_Elements(root, Snap(e.GetPosition(this)) - origin);
         }
 
         private void OnPagePropertiesChanged(object sender, PropertyChangedEventArgs e)
@@ -536,9 +603,53 @@ namespace BELDANOR.Schema
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonUp(e);
+            if (wireStart != null)
+            {
+                ReleaseMouseCapture();
+                DC_Edge end = EdgeOf(InputHitTest(e.GetPosition(this)));
+                if (end == null || end == wireStart) SelectionService.SelectItem(wireStart);
+                else Record_Add(new List<object> { new DC_EdgeLine(this, wireStart, end) });
+                wireStart = null;
+                return;
+            }
             if (moveStart == null) return;
             moveStart = null;
             ReleaseMouseCapture();
+        }
+
+        #endregion
+
+        #region | Wires |
+
+        private DC_Edge wireStart;
+
+        /// <summary>
+        /// A press on an edge that is not selected (nor locked) starts a wire, a selected edge
+        /// moves; the release on another edge draws the wire, a release elsewhere only selects
+        /// the edge.
+        /// </summary>
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonDown(e);
+            wireStart = Keyboard.Modifiers == ModifierKeys.None ? EdgeOf(e.OriginalSource) : null;
+            if (wireStart == null || wireStart.IsSelected || wireStart.IsLocked)
+            {
+                wireStart = null;
+                return;
+            }
+            Focus();
+            CaptureMouse();
+            e.Handled = true;
+        }
+
+        private static DC_Edge EdgeOf(object _source)
+        {
+            DependencyObject element = _source as DependencyObject;
+            while (element is Visual && element is not DC_Edge)
+            {
+                element = VisualTreeHelper.GetParent(element);
+            }
+            return element as DC_Edge;
         }
 
         #endregion

@@ -460,10 +460,13 @@ namespace BELDANOR.Schema
                         var AllElements = schemaCanvas.Children.OfType<IDrawingElement>().ToList();
                         foreach (var item in listSelected)
                         {
-                            // Undoing an add removes every canvas child whose ID matches. The item
-                            // holds no data because only the ID is needed.
+                            // Undoing an add removes every canvas child whose ID matches, with its
+                            // handles and tree entry. The item holds no data because only the ID
+                            // is needed.
                             foreach (var elt in AllElements.Where(x => x.ID.ToString() == item.ID).ToList())
                             {
+                                schemaCanvas.SelectionService.RemoveFromSelection(elt as ISelect);
+                                elt.GetType().GetMethod("Remove_Geometry")?.Invoke(elt, null);
                                 schemaCanvas.Children.Remove(elt as System.Windows.UIElement);
                             }
                         }

@@ -1,5 +1,7 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace BELDANOR.Style
 {
@@ -56,9 +58,30 @@ namespace BELDANOR.Style
         }
 
         /// <summary>
-        /// Null means no drag has started yet.
+        /// Null means no press is kept (none yet, or its drag has started).
         /// </summary>
         private Point? dragStartPoint = null; // Variable to store the starting point of the drag action
+
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonDown(e);
+            dragStartPoint = e.GetPosition(this);
+        }
+
+        /// <summary>
+        /// A move past the system drag distance with the button held starts a drag carrying the
+        /// tile; the SchemaCanvas drop reads its PfadXml.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (e.LeftButton != MouseButtonState.Pressed) dragStartPoint = null;
+            if (dragStartPoint == null) return;
+            Vector moved = e.GetPosition(this) - dragStartPoint.Value;
+            if (Math.Abs(moved.X) <= SystemParameters.MinimumHorizontalDragDistance && Math.Abs(moved.Y) <= SystemParameters.MinimumVerticalDragDistance) return;
+            dragStartPoint = null;
+            System.Windows.DragDrop.DoDragDrop(this, this, DragDropEffects.Copy);
+        }
     }
 
 }
