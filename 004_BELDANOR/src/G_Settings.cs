@@ -13,13 +13,15 @@ namespace BELDANOR
     }
 
     /// <summary>
-    /// Paths and licence fields read from HKCU by Load_Settings and Load_Lic. Every string starts
-    /// empty, so a path that the registry does not set stays "" rather than null.
+    /// Paths and licence fields read from HKCU by Load_Settings and Load_Lic. The two resource
+    /// paths start at the Resources folder shipped beside the program, so a first start finds the
+    /// templates and configs; every other string starts empty, so a path that the registry does
+    /// not set stays "" rather than null.
     /// </summary>
     public class Settings
     {
-        public string Pfad_ResourcenXLocal { get; set; } = "";
-        public string Pfad_ResourcenXServer { get; set; } = "";
+        public string Pfad_ResourcenXLocal { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+        public string Pfad_ResourcenXServer { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
         public string Pfad_ProjectX { get; set; } = "";
         public string Pfad_OnlineLibrary { get; set; } = "";
         public string Pfad_OnlineInfo { get; set; } = "";
