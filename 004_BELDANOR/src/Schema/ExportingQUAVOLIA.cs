@@ -19,11 +19,14 @@ namespace BELDANOR.QUAVOLIA
     /// Turns the pages of the older schema editor into QUAVOLIA rows for the .rrxp database at
     /// DATABASE_PATH. OpenPage reads one page file: its drawing elements become SqlElements in the
     /// column layout of the newer editor's elements (xLine, xRectangle, xCircle, xPolyline,
-    /// xPathFixed, xTextbox, xEdge, xCombine, xGroup; points with PointSerializer, brushes with
-    /// BrushSerializer), its components, modules and descriptions become references through their
-    /// RefSave. The mappings keep old page/component/datapoint ids beside the new ones, so
-    /// MainWindow can move module port links to the new ids. ClearPage empties the elements of
-    /// the current page only; the references collect over all pages.
+    /// xPathFixed, xTextbox, xEdge, xCombine, xGroup, xComponent, xDescription; points with
+    /// PointSerializer, brushes with BrushSerializer), its components, modules and descriptions
+    /// become references through their RefSave. Every element takes a new uid per page and old
+    /// id (uids), the drawing of a component, module or description the same one as its
+    /// reference; sub-elements carry their owner's uid as Cid. The mappings keep old
+    /// page/component/datapoint ids beside the new ones, so MainWindow can move module port links
+    /// to the new ids. ClearPage empties the elements of the current page only; the references
+    /// collect over all pages.
     /// </summary>
     public class ExportingQUAVOLIA
     {
@@ -51,6 +54,21 @@ namespace BELDANOR.QUAVOLIA
         private int sequence;
 
         /// <summary>
+        /// New uid by (page, old id): pages copied from one template hold the same old ids.
+        /// </summary>
+        private Dictionary<(Guid, string), Guid> uids = new Dictionary<(Guid, string), Guid>();
+
+        private Guid Uid(Guid _page, string _id)
+        {
+            if (!uids.TryGetValue((_page, _id), out Guid uid))
+            {
+                uid = Guid.NewGuid();
+                uids[(_page, _id)] = uid;
+            }
+            return uid;
+        }
+
+        /// <summary>
         /// A layout frame used on the project's pages; it becomes one QUAVOLIA sheet.
         /// </summary>
         public class ExportLayout
@@ -76,6 +94,7 @@ namespace BELDANOR.QUAVOLIA
             mappingComponents = new List<(Guid, Guid, Guid)>();
             mappingDatapoints = new List<(Guid, Guid, Guid, Guid)>();
             sequence = 0;
+            uids = new Dictionary<(Guid, string), Guid>();
 
             string folder = G_ProjectCache.G.Path + "\\XFilesProject";
             if (!Directory.Exists(folder)) return;
@@ -115,7 +134,7 @@ namespace BELDANOR.QUAVOLIA
         {
             Guid page = Guid.TryParse(_id, out Guid parsed) ? parsed : Guid.NewGuid();
             XElement root = XElement.Load(_path);
-            AddElements(root, elements, page);
+            AddElements(root, elements, page, "");
             AddReferences(root, page, _id);
         }
 
@@ -125,7 +144,7 @@ namespace BELDANOR.QUAVOLIA
         public void OpenTemplate(Guid _page, string _path, SchemaCanvas _canvas)
         {
             XElement root = XElement.Load(_path);
-            AddElements(root, elements, _page);
+            AddElements(root, elements, _page, "");
         }
 
         /// <summary>
@@ -166,13 +185,16 @@ namespace BELDANOR.QUAVOLIA
             combined.X04 = Text(_layout, "ScaleX", "1");
             combined.X05 = Text(_layout, "ScaleY", "1");
             combined.X08 = PointSerializer.SerializeSingle(new Point(Number(_layout, "Width", 0), Number(_layout, "Height", 0)));
-            AddElements(_layout, combined.SubElements, _page);
+            AddElements(_layout, combined.SubElements, _page, combined.Uid);
             _list.Add(combined);
         }
 
         #region Elements
 
-        private void AddElements(XElement _root, List<SqlElement> _list, Guid _page)
+        /// <summary>
+        /// The elements under _root into _list, each with its owner's uid _cid ("" at the top).
+        /// </summary>
+        private void AddElements(XElement _root, List<SqlElement> _list, Guid _page, string _cid)
         {
             foreach (XElement el in _root.Elements())
             {
@@ -256,21 +278,22 @@ namespace BELDANOR.QUAVOLIA
                     case "Component":
                     case "Modul":
                     case "Description":
-                        // Symbols keep their drawing as a combined element; the component's
-                        // data goes to the references (Cid ties them together).
-                        sql = Element("xCombine", el, _page);
-                        sql.Cid = el.Name.LocalName == "Combined" ? "" : (el.Attribute("ID")?.Value ?? "");
+                        // Symbols keep their drawing as a combined element; a component's,
+                        // module's or description's drawing is an xComponent/xDescription under
+                        // the uid of its reference (AddReferences).
+                        sql = Element(el.Name.LocalName == "Combined" ? "xCombine" : el.Name.LocalName == "Description" ? "xDescription" : "xComponent", el, _page);
                         sql.X01 = Locked(el);
                         sql.X02 = Text(el, "Opacity", "1");
                         sql.X03 = Text(el, "Rotation", "0");
                         sql.X04 = Text(el, "ScaleX", "1");
                         sql.X05 = Text(el, "ScaleY", "1");
                         sql.X08 = PointSerializer.SerializeSingle(new Point(Number(el, "Width", 0), Number(el, "Height", 0)));
-                        AddElements(el, sql.SubElements, _page);
+                        AddElements(el, sql.SubElements, _page, sql.Uid);
                         break;
                 }
                 if (sql != null)
                 {
+                    sql.Cid = _cid;
                     _list.Add(sql);
                 }
             }
@@ -292,8 +315,8 @@ namespace BELDANOR.QUAVOLIA
             {
                 Type = Enum.Parse<xType>(_type),
                 Pid = _page,
-                Uid = _el.Attribute("ID")?.Value ?? Guid.NewGuid().ToString(),
-                Gid = _el.Attribute("IsGroup")?.Value == "TRUE" ? (_el.Attribute("Group_ID")?.Value ?? "") : "",
+                Uid = Uid(_page, _el.Attribute("ID")?.Value ?? Guid.NewGuid().ToString()).ToString(),
+                Gid = _el.Attribute("IsGroup")?.Value == "TRUE" && _el.Attribute("Group_ID") != null ? Uid(_page, _el.Attribute("Group_ID").Value).ToString() : "",
                 Name = _el.Attribute("Name")?.Value ?? "",
                 Points = PointSerializer.Serialize(points),
                 Sequence = z,
@@ -346,8 +369,8 @@ namespace BELDANOR.QUAVOLIA
 
         /// <summary>
         /// Components (with datapoints, wires, interfaces, articles), modules (with their IOs as
-        /// ports) and descriptions of the page, each under a new uid, with the old ids kept in
-        /// the mappings.
+        /// ports) and descriptions of the page, each under the new uid of its element, with the
+        /// old ids kept in the mappings.
         /// </summary>
         private void AddReferences(XElement _root, Guid _page, string _oldPage)
         {
@@ -361,7 +384,7 @@ namespace BELDANOR.QUAVOLIA
 
                 RefComponent component = row.RefSave();
                 component.ComponentPid = _page;
-                component.ComponentUid = Guid.NewGuid();
+                component.ComponentUid = Uid(_page, id);
                 component.ComponentSequence = components.Count;
                 if (Guid.TryParse(id, out Guid oldComponent))
                 {
@@ -407,7 +430,7 @@ namespace BELDANOR.QUAVOLIA
 
                 RefComponent modul = row.RefSave();
                 modul.ComponentPid = _page;
-                modul.ComponentUid = Guid.NewGuid();
+                modul.ComponentUid = Uid(_page, id);
                 modul.ComponentSequence = moduls.Count;
                 foreach (ModulIO io in G_Database.G.GetDefaultModulIOsPage(_oldPage).Where(x => x.ModulID == id))
                 {
@@ -429,6 +452,8 @@ namespace BELDANOR.QUAVOLIA
                 if (row == null) continue;
 
                 RefDescription description = row.RefSave();
+                description.DescriptionPid = _page;
+                description.DescriptionUid = Uid(_page, id);
                 description.DescriptionSequence = descriptions.Count;
                 descriptions.Add(description);
             }

@@ -82,7 +82,7 @@ namespace BELDANOR.Sql
             if (type == typeof(string)) return text ?? "";
             if (type == typeof(Guid)) return string.IsNullOrEmpty(text) ? Guid.Empty : new Guid(text);
             if (type == typeof(int)) return int.TryParse(text, out int i) ? i : 0;
-            if (type.IsEnum) return Enum.Parse(type, text);
+            if (type.IsEnum) return string.IsNullOrEmpty(text) ? Activator.CreateInstance(type) : Enum.Parse(type, text);
             return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 

@@ -1,0 +1,71 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Reflection;
+using BELDANOR.Enums;
+using BELDANOR.Sql;
+using Xunit;
+
+namespace BELDANOR.Tests
+{
+    /// <summary>
+    /// The QUAVOLIA export (.rrxp) as far as it runs here. ExportingQUAVOLIA itself does not:
+    /// already its constructor loads RefComponent, which holds a WPF Point (WindowsBase), and
+    /// AddElements/AddPage build Points and brushes; MainWindow.14 (the flattening and the calls)
+    /// is a window. On the reading side UpdateDatabase2's UpdateSqlElements packs every owner
+    /// through GetShortXmlFromSql, which holds a Point, so UpdateProjectVersion1To3Database
+    /// swallows the failure for any file with owners. What runs: the rows in the form the export
+    /// writes them (top-level "elements", flat "subelements" with their owner's uid as cid,
+    /// drawn components as xComponent under their component's uid) through SqlService into a
+    /// SQLite file, and back through the reader's own pieces (SqlService's version 1 read,
+    /// UpdateDatabase2.GetSubElements, SqlService.SqlReadComponents).
+    /// </summary>
+    public class QuavoliaExportTests : IDisposable
+    {
+        private readonly string db = Path.Combine(Path.GetTempPath(), "beldanor-quavolia-" + Guid.NewGuid().ToString("N") + ".rrxp");
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            try { File.Delete(db); } catch (IOException) { }
+        }
+
+        private static SqlElement Element(xType type, Guid page, string cid = "") =>
+            new SqlElement { Type = type, Pid = page, Uid = Guid.NewGuid().ToString(), Cid = cid, Points = "0,0 10,10" };
+
+        [Fact]
+        public void ExportRows_ReadBackWithChildrenUnderTheirOwnerAndComponentDataByUid()
+        {
+            Guid page = Guid.NewGuid();
+            SqlElement component = Element(xType.xComponent, page), symbol = Element(xType.xCombine, page);
+            SqlElement line = Element(xType.xLine, page, component.Uid), frame = Element(xType.xRectangle, page, symbol.Uid);
+            SqlService.SqlDrawingInsertAll(db, "elements", "subelements", [component, symbol], [line, frame]);
+            SqlService.SqlInsertComponents(db, [new SqlComponent { Pid = page, Uid = component.Uid, X03 = "TT01" }]);
+
+            var owners = SqlService.SqlDrawingReadVersion1Elements(null, db, "elements");
+            var subs = SqlService.SqlDrawingReadVersion1Elements(null, db, "subelements");
+            MethodInfo attach = typeof(UpdateDatabase2).GetMethod("GetSubElements", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (SqlElement owner in owners)
+                attach.Invoke(null, [owner, subs]);
+
+            SqlElement readComponent = owners.Single(x => x.Type == xType.xComponent);
+            Assert.Equal(xType.xLine, Assert.Single(readComponent.SubElements).Type);
+            Assert.Equal(xType.xRectangle, Assert.Single(owners.Single(x => x.Type == xType.xCombine).SubElements).Type);
+            Assert.Equal("TT01", SqlService.SqlReadComponents(db).Single(c => c.Uid == readComponent.Uid).X03);
+        }
+
+        [Fact]
+        public void SqlService_EmptyTypeColumn_ReadsAsTheEnumDefault()
+        {
+            SqlService.SqlDrawingInsertAll(db, "elements", [Element(xType.xLine, Guid.NewGuid())]);
+            using (var connection = new SQLiteConnection($"Data Source={db}"))
+            {
+                connection.Open();
+                using var command = new SQLiteCommand("INSERT INTO elements (type, uid) VALUES ('', 'root');", connection);
+                command.ExecuteNonQuery();
+            }
+
+            // The reader drops the root rows (xType.x) that an empty type now reads as.
+            Assert.Equal([xType.xLine, xType.x], SqlService.SqlDrawingReadVersion1Elements(null, db, "elements").Select(x => x.Type));
+        }
+    }
+}
