@@ -10,7 +10,8 @@ namespace org.matheval
 
         public Expression(string formula)
         {
-            _expression = new NCalc.Expression(formula ?? string.Empty);
+            // org.matheval reads "^" as a power (NCalc: "**", its "^" is XOR) and function names in any case.
+            _expression = new NCalc.Expression((formula ?? string.Empty).Replace("^", "**"), NCalc.ExpressionOptions.IgnoreCaseAtBuiltInFunctions);
         }
 
         /// <summary>Gives the variable a value for the next Eval.</summary>
@@ -26,7 +27,5 @@ namespace org.matheval
             if (_expression.HasErrors()) throw new ArgumentException(_expression.Error?.Message ?? "invalid formula");
             return _expression.Evaluate();
         }
-
-        public T Eval<T>() => (T)Convert.ChangeType(Eval(), typeof(T));
     }
 }
