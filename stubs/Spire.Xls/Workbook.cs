@@ -10,6 +10,8 @@ namespace Spire.Xls
     {
         internal XLWorkbook Book { get; private set; } = new XLWorkbook();
         private MemoryStream _source;
+        // formula cells are saved with their results, as Excel saves them
+        private static readonly SaveOptions Evaluated = new SaveOptions { EvaluateFormulasBeforeSaving = true };
 
         public WorksheetsCollection Worksheets => new WorksheetsCollection(this);
 
@@ -29,7 +31,7 @@ namespace Spire.Xls
         public void CalculateAllValue() => Book.RecalculateAllFormulas();
 
         /// <summary>Saves in the Open XML format; ".xlsm" names keep the macro-enabled type.</summary>
-        public void SaveToFile(string fileName) => Book.SaveAs(fileName);
+        public void SaveToFile(string fileName) => Book.SaveAs(fileName, Evaluated);
 
         /// <summary>
         /// ClosedXML writes Open XML only, and takes the document type (macro-enabled or not) from
@@ -40,9 +42,9 @@ namespace Spire.Xls
         {
             string ext = Path.GetExtension(fileName).ToLowerInvariant();
             if (ext == ".xlsx" || ext == ".xlsm" || ext == ".xltx" || ext == ".xltm")
-                Book.SaveAs(fileName);
+                Book.SaveAs(fileName, Evaluated);
             else
-                using (var fs = File.Create(fileName)) Book.SaveAs(fs);
+                using (var fs = File.Create(fileName)) Book.SaveAs(fs, Evaluated);
         }
 
         public void Dispose()
