@@ -36,8 +36,6 @@ namespace BELDANOR.DragDrop
         public static readonly DependencyProperty DropHandlerProperty =
             DependencyProperty.RegisterAttached("DropHandler", typeof(IDropTarget), typeof(DragDrop));
 
-        public static bool GetIsDragSource(UIElement target) => (bool)target.GetValue(IsDragSourceProperty);
-
         public static void SetIsDragSource(UIElement target, bool value) => target.SetValue(IsDragSourceProperty, value);
 
         public static bool GetIsDropTarget(UIElement target) => (bool)target.GetValue(IsDropTargetProperty);

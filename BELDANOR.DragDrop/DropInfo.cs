@@ -33,7 +33,6 @@ namespace BELDANOR.DragDrop
             {
                 // Over an empty part of the target: the drop goes to the end of its collection.
                 TargetCollection = itemsControl.ItemsSource ?? itemsControl.Items;
-                TargetItemsSource = TypeUtilities.TryGetList(TargetCollection);
                 InsertIndex = itemsControl.Items.Count;
                 UnfilteredInsertIndex = ToUnfilteredIndex(itemsControl, InsertIndex);
                 return;
@@ -46,7 +45,6 @@ namespace BELDANOR.DragDrop
                 TargetItem = container;
             }
             var siblings = owner.ItemsSource ?? owner.Items;
-            TargetItemsSource = TypeUtilities.TryGetList(siblings);
             IsHorizontal = IsHorizontalPanel(VisualTreeHelper.GetParent(container));
 
             // A tree item is measured by its header row only; its children lie below it.
@@ -102,8 +100,6 @@ namespace BELDANOR.DragDrop
         public object TargetItem { get; }
 
         public IEnumerable TargetCollection { get; }
-
-        public IList TargetItemsSource { get; }
 
         public int InsertIndex { get; }
 

@@ -10,7 +10,6 @@ namespace BELDANOR.DragDrop
     [Flags]
     public enum RelativeInsertPosition
     {
-        None = 0,
         BeforeTargetItem = 1,
         AfterTargetItem = 2,
         TargetItemCenter = 4
@@ -48,11 +47,6 @@ namespace BELDANOR.DragDrop
         /// centre of a TreeViewItem, otherwise the collection that holds the target item.
         /// </summary>
         IEnumerable TargetCollection { get; }
-
-        /// <summary>
-        /// The list that holds the target item (its siblings), whatever the insert position.
-        /// </summary>
-        IList TargetItemsSource { get; }
 
         /// <summary>
         /// The index in TargetCollection, as shown (after filtering and sorting of the view).

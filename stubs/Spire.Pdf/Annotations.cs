@@ -160,8 +160,6 @@ namespace Spire.Pdf.Annotations
         private readonly PdfPageBase _page;
         internal PdfAnnotationCollection(PdfPageBase page) { _page = page; }
 
-        public int Count => _page.Page.Annotations.Count;
-
         public void Add(PdfAnnotationBase annotation) => annotation.WriteTo(_page);
     }
 

@@ -35,8 +35,6 @@ namespace Spire.Pdf.Bookmarks
         private readonly List<PdfBookmark> _list;
         internal PdfBookmarkCollection(List<PdfBookmark> list) { _list = list; }
 
-        public int Count => _list.Count;
-
         public PdfBookmark Add(string title)
         {
             var bookmark = new PdfBookmark(title);

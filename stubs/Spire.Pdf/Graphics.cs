@@ -21,13 +21,7 @@ namespace Spire.Pdf.Graphics
 
     public class PdfMargins
     {
-        public float Left { get; set; }
-        public float Top { get; set; }
-        public float Right { get; set; }
-        public float Bottom { get; set; }
-
-        public PdfMargins(float margin) { Left = Top = Right = Bottom = margin; }
-        public PdfMargins(float leftRight, float topBottom) { Left = Right = leftRight; Top = Bottom = topBottom; }
+        public PdfMargins(float margin) { }
     }
 
     public class PdfTextLayout
@@ -104,7 +98,5 @@ namespace Spire.Pdf.Graphics
             using XGraphics gfx = XGraphics.FromPdfPage(page.Page, XGraphicsPdfPageOptions.Append);
             gfx.DrawImage(form, location.X, location.Y);
         }
-
-        public void Draw(PdfPageBase page, PointF location) => Draw(page, location, new PdfTextLayout());
     }
 }

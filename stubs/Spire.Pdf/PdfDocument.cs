@@ -146,11 +146,6 @@ namespace Spire.Pdf
         {
             if (fileFormat == FileFormat.SVG) { SaveSvg(fileName, startIndex, endIndex); return; }
             if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
-            using var ms = new MemoryStream(Snapshot(true));
-            SharpDoc source = PdfReader.Open(ms, PdfDocumentOpenMode.Import);
-            var part = new SharpDoc();
-            for (int i = startIndex; i <= endIndex && i < source.PageCount; i++) part.AddPage(source.Pages[i]);
-            part.Save(fileName);
         }
 
         /// <summary>Rendering a PDF page to a bitmap: this replacement does not do it, so this throws.</summary>
@@ -185,8 +180,6 @@ namespace Spire.Pdf
             return new PdfPageBase(_owner, _owner.Doc.PageCount - 1);
         }
 
-        public PdfPageBase Add(SizeF size) => Add(size, new PdfMargins(0));
-
         public IEnumerator<PdfPageBase> GetEnumerator()
         {
             for (int i = 0; i < _owner.Doc.PageCount; i++) yield return new PdfPageBase(_owner, i);
@@ -204,8 +197,6 @@ namespace Spire.Pdf
 
         /// <summary>The page size in points.</summary>
         public SizeF ActualSize => new SizeF((float)Page.Width.Point, (float)Page.Height.Point);
-
-        public SizeF Size => ActualSize;
 
         public PdfAnnotationCollection AnnotationsWidget => new PdfAnnotationCollection(this);
 

@@ -18,10 +18,9 @@ namespace Spire.Xls
         private readonly XlsRange _range;
         internal RichText(XlsRange range) { _range = range; }
 
-        /// <summary>The cell's text; setting it writes the string as the cell's value.</summary>
+        /// <summary>Writes the string as the cells' value.</summary>
         public string Text
         {
-            get => _range.Text;
             set { foreach (IXLCell c in _range.XlRange.Cells()) c.SetValue(value ?? string.Empty); }
         }
     }

@@ -5,13 +5,9 @@ namespace Spire.Xls
     public enum FileFormat
     {
         Template97to2003 = 1,
-        Version2007 = 10,
         Version2010 = 11,
         Version2013 = 12,
         Version2016 = 13,
-        Xlsm2007 = 15,
-        Xlsm2010 = 16,
         Xlsm2013 = 17,
-        Xlsm2016 = 18,
     }
 }

@@ -1,7 +1,5 @@
 // Stand-in for Spire.Xls's Worksheet and its collection (Spire.Xls is not served here): sheets
-// by name or index, cells by address, handing on to ClosedXML's IXLWorksheet.
-using System.Collections;
-using System.Collections.Generic;
+// by name, cells by address, handing on to ClosedXML's IXLWorksheet.
 using ClosedXML.Excel;
 
 namespace Spire.Xls
@@ -11,8 +9,6 @@ namespace Spire.Xls
         internal IXLWorksheet Sheet { get; }
 
         internal Worksheet(IXLWorksheet sheet) { Sheet = sheet; }
-
-        public string Name { get => Sheet.Name; set => Sheet.Name = value; }
 
         public RangeIndexer Range => new RangeIndexer(this);
 
@@ -29,7 +25,7 @@ namespace Spire.Xls
         }
     }
 
-    public class WorksheetsCollection : IEnumerable<Worksheet>
+    public class WorksheetsCollection
     {
         private readonly Workbook _book;
         internal WorksheetsCollection(Workbook book) { _book = book; }
@@ -37,18 +33,6 @@ namespace Spire.Xls
         /// <summary>The sheet of this name, or null where the workbook has none.</summary>
         public Worksheet this[string name] => _book.Book.TryGetWorksheet(name, out IXLWorksheet ws) ? new Worksheet(ws) : null;
 
-        /// <summary>The sheet at the 0-based index.</summary>
-        public Worksheet this[int index] => new Worksheet(_book.Book.Worksheet(index + 1));
-
-        public int Count => _book.Book.Worksheets.Count;
-
         public Worksheet Add(string name) => new Worksheet(_book.Book.Worksheets.Add(name));
-
-        public IEnumerator<Worksheet> GetEnumerator()
-        {
-            foreach (IXLWorksheet ws in _book.Book.Worksheets) yield return new Worksheet(ws);
-        }
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

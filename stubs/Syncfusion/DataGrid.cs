@@ -67,9 +67,6 @@ namespace Syncfusion.UI.Xaml.Grid
 
     public class GridSelectionChangedEventArgs : EventArgs
     {
-        public IList AddedItems { get; }
-        public IList RemovedItems { get; }
-        public GridSelectionChangedEventArgs(IList addedItems, IList removedItems) { AddedItems = addedItems; RemovedItems = removedItems; }
     }
 
     public class AutoGeneratingColumnArgs : CancelEventArgs
@@ -292,7 +289,7 @@ namespace Syncfusion.UI.Xaml.Grid
         {
             base.OnSelectionChanged(e);
             ListFromSelection(e);
-            SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs(e.AddedItems, e.RemovedItems));
+            SelectionChanged?.Invoke(this, new GridSelectionChangedEventArgs());
         }
 
         protected override void OnAutoGeneratingColumn(DataGridAutoGeneratingColumnEventArgs e)

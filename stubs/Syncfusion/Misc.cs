@@ -66,7 +66,6 @@ namespace Syncfusion.SfSkinManager
             DependencyProperty.RegisterAttached("Theme", typeof(Theme), typeof(SfSkinManager), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 
         public static void SetTheme(DependencyObject obj, Theme theme) => obj.SetValue(ThemeProperty, theme);
-        public static Theme GetTheme(DependencyObject obj) => (Theme)obj.GetValue(ThemeProperty);
     }
 }
 

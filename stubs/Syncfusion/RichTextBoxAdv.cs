@@ -15,14 +15,10 @@ namespace Syncfusion.Windows.Controls.RichTextBoxAdv
 
     public class DocumentSavingEventArgs : CancelEventArgs
     {
-        public FormatType FormatType { get; }
-        public DocumentSavingEventArgs(FormatType formatType) { FormatType = formatType; }
     }
 
     public class DocumentSavedEventArgs : EventArgs
     {
-        public FormatType FormatType { get; }
-        public DocumentSavedEventArgs(FormatType formatType) { FormatType = formatType; }
     }
 
     public class SfRichTextBoxAdv : RichTextBox
@@ -46,11 +42,11 @@ namespace Syncfusion.Windows.Controls.RichTextBoxAdv
         /// <summary>Writes the document to the stream; Automatic writes RTF.</summary>
         public void Save(Stream stream, FormatType formatType)
         {
-            DocumentSavingEventArgs saving = new DocumentSavingEventArgs(formatType);
+            DocumentSavingEventArgs saving = new DocumentSavingEventArgs();
             DocumentSaving?.Invoke(this, saving);
             if (saving.Cancel) return;
             All.Save(stream, DataFormatOf(formatType == FormatType.Automatic ? FormatType.Rtf : formatType));
-            DocumentSaved?.Invoke(this, new DocumentSavedEventArgs(formatType));
+            DocumentSaved?.Invoke(this, new DocumentSavedEventArgs());
         }
 
         /// <summary>Reads the document from the stream; Automatic tells RTF ("{\rtf") from XAML and plain text.</summary>

@@ -125,9 +125,6 @@ namespace Syncfusion.Windows.Tools.Controls
 
     public class SelectedItemChangedEventArgs : EventArgs
     {
-        public object OldSelectedItem { get; }
-        public object NewSelectedItem { get; }
-        public SelectedItemChangedEventArgs(object oldSelectedItem, object newSelectedItem) { OldSelectedItem = oldSelectedItem; NewSelectedItem = newSelectedItem; }
     }
 
     public delegate void SelectedItemChangedEventHandler(object sender, SelectedItemChangedEventArgs e);
@@ -141,9 +138,7 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             base.OnSelectionChanged(e);
             if (e.OriginalSource != this) return;
-            object oldItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null;
-            object newItem = e.AddedItems.Count > 0 ? e.AddedItems[0] : null;
-            SelectedItemChangedEvent?.Invoke(this, new SelectedItemChangedEventArgs(oldItem, newItem));
+            SelectedItemChangedEvent?.Invoke(this, new SelectedItemChangedEventArgs());
         }
     }
 

@@ -21,20 +21,17 @@ namespace Spire.Xls.Core.Spreadsheet
         /// <summary>The text as Excel shows it: number format and formula result applied.</summary>
         public string DisplayedText => First.GetFormattedString();
 
-        /// <summary>The cell's value as text (a formula cell gives its last result).</summary>
+        /// <summary>Writes the text as the cells' value.</summary>
         public string Text
         {
-            get => First.Value.ToString(CultureInfo.CurrentCulture);
             set { foreach (IXLCell c in XlRange.Cells()) c.SetValue(value ?? string.Empty); }
         }
 
         /// <summary>
-        /// The value as a string. Setting it stores a number where the text reads as one,
-        /// otherwise the text.
+        /// Stores a number where the text reads as one, otherwise the text.
         /// </summary>
         public string Value
         {
-            get => First.Value.ToString(CultureInfo.CurrentCulture);
             set
             {
                 foreach (IXLCell c in XlRange.Cells())
@@ -54,7 +51,6 @@ namespace Spire.Xls.Core.Spreadsheet
         /// <summary>The fill colour of the cells.</summary>
         public System.Drawing.Color Color
         {
-            get => _range.First.Style.Fill.BackgroundColor.Color;
             set
             {
                 _range.XlRange.Style.Fill.PatternType = XLFillPatternValues.Solid;
@@ -72,13 +68,11 @@ namespace Spire.Xls.Core.Spreadsheet
 
         public bool IsStrikethrough
         {
-            get => _range.First.Style.Font.Strikethrough;
             set => _range.XlRange.Style.Font.Strikethrough = value;
         }
 
         public System.Drawing.Color Color
         {
-            get => _range.First.Style.Font.FontColor.Color;
             set => _range.XlRange.Style.Font.FontColor = XLColor.FromColor(value);
         }
     }
