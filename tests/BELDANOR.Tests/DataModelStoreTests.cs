@@ -209,6 +209,8 @@ namespace BELDANOR.Tests
         {
             string db = Db();
             CreateArticleDatabase(db);
+            // A new Article takes its Creator from the settings, which the program loads at start.
+            G_Settings.G = new Settings();
             // The constructor's field initializer makes a LanguageConverter (WPF); the storage
             // methods do not use it.
             var store = (IF_SQLITE_ARTICLE)RuntimeHelpers.GetUninitializedObject(typeof(IF_SQLITE_ARTICLE));

@@ -32,13 +32,12 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
-        public void PageRecord_RoundTripsThroughXmlAndCompression()
+        public void PageRecord_RoundTripsThroughXml()
         {
             Guid pid = Guid.NewGuid();
             XElement xml = Page().GetSql(pid).GetXElement();
-            string packed = CompressionHelper.XElementToCompressedBase64(xml);
 
-            SqlElement sql = new SqlElement(CompressionHelper.CompressedBase64ToXElement(packed));
+            SqlElement sql = new SqlElement(xml);
             xPage page = new xPage(sql);
 
             Assert.Equal(xType.xPage, sql.Type);

@@ -1,6 +1,7 @@
 // Tests of BELDANOR's own Excel import (Classes/IF_FUNCTIONLIST.24.cs) running on the Spire.Xls
 // replacement (stubs/Spire.Xls, on ClosedXML). The workbooks are written with ClosedXML as a
-// user's file would be; the reading goes through the program's code.
+// user's file would be; the reading goes through the program's code. And a formula as
+// Windows/TextEdit hands it to the org.matheval replacement (stubs/org.matheval, on NCalc).
 using System.IO;
 using BELDANOR.Classes;
 using ClosedXML.Excel;
@@ -53,6 +54,17 @@ namespace BELDANOR.Tests
             }
 
             Assert.Empty(IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path));
+        }
+
+        [Fact]
+        public void TextEditFormula_WithPowerAndFunction_GivesItsValue()
+        {
+            // TextEdit.Calculate: "var a=3", "var b=4", "formula=sqrt(a^2+b^2)", "unit=m"
+            var result = new org.matheval.Expression("sqrt(a^2+b^2)");
+            result.Bind("a", Convert.ToDecimal("3"));
+            result.Bind("b", Convert.ToDecimal("4"));
+
+            Assert.Equal("5", result.Eval().ToString());
         }
     }
 }
