@@ -141,11 +141,11 @@ namespace Spire.Pdf
             return bytes;
         }
 
-        /// <summary>Saves pages startIndex..endIndex (0-based) as their own file.</summary>
+        /// <summary>Saves pages startIndex..endIndex (0-based) as SVG (the one format its caller asks for).</summary>
         public void SaveToFile(string fileName, int startIndex, int endIndex, FileFormat fileFormat)
         {
-            if (fileFormat == FileFormat.SVG) { SaveSvg(fileName, startIndex, endIndex); return; }
-            if (fileFormat != FileFormat.PDF) throw NotWritable(fileFormat);
+            if (fileFormat != FileFormat.SVG) throw NotWritable(fileFormat);
+            SaveSvg(fileName, startIndex, endIndex);
         }
 
         /// <summary>Rendering a PDF page to a bitmap: this replacement does not do it, so this throws.</summary>

@@ -17,7 +17,8 @@ namespace org.matheval
         /// <summary>Gives the variable a value for the next Eval.</summary>
         public Expression Bind(string name, object value)
         {
-            _expression.Parameters[name] = value;
+            // NCalc's power cuts a decimal exponent to a whole number: numbers are taken as double.
+            _expression.Parameters[name] = value is decimal number ? (double)number : value;
             return this;
         }
 

@@ -59,12 +59,13 @@ namespace BELDANOR.Tests
         [Fact]
         public void TextEditFormula_WithPowerAndFunction_GivesItsValue()
         {
-            // TextEdit.Calculate: "var a=3", "var b=4", "formula=sqrt(a^2+b^2)", "unit=m"
-            var result = new org.matheval.Expression("sqrt(a^2+b^2)");
+            // TextEdit.Calculate: "var a=3", "var b=4", "var c=2", "formula=ROUND(sqrt(a^2+b^2)*c^0.5,2)", "unit=m"
+            var result = new org.matheval.Expression("ROUND(sqrt(a^2+b^2)*c^0.5,2)");
             result.Bind("a", Convert.ToDecimal("3"));
             result.Bind("b", Convert.ToDecimal("4"));
+            result.Bind("c", Convert.ToDecimal("2"));
 
-            Assert.Equal("5", result.Eval().ToString());
+            Assert.Equal("7.07", Convert.ToString(result.Eval(), System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
