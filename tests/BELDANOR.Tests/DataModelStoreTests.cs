@@ -17,6 +17,7 @@ namespace BELDANOR.Tests
     /// through LanguageConverter, an IValueConverter, so the JIT needs the WPF assemblies for
     /// them; Database.XSave/XLoad likewise.)
     /// </summary>
+    [Collection("G_Settings")]
     public class DataModelStoreTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "beldanor-datamodel-" + Guid.NewGuid().ToString("N"));

@@ -29,6 +29,8 @@ namespace BELDANOR.Tests
             // A copy: the shipped file stays empty.
             string db = Path.Combine(TempFolder(), "Database.db3");
             File.Copy(Shipped("Article", "Database.db3"), db);
+            // A new Article takes its Creator from the settings, which the program loads at start.
+            G_Settings.G = new Settings();
             // The field initializer makes a LanguageConverter (WPF); the storage methods do not use it.
             var store = (IF_SQLITE_ARTICLE)RuntimeHelpers.GetUninitializedObject(typeof(IF_SQLITE_ARTICLE));
             var article = new Classes.Article { Name = "Fühler" };
@@ -70,7 +72,7 @@ namespace BELDANOR.Tests
         }
     }
 
-    /// <summary>Tests that set G_Settings.G run alone, so no other test swaps it meanwhile.</summary>
+    /// <summary>Test classes that set G_Settings.G run one at a time, so none swaps it under another.</summary>
     [CollectionDefinition("G_Settings", DisableParallelization = true)]
     public class GSettingsCollection { }
 }
