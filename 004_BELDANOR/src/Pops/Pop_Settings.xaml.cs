@@ -364,6 +364,10 @@ namespace BELDANOR.Pops
         {
             try
             {
+                // The resource paths show their current value (by default the Resources beside
+                // the program), so closing the dialog doesn't store them as "".
+                Cb_Path_ResourcenXLocal.Text = G_Settings.G.Pfad_ResourcenXLocal;
+                Cb_Path_ResourcenXServer.Text = G_Settings.G.Pfad_ResourcenXServer;
                 using (Microsoft.Win32.RegistryKey keyStorage = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\WOW6432Node\\Nuance\\Temp\\Values"))
                 {
                     if (keyStorage != null)
