@@ -61,10 +61,10 @@ namespace BELDANOR.Xml.ProjectTree
         /// </summary>
         private static readonly Dictionary<string, BeldanorProjectTreeItemKind> ChildKinds = new()
         {
-            ["datapoint"] = BeldanorProjectTreeItemKind.DataPoint,
-            ["wire"] = BeldanorProjectTreeItemKind.Wire,
-            ["article"] = BeldanorProjectTreeItemKind.Article,
-            ["additional"] = BeldanorProjectTreeItemKind.Additional
+            ["dpt"] = BeldanorProjectTreeItemKind.DataPoint,
+            ["wir"] = BeldanorProjectTreeItemKind.Wire,
+            ["art"] = BeldanorProjectTreeItemKind.Article,
+            ["add"] = BeldanorProjectTreeItemKind.Additional
         };
 
         private static BeldanorProjectTreeItem ComponentItem(XElement element, BeldanorProjectTreeItemKind kind) => new()
