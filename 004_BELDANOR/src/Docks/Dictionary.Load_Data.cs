@@ -37,6 +37,8 @@ namespace BELDANOR.Docks
             ListeRohrdurchmesser = scheme["ListeRohrdurchmesser"]?.ToObject<List<Rohrdurchmesser>>() ?? new List<Rohrdurchmesser>();
             ListeFunktionskennung = scheme["ListeFunktionskennung"]?.ToObject<List<Kennzeichnung>>() ?? new List<Kennzeichnung>();
             ListeShortCuts = scheme["ListeShortCuts"]?.ToObject<List<Kennzeichnung>>() ?? new List<Kennzeichnung>();
+            // The lists are plain properties, so the grids bind only once they are read.
+            DataContext = this;
         }
     }
 }
