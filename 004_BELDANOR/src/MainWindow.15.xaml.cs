@@ -434,9 +434,9 @@ namespace BELDANOR {
 
             // Treeview
             Docking_Treeview_Tree = new TreeView();
-            // Einträge: Name und Kinder der DrawingComponent-Einträge (Seite, ihre Elemente, Gruppen)
+            // Einträge: Typ, Name und Kinder der DrawingComponent-Einträge (Seite, ihre Elemente, Gruppen)
             var Treeview_Text = new FrameworkElementFactory(typeof(TextBlock));
-            Treeview_Text.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Name"));
+            Treeview_Text.SetBinding(TextBlock.TextProperty, new System.Windows.Data.MultiBinding { StringFormat = "{0} {1}", Bindings = { new System.Windows.Data.Binding("Type"), new System.Windows.Data.Binding("Name") } });
             Docking_Treeview_Tree.ItemTemplate = new HierarchicalDataTemplate { ItemsSource = new System.Windows.Data.Binding("SubSubComponents"), VisualTree = Treeview_Text };
             Docking_Treeview_Tree.SelectedItemChanged += Docking_Treeview_Tree_SelectedItemChanged;
             Docking_Treeview_Tree.Loaded += Docking_Treeview_Tree_Loaded;

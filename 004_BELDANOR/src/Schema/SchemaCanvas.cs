@@ -626,7 +626,7 @@ namespace BELDANOR.Schema
         /// <summary>
         /// A press on an edge that is not selected (nor locked) starts a wire, a selected edge
         /// moves; the release on another edge draws the wire, a release elsewhere only selects
-        /// the edge.
+        /// the edge. The wire clears the selection, so no selected edge's handle covers its end.
         /// </summary>
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
         {
@@ -637,6 +637,7 @@ namespace BELDANOR.Schema
                 wireStart = null;
                 return;
             }
+            SelectionService.ClearSelection();
             Focus();
             CaptureMouse();
             e.Handled = true;
