@@ -1,6 +1,7 @@
 using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
+using System.Xml.Linq;
 using BELDANOR.Enums;
 using BELDANOR.Sql;
 using Xunit;
@@ -17,7 +18,7 @@ namespace BELDANOR.Tests
     /// writes them (top-level "elements", flat "subelements" with their owner's uid as cid,
     /// drawn components as xComponent under their component's uid) through SqlService into a
     /// SQLite file, and back through the reader's own pieces (SqlService's version 1 read,
-    /// UpdateDatabase2.GetSubElements, SqlService.SqlReadComponents).
+    /// UpdateDatabase2.GetSubElements, GetShortXmlFromSql_ByType, SqlService.SqlReadComponents).
     /// </summary>
     public class QuavoliaExportTests : IDisposable
     {
@@ -51,6 +52,30 @@ namespace BELDANOR.Tests
             Assert.Equal(xType.xLine, Assert.Single(readComponent.SubElements).Type);
             Assert.Equal(xType.xRectangle, Assert.Single(owners.Single(x => x.Type == xType.xCombine).SubElements).Type);
             Assert.Equal("TT01", SqlService.SqlReadComponents(db).Single(c => c.Uid == readComponent.Uid).X03);
+        }
+
+        [Fact]
+        public void ExportRows_WireImageAndSvg_ReadBackInTheReaderLayouts()
+        {
+            // As AddElements writes them: a wire as an xLine through its edges' nodes, an image and
+            // an SVG with their data in X06, the stretch code in X07 and the image's link in X08.
+            Guid page = Guid.NewGuid();
+            SqlElement symbol = Element(xType.xCombine, page);
+            SqlElement wire = Element(xType.xLine, page, symbol.Uid), image = Element(xType.xImage, page, symbol.Uid), svg = Element(xType.xSvg, page, symbol.Uid);
+            (wire.Points, wire.X02, wire.X03, wire.X06) = ("0;0|5;5|10;10", "1", "2", "2");
+            (image.X02, image.X03, image.X06, image.X07, image.X08) = ("0.5", "90", "iVBORw0K", "2", "1");
+            (svg.X06, svg.X07) = ("PHN2Zy8+", "1");
+            SqlService.SqlDrawingInsertAll(db, "elements", "subelements", [symbol], [wire, image, svg]);
+
+            SqlElement owner = Assert.Single(SqlService.SqlDrawingReadVersion1Elements(null, db, "elements"));
+            typeof(UpdateDatabase2).GetMethod("GetSubElements", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, [owner, SqlService.SqlDrawingReadVersion1Elements(null, db, "subelements")]);
+            MethodInfo shortXml = typeof(UpdateDatabase2).GetMethod("GetShortXmlFromSql_ByType", BindingFlags.NonPublic | BindingFlags.Static);
+            var read = owner.SubElements.Select(x => (XElement)shortXml.Invoke(null, [x])).ToDictionary(x => x.Name.LocalName);
+
+            Assert.Equal(("0;0|5;5|10;10", "1", "2", "2"), ((string)read["x.lin"].Attribute("pts"), (string)read["x.lin"].Attribute("opt"), (string)read["x.lin"].Attribute("thk"), (string)read["x.lin"].Attribute("cap")));
+            Assert.Equal(("0.5", "90", "iVBORw0K", "2", "1"), ((string)read["x.img"].Attribute("opt"), (string)read["x.img"].Attribute("swp"), (string)read["x.img"].Attribute("img"), (string)read["x.img"].Attribute("str"), (string)read["x.img"].Attribute("lnk")));
+            Assert.Equal(("PHN2Zy8+", "1"), ((string)read["x.svg"].Attribute("svg"), (string)read["x.svg"].Attribute("str")));
         }
 
         [Fact]

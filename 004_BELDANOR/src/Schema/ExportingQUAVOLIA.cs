@@ -19,9 +19,10 @@ namespace BELDANOR.QUAVOLIA
     /// Turns the pages of the older schema editor into QUAVOLIA rows for the .rrxp database at
     /// DATABASE_PATH. OpenPage reads one page file: its drawing elements become SqlElements in the
     /// column layout of the newer editor's elements (xLine, xRectangle, xCircle, xPolyline,
-    /// xPathFixed, xTextbox, xEdge, xCombine, xGroup, xComponent, xDescription; points with
-    /// PointSerializer, brushes with BrushSerializer), its components, modules and descriptions
-    /// become references through their RefSave. Every element takes a new uid per page and old
+    /// xPathFixed, xTextbox, xImage, xSvg, xEdge, xCombine, xGroup, xComponent, xDescription; a
+    /// wire is an xLine from its Start edge to its End edge; points with PointSerializer, brushes
+    /// with BrushSerializer), its components, modules and descriptions become references through
+    /// their RefSave. Every element takes a new uid per page and old
     /// id (uids), the drawing of a component, module or description the same one as its
     /// reference; sub-elements carry their owner's uid as Cid. The mappings keep old
     /// page/component/datapoint ids beside the new ones, so MainWindow can move module port links
@@ -203,7 +204,10 @@ namespace BELDANOR.QUAVOLIA
                 {
                     case "Line":
                     case "Polyline":
-                        sql = Element(el.Name.LocalName == "Line" ? "xLine" : "xPolyline", el, _page);
+                    case "EdgeLine":
+                        XElement line = el.Name.LocalName == "EdgeLine" ? EdgeLine(_root, el) : el;
+                        if (line == null) break;
+                        sql = Element(el.Name.LocalName == "Polyline" ? "xPolyline" : "xLine", line, _page);
                         sql.X01 = Locked(el);
                         sql.X02 = Text(el, "Opacity", "1");
                         sql.X03 = Text(el, "Thickness", "1");
@@ -260,6 +264,20 @@ namespace BELDANOR.QUAVOLIA
                         sql.X19 = Text(el, "FontFamily", "Arial");
                         sql.X20 = Font(() => FontSerializer.HorizontalAlignmentSerialize(Enum.Parse<HorizontalAlignment>(Text(el, "FontAlign", "Left"))), "");
                         sql.X22 = Font(() => FontSerializer.DecorationSerialize(Enum.Parse<BELDANOR.QUAVOLIA.Helper.DecorationCustom>(Text(el, "FontDecoration", "None"))), "");
+                        break;
+                    case "Image":
+                    case "SVG":
+                        // The older editor draws an SVG filled into its box and an image as its
+                        // Stretch says (Uniform when the file has none).
+                        sql = Element(el.Name.LocalName == "Image" ? "xImage" : "xSvg", el, _page);
+                        sql.X01 = Locked(el);
+                        sql.X02 = Text(el, "Opacity", "1");
+                        sql.X03 = Text(el, "Rotation", "0");
+                        sql.X04 = Text(el, "ScaleX", "1");
+                        sql.X05 = Text(el, "ScaleY", "1");
+                        sql.X06 = Text(el, "Stream", "");
+                        sql.X07 = BELDANOR.Helper.ImageSerializer.StretchSerialize(el.Name.LocalName == "SVG" ? Stretch.Fill : Enum.TryParse(Text(el, "Stretch", ""), out Stretch stretch) ? stretch : Stretch.Uniform);
+                        if (el.Name.LocalName == "Image") sql.X08 = BELDANOR.Helper.ImageSerializer.LinkSerialize(Enum.TryParse(Text(el, "Link", ""), out ImageLink link) ? link : ImageLink.Image);
                         break;
                     case "Edge":
                         sql = Element("xEdge", el, _page);
@@ -322,6 +340,18 @@ namespace BELDANOR.QUAVOLIA
                 Sequence = z,
                 SequenceOld = sequence++
             };
+        }
+
+        /// <summary>
+        /// A wire (EdgeLine) with the points it is drawn through: its Start edge's node, its own
+        /// points, its End edge's node. Null when an edge is not beside it under _root; the editor
+        /// leaves such a wire out too (SchemaCanvas.Load_Children).
+        /// </summary>
+        private static XElement EdgeLine(XElement _root, XElement _el)
+        {
+            XElement start = _root.Elements("Edge").FirstOrDefault(x => x.Attribute("ID")?.Value == _el.Attribute("Start")?.Value);
+            XElement end = _root.Elements("Edge").FirstOrDefault(x => x.Attribute("ID")?.Value == _el.Attribute("End")?.Value);
+            return start == null || end == null ? null : new XElement(_el.Name, _el.Attributes(), start.Elements("Point").Take(1), _el.Elements("Point"), end.Elements("Point").Take(1));
         }
 
         private static string Text(XElement _el, string _name, string _default) => _el.Attribute(_name)?.Value ?? _default;
@@ -405,19 +435,31 @@ namespace BELDANOR.QUAVOLIA
                 }
                 foreach (Wire wire in G_Database.G.GetDefaultWiresPage(_oldPage).Where(x => x.ComponentID == id))
                 {
-                    component.ComponentWires.Add(wire.RefSave());
+                    RefWire refWire = wire.RefSave();
+                    refWire.WirePid = _page;
+                    refWire.ComponentUid = component.ComponentUid;
+                    component.ComponentWires.Add(refWire);
                 }
                 foreach (Interface item in G_Database.G.GetDefaultInterfacesPage(_oldPage).Where(x => x.ComponentID == id))
                 {
-                    component.ComponentInterfaces.Add(item.RefSave());
+                    RefInterface refInterface = item.RefSave();
+                    refInterface.InterfacePid = _page;
+                    refInterface.ComponentUid = component.ComponentUid;
+                    component.ComponentInterfaces.Add(refInterface);
                 }
                 foreach (Classes.Article article in G_Database.G.GetDefaultArticlesPage(_oldPage).Where(x => x.ComponentID == id))
                 {
-                    component.ComponentArticles.Add(article.RefSave());
+                    RefArticle refArticle = article.RefSave();
+                    refArticle.ArticlePid = _page;
+                    refArticle.ComponentUid = component.ComponentUid;
+                    component.ComponentArticles.Add(refArticle);
                 }
                 foreach (Classes.Article article in G_Database.G.GetDefaultAdditionalArticlesPage(_oldPage).Where(x => x.ComponentID == id))
                 {
-                    component.ComponentAdditionalArticles.Add(article.RefSave());
+                    RefArticle refArticle = article.RefSave();
+                    refArticle.ArticlePid = _page;
+                    refArticle.ComponentUid = component.ComponentUid;
+                    component.ComponentAdditionalArticles.Add(refArticle);
                 }
                 components.Add(component);
             }
