@@ -259,12 +259,15 @@ namespace BELDANOR
 
         /// <summary>
         /// "textorientations": the label layout of the docking positions of DockingLayout.config,
-        /// one TorComponent row each (named by the position; kind "1" component), its Key,
-        /// Function, TechnicalSpecification, Engraved, Installation and LRS labels taken over.
+        /// one TorComponent each (named by the position; kind "1" component), its Key,
+        /// Function, TechnicalSpecification, Engraved, Installation and LRS labels taken over,
+        /// written as the version-1 wide row that UpdateDatabase2.UpdateTextOrientations reads:
+        /// X00 the name, X01 "1", then the 13 values of GetSql's key, lbl, fun, ins, tec, eng and
+        /// lrs in turn (X02-X92).
         /// </summary>
         private void QUAVOLIA_SavePostionsValues()
         {
-            List<SqlItem10> rows = new List<SqlItem10>();
+            List<SqlItem99> rows = new List<SqlItem99>();
             if (G_DockingLayoutCache.G != null)
             foreach (var position in typeof(DockingLayoutCache).GetProperties().Where(x => x.PropertyType == typeof(DockingPositionValues)))
             {
@@ -289,11 +292,15 @@ namespace BELDANOR
                         Set("OffsetX", Get("X"));
                         Set("OffsetY", Get("Y"));
                     }
-                    rows.Add(tor.GetSql());
+                    SqlItem99 row = new SqlItem99 { X00 = tor.Name, X01 = "1" };
+                    int column = 2;
+                    foreach (XAttribute value in XElement.Parse(tor.GetSql().X02).Elements().Attributes())
+                        typeof(SqlItem99).GetProperty("X" + (column++).ToString("00")).SetValue(row, value.Value);
+                    rows.Add(row);
                 }
             }
-            SqlService.Sql10Delete(Exporting.DATABASE_PATH, "textorientations");
-            SqlService.Sql10Insert(Exporting.DATABASE_PATH, rows, "textorientations");
+            SqlService.Sql99Delete(Exporting.DATABASE_PATH, "textorientations");
+            SqlService.Sql99Insert(Exporting.DATABASE_PATH, rows, "textorientations");
         }
 
         /// <summary>

@@ -92,5 +92,20 @@ namespace BELDANOR.Tests
             // The reader drops the root rows (xType.x) that an empty type now reads as.
             Assert.Equal([xType.xLine, xType.x], SqlService.SqlDrawingReadVersion1Elements(null, db, "elements").Select(x => x.Type));
         }
+
+        [Fact]
+        public void ShippedTemplate_IsVersion1_AndTheReaderTakesTheWideTextOrientationRows()
+        {
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "Templates", "empty.rrxp"), db);
+            Assert.Equal("1", SqlService.Version(db));
+            // A row in the form QUAVOLIA_SavePostionsValues writes: name, kind "1", key's vis, dok, siz ...
+            SqlService.Sql99Insert(db, [new SqlItem99 { X00 = "Top", X01 = "1", X02 = "1", X03 = "TopLeft", X04 = "12.5" }], "textorientations");
+
+            UpdateDatabase2.UpdateProjectVersion1To3Database(db);
+
+            Assert.Equal("3", SqlService.Version(db));
+            var key = System.Xml.Linq.XElement.Parse(Assert.Single(SqlService.Sql10Read(db, "textorientations")).X02).Element("key");
+            Assert.Equal(["1", "TopLeft", "12.5"], new[] { "vis", "dok", "siz" }.Select(a => key.Attribute(a).Value));
+        }
     }
 }
