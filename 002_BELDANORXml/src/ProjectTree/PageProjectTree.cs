@@ -38,7 +38,7 @@ public partial class PageProjectTree
                 if (index >= 0 && dropInfo.TargetItemsSource.GetType().GetGenericArguments()[0].IsInstanceOfType(isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data))
                 {
                     // Inserting before the target pushes it one place down.
-                    dropInfo.TargetItemsSource.Insert(index, isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data);
+                    dropInfo.TargetItemsSource.Insert(isComponent ? index : RemoveFromOldPosition(dropInfo, index), isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data);
                 }
                 else if (!targetIsPage && Page is not null && Page.Children.GetType().GetGenericArguments()[0].IsInstanceOfType(dropInfo.Data))
                 {
@@ -50,7 +50,7 @@ public partial class PageProjectTree
                 if (index >= 0 && dropInfo.TargetItemsSource.GetType().GetGenericArguments()[0].IsInstanceOfType(isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data))
                 {
                     // index + 1 may equal Count, which Insert accepts as an append.
-                    dropInfo.TargetItemsSource.Insert(index + 1, isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data);
+                    dropInfo.TargetItemsSource.Insert(isComponent ? index + 1 : RemoveFromOldPosition(dropInfo, index + 1), isComponent ? ((IItemProjectTree)dropInfo.Data).Copy() : dropInfo.Data);
                 }
                 else if (!targetIsPage && Page is not null && Page.Children.GetType().GetGenericArguments()[0].IsInstanceOfType(dropInfo.Data))
                 {
@@ -59,5 +59,21 @@ public partial class PageProjectTree
 
                 break;
         }
+    }
+
+    /// <summary>
+    /// Removes a moved page from its old place in the target list and returns the insert index
+    /// shifted to match.
+    /// </summary>
+    private static int RemoveFromOldPosition(IDropInfo dropInfo, int insertIndex)
+    {
+        var oldIndex = dropInfo.TargetItemsSource.IndexOf(dropInfo.Data);
+        if (oldIndex < 0)
+        {
+            return insertIndex;
+        }
+
+        dropInfo.TargetItemsSource.RemoveAt(oldIndex);
+        return oldIndex < insertIndex ? insertIndex - 1 : insertIndex;
     }
 }
