@@ -287,6 +287,13 @@ namespace BELDANOR.Api
 
                 if (context.Request.HttpMethod == "POST" && path == "/api/execute")
                 {
+                    // Browsers add an Origin header to cross-origin requests; local tools send none.
+                    if (context.Request.Headers["Origin"] != null)
+                    {
+                        await WriteTextAsync(context.Response, "Forbidden", "text/plain", 403);
+                        return;
+                    }
+
                     var command = await ReadXmlOrTextAsync(
                         context.Request,
                         text => new CodexCommand { Name = text });
