@@ -77,10 +77,8 @@ namespace BELDANOR.Article
                     // Row 2 is the first data row. The same start is used on every sheet.
                     int articles_row = 2;
                     int articles_stop = 0;
-                    // The stop counter is never reset, so scanning ends at the second row anywhere
-                    // on the sheet that fails the test, not at two blank rows in a row. With row 2
-                    // and row 5 skipped, for example, rows after 5 are never read. The same rule
-                    // applies to every sheet below.
+                    // The stop counter is reset by every kept row, so scanning ends at two rows in
+                    // a row that fail the test. The same rule applies to every sheet below.
                     while (articles_stop < 2)
                     {
                         string articles_uid = articles_worksheet.Range["A" + articles_row.ToString()].DisplayedText;
@@ -157,6 +155,7 @@ namespace BELDANOR.Article
                             // The row advances whether or not the row is kept. Only the stop
                             // counter differs between the two branches.
                             articles_row++;
+                            articles_stop = 0;
                         }
                         else
                         {
@@ -211,6 +210,7 @@ namespace BELDANOR.Article
                             wires.Add(row);
 
                             wires_row++;
+                            wires_stop = 0;
                         }
                         else
                         {
@@ -268,6 +268,7 @@ namespace BELDANOR.Article
                             datapoints.Add(row);
 
                             datapoints_row++;
+                            datapoints_stop = 0;
                         }
                         else
                         {
@@ -318,6 +319,7 @@ namespace BELDANOR.Article
                             interfaces.Add(row);
 
                             interfaces_row++;
+                            interfaces_stop = 0;
                         }
                         else
                         {
@@ -362,6 +364,7 @@ namespace BELDANOR.Article
                             ports.Add(row);
 
                             ports_row++;
+                            ports_stop = 0;
                         }
                         else
                         {
@@ -451,6 +454,7 @@ namespace BELDANOR.Article
                             additionalArticles.Add(article);
 
                             additionalArticles_row++;
+                            additionalArticles_stop = 0;
                         }
                         else
                         {
@@ -526,6 +530,7 @@ namespace BELDANOR.Article
                             overrides.Add(row);
 
                             overrides_row++;
+                            overrides_stop = 0;
                         }
                         else
                         {
