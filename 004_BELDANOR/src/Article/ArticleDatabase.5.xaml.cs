@@ -72,7 +72,7 @@ namespace BELDANOR.Article
                 // user gets no message.
                 if (!File.Exists(templatePath)) return;
 
-                var saveDialog = new System.Windows.Forms.SaveFileDialog { Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx", Title = "Export", FilterIndex = 1, DefaultExt = ".xlsx", FileName = "Components", RestoreDirectory = true };
+                var saveDialog = new System.Windows.Forms.SaveFileDialog { Filter = isMacroFile ? "Microsoft Excel-Macro-Enabled Worksheet (.xlsm)|*.xlsm" : "Microsoft Excel-Worksheet (.xlsx)|*.xlsx", Title = "Export", FilterIndex = 1, DefaultExt = isMacroFile ? ".xlsm" : ".xlsx", FileName = "Components", RestoreDirectory = true };
                 if (saveDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
 
                 filePath = saveDialog.FileName;
@@ -672,11 +672,11 @@ namespace BELDANOR.Article
                 // Formulas in the template are recalculated after all data is written, so cells
                 // that depend on the new values hold current results when the file is saved.
                 workbook.CalculateAllValue();
-                // A macro template is saved with the explicit Version2016 format. Any other
+                // A macro template is saved with the explicit Xlsm2013 format. Any other
                 // template is saved with the library's default format for the file name.
                 if (isMacroFile)
                 {
-                    workbook.SaveToFile(saveDialog.FileName, FileFormat.Version2016);
+                    workbook.SaveToFile(saveDialog.FileName, FileFormat.Xlsm2013);
                 }
                 else
                 {
