@@ -369,7 +369,7 @@ namespace BELDANOR.Article
 
                 // The clipboard holds text, and paste reads it back as a string and parses it as
                 // XML.
-                Clipboard.SetData(DataFormats.Text, xElement);
+                Clipboard.SetData(DataFormats.Text, xElement.ToString());
             }
             catch (Exception exception)
             {
