@@ -91,10 +91,9 @@ namespace BELDANOR.Article
 
                         // Create Elements, one after another
                         int currentRow = 2;
-                        // The counter is shared by the whole loop and is only ever increased, so
-                        // reading stops at the second empty key cell on the sheet, whether or not
-                        // the two empty rows are adjacent. With data in rows 2 to 4, an empty row
-                        // 5, data in rows 6 to 9 and an empty row 10, reading stops after row 10.
+                        // The counter is reset by every row with a key, so reading stops only at
+                        // two adjacent empty key cells. With data in rows 2 to 4, an empty row 5,
+                        // data in rows 6 to 9 and an empty row 10, reading continues past row 10.
                         int currentEmpty = 0;
                         // A sheet with no data at all still costs two reads, rows 2 and 3, before
                         // the loop ends.
@@ -192,6 +191,7 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 components.Add(add_component);
+                                currentEmpty = 0;
                                 // The row advances in both branches; if either branch stopped
                                 // advancing, the loop would read the same row forever.
                                 currentRow++;
@@ -270,8 +270,9 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 wires.Add(add_wire);
-                                // Wires use the same shared empty-row counter as components, so
-                                // reading stops at the second row whose column A is not a GUID.
+                                currentEmpty = 0;
+                                // Wires use the same empty-row rule as components, so reading
+                                // stops at two adjacent rows whose column A is not a GUID.
                                 currentRow++;
                             }
                             else
@@ -296,7 +297,7 @@ namespace BELDANOR.Article
                         currentRow = 2;
                         // Datapoints are read from row 2, under a single header row.
                         currentEmpty = 0;
-                        // The stop rule is the same as for the other sheets: two rows in total
+                        // The stop rule is the same as for the other sheets: two adjacent rows
                         // without a valid component uid.
                         while (currentEmpty < 2)
                         {
@@ -367,14 +368,15 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 datapoints.Add(add_datapoint);
+                                currentEmpty = 0;
                                 // A datapoint whose component uid matches no imported component is
                                 // still read, but it is later attached to nothing and not written.
                                 currentRow++;
                             }
                             else
                             {
-                                // Rows whose column A is not a GUID are skipped and counted; the
-                                // second such row ends this sheet.
+                                // Rows whose column A is not a GUID are skipped and counted; two
+                                // such rows in a row end this sheet.
                                 currentEmpty++;
                                 // Advancing the row on a skipped row keeps the loop moving.
                                 currentRow++;
@@ -392,7 +394,7 @@ namespace BELDANOR.Article
                         currentRow = 2;
                         // Interfaces are read from row 2.
                         currentEmpty = 0;
-                        // Reading stops at the second row with an invalid column A.
+                        // Reading stops at two adjacent rows with an invalid column A.
                         while (currentEmpty < 2)
                         {
                             // UID's
@@ -448,6 +450,7 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 interfaces.Add(add_interface);
+                                currentEmpty = 0;
                                 // Interfaces whose component uid matches no component read in this
                                 // import are dropped when the data is linked.
                                 currentRow++;
@@ -522,6 +525,7 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 ports.Add(add_port);
+                                currentEmpty = 0;
                                 // Ports are collected here and attached to their component by uid
                                 // in the linking step.
                                 currentRow++;
@@ -639,14 +643,15 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 articles.Add(add_article);
+                                currentEmpty = 0;
                                 // Articles become linked only to components imported in the same
                                 // run.
                                 currentRow++;
                             }
                             else
                             {
-                                // A row with an invalid component uid is skipped and counted; the
-                                // second such row ends the sheet.
+                                // A row with an invalid component uid is skipped and counted; two
+                                // such rows in a row end the sheet.
                                 currentEmpty++;
                                 // Advancing here prevents an endless loop on an invalid row.
                                 currentRow++;
@@ -754,6 +759,7 @@ namespace BELDANOR.Article
 
                                 // Hinzufügen
                                 addidionals.Add(add_addidional);
+                                currentEmpty = 0;
                                 // Additional articles are kept in a list separate from articles
                                 // and end up in ComponentAdditionalArticles, even though both use
                                 // RefArticle.
