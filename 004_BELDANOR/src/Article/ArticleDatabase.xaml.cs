@@ -634,8 +634,12 @@ namespace BELDANOR.Article
 					}
 				}
 			}
-			catch (Exception) { }
-			// Also reached after an exception, which is swallowed, so the wait cursor is always
+			catch (Exception ex)
+			{
+				Mouse.OverrideCursor = null;
+				CustomMessageBox.Show(LanguageConverter.ConvertInCode("Message.Error"), ex.ToString(), MessageBoxButton.OK, MessageBoxStyle.Error);
+			}
+			// Also reached after an exception has been reported, so the wait cursor is always
 			// reset.
 			Mouse.OverrideCursor = null;
 		}
