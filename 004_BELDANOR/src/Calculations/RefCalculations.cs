@@ -380,7 +380,7 @@ namespace BELDANOR.Calculations
         public double CurrentVoltage
         {
             get { return currentVoltage; }
-            set { currentVoltage = value; CurrentChanged(); }
+            set { currentVoltage = value; OnPropertyChanged("CurrentVoltage"); CurrentChanged(); }
         }
 
         /// <summary>
