@@ -328,11 +328,10 @@ namespace BELDANOR.Classes
                 {
                     foreach (TemplateElementsEvaluation Filter in FilterCells.children)
                     {
-                        // Any filter entry switches to the filtered list, even one with an empty
-                        // cell. So a template whose filter entries are all empty exports no wires.
-                        isFiltered = true;
+                        // Only a filter entry with a non-empty cell switches to the filtered list.
                         if (Filter.cell.Length > 0)
                         {
+                            isFiltered = true;
                             // Filters combine as OR. Each matching entry appends its wires, and
                             // the comparison ignores case.
                             switch (FilterCells.name)
@@ -353,7 +352,7 @@ namespace BELDANOR.Classes
                                     FilteredList.AddRange(_wires.Where(x => { return x.keyValues.KEY_TYP.ToLower().Equals(Filter.cell.ToLower()); }));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    FilteredList.AddRange(_wires.Where(x => { return x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.cell.ToLower()); }));
+                                    FilteredList.AddRange(_wires.Where(x => { return x.key_system.ToLower().Equals(Filter.cell.ToLower()); }));
                                     break;
                                 case "COMPONENT_KEY":
                                     FilteredList.AddRange(_wires.Where(x => { return x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter.cell.ToLower()); }));
@@ -446,7 +445,7 @@ namespace BELDANOR.Classes
                 }
                 if (isFiltered)
                 {
-                    _wires = FilteredList;
+                    _wires = FilteredList.Distinct().ToList();
                 }
 
                 // Sorting happens after filtering, so the separator step below sees the final
