@@ -42,13 +42,13 @@ public partial class IF_EVALUATION
             {
                 foreach (var Filter2 in Filter1.children)
                 {
-                    // The change flag is set for every filter entry, including ones with an empty
-                    // cell, so an entry with no value still switches to filtered mode.
-                    change = true;
+                    // The change flag is set only for filter entries with a non-empty cell, so an
+                    // entry with no value does not switch to filtered mode.
                     if (Filter2.cell.Length > 0)
                     {
+                        change = true;
                         // Matches from several filter entries are concatenated, not intersected; a
-                        // component matching two entries appears twice.
+                        // component matching two entries is kept once below.
                         switch (Filter1.name)
                         {
                             case "KEY_SYSTEM_NAME":
@@ -66,10 +66,10 @@ public partial class IF_EVALUATION
                             case "KEY_TYP":
                                 finish_comp.AddRange(All_components.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(Filter2.cell.ToLower())));
                                 break;
-                            // This filter compares against KEY_SYSTEM_NAME, while the row value
-                            // for the same key reads key_system.
+                            // This filter compares against key_system, the same value the row
+                            // shows for this key.
                             case "KEY_SYSTEM_GENERATED":
-                                finish_comp.AddRange(All_components.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter2.cell.ToLower())));
+                                finish_comp.AddRange(All_components.Where(x => x.key_system.ToLower().Equals(Filter2.cell.ToLower())));
                                 break;
                             case "COMPONENT_KEY":
                                 finish_comp.AddRange(All_components.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter2.cell.ToLower())));
@@ -121,9 +121,9 @@ public partial class IF_EVALUATION
                 }
             }
 
-            // Once any filter entry exists, only the filtered components are kept, even when
+            // Once any filter entry has a value, only the filtered components are kept, even when
             // nothing matched, which leaves an empty list and creates no pages.
-            if (change) { All_components = finish_comp; }
+            if (change) { All_components = finish_comp.Distinct().ToList(); }
 
             // Endast för säkerhet
             All_components = New_Sort_Components(All_components);
