@@ -89,17 +89,15 @@ namespace BELDANOR.Classes
                 // throws, and the handler at 538 reports it.
                 foreach (TemplateElementsEvaluation Cells in _template.children.FirstOrDefault(x => x.name == "Cells").children)
                 {
-                    // Filters are OR-combined. Each matching entry appends its hits, so an
-                    // interface that matches two filter entries is added twice and gets two rows.
+                    // Filters are OR-combined. Each matching entry appends its hits; an
+                    // interface that matches two filter entries is kept once below.
                     foreach (TemplateElementsEvaluation Filter in Cells.children)
                     {
-                        // Any filter entry under a cell turns filtering on, even when its cell
-                        // text is empty and nothing is matched. Then only matched interfaces
-                        // remain. A template whose filter entries are all empty therefore produces
-                        // an empty list, and no pages are created.
-                        Use_Filter = true;
+                        // Only a filter entry with a non-empty cell turns filtering on. Then only
+                        // matched interfaces remain.
                         if (Filter.cell.Length > 0)
                         {
+                            Use_Filter = true;
                             switch (Cells.name)
                             {
                                 case "KEY_SYSTEM_NAME":
@@ -120,7 +118,7 @@ namespace BELDANOR.Classes
                                     Filterlist.AddRange(ListExcel.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(Filter.cell.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    Filterlist.AddRange(ListExcel.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.cell.ToLower())));
+                                    Filterlist.AddRange(ListExcel.Where(x => x.key_system.ToLower().Equals(Filter.cell.ToLower())));
                                     break;
 
                                 //COMPONENT
@@ -207,10 +205,10 @@ namespace BELDANOR.Classes
                     }
                 }
 
-                // Without any filter entry, every collected interface is kept.
+                // Without any filter entry with a value, every collected interface is kept.
                 if (Use_Filter)
                 {
-                    ListExcel = Filterlist;
+                    ListExcel = Filterlist.Distinct().ToList();
                 }
 
                 ListExcel = Sort_Interfaces(ListExcel);
