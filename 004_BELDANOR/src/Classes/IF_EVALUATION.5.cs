@@ -227,13 +227,11 @@ namespace BELDANOR.Classes
                 {
                     foreach (var Filter_ in _cells.children)//Childrenfilter
                     {
-                        // Filtering counts as active as soon as any cell has a child, even when
-                        // that child's cell text is empty and adds nothing. In that case the
-                        // exported list ends up empty.
-                        _filter = true;
+                        // Filtering counts as active only for a child with a non-empty cell text.
                         //with cell
                         if (Filter_.cell.Length > 0)
                         {
+                            _filter = true;
                             switch (_cells.name)
                             {
                                 case "KEY_SYSTEM_NAME":
@@ -252,7 +250,7 @@ namespace BELDANOR.Classes
                                     _articles_filter.AddRange(_articles.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(Filter_.cell.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    _articles_filter.AddRange(_articles.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter_.cell.ToLower())));
+                                    _articles_filter.AddRange(_articles.Where(x => x.key_system.ToLower().Equals(Filter_.cell.ToLower())));
                                     break;
                                 case "COMPONENT_KEY":
                                     _articles_filter.AddRange(_articles.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter_.cell.ToLower())));
@@ -345,10 +343,10 @@ namespace BELDANOR.Classes
                 }
 
                 // Filtered output replaces the collected list only when at least one filter child
-                // exists. Otherwise every collected article is kept.
+                // has a value. Otherwise every collected article is kept.
                 if (_filter)
                 {
-                    _articles = _articles_filter;
+                    _articles = _articles_filter.Distinct().ToList();
                 }
 
                 //order by key_component
