@@ -195,14 +195,12 @@ namespace BELDANOR.Classes
                 {
                     foreach (TemplateElementsEvaluation Filter in CellTemplate.children)
                     {
-                        // Having any filter child turns filtering on, even if its cell is empty.
-                        // In that case only articles matched by a non-empty filter remain, so
-                        // all-empty filters give an empty list.
-                        haveFilter = true;
+                        // Only a filter child with a non-empty cell turns filtering on.
                         if (Filter.cell.Length > 0)
                         {
+                            haveFilter = true;
                             // Filters combine as OR: every match is appended. An article that
-                            // matches two filters is appended twice and later appears on two rows.
+                            // matches two filters is appended twice here and kept once below.
                             // Cell types that are not listed here add nothing.
                             switch (CellTemplate.name)
                             {
@@ -275,7 +273,7 @@ namespace BELDANOR.Classes
                 }
                 if (haveFilter)
                 {
-                    _allarticles = _filterarticles;
+                    _allarticles = _filterarticles.Distinct().ToList();
                 }
                 // Sorting happens after filtering and before the summary blocks are appended, so
                 // the summaries always follow the sorted articles at the end of the list.
