@@ -68,18 +68,18 @@ namespace BELDANOR.Classes
                 {
                     foreach (TemplateElementsEvaluation Filter in childtemp.children)
                     {
-                        // This flag is set as soon as any filter child exists, even when its cell
-                        // is empty. In that case the list is replaced by the matches alone, and
-                        // that list may be empty, which gives no pages at all.
-                        findstring = true;
+                        // This flag is set only for a filter child with a non-empty cell. Then
+                        // the list is replaced by the matches alone, and that list may be empty,
+                        // which gives no pages at all.
                         if (Filter.cell.Length > 0)
                         {
+                            findstring = true;
                             switch (childtemp.name)
                             {
                                 case "KEY_SYSTEM_NAME":
                                     // Filters are ORed and matched case-insensitively. A datapoint
-                                    // that matches several filters is added once for each match,
-                                    // so it shows on several rows. A null field makes ToLower
+                                    // that matches several filters is added once for each match
+                                    // and kept once below. A null field makes ToLower
                                     // throw, and that lands in the outer catch.
                                     list2.AddRange(list.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.cell.ToLower())));
                                     break;
@@ -96,7 +96,7 @@ namespace BELDANOR.Classes
                                     list2.AddRange(list.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(Filter.cell.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    list2.AddRange(list.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.cell.ToLower())));
+                                    list2.AddRange(list.Where(x => x.key_system.ToLower().Equals(Filter.cell.ToLower())));
                                     break;
                                 case "COMPONENT_KEY":
                                     list2.AddRange(list.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter.cell.ToLower())));
@@ -181,7 +181,7 @@ namespace BELDANOR.Classes
 
                 if (findstring)
                 {
-                    list = list2;
+                    list = list2.Distinct().ToList();
                 }
 
                 // The sort is by component key, then by datapoint type. OrderBy is stable, so rows
