@@ -65,12 +65,13 @@ namespace BELDANOR.Classes
                     }
                     if (isMoreThan26)
                     {
-                        // For more than 26 points the sheet count is 1 + ceil((n - 27) / 26). For
-                        // example, 60 points give loop_count 33; 33 / 26 is 1 with remainder 7,
-                        // which makes 2, and the increment below makes 3 sheets.
-                        int loop_count = filteredList_folder.Count() - 27;
-                        folder_count = loop_count / 26;
-                        if (loop_count % 26 > 0)
+                        // For more than 26 points the sheet count is 1 + ceil((n - 26) / 25),
+                        // since later sheets give one row to the carry-over. For example, 60
+                        // points give loop_count 34; 34 / 25 is 1 with remainder 9, which makes
+                        // 2, and the increment below makes 3 sheets.
+                        int loop_count = filteredList_folder.Count() - 26;
+                        folder_count = loop_count / 25;
+                        if (loop_count % 25 > 0)
                             folder_count++;
                     }
                     // Adds the first sheet, so 26 points or fewer skip the block above and end at
@@ -273,7 +274,7 @@ namespace BELDANOR.Classes
                                 system_name.Attribute("Name").Value = "";
                                 // This is the same text as _folder, since every point in the group
                                 // shares it.
-                                system_name.Attribute("Text").Value = filteredList_folder[u_].S_KEY_SYSTEM_NAME;
+                                system_name.Attribute("Text").Value = filteredList_folder[u_].S_KEY_SYSTEM_NAME ?? "";
                             }
                             XElement? system_desc = nameList.FirstOrDefault(x => x.Attribute("Name").Value == "VDI_SYSTEM_DESCRIPTION");
                             if (system_desc != null)
