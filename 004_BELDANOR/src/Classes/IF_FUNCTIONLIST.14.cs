@@ -48,15 +48,15 @@ namespace BELDANOR.Classes
             if (NextPage)
             {
 
-                int heck = FL_Datapoints.Count() - 27; //wegen pages 2 und ff.
+                int heck = FL_Datapoints.Count() - 26; //wegen pages 2 und ff.
                 // Integer division drops the remainder, and the check below rounds a partial block
-                // up, so this yields ceil(heck / 26). The total is 1 + ceil((count − 27) / 26).
-                // Example: 60 datapoints give heck 33, and 33 / 26 is 1 remainder 7, so 2 extra
-                // pages and 3 in all. 53 datapoints give heck 26, which is 1 remainder 0, so 1
+                // up, so this yields ceil(heck / 25). The total is 1 + ceil((count − 26) / 25).
+                // Example: 60 datapoints give heck 34, and 34 / 25 is 1 remainder 9, so 2 extra
+                // pages and 3 in all. 51 datapoints give heck 25, which is 1 remainder 0, so 1
                 // extra page and 2 in all.
-                intCountPages = heck / 26;
+                intCountPages = heck / 25;
 
-                if (heck % 26 > 0)
+                if (heck % 25 > 0)
                 { intCountPages++; }
             }
             // Adds the first page. Every path reaches this line, so the minimum is one page.
