@@ -710,9 +710,9 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
-            // If an exception is thrown, the rows built up to that point are returned unsorted,
-            // and an empty list is returned if none were built.
+            // If an exception is thrown, it is passed on to the caller and no list is returned.
             return _componentDatapoints;
         }
     }
