@@ -19,16 +19,15 @@ namespace BELDANOR.Classes
         /// <summary>
         /// Returns one entry per row of sheet "FL2021" whose column A shows text, in sheet order,
         /// starting at row 6. If the file is absent the list is empty; any exception ends the read
-        /// and returns the entries collected up to that point, so callers cannot tell a partial
-        /// read from a complete one.
+        /// and is passed on to the caller, so no partial list is returned.
         /// </summary>
         public List<F_List_2021> Get_Project_Data_2021()
         {
-            // Created before the try so the catch path still returns the entries already added.
+            // Created before the try and returned once the read completes.
             List<F_List_2021> result = new List<F_List_2021>();
 
-            // The empty catch swallows every failure, including a missing "FL2021" sheet, a load
-            // error or a bad cell read; the result is then whatever was added before the throw.
+            // The catch passes every failure on to the caller, including a missing "FL2021" sheet, a load
+            // error or a bad cell read; no partial result is returned.
             try
             {
                 // The path is joined with a literal backslash, so G_ProjectCache.G.Path is
@@ -45,7 +44,7 @@ namespace BELDANOR.Classes
                     workbook_source.CalculateAllValue();
 
                     // If no sheet is named "FL2021", worksheet_source is null and the first Range
-                    // access throws, which ends in the catch with an empty result.
+                    // access throws, which the catch passes on to the caller.
                     Spire.Xls.Worksheet worksheet_source = workbook_source.Worksheets["FL2021"];
 
                     // The row read is FL_Row + FL_Row_GAP: FL_Row stays at 6 as the first data row
@@ -407,10 +406,10 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
-
+                throw;
             }
 
-            // Reached on success, on a missing file and after any caught exception alike.
+            // Reached on success and on a missing file.
             return result;
         }
 
