@@ -19,13 +19,13 @@ namespace BELDANOR.Classes
             // the caller instead of the catch below.
             GetFLFunctions();
     
-            // Declared before the try so the catch can return whatever rows were collected.
+            // Declared before the try and returned once the build completes.
             var FL05 = new List<DatapointFL05>();
             try
             {    
                 // A new list is built on every call, so pages from an earlier call never carry
                 // over into the loop. Passing null makes AddRange throw ArgumentNullException, and
-                // the method then returns an empty list.
+                // the catch passes it on to the caller.
                 FL_Pages = new List<ProjectPage>();
                 FL_Pages.AddRange(ProjectPages);
 
@@ -40,8 +40,8 @@ namespace BELDANOR.Classes
                     var components_page = G_Database.G.GetDefaultComponentsPage(page.PAGE_ID);
                     // Datapoints are read once per page and filtered per component, so the
                     // database is queried twice per page rather than once per component. A null
-                    // list here makes Where throw ArgumentNullException, which the catch turns
-                    // into a partial result.
+                    // list here makes Where throw ArgumentNullException, which the catch passes
+                    // on to the caller.
                     datapoints = G_Database.G.GetDefaultDatapointsPage(page.PAGE_ID);
 
                     foreach (var _component in components_page)
@@ -223,13 +223,13 @@ namespace BELDANOR.Classes
                                 // These datapoints still reach the catalogue switch below.
                                 if (_datapoint.Type != "VDI" && _datapoint.Communication != "??")
                                 {
-                                    // Hardware datapoints go to group 1: BO and MI to VDI_1_1, AO
-                                    // to VDI_1_2, BI and MO to VDI_1_3, ZE to VDI_1_4, AI to
+                                    // Hardware datapoints go to group 1: BO and MO to VDI_1_1, AO
+                                    // to VDI_1_2, BI and MI to VDI_1_3, ZE to VDI_1_4, AI to
                                     // VDI_1_5. Any other type matches none of the tests and adds
                                     // nothing. The comparisons are exact, so "bi" is not counted.
                                     if (communication.Function == "hardware")
                                     {
-                                        if (_datapoint.Type == "BI" || _datapoint.Type == "MO")
+                                        if (_datapoint.Type == "BI" || _datapoint.Type == "MI")
                                         {
                                             // An unset or non-numeric counter parses as 0, so the
                                             // first hit gives "1", and "4" becomes "5". Counters
@@ -239,7 +239,7 @@ namespace BELDANOR.Classes
                                             fl01.VDI_1_3 = (1 + check_2).ToString();
                                         }
 
-                                        if (_datapoint.Type == "BO" || _datapoint.Type == "MI")
+                                        if (_datapoint.Type == "BO" || _datapoint.Type == "MO")
                                         {
                                             Int32.TryParse(fl01.VDI_1_1, out check_2);                                                                  
                                             fl01.VDI_1_1 = (1 + check_2).ToString();
@@ -267,8 +267,8 @@ namespace BELDANOR.Classes
 
                                     // Software datapoints go to group 2: BO and MO to VDI_2_1, AO
                                     // to VDI_2_2, BI and MI to VDI_2_3, ZE to VDI_2_4, AI to
-                                    // VDI_2_5. MI and MO swap partners compared with the hardware
-                                    // table above, so the two tables have to be edited separately.
+                                    // VDI_2_5. This matches the hardware table above, but the two
+                                    // tables have to be edited separately.
                                     if (communication.Function == "software")
                                     {
                                         if (_datapoint.Type == "BI" || _datapoint.Type == "MI")
@@ -2014,10 +2014,9 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
-                // Any exception ends the whole run and is not rethrown. The rows added before it
-                // are returned unsorted, and the row of the component being built is dropped. A
-                // caller therefore sees a shorter list rather than an error.
-                return FL05;
+                // Any exception ends the whole run and is passed on to the caller, so no partial
+                // list is returned.
+                throw;
             }
 
             // On success the list is returned sorted, or empty when no page had components.
