@@ -31,16 +31,14 @@ namespace BELDANOR.Classes
             // and summing and is never returned.
             List<DatapointFL05> _DatapointFL05ASPWithSystems = new List<DatapointFL05>();
 
-            // Any exception inside the try ends the whole run without a message. The caller then
-            // gets only the system rows finished before the failure. That is an empty list if it
-            // happens anywhere before the system rows are built, since nothing is added to the
-            // result until then.
+            // Any exception inside the try ends the whole run and is passed on to the caller,
+            // which then gets no rows at all.
             try
             {
                 // FL_Pages is replaced on every call, not appended to, so it holds only this
                 // call's pages.
                 FL_Pages = new List<ProjectPage>();
-                // A null ProjectPages throws here, and the catch then returns an empty list.
+                // A null ProjectPages throws here, and the catch passes the exception on.
                 FL_Pages.AddRange(ProjectPages);
 
                 // Page order sets the order of the component rows. That in turn sets the
@@ -2231,8 +2229,8 @@ namespace BELDANOR.Classes
 
                     tempDP.ComponentID = "";
                     // A system row's PageID is the selected node's ID, since the row may span
-                    // several pages. A null SelectedNode throws here, and through the catch the
-                    // call returns the rows finished so far, an empty list for the first system.
+                    // several pages. A null SelectedNode throws here, and the catch passes the
+                    // exception on to the caller.
                     // With no components this loop never runs and SelectedNode is not touched.
                     tempDP.PageID = SelectedNode.ID.ToString();
 
@@ -2956,6 +2954,7 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
             // Only system rows are returned; the per-component rows are dropped when the method
             // ends.
