@@ -22,10 +22,8 @@ namespace BELDANOR.Classes
             List<DatapointFL05> FL_Datapoints_Final = new List<DatapointFL05>();
 
 
-            // Any exception inside stops all further work. The method then returns
-            // FL_Datapoints_Final as filled so far. That list is empty if the failure happens
-            // before the summary loop, and holds only the finished ASP rows if it happens inside
-            // it.
+            // Any exception inside stops all further work and is passed on to the caller, which
+            // then gets no rows at all.
             try
             {
                 // The field is replaced on every call with a shallow copy of ProjectPages. The
@@ -2543,7 +2541,7 @@ namespace BELDANOR.Classes
                     dp.S_KEY_ASP_DESCRIPTION = "";
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
 
             // Returns only the per-ASP summary rows. The per-component rows are not returned.
             return FL_Datapoints_Final;
