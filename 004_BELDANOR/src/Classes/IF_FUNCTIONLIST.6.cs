@@ -273,7 +273,7 @@ namespace BELDANOR.Classes
                             if (item != null)
                             {
                                 item.Attribute("Name").Value = "";
-                                item.Attribute("Text").Value = folder_datapoints[zaehler].S_KEY_SYSTEM_NAME;
+                                item.Attribute("Text").Value = folder_datapoints[zaehler].S_KEY_SYSTEM_NAME ?? "";
                             }
                             item = all2.Where(x => x.Attribute("Name").Value == "VDI_SYSTEM_DESCRIPTION").FirstOrDefault();
                             if (item != null)
