@@ -279,12 +279,11 @@ namespace BELDANOR.Classes
                             {
                                 _wire.ID_Start = Graph_Component_Question.FirstOrDefault(x => x.Key == _wire_.ID_Start).Output.ID;
                             }
-                            // Only components already added to Graph_Component_NoQuestion are
-                            // visible here, so a reference to a later component in the list falls
-                            // through to the other checks.
-                            if (Graph_Component_NoQuestion.FirstOrDefault(x => x.Key == _wire_.ID_Start) != null)
+                            // The pre-list holds every no-question component and shares its
+                            // outputs with the rebuilt ones, so later components are found too.
+                            if (Graph_Component_NoQuestion_Pre.FirstOrDefault(x => x.Key == _wire_.ID_Start) != null)
                             {
-                                _wire.ID_Start = Graph_Component_NoQuestion.FirstOrDefault(x => x.Key == _wire_.ID_Start).Output.ID;
+                                _wire.ID_Start = Graph_Component_NoQuestion_Pre.FirstOrDefault(x => x.Key == _wire_.ID_Start).Output.ID;
                             }
                             if (Graph_Component_Undefined.FirstOrDefault(x => x.Key == _wire_.ID_Start) != null)
                             {
