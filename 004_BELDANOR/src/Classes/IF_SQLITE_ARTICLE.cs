@@ -25,6 +25,13 @@ namespace BELDANOR.Classes
         /// </summary>
         LanguageConverter if_languageConverter = new LanguageConverter();
 
+        // Kept apart from the storage methods so that they run without loading the WPF message box.
+        private void ShowError(Exception exp)
+        {
+            BELDANOR.StyleMessageBox.XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"),
+            exp.ToString(), BELDANOR.StyleMessageBox.XMessageBoxType.Error);
+        }
+
         /// <summary>
         /// die Datenbank wird nach 2023 geupdatet
         /// </summary>
@@ -184,7 +191,7 @@ namespace BELDANOR.Classes
                                 // Column 8 is stored as Topic but loaded into Group. Column 13
                                 // becomes true only for the exact text "TRUE". Any other text,
                                 // including "true", reads as false. A NULL in any read column
-                                // makes GetString throw. The catch below then swallows the error,
+                                // makes GetString throw. The catch below then shows the error,
                                 // and the caller gets the rows read so far.
                                 temp.Add(new Article
                                 {
@@ -245,7 +252,10 @@ namespace BELDANOR.Classes
                     }
                     connection.Close();
                 }
-                catch(Exception) { }
+                catch(Exception exp)
+                {
+                    ShowError(exp);
+                }
 
                 
                 // Close can be called on a connection that is already closed, so this second close
@@ -514,8 +524,8 @@ namespace BELDANOR.Classes
         /// <summary>
         /// Writes whole articles with all their child rows in one transaction. Either every row is
         /// committed, or, after any failure, nothing is committed. Child rows take their owner from
-        /// each item's PageID, not from a separate argument. Failures are swallowed, so the caller
-        /// cannot tell an empty write from a failed one.
+        /// each item's PageID, not from a separate argument. Failures are shown to the user in an
+        /// error message.
         /// </summary>
         public void Insert_All_Article(string PFAD_DATENBANK, List<Article> Articles, List<Article> AdditionalArticles, List<Interface> Interfaces, List<Datapoint> Datapoints, List<Wire> Wires)
         {
@@ -810,7 +820,10 @@ namespace BELDANOR.Classes
                     }
                     connection.Close();
                 }
-                catch (Exception) { }
+                catch (Exception exp)
+                {
+                    ShowError(exp);
+                }
 
                 try
                 {
@@ -1167,7 +1180,10 @@ namespace BELDANOR.Classes
                     }
                     connection.Close();
                 }
-                catch (Exception) { }
+                catch (Exception exp)
+                {
+                    ShowError(exp);
+                }
                 try
                 {
                     connection.Close();
