@@ -23,6 +23,7 @@ namespace BELDANOR.Classes
     {
         private nint handle = handle;
         private LanguageConverter if_languageConverter = new();
+        private bool migrationFailed;
         /// <summary>
         /// Uses zero as the handle.
         /// </summary>
@@ -45,6 +46,7 @@ namespace BELDANOR.Classes
                 bool Structure_2023_00_00 = false; // 1
                 bool Structure_2023_04_00 = false; // 2
                 bool LoadXXX = false; // 3
+                migrationFailed = false;
 
                 string path_project_2 = $"Data Source={path_project}\\Database.db3;Version=3;New=False;Compress=True;";
                 path_project_2.Replace("\\", "/");
@@ -108,14 +110,14 @@ namespace BELDANOR.Classes
                     UpdateTree_Backup(path_project, " 2023.00"); // Backup
                     UpdateTree_2023_04(path_project);
                 }
-                // Errors inside each step are reported there and not rethrown. A failed step does
-                // not stop the next one from running.
+                // Errors inside each step are reported there and not rethrown. A failed schema step
+                // does not stop the next schema step, but the XML step is then skipped.
                 if (Structure_2023_04_00)
                 { 
                     UpdateTree_Backup(path_project, " 2023.04"); // Backup
                     UpdateTree_2023_11(path_project);
                 }
-                if (LoadXXX)
+                if (LoadXXX && !migrationFailed)
                 { 
                     UpdateTree_Backup(path_project, " 2023.09"); // Backup
                     UpdateTree_2023_XML(path_project); 
@@ -302,6 +304,7 @@ namespace BELDANOR.Classes
                 }
                 catch (Exception ex)
                 {
+                    migrationFailed = true;
                     XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
                 }
                 // Closing an already closed connection does nothing. The using declaration
@@ -310,6 +313,7 @@ namespace BELDANOR.Classes
             }
             catch (Exception ex)
             {
+                migrationFailed = true;
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
             }
         }
@@ -381,12 +385,14 @@ namespace BELDANOR.Classes
                 }
                 catch (Exception ex)
                 {
+                    migrationFailed = true;
                     XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
                 }
                 conn.Close();
             }
             catch (Exception ex)
             {
+                migrationFailed = true;
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
             }
         }
@@ -399,6 +405,7 @@ namespace BELDANOR.Classes
             try
             {
                 //Database loaded
+                bool hasDatabase = File.Exists(path_project + "\\Database.db3");
                 UpdateXML_Project(path_project);
                 Database database = new(); 
                 List<DatabaseModul> Moduls = [];
@@ -490,6 +497,11 @@ namespace BELDANOR.Classes
                     database.DatabasePages.Add(databasePage);
                 }
                 //Database unloaded    
+                // A table that could not be read completely keeps the database unconverted.
+                if (migrationFailed && hasDatabase)
+                {
+                    throw new InvalidOperationException("Database.db3 could not be read completely.");
+                }
                 database.XSave();
                 database.Clear();
                 // Project.beldanor is written only after XSave returns. If XSave throws, the database
@@ -627,8 +639,8 @@ namespace BELDANOR.Classes
                 string connectionstring = $"Data Source={path_project}\\Database.db3;Version=3;New=False;Compress=True;";
                 List<Project> ProjectList = [];
 
-                // Any read error ends reading silently. The tree is then built from the rows read
-                // so far.
+                // Any read error ends reading and marks the migration as failed. The tree is then
+                // built from the rows read so far.
                 try
                 {
                     using var conn = new SQLiteConnection(connectionstring);
@@ -753,6 +765,7 @@ namespace BELDANOR.Classes
                 }
                 catch (Exception)
                 {
+                    migrationFailed = true;
                 }
 
                 // Roots are rows whose ID_P equals the all-zero GUID text,
@@ -929,7 +942,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1010,7 +1023,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1070,7 +1083,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1131,7 +1144,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1196,7 +1209,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1255,7 +1268,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1345,7 +1358,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
@@ -1433,7 +1446,7 @@ namespace BELDANOR.Classes
                 conn.Close();
             }
             catch (Exception)
-            { }
+            { migrationFailed = true; }
             try
             {
                 conn.Close();
