@@ -50,10 +50,10 @@ namespace BELDANOR.Classes
                 }
             }
             ScaleTransform _scale = new ScaleTransform();
-            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
-            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
+            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
             RotateTransform _rotate = new RotateTransform();
-            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
             TransformGroup _transformGroup = new TransformGroup();
             _transformGroup.Children.Add(_scale);
             _transformGroup.Children.Add(_rotate);
@@ -92,10 +92,10 @@ namespace BELDANOR.Classes
             MemoryStream _svgMs = new MemoryStream(Convert.FromBase64String(_element.Attribute("Stream").Value));
             _svgControl.StreamSource = _svgMs;
             ScaleTransform _scale = new ScaleTransform();
-            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
-            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
+            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
             RotateTransform _rotate = new RotateTransform();
-            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
             TransformGroup _transformGroup = new TransformGroup();
             _transformGroup.Children.Add(_scale);
             _transformGroup.Children.Add(_rotate);
@@ -200,10 +200,10 @@ namespace BELDANOR.Classes
             }
             Canvas _textBox = new Canvas();
             ScaleTransform _scale = new ScaleTransform();
-            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
-            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
+            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
+            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
             RotateTransform _rotate = new RotateTransform();
-            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
             TransformGroup _transformGroup = new TransformGroup();
             _transformGroup.Children.Add(_scale);
             _transformGroup.Children.Add(_rotate);
@@ -256,10 +256,10 @@ namespace BELDANOR.Classes
             }
             Canvas _textBox = new Canvas();
             ScaleTransform _scale = new ScaleTransform();
-            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
-            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
+            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
+            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
             RotateTransform _rotate = new RotateTransform();
-            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
             TransformGroup _transformGroup = new TransformGroup();
             _transformGroup.Children.Add(_scale);
             _transformGroup.Children.Add(_rotate);
@@ -327,10 +327,10 @@ namespace BELDANOR.Classes
             }
             ContentPresenter _content = new ContentPresenter();
             ScaleTransform _scale = new ScaleTransform();
-            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
-            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
+            _scale.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
+            _scale.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
             RotateTransform _rotate = new RotateTransform();
-            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            _rotate.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
             TransformGroup _transformGroup = new TransformGroup();
             _transformGroup.Children.Add(_scale);
             _transformGroup.Children.Add(_rotate);
