@@ -53,13 +53,13 @@ namespace BELDANOR.Classes
             _component.keyValues.KEY_LOCAL_SYSTEM_DESCRIPTION = _component.Local_System_Description;
             _component.keyValues.KEY_LOCAL_SYSTEM = _component.Local_System_Key;
 
-            // On room pages, a level or room already set to "%" is taken from the component, and
+            // On room pages, a page level or room of "%" is taken from the component, and
             // any other value is replaced by the page's level or room. Other pages always use the
             // component's own values.
             if (PAGE_TYPE == "SchemaRoom")
             {
-                _component.keyValues.KEY_COMPONENT_LEVEL = _component.keyValues.KEY_COMPONENT_LEVEL == "%" ? _component.Level : KEY_LEVEL;
-                _component.keyValues.KEY_COMPONENT_ROOM = _component.keyValues.KEY_COMPONENT_ROOM == "%" ? _component.Room : KEY_ROOM;
+                _component.keyValues.KEY_COMPONENT_LEVEL = KEY_LEVEL == "%" ? _component.Level : KEY_LEVEL;
+                _component.keyValues.KEY_COMPONENT_ROOM = KEY_ROOM == "%" ? _component.Room : KEY_ROOM;
             }
             else
             {
@@ -110,10 +110,10 @@ namespace BELDANOR.Classes
 
             ContentPresenter cp = new ContentPresenter();
             ScaleTransform s = new ScaleTransform();
-            s.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
-            s.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
+            s.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
+            s.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
             RotateTransform rotation = new RotateTransform();
-            rotation.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            rotation.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
 
             // A LayoutTransform is used, so the scaled and rotated size takes part in layout. The
             // Viewbox with Stretch.Fill then forces the result into the bounding rectangle of the
