@@ -12,6 +12,9 @@ namespace BELDANOR.Classes
     /// </summary>
     public class RichTextBoxHelper : DependencyObject
     {
+        // The RichTextBox whose own edit is currently being written back to the property.
+        private static RichTextBox _writingBack;
+
         public static readonly DependencyProperty DocumentXamlProperty =
             DependencyProperty.RegisterAttached(
                 "DocumentXaml",
@@ -25,6 +28,7 @@ namespace BELDANOR.Classes
                         // The callback assumes the property is only attached to RichTextBox; any
                         // other target throws an invalid cast.
                         var richTextBox = (RichTextBox)obj;
+                        if (richTextBox == _writingBack) return;
 
                         // Load the RTF text into a new document
                         var xaml = GetDocumentXaml(richTextBox);
@@ -51,9 +55,18 @@ namespace BELDANOR.Classes
                             {
                                 MemoryStream buffer = new MemoryStream();
                                 range.Save(buffer, DataFormats.Rtf);
-                                // Writing back re-enters the callback and rebuilds the document
-                                // from the saved RTF.
-                                SetDocumentXaml(richTextBox, Encoding.UTF8.GetString(buffer.ToArray()));
+                                // Writing back re-enters the callback, which leaves the current
+                                // document in place for this box.
+                                var previous = _writingBack;
+                                _writingBack = richTextBox;
+                                try
+                                {
+                                    SetDocumentXaml(richTextBox, Encoding.UTF8.GetString(buffer.ToArray()));
+                                }
+                                finally
+                                {
+                                    _writingBack = previous;
+                                }
                             }
                         };
                     }
