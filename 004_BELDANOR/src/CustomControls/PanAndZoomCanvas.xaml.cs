@@ -72,7 +72,7 @@ namespace BELDANOR.CustomControls
 
         private void PanAndZoomCanvas_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton == MouseButton.Middle)
+            if (e.ChangedButton == MouseButton.Right)
             {
                 // The press point is stored in untransformed coordinates so later move positions
                 // can be compared in the same space.
