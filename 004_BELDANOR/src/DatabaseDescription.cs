@@ -74,7 +74,7 @@ namespace BELDANOR
         public ExcelDescription ExcelSave(string PageID)
         {
             ExcelDescription description = new ExcelDescription();
-            description.PageID = this.PageID;
+            description.PageID = PageID;
             description.DescriptionID = this.DescriptionID;
             description.MakroID = this.MakroID;
             description.Name = this.Name;
