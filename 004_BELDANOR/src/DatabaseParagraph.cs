@@ -80,7 +80,7 @@ namespace BELDANOR
             paragraph.ParagraphID = ParagraphID;
             paragraph.MakroID = MakroID;
             paragraph.DescriptionID = DescriptionID;
-            paragraph.PageID = this.PageID;
+            paragraph.PageID = PageID;
             paragraph.Title = Title;
             paragraph.Text = Text;
             paragraph.Note = Note;
