@@ -62,8 +62,8 @@ namespace BELDANOR
             PageID = "";
         }
         /// <summary>
-        /// All attributes read here must be present or the Value access throws; "startpoint_id" and
-        /// "reference" are written by XSave but not read back.
+        /// All attributes read here must be present or the Value access throws, except "startpoint_id",
+        /// which reads as empty when missing; "reference" is written by XSave but not read back.
         /// </summary>
         public DatabaseWire(XElement _xElement)
         {
@@ -74,9 +74,8 @@ namespace BELDANOR
             Counter = _xElement.Attribute("counter").Value;
             Function = _xElement.Attribute("function").Value;
             Startpoint = _xElement.Attribute("startpoint").Value;
-            // Startpoint_ID is cleared on load, so a value saved into "startpoint_id" is lost
-            // after a reload.
-            Startpoint_ID = "";
+            // Startpoint_ID is read from "startpoint_id", or left empty when the attribute is missing.
+            Startpoint_ID = (string)_xElement.Attribute("startpoint_id") ?? "";
             Comment = _xElement.Attribute("comment").Value;
             Note = _xElement.Attribute("note").Value;
             // Only the exact lowercase text "true" gives true; "True", "1" or an empty value all
