@@ -27,8 +27,8 @@ namespace BELDANOR.Docks
         /// </summary>
         public void EditArticle(string _manufacturer, string _group, string _source)
         {
-            // Any exception in the edit is swallowed, so a failure can leave the tree partly
-            // rebuilt with no message; focus still returns to the tree afterwards.
+            // Any exception in the edit is caught and shown in a message, but a failure can leave
+            // the tree partly rebuilt; focus still returns to the tree afterwards.
             try
             {
                 TreeNodeArticle Node = Docking_Treeview.SelectedItem as TreeNodeArticle;
@@ -351,8 +351,9 @@ namespace BELDANOR.Docks
             }
             catch (Exception e)
             {
+                MessageBox.Show(e.Message);
             }
-            // Runs after success or a swallowed exception, so the tree always gets keyboard focus
+            // Runs after success or a caught exception, so the tree always gets keyboard focus
             // back.
             Docking_Treeview.Focus();
         }
