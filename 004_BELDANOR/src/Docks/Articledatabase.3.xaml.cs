@@ -619,9 +619,10 @@ namespace BELDANOR.Docks
                             datapoint.Note = Note;
                             datapoint.Comment = Comment;
                             datapoint.Mark = Mark;
-                            // Option is not copied in this branch, so column T is lost for
-                            // datapoints that get a new ID.
+                            // Option is copied from column T here as well, so datapoints that get a
+                            // new ID keep it.
                             datapoint.Hidden = Hidden == "TRUE" ? true : false;
+                            datapoint.Option = Option;
                             datapoint.ComponentID = "";
                             list_Datapoint.Add(datapoint);
                             DatapointEmptyRows = 0;
