@@ -676,8 +676,8 @@ namespace BELDANOR.Docks
             TreeNodeArticle selecteditem = this.Docking_Treeview.SelectedItem as TreeNodeArticle;
             if (selecteditem != null)
             {
-                // Any failure, such as a missing database file or a locked target, is swallowed
-                // here, so the user gets no message and no backup is written.
+                // Any failure, such as a missing database file or a locked target, is shown to
+                // the user, and no backup is written.
                 try
                 {
                     var dt = DateTime.Now;
@@ -699,7 +699,10 @@ namespace BELDANOR.Docks
                     // The copy stays in the same folder as the live database.
                     File.Copy(dbpath, fileInfo.DirectoryName + "\\Database_" + zeitstempel + ".db3");
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    StyleMessageBox.XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), StyleMessageBox.XMessageBoxType.Error);
+                }
 
             }
         }
