@@ -97,8 +97,9 @@ namespace BELDANOR.Docks
 
                     File.Copy(pfad, (fi.DirectoryName + "\\Database_" + StrCTime + ".db3"));
                 }
-                catch
+                catch (Exception err)
                 {
+                    XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), err.ToString(), XMessageBoxType.Error);
                 }
             }
         }
