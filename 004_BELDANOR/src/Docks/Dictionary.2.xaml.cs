@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using BELDANOR.Converters;
 using BELDANOR.StyleMessageBox;
 
@@ -199,9 +200,9 @@ namespace BELDANOR.Docks
 
         /// <summary>
         /// Blocks any typed chunk containing a character other than a digit or a comma, so the
-        /// comma is the only decimal separator that can be typed. Convert.ToDecimal later parses
-        /// with the current culture, so "0,9" reads as nine tenths only where that culture uses the
-        /// comma as its decimal separator.
+        /// comma is the only decimal separator that can be typed. The gauge calculation parses
+        /// with the comma as decimal separator; the other calculations parse with the current
+        /// culture, so "0,9" reads as nine tenths there only where that culture uses the comma.
         /// </summary>
         private void PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
@@ -390,11 +391,12 @@ namespace BELDANOR.Docks
             try
             {
                 // Kupfer = 58; Alü = 37;
-                decimal power = Convert.ToDecimal(Math_TB_Gauge_Power.Text);
-                decimal voltage = Convert.ToDecimal(Math_TB_Gauge_Voltage.Text);
-                decimal lenght = Convert.ToDecimal(Math_TB_Gauge_Lenght.Text);
-                decimal cosinus = Convert.ToDecimal(Math_TB_Gauge_Cos.Text);
-                decimal voltage_drop = Convert.ToDecimal(Math_TB_Gauge_VoltageDrop.Text);
+                NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." };
+                decimal power = Convert.ToDecimal(Math_TB_Gauge_Power.Text, commaFormat);
+                decimal voltage = Convert.ToDecimal(Math_TB_Gauge_Voltage.Text, commaFormat);
+                decimal lenght = Convert.ToDecimal(Math_TB_Gauge_Lenght.Text, commaFormat);
+                decimal cosinus = Convert.ToDecimal(Math_TB_Gauge_Cos.Text, commaFormat);
+                decimal voltage_drop = Convert.ToDecimal(Math_TB_Gauge_VoltageDrop.Text, commaFormat);
                 // Each branch tests "!= false", so an indeterminate (null) checkbox also counts as
                 // selected. If both boxes were set, the later branch would overwrite the result.
                 // The paired handlers keep exactly one box of each pair checked.
