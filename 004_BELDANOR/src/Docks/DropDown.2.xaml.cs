@@ -785,8 +785,8 @@ namespace BELDANOR.Docks
             }
             catch (Exception  r)
             {
-
-
+                System.Windows.Input.Mouse.OverrideCursor = null;
+                MessageBox.Show(r.Message, "Export", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             // This sits outside the try block, so the wait cursor is cleared after a successful
             // export, after a cancelled dialog and after any exception alike.
