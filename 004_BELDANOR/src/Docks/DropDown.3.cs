@@ -503,8 +503,8 @@ namespace BELDANOR.Docks
             // Color, Name and Function rather than a single Value column.
             Datagrid_Datapoint_Communication.ItemsSource = null;
             Datagrid_Datapoint_Communication.ItemsSource = Datapoint_Communication;
-            Datagrid_Datapoint_Note.ItemsSource = null;
-            Datagrid_Datapoint_Note.ItemsSource = Datapoint_FunctionNote;
+            Datagrid_Datapoint_FunctionNote.ItemsSource = null;
+            Datagrid_Datapoint_FunctionNote.ItemsSource = Datapoint_FunctionNote;
             Datagrid_Datapoint_Mark.ItemsSource = null;
             Datagrid_Datapoint_Mark.ItemsSource = Datapoint_Mark;
             Datagrid_Wire_Key.ItemsSource = null;
