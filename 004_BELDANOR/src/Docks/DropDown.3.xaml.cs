@@ -48,6 +48,20 @@ namespace BELDANOR.Docks
                     // after the try/catch.
                     Mouse.OverrideCursor = Cursors.Wait;
 
+                    // The workbook object holds the whole file in memory. It is released by
+                    // Dispose once all sheets have been read, and before the grids are bound.
+                    Workbook Data_Open = new Workbook();
+                    Data_Open.LoadFromFile(LoadFile.FileName);
+                    // Recalculation runs before any cell is read. Without it, formula cells would
+                    // report whatever value was last cached in the file, rather than the value
+                    // computed from the current inputs.
+                    Data_Open.CalculateAllValue();
+                    // Every expected sheet must exist before any list is replaced.
+                    foreach (string Sheet_Name in new string[] { "Component", "Datapoint", "Wire", "Interface", "Modul_IO", "Article", "ArticleFX" })
+                    {
+                        if (Data_Open.Worksheets[Sheet_Name] == null) { throw new ArgumentException("Worksheet not found: " + Sheet_Name); }
+                    }
+
                     // All lists get new instances before reading, so an import replaces the
                     // previous contents instead of appending to them. Because the grids are still
                     // bound to the old instances until the rebinding at the end, an import that
@@ -122,15 +136,6 @@ namespace BELDANOR.Docks
                     IO_Type = new List<DropCacheString>();
                     IO_Note = new List<DropCacheString>();
                     IO_Comment = new List<DropCacheString>();
-
-                    // The workbook object holds the whole file in memory. It is released by
-                    // Dispose once all sheets have been read, and before the grids are bound.
-                    Workbook Data_Open = new Workbook();
-                    Data_Open.LoadFromFile(LoadFile.FileName);
-                    // Recalculation runs before any cell is read. Without it, formula cells would
-                    // report whatever value was last cached in the file, rather than the value
-                    // computed from the current inputs.
-                    Data_Open.CalculateAllValue();
 
 
                     // Sheets are looked up by their exact names: Component, Datapoint, Wire,
@@ -1905,8 +1910,10 @@ namespace BELDANOR.Docks
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Mouse.OverrideCursor = null;
+                MessageBox.Show(ex.Message, "Import", MessageBoxButton.OK, MessageBoxImage.Error);
             }
             // This line runs after the try/catch, so the cursor is cleared after a successful
             // import, after a cancelled dialog, and after a load that stopped with an exception.
