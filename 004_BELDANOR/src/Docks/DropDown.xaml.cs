@@ -25,7 +25,7 @@ namespace BELDANOR.Docks
 		public void Save_Data()
 		{
 			// Any exception, including a null list, a null attribute value or an unwritable path,
-			// ends the save silently. Nothing is reported and the file on disk stays as it was
+			// ends the save and is shown to the user in a message box. The file on disk stays as it was
 			// only if the failure happened before Save was called.
 			try
 			{
@@ -454,13 +454,14 @@ namespace BELDANOR.Docks
 				else
 				{
 					// The local path is used without checking that the System folder exists. If it
-					// is missing, Save throws and the catch discards the error, so nothing is
+					// is missing, Save throws and the catch shows the error, so nothing is
 					// written.
 					root.Save(G_Settings.G.Pfad_ResourcenXLocal + "\\System\\Dropdown.config");
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "Dropdown.config", MessageBoxButton.OK, MessageBoxImage.Error);
 			}
 		}
 	}
