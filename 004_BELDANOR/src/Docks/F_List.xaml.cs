@@ -582,8 +582,8 @@ namespace BELDANOR.Docks
                     // The early return leaves the fresh template copy in place unchanged.
                     if (xmlTemp == null) return;
                     // Any missing FL2005 or FL2021 element, or any missing attribute on a Function
-                    // element, throws here and lands in the empty catch below. Functions read
-                    // before that point are kept and the rest are dropped without notice. If
+                    // element, throws here and lands in the catch below, which shows the error. Functions read
+                    // before that point are kept and the rest are dropped. If
                     // FL2005 fails, FL2021 is not read at all. The template copy then stays partly
                     // or wholly unfilled.
                     foreach (var x in xmlTemp.Element("FL2005").Elements("Function"))
@@ -688,8 +688,9 @@ namespace BELDANOR.Docks
                     }
 
                 }
-                catch
+                catch (Exception exc)
                 {
+                    XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), exc.ToString(), XMessageBoxType.Error);
                 }
 
                 foreach (var x in ObsCol2005)
