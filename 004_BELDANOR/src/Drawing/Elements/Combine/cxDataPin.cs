@@ -361,7 +361,7 @@ namespace BELDANOR.Drawing.Elements.Combine
             this.Designer = designer;
             Element = element;
             
-            this.Type = xType.xPin;
+            this.Type = xType.xDataPin;
             this.points = PointSerializer.Deserialize(xml.Attribute("pts").Value);
             Pins = xml.Attribute("pin").Value;
             PinKey = xml.Attribute("pky").Value;
