@@ -5,7 +5,18 @@ namespace BELDANOR.Drawing.Elements
 {
     public class VisualHostSingel : UIElement
     {
-        public Visual Visual { get; set; }
+        private Visual _visual;
+
+        public Visual Visual
+        {
+            get => _visual;
+            set
+            {
+                if (_visual is not null) RemoveVisualChild(_visual);
+                _visual = value;
+                if (_visual is not null) AddVisualChild(_visual);
+            }
+        }
         /// <summary>
         /// With no Visual set the count is zero, so GetVisualChild is never asked for a null child.
         /// </summary>
