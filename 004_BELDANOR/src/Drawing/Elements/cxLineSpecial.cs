@@ -97,7 +97,7 @@ namespace BELDANOR.Drawing.Elements
                     }
                 case BELDANOR.Enums.LineStyle.rect_top:
                     {
-                        Visual = BELDANOR.Helper.ElementCreator.GetLine_Style_Curve_Top(points[0], points[1]);
+                        Visual = BELDANOR.Helper.ElementCreator.GetLine_Style_Rect_Top(points[0], points[1]);
                         break;
                     }
                 case BELDANOR.Enums.LineStyle.curve_bottom:
