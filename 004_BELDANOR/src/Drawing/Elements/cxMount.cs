@@ -121,6 +121,7 @@ namespace BELDANOR.Drawing.Elements
                     RotateTransform rt = new();
                     rt.Angle = sweep;
                     TransformGroup tg = new();
+                    tg.Children.Add(msx);
                     tg.Children.Add(rt);
                     // The rotation is a LayoutTransform, so the Viewbox measures the rotated
                     // bounds and fits the turned symbol into the rectangle.
@@ -131,7 +132,6 @@ namespace BELDANOR.Drawing.Elements
                     Box.Stretch = Stretch.Fill;
                     Box.Margin = new Thickness(0, 0, 0, 0);
                     Box.IsHitTestVisible = false;
-                    Box.Opacity = opacity;
                     // The symbol box takes exactly the size and position of the element's
                     // rectangle.
                     Box.Height = rect.Height;
@@ -205,7 +205,6 @@ namespace BELDANOR.Drawing.Elements
                 Block.Stretch = Stretch.Uniform;
                 Block.Margin = new Thickness(0);
                 Block.IsHitTestVisible = false;
-                Block.Opacity = opacity;
                 Block.Height = rect.Height;
                 Block.Width = rect.Width;
                 Canvas.SetLeft(Block, rect.Left);
