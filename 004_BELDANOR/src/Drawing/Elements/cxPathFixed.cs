@@ -144,9 +144,9 @@ public class cxPathFixed : ICombine
         vb.Stretch = Stretch.Fill;
         vb.Margin = new Thickness(0, 0, 0, 0);
         vb.IsHitTestVisible = false;
-        // Opacity is set on the path and again on the Viewbox, so the two multiply; 0.5 renders at
-        // 0.25.
-        vb.Opacity = opacity;
+        // Opacity is set on the path only, so the Viewbox stays fully opaque and the saved value
+        // renders as stored.
+        vb.Opacity = 1;
         vb.Height = r.Height;
         vb.Width = r.Width;
 
