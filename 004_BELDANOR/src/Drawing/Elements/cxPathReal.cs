@@ -92,10 +92,10 @@ public class cxPathReal : ICombine
         var target = new Rect(points[0], points[1]);
 
         // Scale
-        var scaleX = target.Width / bounds.Width;
-        // A zero-width or zero-height geometry, such as a straight horizontal line, makes this an
-        // infinite or NaN scale.
-        var scaleY = target.Height / bounds.Height;
+        var scaleX = bounds.Width > 0 ? target.Width / bounds.Width : 1;
+        // A zero-width or zero-height geometry, such as a straight horizontal line, keeps a scale
+        // of 1 on that axis.
+        var scaleY = bounds.Height > 0 ? target.Height / bounds.Height : 1;
         var scale = new ScaleTransform(scaleX, scaleY);
 
         // Move
