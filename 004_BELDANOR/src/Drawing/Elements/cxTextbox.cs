@@ -98,8 +98,8 @@ namespace BELDANOR.Drawing.Elements
             sql.X22 = FontSerializer.DecorationSerialize(fontDecoration); sql.X23 = FontSerializer.TextWrappingSerialize(fontWrapping);
             // A linked text box saves an empty X13 because GetVisual overwrites text with the
             // resolved link value, so only the link fields (X24, X25) are needed to rebuild it.
-            // Plain text boxes, whose textlink is "Text", keep their literal text.
-            if (textlink != "Text")
+            // Plain text boxes, whose textlink is empty or "Text", keep their literal text.
+            if (!string.IsNullOrEmpty(textlink) && textlink != "Text")
             {
                 sql.X13 = "";
             }
