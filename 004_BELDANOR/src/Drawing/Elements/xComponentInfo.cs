@@ -132,6 +132,7 @@ namespace BELDANOR.Drawing.Elements
             {
                 // Adds the Bezier segment to the figure. UpdatePath only moves that segment's
                 // points, so it depends on this having run.
+                this.pathFigure.Segments.Clear();
                 this.InitializePath();
 
                 this.panel.RenderTransformOrigin = new System.Windows.Point(0.5, 0.5);
@@ -139,8 +140,10 @@ namespace BELDANOR.Drawing.Elements
                 this.panel.MinWidth = 1;
                 this.panel.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
+                canvas.Children.Clear();
                 canvas.Children.Add(this.panel);
 
+                grid.Children.Clear();
                 grid.Children.Add(this.canvas);
                 grid.Children.Add(this.path);
 
@@ -667,10 +670,10 @@ namespace BELDANOR.Drawing.Elements
                         run.Background = Brushes.Transparent;
 
                         // This searches the datapoints of every component in ComponentAspReference
-                        // and takes the first whose uid string equals PortUids exactly. Without a
+                        // and takes the first whose uid string is contained in PortUids. Without a
                         // match, only the port name is shown.
                         RefDatapoint? refdatapoint = this.Designer.ComponentAspReference.SelectMany(component => component.ComponentDatapoints)
-                                             .FirstOrDefault(datapoint => datapoint.DatapointUid.ToString() == this.Component.ComponentPorts[i].PortUids);
+                                             .FirstOrDefault(datapoint => this.Component.ComponentPorts[i].PortUids.Contains(datapoint.DatapointUid.ToString()));
 
                         string port = this.Component.ComponentPorts[i].PortName;
                         if (refdatapoint != null)
@@ -1155,10 +1158,8 @@ namespace BELDANOR.Drawing.Elements
         //================================================
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Every property change except Selected also updates the host and rebuilds the whole panel
-        /// through UpdateText. So a setter called before Designer and Component are assigned
-        /// reaches UpdateText, which reads this.Designer.DefaultPage and this.Component directly.
-        /// Toggling selection deliberately skips both.
+        /// Every property change except Selected also updates the host and, when Component is set,
+        /// rebuilds the whole panel through UpdateText. Toggling selection deliberately skips both.
         /// </summary>
         protected void OnPropertyChanged(string name)
         {
@@ -1169,7 +1170,7 @@ namespace BELDANOR.Drawing.Elements
                 // Runs after listeners have been notified, so they see the new value before the
                 // host and the text are refreshed.
                 this.Designer?.Host_Single_Update(this);
-                this.UpdateText();
+                if (this.Component != null) this.UpdateText();
             }
         }
         //================================================
