@@ -582,7 +582,7 @@ namespace BELDANOR.Drawing.Elements
         /// <summary>
         /// After the parameterless constructor, Designer and Device are null. MotorCenter then
         /// returns the origin. Any notification other than "Selected" rebuilds the text from
-        /// Device, so Device must be set before such properties change.
+        /// Device when Device is set.
         /// </summary>
         private void InitializeDefaults()
         {
@@ -622,11 +622,14 @@ namespace BELDANOR.Drawing.Elements
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 
             // A change to "Selected" only notifies listeners. Every other change also refreshes
-            // the designer's host for this element and rebuilds the contact rows.
+            // the designer's host for this element and, when a device is set, rebuilds the contact rows.
             if (name != "Selected")
             {
                 Designer?.Host_Single_Update(this);
-                UpdateText();
+                if (Device != null)
+                {
+                    UpdateText();
+                }
             }
         }
 
