@@ -657,7 +657,7 @@ namespace BELDANOR.Drawing.Elements
         protected void OnPropertyChanged(string name)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
-            if (name == "DefinitionStyle") { UpdateDefinitionStyle(); }
+            if (name == "LoopDefinitionStyle") { UpdateDefinitionStyle(); }
 
             // Selection changes do not refresh the designer host; every other property change
             // does. Designer is null after the parameterless constructor, hence the null checks.
