@@ -459,7 +459,7 @@ public class xMotorDock : INotifyPropertyChanged, ISelect, IElement
     #region RRPropertyChanged
     public event PropertyChangedEventHandler? PropertyChanged;
     /// <summary>
-    /// Every change except Selected also refreshes the designer host and rebuilds the rows.
+    /// Every change except Selected also refreshes the designer host and, when Motor is set, rebuilds the rows.
     /// Toggling selection therefore leaves the panel untouched.
     /// </summary>
     protected void OnPropertyChanged(string name)
@@ -468,7 +468,7 @@ public class xMotorDock : INotifyPropertyChanged, ISelect, IElement
         if (name != "Selected")
         {
             Designer?.Host_Single_Update(this);
-            UpdateText();
+            if (Motor is not null) UpdateText();
         }
     }
     #endregion
