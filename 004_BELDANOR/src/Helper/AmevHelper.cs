@@ -1554,6 +1554,7 @@ namespace BELDANOR.Helper
                 return listSql;
             }
 
+            Mouse.OverrideCursor = null;
             return listSql;
         }
 
