@@ -12,8 +12,8 @@ namespace BELDANOR.Helper
     public static class BackupHelper
     {
         /// <summary>
-        /// Places the backup next to the database. All exceptions are swallowed, so the caller gets
-        /// no signal of failure.
+        /// Places the backup next to the database. Exceptions are reported to the user in a warning
+        /// message; the caller gets no signal of failure.
         /// </summary>
         public static void BackupDatabase(string PathDatabase, bool Popup)
         {
@@ -64,6 +64,7 @@ namespace BELDANOR.Helper
             }
             catch (Exception ex)
             {
+                CustomMessageBox.Show(LanguageConverter.ConvertInCode("Message.Warning"), ex.Message, System.Windows.MessageBoxButton.OK, MessageBoxStyle.Warning);
             }
         }
 
@@ -115,6 +116,7 @@ namespace BELDANOR.Helper
             }
             catch (Exception ex)
             {
+                CustomMessageBox.Show(LanguageConverter.ConvertInCode("Message.Warning"), ex.Message, System.Windows.MessageBoxButton.OK, MessageBoxStyle.Warning);
                 return false;
             }
         }
