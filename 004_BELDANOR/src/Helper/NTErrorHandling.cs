@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Linq;
+using System.Collections.Concurrent;
 
 namespace BELDANOR.Helper;
 
@@ -28,6 +29,7 @@ sealed class DynamicDisplayNameAttribute : Attribute
 
 public static class AttributeHelper
 {
+    private static readonly ConcurrentDictionary<(Type, string), string> displayNames = new();
     /// <summary>
     /// Throws ArgumentException if the property is missing or lacks the attribute.
     /// </summary>
@@ -39,8 +41,8 @@ public static class AttributeHelper
             throw new ArgumentException($"Property '{propertyName}' not found on object of type '{obj.GetType().Name}'.");
         }
 
-        // The change only takes effect if GetCustomAttributes hands back the same attribute
-        // instance on later calls; reflection normally builds a new one each time.
+        // Reflection normally builds a new attribute instance each time, so the new name is
+        // also kept in a lookup that GetDisplayName reads.
         var attr = prop.GetCustomAttributes(typeof(DynamicDisplayNameAttribute), false).FirstOrDefault() as DynamicDisplayNameAttribute;
         if (attr == null)
         {
@@ -48,6 +50,7 @@ public static class AttributeHelper
         }
 
         attr.DisplayName = displayName;
+        displayNames[(prop.DeclaringType, prop.Name)] = displayName;
     }
 
     /// <summary>
@@ -66,6 +69,11 @@ public static class AttributeHelper
         if (attr == null)
         {
             return propertyName;
+        }
+
+        if (displayNames.TryGetValue((prop.DeclaringType, prop.Name), out var storedName))
+        {
+            return storedName;
         }
 
         return attr.DisplayName;
