@@ -22,12 +22,12 @@ namespace BELDANOR.Helper
 			      foreach (Match m in Regex.Matches(input, pattern))
 			      {
 				        // ".456" becomes "0,456" so the German culture parses it as 0.456;
-				        // rounding gives 0.46, and the replace below turns "0,46" back into ".46".
+				        // rounding gives 0.46, and the replace below turns "0.46" back into ".46".
 				        decimal x = Math.Round(Decimal.Parse(m.Value.Replace(".", "0,"), CultureInfo.GetCultureInfo("de-DE")), 2);
 				        // String.Replace changes every occurrence of the matched text in the whole
 				        // output, so equal fractions anywhere are rounded together, and a later
 				        // match can hit text an earlier replace already changed.
-				        output = output.Replace(m.Value, x.ToString(CultureInfo.GetCultureInfo("de-DE")).Replace("0,", "."));
+				        output = output.Replace(m.Value, x.ToString(CultureInfo.InvariantCulture).Replace("0.", "."));
 			      }
 
 			      return output;
