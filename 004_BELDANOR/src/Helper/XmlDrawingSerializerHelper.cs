@@ -149,7 +149,7 @@ namespace BELDANOR.Helper
                 xType.xLpDeviceExt => CreateShortDeviceExtXml(element),
                 xType.xLpModulExt => CreateShortLpModulExtXml(element),
 
-                xType.xGroup => null,
+                xType.xGroup => CreateShortGroupXml(element),
 
                 _ => throw new NotSupportedException($"Type '{element.Type}' is not supported."),
             };
