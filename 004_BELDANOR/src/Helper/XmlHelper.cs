@@ -25,7 +25,11 @@ namespace BELDANOR.Helper
 
             foreach (var x in Element.Elements())
             {
-                sqlElementen.Add(XmlDrawingDeserializeHelper.FromShortXElement(x));
+                SqlElement sqlElement = XmlDrawingDeserializeHelper.FromShortXElement(x);
+                if (sqlElement != null)
+                {
+                    sqlElementen.Add(sqlElement);
+                }
             }
 
             foreach (var x in sqlElementen)
