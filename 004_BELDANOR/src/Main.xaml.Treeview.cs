@@ -193,7 +193,7 @@ namespace BELDANOR
                             UPDATE.UpdateTree_CheckUpDate(ProjPath);
                         }
 
-                        G_ProjectCache.G.Path = Path.GetFullPath(ProjPath);
+                        G_ProjectCache.G.Path = Path.GetFullPath(ProjPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 
                         ProjectEditor = true;
                         // A new project is always locked for its creator, since no earlier lock
