@@ -52,6 +52,7 @@ namespace BELDANOR
                         newf.ShowDialog();
                         Activate();
                     }
+                    Mouse.OverrideCursor = null;
                 }
             }
             catch (Exception ex)
