@@ -49,8 +49,7 @@ namespace BELDANOR
 				openFile.RestoreDirectory = true;
 				if (openFile.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
-					// The wait cursor is reset only in the catch block; after a normal import it
-					// stays set.
+					// The wait cursor is reset after the import finishes or fails.
 					Mouse.OverrideCursor = Cursors.Wait;
 
 					TreeNodeProject? root = Docking_Projektbaum_Treeview.SelectedItem as TreeNodeProject;
@@ -98,6 +97,7 @@ namespace BELDANOR
 				// ex.ToString() shows the stack trace as well as the message.
 				XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);							
 			}
+			Mouse.OverrideCursor = null;
 			this.Activate();
 		}
 
