@@ -153,10 +153,10 @@ namespace BELDANOR {
 					// system_as_string is never assigned, so this gap is added before every system
 					// except the first one that numbered anything. With share2 = "3", numbers run
 					// 6, 7, then the next system starts at 10, because two numbers are skipped.
-					// share2 = "0" takes one number back, and Convert.ToInt32 throws on text that
+					// share2 = "0" adds no gap, and Convert.ToInt32 throws on text that
 					// isn't a number.
 					if (system_as_string != system && _counter > 0) {
-						_counter = _counter + Convert.ToInt32(share2) - 1;
+						_counter = _counter + Math.Max(Convert.ToInt32(share2) - 1, 0);
 					}
 				
                     foreach (Wire _signal in wires.FindAll(x => x.Key == key && x.key_created_system == system).OrderBy(x => x.key_created_component)) {
