@@ -552,10 +552,10 @@ namespace BELDANOR
                     // flag stays set and the catch below shows the error.
                     ProjectEditor = true;
                     // CreateText overwrites any file with this name. It is reached only when no
-                    // lock file exists, so the lock holds one line with the user name and key.
+                    // lock file exists, so the lock holds one line with the user name.
                     using (StreamWriter Writer = System.IO.File.CreateText(CurrentFilePath + "\\UserLock.txt"))
                     {
-                        Writer.WriteLine(G_Settings.G.Lic_User + " | " + G_Settings.G.Lic_Key);
+                        Writer.WriteLine(G_Settings.G.Lic_User);
                     }
                 }
                 //Projektbaum neu laden
