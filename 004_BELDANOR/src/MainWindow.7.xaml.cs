@@ -746,9 +746,9 @@ namespace BELDANOR
                   }));
 
                 Docking_Treeview_Tree.ItemsSource = schemaCanvas.TopComponents;
-                // With no selection, the method returns here directly, before the document pane is
-                // activated and the cursor is reset below.
-                if (schemaCanvas.SelectionService.CurrentSelection == null) { Docking_Eigenschaften_Grid.SelectedObject = null; return; }
+                // With no selection, the method activates the document pane, resets the cursor and
+                // returns here.
+                if (schemaCanvas.SelectionService.CurrentSelection == null) { Docking_Eigenschaften_Grid.SelectedObject = null; Docking_Schema_Grafisch.IsActive = true; Mouse.OverrideCursor = null; return; }
 
 
             }
