@@ -577,13 +577,14 @@ namespace BELDANOR
                     // The output name comes from the project folder's name and takes the chosen
                     // template's extension.
                     var _pathFile = System.IO.Path.Combine(_path, new DirectoryInfo(G_ProjectCache.G.Path).Name + _extension);
+                    var _sameFile = string.Equals(System.IO.Path.GetFullPath(openFileDialog1.FileName), System.IO.Path.GetFullPath(_pathFile), StringComparison.OrdinalIgnoreCase);
 
-                    if (File.Exists(_pathFile))
+                    if (File.Exists(_pathFile) && !_sameFile)
                     {
                         File.Delete(_pathFile);
                     }
 
-                    File.Copy(openFileDialog1.FileName, _pathFile);
+                    if (!_sameFile) File.Copy(openFileDialog1.FileName, _pathFile);
 
                     Exporting = new ExportingQUAVOLIA();
 
@@ -711,16 +712,17 @@ namespace BELDANOR
                         var _path = System.IO.Path.GetDirectoryName(openFileDialog1.FileName);
                         var _extension = System.IO.Path.GetExtension(openFileDialog1.FileName);
                         // The copy goes into the template's own folder, not the project folder.
-                        // Choosing a template that already has the target name deletes the chosen
-                        // template before it is copied, and the copy then fails.
+                        // Choosing a template that already has the target name uses that file
+                        // directly, without deleting or copying it.
                         var _pathFile = System.IO.Path.Combine(_path, new DirectoryInfo(G_ProjectCache.G.Path).Name + _extension);
+                        var _sameFile = string.Equals(System.IO.Path.GetFullPath(openFileDialog1.FileName), System.IO.Path.GetFullPath(_pathFile), StringComparison.OrdinalIgnoreCase);
 
-                        if (File.Exists(_pathFile))
+                        if (File.Exists(_pathFile) && !_sameFile)
                         {
                             File.Delete(_pathFile);
                         }
 
-                        File.Copy(openFileDialog1.FileName, _pathFile);
+                        if (!_sameFile) File.Copy(openFileDialog1.FileName, _pathFile);
 
                         Exporting = new ExportingQUAVOLIA();
 
