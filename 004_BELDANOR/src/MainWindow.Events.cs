@@ -157,9 +157,10 @@ namespace BELDANOR
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Mouse.OverrideCursor = null;
+                System.Windows.MessageBox.Show(ex.Message, if_languageConverter.ConvertInCode("LANG.IC.Print"), MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             // Refresh
