@@ -1111,7 +1111,10 @@ namespace BELDANOR
                         }
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Export", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             // The cursor is reset on every path, including a null node and a caught exception.
             Mouse.OverrideCursor = null;
