@@ -419,8 +419,14 @@ public partial class MainWindow : IDropTarget
                 }
             }
         }
-        catch (Exception)
+        catch (Exception x)
         {
+            Mouse.OverrideCursor = null;
+
+            XMessageBox.Show(
+                if_languageConverter.ConvertInCode("LANG.IC.Error"),
+                x.ToString(),
+                XMessageBoxType.Error);
         }
 
         Docking_Projektbaum_Treeview_Context_Report_FolderReload();
