@@ -451,8 +451,9 @@ namespace BELDANOR
                     // step above throws, no row is added and the caller receives an empty list.
                     zeilen.Add(a);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    System.Windows.MessageBox.Show(ex.Message);
                 }
             }
             Mouse.OverrideCursor = null;
