@@ -131,16 +131,16 @@ namespace BELDANOR.Pops
                 // Filters are collected from every CellValue of every Row element. Each non-empty
                 // CellFilter adds its case-insensitive matches to the result, so filters combine
                 // as a union rather than an intersection. A datapoint matching two filters is
-                // added once per filter.
+                // kept once.
                 foreach (XElement item_Filter_Row in _template.xelement.Elements("Row"))
                 {
                     foreach (var item_filter_CellValue in item_Filter_Row.Elements("CellValue"))
                     {
                         foreach (var Filter in item_filter_CellValue.Elements("CellFilter"))
                         {
-                            // hasFilter is set for every CellFilter element, even one with an
-                            // empty Val that adds nothing.
-                            hasFilter = true;
+                            // hasFilter is set only for a CellFilter element with a non-empty
+                            // Val; an empty Val means no filtering.
+                            hasFilter |= Filter.Attribute("Val").Value.Length > 0;
                             if (Filter.Attribute("Val").Value.Length > 0)
                                 switch (item_filter_CellValue.Attribute("Name").Value)
                                 {
@@ -155,7 +155,7 @@ namespace BELDANOR.Pops
                                         continue; case "DATAPOINT_FUNCTIONLONG":
                                          _datapointsFiltered.AddRange(_datapoints.Where(x => x.FunctionLong.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         continue; case "KEY_SYSTEM_GENERATED":
-                                         _datapointsFiltered.AddRange(_datapoints.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
+                                         _datapointsFiltered.AddRange(_datapoints.Where(x => x.key_system.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         // These names can appear as columns but have no filter. A
                                         // CellFilter on them adds nothing, although it still sets
                                         // hasFilter.
@@ -224,10 +224,10 @@ namespace BELDANOR.Pops
                         }
                     }
                 }
-                // As soon as any CellFilter element exists, the filtered list replaces the full
-                // list, even when it is empty.
+                // As soon as any CellFilter element with a non-empty Val exists, the filtered list
+                // replaces the full list, even when it is empty.
                 if (hasFilter)
-                    _datapoints = _datapointsFiltered;//cheak Filter
+                    _datapoints = _datapointsFiltered.Distinct().ToList();//cheak Filter
                 // The sort is by component key, then by datapoint type. It runs after filtering so
                 // that the separator pass below sees the final order.
                 _datapoints = _datapoints.OrderBy(s => s.key_component).ThenBy(s => s.Type).ToList();
