@@ -1717,7 +1717,7 @@ namespace BELDANOR.Pops
                 {
                     var _X = _list[0] as Interface;
                     var _Y = _list[i] as Interface;
-                    _Y.Type= _X.Type;
+                    _Y.Protocol= _X.Protocol;
                 }
             }
         }
@@ -2665,9 +2665,12 @@ namespace BELDANOR.Pops
                             if_languageConverter.ConvertInCode("LANG.IC.FileAlreadyExistsReplaceQ") + "\n" + _Save, XMessageBoxType.ConfirmationWithYesNo) == System.Windows.MessageBoxResult.Yes)
                         {
                             // File.Copy without overwrite throws on an existing target, so the old
-                            // file is deleted first.
-                            File.Delete(_Save);
-                            File.Copy(_pathFile, _Save);
+                            // file is deleted first, unless it is the picked file itself.
+                            if (!string.Equals(Path.GetFullPath(_pathFile), Path.GetFullPath(_Save), StringComparison.OrdinalIgnoreCase))
+                            {
+                                File.Delete(_Save);
+                                File.Copy(_pathFile, _Save);
+                            }
 
                             _PathFile = _View;
                         }
