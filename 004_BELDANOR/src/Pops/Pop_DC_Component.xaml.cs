@@ -1377,7 +1377,7 @@ public partial class Pop_DC_Component
             for (var i = 1; i < selItems.Count; i++)
             {
                 var driverX = selItems[0] as Interface;
-                (selItems[i] as Interface).Type = driverX.Type;
+                (selItems[i] as Interface).Protocol = driverX.Protocol;
             }
     }
 
@@ -2754,10 +2754,14 @@ public partial class Pop_DC_Component
                             if_languageConverter.ConvertInCode("LANG.IC.FileAlreadyExistsReplaceQ") + "\n" +
                             path_saveToProjectDir, XMessageBoxType.ConfirmationWithYesNo) == MessageBoxResult.Yes)
                     {
-                        //Lösche die alte Datei
-                        File.Delete(path_saveToProjectDir);
-                        //Kopiert die Datei
-                        File.Copy(_pathFile, path_saveToProjectDir);
+                        if (!string.Equals(Path.GetFullPath(_pathFile), Path.GetFullPath(path_saveToProjectDir),
+                                StringComparison.OrdinalIgnoreCase))
+                        {
+                            //Lösche die alte Datei
+                            File.Delete(path_saveToProjectDir);
+                            //Kopiert die Datei
+                            File.Copy(_pathFile, path_saveToProjectDir);
+                        }
                         output = path_AlternativeGenetatedPath;
                     }
                     else
