@@ -2234,8 +2234,11 @@ namespace BELDANOR.Pops
                             switch (Replace)
                             {
                                 case (MessageBoxResult.Yes):
-                                    System.IO.File.Delete(Pfad_Copy);
-                                    System.IO.File.Copy(_pathFile, Pfad_Copy);
+                                    if (!string.Equals(System.IO.Path.GetFullPath(_pathFile), System.IO.Path.GetFullPath(Pfad_Copy), StringComparison.OrdinalIgnoreCase))
+                                    {
+                                        System.IO.File.Delete(Pfad_Copy);
+                                        System.IO.File.Copy(_pathFile, Pfad_Copy);
+                                    }
                                     ReturnPath = Pfad_Write;
                                     break;
                                 default:
@@ -2742,7 +2745,7 @@ namespace BELDANOR.Pops
                 for (int i = 1; i < selected.Count; i++)
                 {
                     Classes.Interface sel = selected[0] as Classes.Interface;
-                    (selected[i] as Classes.Interface).Protocol = sel.Protocol;
+                    (selected[i] as Classes.Interface).Type = sel.Type;
                 }
             }
         }
@@ -2772,7 +2775,7 @@ namespace BELDANOR.Pops
                 for (int i = 1; i < selected.Count; i++)
                 {
                     Classes.Interface sel = selected[0] as Classes.Interface;
-                    (selected[i] as Classes.Interface).Type = sel.Type;
+                    (selected[i] as Classes.Interface).Protocol = sel.Protocol;
                 }
             }
         }
