@@ -24,6 +24,7 @@ namespace BELDANOR.Pops
         }
 
         LanguageConverter if_languageConverter = new LanguageConverter();
+        private bool loadFailed = false;
         /// <summary>
         /// The instance is never replaced, only filled. The TreeView follows adds and removes
         /// through the collection's own change notifications. Replacing it would need
@@ -59,17 +60,18 @@ namespace BELDANOR.Pops
         {
             if (e.Key == Key.Escape)
             {
-                // Closing raises MetroWindow_Closing, so Escape saves as well. There is no path
-                // that closes without saving.
+                // Closing raises MetroWindow_Closing, so Escape saves as well, as every close
+                // does unless an existing config file failed to load.
                 this.Close();
             }
         }
 
         private void MetroWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // The save runs on every close and Closing is never cancelled. A failed save shows its
-            // message and the window still closes.
-            Save();
+            // The save runs on every close unless an existing config file failed to load, and
+            // Closing is never cancelled. A failed save shows its message and the window still closes.
+            if (!loadFailed)
+                Save();
         }
 
         private void Docking_Treeview_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
@@ -718,6 +720,7 @@ namespace BELDANOR.Pops
                 // wait cursor. The line after the catch clears it again for the success path.
                 Mouse.OverrideCursor = null;
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), e.ToString(), XMessageBoxType.Error);
+                loadFailed = File.Exists(G_Settings.G.Pfad_ResourcenXServer + "\\System\\Evaluation.config") || File.Exists(G_Settings.G.Pfad_ResourcenXLocal + "\\System\\Evaluation.config");
             }
             Mouse.OverrideCursor = null;
         }
@@ -730,8 +733,8 @@ namespace BELDANOR.Pops
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 
                 // The whole file is rebuilt from the tree on each save rather than patched.
-                // Whatever the tree holds at closing time replaces the file content, including a
-                // tree left empty or partial by a load error.
+                // Whatever the tree holds at closing time replaces the file content. Closing skips
+                // the save when an existing file failed to load.
                 XElement xElement = new XElement("Root");
 
                 // Roots are written in their current tree order, but Load regroups them by type:
