@@ -53,12 +53,12 @@ namespace BELDANOR.Pops
                             return result;
                     }
 
-                    // If all shared parts match, the longer label sorts after the shorter one, so
-                    // "3-1" comes before "3-1-2".
-                    if (x.Length >= y.Length)
-                        return 1;
+                    // If all shared parts match, the label with more parts sorts after the one with
+                    // fewer, so "3-1" comes before "3-1-2".
+                    if (subSegmentsX.Length != subSegmentsY.Length)
+                        return subSegmentsX.Length.CompareTo(subSegmentsY.Length);
                     else
-                        return -1;
+                        return string.CompareOrdinal(x, y);
                 }
 
                 // Labels with no separator that are not both numbers fall back to culture-aware
