@@ -39,7 +39,7 @@ namespace BELDANOR.Pops
                 // path split across several elements becomes one path.
                 foreach (XElement el in _template.xelement.Elements("File"))
                 {
-                    pathSource = pathsource + el.Attribute("Val").Value;
+                    pathSource = pathSource + el.Attribute("Val").Value;
                 }
                 // A missing template ends the export silently, before anything is written.
                 if (!File.Exists(pathSource))
