@@ -370,10 +370,10 @@ namespace BELDANOR.Pops
                                 // change below also stays on the component's wire.
                                 ExcelWire temp = item2;
                                 // A start point of "?" is replaced with the start point of the
-                                // _asp passed in, also when a whole project is exported.
+                                // ASP that the wire belongs to.
                                 if(temp.Startpoint == "?")
                                 {
-                                    temp.Startpoint = _asp.StartpointWire;
+                                    temp.Startpoint = item.StartpointWire;
                                 }
                                 wire.Add(temp);
                             }
@@ -381,7 +381,7 @@ namespace BELDANOR.Pops
 
                     }
                     // Filtering works as a union. Each CellFilter appends every wire matching it,
-                    // so a wire that matches two filters appears twice. The order follows the
+                    // and a wire that matches two filters is kept once. The order follows the
                     // filters, not the wire list.
                     List<ExcelWire> wire_filtered = new List<ExcelWire>();
                     bool FilterApplied = false;
@@ -391,12 +391,11 @@ namespace BELDANOR.Pops
                         {
                             foreach (var Filter in item3.Elements("CellFilter"))
                             {
-                                // Any CellFilter element switches the export to the filtered list,
-                                // even one with an empty Val. If every filter is empty, no wires
-                                // are exported.
-                                FilterApplied = true;
+                                // A CellFilter element with a non-empty Val switches the export to
+                                // the filtered list; an empty Val means no filtering.
                                 if (Filter.Attribute("Val").Value.Length > 0)
                                 {
+                                    FilterApplied = true;
                                     switch (item3.Attribute("Name").Value)
                                     {
                                         // All text filters compare the whole value after ToLower
@@ -414,9 +413,9 @@ namespace BELDANOR.Pops
                                         case "KEY_SYSTEM": wire_filtered.AddRange(wire.Where(x => x.keyValues.KEY_SYSTEM.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
                                         case "WIRE_GAUGE": wire_filtered.AddRange(wire.Where(x => x.Gauge.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
                                         case "WIRE_POWER": wire_filtered.AddRange(wire.Where(x => x.Power.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
-                                        // KEY_SYSTEM_GENERATED filters on KEY_SYSTEM_NAME, the
-                                        // same field as the KEY_SYSTEM_NAME case.
-                                        case "KEY_SYSTEM_GENERATED": wire_filtered.AddRange(wire.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
+                                        // KEY_SYSTEM_GENERATED filters on key_system, the same
+                                        // field that its column writes.
+                                        case "KEY_SYSTEM_GENERATED": wire_filtered.AddRange(wire.Where(x => x.key_system.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
                                         case "COMPONENT_KEY": wire_filtered.AddRange(wire.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
                                         case "WIRE_FUNCTION": wire_filtered.AddRange(wire.Where(x => x.Function.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()))); break;
                                         case "WIRE_CONSUMER":
@@ -464,7 +463,7 @@ namespace BELDANOR.Pops
                     }
                     if (FilterApplied)
                     {
-                        wire = wire_filtered;
+                        wire = wire_filtered.Distinct().ToList();
                     }
                     // Sorting has to come before grouping, because the loop below only compares
                     // each wire with the current group's key_system.
