@@ -158,8 +158,8 @@ namespace BELDANOR.Pops
                     }
                 }
 
-                // Filters are combined as a union. Each matching filter appends its hits, so an
-                // interface that matches two filters appears twice in the output.
+                // Filters are combined as a union. Each matching filter appends its hits, and an
+                // interface that matches two filters is kept once in the output.
                 List<ExcelInterface> filteredInterfaces = new List<ExcelInterface>();
                 bool filter = false;
                 foreach (XElement elem in _template.xelement.Elements("Row"))
@@ -168,13 +168,11 @@ namespace BELDANOR.Pops
                     {
                         foreach (XElement filter_cell in cell.Elements("CellFilter"))
                         {
-                            // The flag is set for every CellFilter element, even one whose value
-                            // is empty. A template with only empty filters therefore yields no
-                            // rows at all and also suppresses the blank separator rows below.
-                            filter = true;
-
+                            // The flag is set only for a CellFilter element with a non-empty
+                            // value; an empty value means no filtering.
                             if (filter_cell.Attribute("Val").Value.Length > 0)
                             {
+                                filter = true;
                                 switch (cell.Attribute("Name").Value)
                                 {
                                     case "KEY_SYSTEM_NAME":
@@ -216,9 +214,9 @@ namespace BELDANOR.Pops
 
                                     case "KEY_SYSTEM_GENERATED":
                                         // Filtering on KEY_SYSTEM_GENERATED compares against
-                                        // KEY_SYSTEM_NAME and not against key_system, which is the
-                                        // value written for this name in the row output.
-                                        filteredInterfaces.AddRange(tempList.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(filter_cell.Attribute("Val").Value.ToLower())));
+                                        // key_system, which is the value written for this name in
+                                        // the row output.
+                                        filteredInterfaces.AddRange(tempList.Where(x => x.key_system.ToLower().Equals(filter_cell.Attribute("Val").Value.ToLower())));
                                         break;
 
                                     case "COMPONENT_KEYCOUNTER":
@@ -342,7 +340,7 @@ namespace BELDANOR.Pops
 
                 if (filter)
                 {
-                    tempList = filteredInterfaces;
+                    tempList = filteredInterfaces.Distinct().ToList();
                 }
                 // Sorting happens after filtering, so the system grouping below sees the sorted
                 // order.
