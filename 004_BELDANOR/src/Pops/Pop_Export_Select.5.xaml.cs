@@ -178,20 +178,20 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
             bool hasFilter = false;
 
 
-            // Any CellFilter element sets hasFilter, even one with an empty Val. With an empty Val
-            // nothing is added, so such a template exports no components at all.
+            // Only a CellFilter element with a non-empty Val sets hasFilter; an empty Val means no
+            // filtering.
             foreach (XElement rowElement in _template.xelement.Elements((XName)"Row"))
             {
                 foreach (XElement cellElement in rowElement.Elements((XName)"CellValue"))
                 {
                     foreach (XElement filterElement in cellElement.Elements((XName)"CellFilter"))
                     {
-                        hasFilter = true;
                         // Each non-empty filter adds its own matches to the result. Filters
                         // therefore combine as a union, and a component that matches several
-                        // filters appears once for each match.
+                        // filters is kept once.
                         if (filterElement.Attribute((XName)"Val").Value.Length > 0)
                         {
+                            hasFilter = true;
                             string cellName = cellElement.Attribute((XName)"Name").Value;
                             switch (cellName)
                             {
@@ -210,7 +210,7 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                                     filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_INSTALLATION.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.key_system.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_KEYCOUNTER":
                                 // These keys accept a filter in the template but select nothing.
@@ -279,7 +279,7 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
             // if that list is empty.
             if (hasFilter)
             {
-                _components = filteredComponents;
+                _components = filteredComponents.Distinct().ToList();
             }
             else
             {
@@ -1351,7 +1351,7 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
             // use Spire's default for the file name.
             if (extension == ".xlsm")
             {
-                workbook.SaveToFile(targetPath, Spire.Xls.FileFormat.Template97to2003);
+                workbook.SaveToFile(targetPath, Spire.Xls.FileFormat.Xlsm2013);
             }
             else
             {
