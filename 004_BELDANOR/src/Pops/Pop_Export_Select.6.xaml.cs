@@ -176,13 +176,13 @@ namespace BELDANOR.Pops
 
                 List<ExcelDatapoint> Datapoints = new List<ExcelDatapoint>();
 
-                // True as soon as any CellFilter element exists, even one with an empty Val. In
-                // that case nothing is added and the export has zero rows.
+                // True as soon as a CellFilter element with a non-empty Val exists; an empty Val
+                // means no filtering.
                 bool FilterUsed = false;
 
                 // Each non-empty filter adds its matches to `Datapoints`, so several filters
                 // combine as a union, not an intersection. A datapoint matching two filters
-                // appears twice. Matching ignores case through `ToLower` on both sides. A null
+                // is kept once. Matching ignores case through `ToLower` on both sides. A null
                 // field on any datapoint throws here and ends up in the catch block.
                 foreach (var item in _template.xelement.Elements("Row"))
                 {
@@ -190,9 +190,9 @@ namespace BELDANOR.Pops
                     {
                         foreach (var Filter in cellitem.Elements("CellFilter"))
                         {
-                            FilterUsed = true;
                             if (Filter.Attribute("Val").Value.Length > 0)
                             {
+                                FilterUsed = true;
                                 switch (cellitem.Attribute("Name").Value)
                                 {
                                     case "KEY_SYSTEM_NAME":
@@ -210,10 +210,10 @@ namespace BELDANOR.Pops
                                     case "DATAPOINT_FUNCTIONLONG":
                                         Datapoints.AddRange(from x in sourceList where x.FunctionLong.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()) select x);
                                         break;
-                                    // This case matches on KEY_SYSTEM_NAME, the same field the
-                                    // KEY_SYSTEM_NAME case uses.
+                                    // This case matches on the generated system key, the same
+                                    // value the KEY_SYSTEM_GENERATED column exports.
                                     case "KEY_SYSTEM_GENERATED":
-                                        Datapoints.AddRange(from x in sourceList where x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()) select x);
+                                        Datapoints.AddRange(from x in sourceList where x.key_system.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()) select x);
                                         break;
                                     case "COMPONENT_KEY":
                                         Datapoints.AddRange(from x in sourceList where x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(Filter.Attribute("Val").Value.ToLower()) select x);
@@ -296,9 +296,9 @@ namespace BELDANOR.Pops
                     }
                 }
 
-                // Once a filter element exists, only the filtered datapoints are exported,
+                // Once a filter with a value exists, only the filtered datapoints are exported,
                 // including when that list is empty.
-                if (FilterUsed) sourceList = Datapoints;
+                if (FilterUsed) sourceList = Datapoints.Distinct().ToList();
 
                 // The rows are sorted by component key and then by datapoint type. The next loop
                 // compares `key_system` between neighbouring rows, so it sees these rows in this
