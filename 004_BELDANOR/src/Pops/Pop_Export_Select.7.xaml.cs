@@ -182,12 +182,12 @@ namespace BELDANOR.Pops
                         {
                             foreach (XElement Filter in e2.Elements("CellFilter"))
                             {
-                                // Any CellFilter element switches filtering on, even one with an
-                                // empty Val. If no filter then matches, the export has no data
-                                // rows.
-                                hasFilter = true;
+                                // A CellFilter element with a non-empty Val switches filtering on;
+                                // an empty Val means no filtering. If no filter then matches, the
+                                // export has no data rows.
                                 if (Filter.Attribute("Val").Value.Length > 0)
                                 {
+                                    hasFilter = true;
                                     string cellname = e2.Attribute("Name").Value;
                                     Func<Classes.DatapointFL21, string> selector = null;
 
@@ -195,7 +195,7 @@ namespace BELDANOR.Pops
                                     {
                                         case "KEY_SYSTEM_NAME": selector = x => x.keyValues.KEY_SYSTEM_NAME; break;
                                         case "KEY_SYSTEM_DESCRIPTION": selector = x => x.keyValues.KEY_SYSTEM_DESCRIPTION; break;
-                                        case "KEY_SYSTEM_GENERATED": selector = x => x.keyValues.KEY_SYSTEM_NAME; break;
+                                        case "KEY_SYSTEM_GENERATED": selector = x => x.key_system; break;
                                         case "KEY_ASSEMBLY": selector = x => x.keyValues.KEY_ASSEMBLY; break;
                                         case "KEY_SYSTEM": selector = x => x.keyValues.KEY_SYSTEM; break;
                                         case "KEY_TYP": selector = x => x.keyValues.KEY_TYP; break;
@@ -234,10 +234,10 @@ namespace BELDANOR.Pops
                                     {
                                         // The filter compares values case-insensitively and
                                         // whole-value only. Filters on different cells are
-                                        // combined as a union, so a datapoint that matches two
-                                        // filters is added twice. A null value in the selected
+                                        // combined as a union, and a datapoint that matches two
+                                        // filters is added once. A null value in the selected
                                         // field throws on ToLower and ends in the error box.
-                                        filtered.AddRange(datapoints.Where(x => selector(x).ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
+                                        filtered.AddRange(datapoints.Where(x => !filtered.Contains(x) && selector(x).ToLower().Equals(Filter.Attribute("Val").Value.ToLower())).ToList());
                                     }
                                 }
                             }
