@@ -178,17 +178,16 @@ namespace BELDANOR.Pops
                     {
                         foreach (var Filter in CellValueItem.Elements("CellFilter"))
                         {
-                            // Any CellFilter element switches the export to filtered mode, even
-                            // one with an empty Val. If all filters are empty, nothing matches and
-                            // only the header cells are written.
-                            isFilterApplied = true;
+                            // A CellFilter element with a non-empty Val switches the export to
+                            // filtered mode; an empty Val means no filtering.
                             if (Filter.Attribute("Val").Value.Length > 0)
                             {
+                                isFilterApplied = true;
 
 
                                 // Each filter adds its matches to the result, so several filters
-                                // form a union. A datapoint that matches two filters is listed and
-                                // written twice.
+                                // form a union. A datapoint that matches two filters is written
+                                // once.
                                 switch (CellValueItem.Attribute("Name").Value)
                                 {
                                     case "KEY_SYSTEM_NAME":
@@ -211,7 +210,7 @@ namespace BELDANOR.Pops
                                         TemplateSortedList.AddRange(tmp_listDatapoint.Where(x => x.FunctionLong.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         break;
                                     case "KEY_SYSTEM_GENERATED":
-                                        TemplateSortedList.AddRange(tmp_listDatapoint.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
+                                        TemplateSortedList.AddRange(tmp_listDatapoint.Where(x => x.key_system.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         break;
                                     // Names that combine or derive values have no filter and are
                                     // ignored, as are names not listed here.
@@ -316,9 +315,9 @@ namespace BELDANOR.Pops
 
                 }
 
-                // Without any CellFilter element, every collected datapoint is exported.
+                // Without any non-empty CellFilter element, every collected datapoint is exported.
                 if (isFilterApplied == true)
-                    tmp_listDatapoint = TemplateSortedList;
+                    tmp_listDatapoint = TemplateSortedList.Distinct().ToList();
 
                 // Rows are sorted by key_component and then by Type. OrderBy is stable, so equal
                 // keys keep their collection order.
