@@ -205,17 +205,18 @@ namespace BELDANOR.Pops
                 {
                     foreach (XElement text2 in text.Elements("CellValue"))
                     {
-                        // Any CellFilter element switches on filtering, even one with an empty
-                        // Val. In that case the result holds only what the non-empty filters
-                        // matched, and it can be empty.
+                        // A CellFilter element with a non-empty Val switches on filtering. In that
+                        // case the result holds only what the non-empty filters matched, and it
+                        // can be empty.
                         foreach (XElement xx in text2.Elements("CellFilter"))
                         {
-                            bFlag = true;
                             if (xx.Attribute("Val").Value.Length <= 0)
                                 continue;
+                            bFlag = true;
                             // The filters are ORed. Each matching condition appends its hits to
                             // list_filtered, so an article that matches two filters, or one filter
-                            // under two rows, appears twice. Comparison is case-insensitive
+                            // under two rows, is added twice; duplicates are removed once
+                            // filtering is done. Comparison is case-insensitive
                             // equality through ToLower. A null field on an article throws and ends
                             // up in the error dialog.
                             switch (text2.Attribute("Name").Value)
@@ -288,7 +289,7 @@ namespace BELDANOR.Pops
                     }
                 }
                 if (bFlag)
-                    list_article = list_filtered;
+                    list_article = list_filtered.Distinct().ToList();
                 // Sorting happens before the totals are appended, so the wire and datapoint blocks
                 // always come after the sorted article lines, in the order their CellSpecial
                 // elements appear.
