@@ -250,21 +250,21 @@ namespace BELDANOR.Pops
                 List<ExcelArticle> _listArticleFiltered = new List<ExcelArticle>();
                 bool filterSuccesfull = false;
                 // Filters sit as CellFilter elements inside the row's CellValue cells, and the
-                // cell's Name picks the article field to compare. Once any CellFilter element
-                // exists, the filtered list replaces the full list, even if every filter value is
-                // empty. In that case the export contains no articles.
+                // cell's Name picks the article field to compare. Once any CellFilter element with
+                // a non-empty value exists, the filtered list replaces the full list; an empty
+                // value means no filtering.
                 foreach (var nod in _template.xelement.Elements("Row"))
                 {
                     foreach (var cell in nod.Elements("CellValue"))
                     {
                         foreach (XElement Filter in cell.Elements("CellFilter"))
                         {
-                            filterSuccesfull = true;
                             // Every non-empty filter adds its matches to the same list, so the
-                            // result is a union. An article that matches several filters appears
-                            // once for each match.
+                            // result is a union. An article that matches several filters is kept
+                            // only once, after all filters have run.
                             if (Filter.Attribute("Val").Value.Length > 0)
                             {
+                                filterSuccesfull = true;
                                 // Comparison is whole-value and ignores case, done by lower-casing
                                 // both sides. The field being compared must not be null, or
                                 // ToLower throws and the whole export ends in the error dialog.
@@ -301,9 +301,9 @@ namespace BELDANOR.Pops
                                         _listArticleFiltered.AddRange(listArticle.Where(x => x.Mark.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         break;
                                     case "KEY_SYSTEM_GENERATED":
-                                        // KEY_SYSTEM_GENERATED compares against KEY_SYSTEM_NAME in
-                                        // the key values, not against key_system.
-                                        _listArticleFiltered.AddRange(listArticle.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
+                                        // KEY_SYSTEM_GENERATED compares against key_system, the
+                                        // value its column writes.
+                                        _listArticleFiltered.AddRange(listArticle.Where(x => x.key_system.ToLower().Equals(Filter.Attribute("Val").Value.ToLower())));
                                         break;
                                     // Names with an empty case, and names not listed here at all,
                                     // add no articles. They still count as a filter for
@@ -408,7 +408,7 @@ namespace BELDANOR.Pops
                     }
                 }
                 // When a filter is active, the filtered list is used even if it is empty.
-                if (filterSuccesfull) { listArticle = _listArticleFiltered; }
+                if (filterSuccesfull) { listArticle = _listArticleFiltered.Distinct().ToList(); }
 
                 // Articles are sorted by key_component, then by name. This order defines both the
                 // row order and where the system separators fall.
