@@ -344,11 +344,11 @@ namespace BELDANOR.Pops
             TreeNodeExport ValueDATAPOINT_VDI_1_3_5 = new TreeNodeExport("DATAPOINT_VDI_1_3_5", "O", "CellValue", ag1, false);
             ag1.Children.Add(ValueDATAPOINT_VDI_1_3_5);
 
-            TreeNodeExport ValueDATAPOINT_VDI_2_2_1 = new TreeNodeExport("DATAPOINT_VDI_2_2_1", "P", "CellValue", ag1, false);
-            ag1.Children.Add(ValueDATAPOINT_VDI_2_2_1);
+            TreeNodeExport ValueDATAPOINT_VDI_2_1_1 = new TreeNodeExport("DATAPOINT_VDI_2_1_1", "P", "CellValue", ag1, false);
+            ag1.Children.Add(ValueDATAPOINT_VDI_2_1_1);
 
-            TreeNodeExport ValueDATAPOINT_VDI_2_2_2 = new TreeNodeExport("DATAPOINT_VDI_2_2_2", "Q", "CellValue", ag1, false);
-            ag1.Children.Add(ValueDATAPOINT_VDI_2_2_2);
+            TreeNodeExport ValueDATAPOINT_VDI_2_1_2 = new TreeNodeExport("DATAPOINT_VDI_2_1_2", "Q", "CellValue", ag1, false);
+            ag1.Children.Add(ValueDATAPOINT_VDI_2_1_2);
 
             TreeNodeExport ValueDATAPOINT_VDI_2_2_1_ = new TreeNodeExport("DATAPOINT_VDI_2_2_1", "R", "CellValue", ag1, false);
             ag1.Children.Add(ValueDATAPOINT_VDI_2_2_1_);
