@@ -28,6 +28,8 @@ namespace BELDANOR.Pops
         /// </summary>
         public ObservableCollection<Datapoint> File_Datapoints = new ObservableCollection<Datapoint>();
 
+        private bool Load_Failed = false;
+
         /// <summary>
         /// The list is passed by ref, but the method only keeps the reference. Entries added to it
         /// at close time show up in the caller's collection, which is what makes the pick visible.
@@ -74,8 +76,8 @@ namespace BELDANOR.Pops
                 }
             }
 
-            // Runs on every close, even with nothing picked, so deletes and reorders are always
-            // written back.
+            // Runs on every close, even with nothing picked, so deletes and reorders are written
+            // back unless the load failed.
             Save_Data();
         }
 
@@ -167,8 +169,8 @@ namespace BELDANOR.Pops
                 foreach (XElement Xml_XElementComponent in Xml_XElementRoot.Elements("Datapoint"))
                 {
                     // These attributes are required. A missing one throws NullReferenceException,
-                    // the catch below swallows it, and loading stops part way. Entries read so far
-                    // stay in the list, but the grid is never bound.
+                    // the catch below reports it and blocks saving, and loading stops part way.
+                    // Entries read so far stay in the list, but the grid is never bound.
                     Datapoint File_File_Datapoints = new Datapoint()
                     {
                         DatapointID = Guid.NewGuid().ToString(),
@@ -211,11 +213,19 @@ namespace BELDANOR.Pops
                 Docking_Grid_DP_Datagrid.CanUserAddRows = false;
                 Docking_Grid_DP_Datagrid.ItemsSource = File_Datapoints;
             }
-            catch { }
+            catch (FileNotFoundException) { }
+            catch (DirectoryNotFoundException) { }
+            catch (Exception ex)
+            {
+                Load_Failed = true;
+                MessageBox.Show(ex.Message);
+            }
         }
 
         public void Save_Data()
         {
+            if (Load_Failed) { return; }
+
             try
             {
                 XElement Xml_XElementRoot = new XElement("Root");
