@@ -27,6 +27,10 @@ namespace BELDANOR.Pops
         /// delete act on this one, and it is what gets saved.
         /// </summary>
         public ObservableCollection<Wire> File_Wires = new ObservableCollection<Wire>();
+        /// <summary>
+        /// Set once the config file has been read in full or found missing. The list is only saved back when this is true.
+        /// </summary>
+        private bool File_Wires_Loaded = false;
 
         /// <summary>
         /// The ref list is only kept as a reference. Wires picked at close time are added straight
@@ -70,7 +74,8 @@ namespace BELDANOR.Pops
                 }
             }
 
-            // Always saves, so deletes and reorders are kept even when nothing was picked.
+            // Saves on every close, so deletes and reorders are kept even when nothing was picked,
+            // unless the config file failed to load.
             Save_Data();
         }
 
@@ -185,7 +190,9 @@ namespace BELDANOR.Pops
                 Docking_Grid_Wire_Datagrid.ItemsSource = null;
                 Docking_Grid_Wire_Datagrid.CanUserAddRows = false;
                 Docking_Grid_Wire_Datagrid.ItemsSource = File_Wires;
+                File_Wires_Loaded = true;
             }
+            catch (FileNotFoundException) { File_Wires_Loaded = true; }
             catch { }
         }
 
@@ -195,7 +202,7 @@ namespace BELDANOR.Pops
             {
                 XElement Xml_XElementRoot = new XElement("Root");
 
-                if (File_Wires != null)
+                if (File_Wires != null && File_Wires_Loaded)
                 {
                     foreach (Wire File_Component in File_Wires)
                     {
