@@ -127,10 +127,9 @@ namespace BELDANOR.Pops
                 int insertIndex = dropInfo.InsertIndex != dropInfo.UnfilteredInsertIndex ? dropInfo.UnfilteredInsertIndex : dropInfo.InsertIndex;
                 var destinationList = TypeUtilities.TryGetList(dropInfo.TargetCollection);
                 var data = ExtractData(dropInfo.Data);
-                // Only when a part moves between two different collections is it removed from the
-                // source list, so the move does not leave a copy behind. Moves within one list
-                // skip this removal.
-                if (!Equals(dropInfo.DragInfo.SourceCollection, dropInfo.TargetCollection)
+                // A part is removed from its source list unless it comes from the template palette,
+                // so a move does not leave a copy behind and the palette keeps its templates.
+                if (!ReferenceEquals(TypeUtilities.TryGetList(dropInfo.DragInfo.SourceCollection), TEMPLATES_KEY)
                     && !(dropInfo.DragInfo.SourceItem is HeaderedContentControl
                          || dropInfo.DragInfo.SourceItem is HeaderedItemsControl
                          || dropInfo.DragInfo.SourceItem is ListBoxItem))
@@ -585,8 +584,7 @@ namespace BELDANOR.Pops
 
         /// <summary>
         /// Import replaces every scheme with the contents of the chosen file. All lists are cleared
-        /// before parsing, so a file that fails part-way leaves the schemes partly filled, and
-        /// nothing of the previous content is restored.
+        /// before parsing, and if the file fails part-way, the previous content is restored.
         /// </summary>
         private void Docking_Grid_Import_Click(object sender, RoutedEventArgs e)
         {
@@ -602,6 +600,8 @@ namespace BELDANOR.Pops
                 {
                     // The lists are cleared in place rather than replaced, so the ListViews that
                     // are already bound keep showing the same collections.
+                    var lists = new[] { ASP_KEY, ASP_PAGE_KEY, SYSTEM_KEY, SYSTEM_PAGE_KEY, COMPONENT_KEY, COMPONENT_PAGE_KEY, COMPONENT_LABEL_KEY, COMPONENT_SYMBOL_KEY, COMPONENT_SYMBOL_PRECENT_KEY, DATAPOINT_KEY, DATAPOINT_PAGE_KEY, DATAPOINT_LABEL_KEY, WIRE_KEY, WIRE_PAGE_KEY, INTERFACE_KEY };
+                    var backup = lists.Select(l => l.ToList()).ToList();
                     ASP_KEY.Clear();
                     ASP_PAGE_KEY.Clear();
                     SYSTEM_KEY.Clear();
@@ -708,7 +708,16 @@ namespace BELDANOR.Pops
 
 
                     }
-                    catch { }
+                    catch
+                    {
+                        for (int i = 0; i < lists.Length; i++)
+                        {
+                            lists[i].Clear();
+                            foreach (var part in backup[i])
+                                lists[i].Add(part);
+                        }
+                        MessageBox.Show("The file could not be imported.", "Import", MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
             }
             catch { }
