@@ -227,6 +227,9 @@ namespace BELDANOR.Pops
 
         private void Btn_Import_Click(object sender, RoutedEventArgs e)
         {
+            var oldImage1 = Local_Project.Image1;
+            var oldImage2 = Local_Project.Image2;
+            Save();
             try
             {
                 XElement xmi;
@@ -242,8 +245,8 @@ namespace BELDANOR.Pops
                     return;
 
                 // Every element from R1 to R19 and both image elements must exist; a missing
-                // element or attribute throws a NullReferenceException that the empty catch
-                // swallows, leaving the fields filled up to that point and the rest unchanged.
+                // element or attribute throws a NullReferenceException, and the catch then
+                // restores the previous values and reports that the import did not succeed.
                 Tb_R1.Text = xmi.Element("R1").Attribute("Wert").Value;
                 Tb_R2.Text = xmi.Element("R2").Attribute("Wert").Value;
                 Tb_R3.Text = xmi.Element("R3").Attribute("Wert").Value;
@@ -305,6 +308,12 @@ namespace BELDANOR.Pops
             }
             catch
             {
+                Local_Project.Image1 = oldImage1;
+                Local_Project.Image2 = oldImage2;
+                Image1.Source = null;
+                Image2.Source = null;
+                Load();
+                MessageBox.Show("Import failed.");
             }
         }
 
@@ -389,10 +398,13 @@ namespace BELDANOR.Pops
 
         private void Btn_Import_Project_Click(object sender, RoutedEventArgs e)
         {
+            var oldImage1 = Local_Project.Image1;
+            var oldImage2 = Local_Project.Image2;
+            Save();
             try
             {
-                // If the file is missing, XElement.Load throws and the empty catch makes the
-                // button do nothing.
+                // If the file is missing, XElement.Load throws and the catch reports that the
+                // import did not succeed.
                 var xmi = XElement.Load(G_ProjectCache.G.Path + "\\XFilesProject\\BA-Default.config");
                 if (xmi == null)
                     return;
@@ -452,6 +464,12 @@ namespace BELDANOR.Pops
             }
             catch
             {
+                Local_Project.Image1 = oldImage1;
+                Local_Project.Image2 = oldImage2;
+                Image1.Source = null;
+                Image2.Source = null;
+                Load();
+                MessageBox.Show("Import failed.");
             }
         }
 
