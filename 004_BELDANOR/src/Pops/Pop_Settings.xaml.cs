@@ -393,6 +393,11 @@ namespace BELDANOR.Pops
                         else
                         { Cb_Path_OnlineInfo.Text = "https://downloads.example/info.html"; }
                     }
+                    else
+                    {
+                        Cb_Path_OnlineLibary.Text = "https://downloads.example/library/Library.zip";
+                        Cb_Path_OnlineInfo.Text = "https://downloads.example/info.html";
+                    }
                 }
             }
             catch (Exception ex)
