@@ -35,6 +35,8 @@ namespace BELDANOR.Pops
         private List<ProjectPage> pages = new List<ProjectPage>();
 
         private LanguageConverter if_languageConverter = new LanguageConverter();
+
+        private bool importSucceeded = false;
         #endregion
 
         #region Constructor
@@ -74,14 +76,15 @@ namespace BELDANOR.Pops
         }
 
         /// <summary>
-        /// Asks on every close, whichever way the window is closed. Only Yes writes the imported
-        /// rows; No closes without saving, and the close itself is never cancelled.
+        /// Asks on every close after a complete import, whichever way the window is closed. Only
+        /// Yes writes the imported rows; No closes without saving, and the close itself is never
+        /// cancelled.
         /// </summary>
         private void MetroWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // The question text comes from the language resources through the
             // "LANG.IC.ArticleImportQ" key, so it follows the user's language.
-            if(XMessageBox.Show("Import", if_languageConverter.ConvertInCode("LANG.IC.ArticleImportQ"), XMessageBoxType.ConfirmationWithYesNo) == MessageBoxResult.Yes)
+            if(importSucceeded && XMessageBox.Show("Import", if_languageConverter.ConvertInCode("LANG.IC.ArticleImportQ"), XMessageBoxType.ConfirmationWithYesNo) == MessageBoxResult.Yes)
             {
                 Save();
             }
@@ -106,7 +109,8 @@ namespace BELDANOR.Pops
             }
             catch (Exception ex)
             {
-                
+                Mouse.OverrideCursor = null;
+                XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
             }
             // Reached whether or not the write threw, so the wait cursor never stays on after a
             // save attempt.
@@ -356,10 +360,10 @@ namespace BELDANOR.Pops
                         fx13 = cs_Worksheet_HArticle.Range[$"BA{_artCounter + _artIndex}"].DisplayedText;
 
                     if (cs_Worksheet_HArticle.Range[$"BB{_artCounter + _artIndex}"].DisplayedText != null)
-                        fx15 = cs_Worksheet_HArticle.Range[$"BB{_artCounter + _artIndex}"].DisplayedText;
+                        fx14 = cs_Worksheet_HArticle.Range[$"BB{_artCounter + _artIndex}"].DisplayedText;
 
                     if (cs_Worksheet_HArticle.Range[$"BC{_artCounter + _artIndex}"].DisplayedText != null)
-                        fx14 = cs_Worksheet_HArticle.Range[$"BC{_artCounter + _artIndex}"].DisplayedText;
+                        fx15 = cs_Worksheet_HArticle.Range[$"BC{_artCounter + _artIndex}"].DisplayedText;
 
                     // Guid.TryParse accepts the usual GUID layouts with or without hyphens and
                     // braces; anything else, including an empty cell, fails.
@@ -708,10 +712,10 @@ namespace BELDANOR.Pops
                         fx13 = cs_Worksheet_ZArticle.Range[$"BA{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText;
 
                     if (cs_Worksheet_ZArticle.Range[$"BB{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText != null)
-                        fx15 = cs_Worksheet_ZArticle.Range[$"BB{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText;
+                        fx14 = cs_Worksheet_ZArticle.Range[$"BB{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText;
 
                     if (cs_Worksheet_ZArticle.Range[$"BC{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText != null)
-                        fx14 = cs_Worksheet_ZArticle.Range[$"BC{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText;
+                        fx15 = cs_Worksheet_ZArticle.Range[$"BC{_additionalArticlesCounter + _additionalArticlesIndex}"].DisplayedText;
 
                     bool isValidPageGuid = Guid.TryParse(pageID, out _);
                     bool isValidComponentGuid = Guid.TryParse(componentID, out _);
@@ -1546,6 +1550,7 @@ namespace BELDANOR.Pops
                 ((DataGrid)Docking_Grid_Wire_Datagrid).ItemsSource = Wires;
                 ((DataGrid)Docking_Grid_Components_Datagrid).ItemsSource = Components;
                 ((DataGrid)Docking_Grid_Interfaces_Datagrid).ItemsSource = Interfaces;
+                importSucceeded = true;
             }
             catch(Exception ex)
             {
@@ -1553,8 +1558,8 @@ namespace BELDANOR.Pops
                 // cursor while reading the error.
                 Mouse.OverrideCursor = null;
 
-                // Any failure in any sheet lands here. The grids stay unbound, but the collections
-                // keep the rows read up to the failure, and a Yes on closing saves those.
+                // Any failure in any sheet lands here. The grids stay unbound, and closing the
+                // window does not offer to save the rows read up to the failure.
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
             }
 
