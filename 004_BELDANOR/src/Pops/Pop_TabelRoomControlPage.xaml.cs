@@ -743,15 +743,14 @@ namespace BELDANOR.Pops
                 _path = BELDANOR.G_Settings.G.Pfad_ResourcenXLocal + @"\System\Excel" + "\\" + "0_RoomControlTabel.xlsx";
             }
 
-            // The filter offers only .xlsx, even when the template is an .xlsm, so the saved file
-            // carries whatever extension the user gives it.
+            // The filter offers .xlsm for an .xlsm template and .xlsx otherwise.
             WF.SaveFileDialog dialog = new WF.SaveFileDialog();
             dialog.Title = "Export";
             dialog.FileName = "Export";
             dialog.InitialDirectory = "%USERPROFILE%\\Desktop";
-            dialog.Filter = "Microsoft Excel-Arbeitsblatt (.xlsx)|*.xlsx";
+            dialog.Filter = _vba ? "Microsoft Excel-Arbeitsblatt mit Makros (.xlsm)|*.xlsm" : "Microsoft Excel-Arbeitsblatt (.xlsx)|*.xlsx";
             dialog.FilterIndex = 1;
-            dialog.DefaultExt = ".xlsx";
+            dialog.DefaultExt = _vba ? ".xlsm" : ".xlsx";
             dialog.RestoreDirectory = true;
 
             if (dialog.ShowDialog() == WF.DialogResult.OK)
@@ -761,12 +760,21 @@ namespace BELDANOR.Pops
                 // File.Copy without an overwrite flag throws when the target exists, so a file the
                 // user chose to replace in the dialog is deleted first. The chosen file is then a
                 // fresh copy of the template, and everything below writes into that copy.
-                if (System.IO.File.Exists(dialog.FileName))
+                try
                 {
-                    System.IO.File.Delete(dialog.FileName);
-                }
+                    if (System.IO.File.Exists(dialog.FileName))
+                    {
+                        System.IO.File.Delete(dialog.FileName);
+                    }
 
-                System.IO.File.Copy(_path, dialog.FileName);
+                    System.IO.File.Copy(_path, dialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    Mouse.OverrideCursor = null;
+                    XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
+                    return;
+                }
 
                 Workbook workbook = new Workbook();
                 workbook.LoadFromFile(dialog.FileName);
@@ -832,11 +840,11 @@ namespace BELDANOR.Pops
                 // that depend on the room columns hold current values when the file is saved.
                 workbook.CalculateAllValue();
 
-                // An .xlsm template is saved with an explicit FileFormat.Version2016. An .xlsx
+                // An .xlsm template is saved with an explicit FileFormat.Xlsm2013. An .xlsx
                 // template is saved with the library's default format.
                 if (_vba)
                 {
-                    workbook.SaveToFile(dialog.FileName, FileFormat.Version2016);
+                    workbook.SaveToFile(dialog.FileName, FileFormat.Xlsm2013);
                 }
                 else
                 {
