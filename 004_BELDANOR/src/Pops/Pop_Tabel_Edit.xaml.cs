@@ -503,8 +503,9 @@ namespace BELDANOR.Pops
                 // all seven collections together.
                 G_Database.G.DeleteAndSaveTabel(G_ProjectCache.G.Path+"\\XFilesProject\\BA-Database.xml", Components, Datapoints, Wires, Interfaces, HArticles, ZArticles, Moduls);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
             }
 
             Mouse.OverrideCursor = null;
@@ -1501,7 +1502,7 @@ namespace BELDANOR.Pops
                 for (var i = 1; i < Selected.Count; i++)
                 {
                     ExcelInterface temp = Selected[0] as ExcelInterface;
-                    ((Selected[i] as ExcelInterface)).Type = temp.Type;
+                    ((Selected[i] as ExcelInterface)).Protocol = temp.Protocol;
                 }
             }
         }
@@ -2837,9 +2838,13 @@ namespace BELDANOR.Pops
                         if (XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Warning"), if_languageConverter.ConvertInCode("LANG.IC.FileAlreadyExistsReplaceQ") + '\n' + pathFile, XMessageBoxType.ConfirmationWithYesNo) == MessageBoxResult.Yes)
                         {
                             // The existing file is deleted first because File.Copy without the
-                            // overwrite flag throws when the target exists.
-                            File.Delete(pathFile);
-                            File.Copy(_pathFile, pathFile);
+                            // overwrite flag throws when the target exists, unless it is the
+                            // picked file itself.
+                            if (!string.Equals(Path.GetFullPath(_pathFile), Path.GetFullPath(pathFile), StringComparison.OrdinalIgnoreCase))
+                            {
+                                File.Delete(pathFile);
+                                File.Copy(_pathFile, pathFile);
+                            }
                             value = newPathFile;
                         }
                         else
