@@ -53,7 +53,7 @@ namespace BELDANOR.Project
                 }
 
                 int maxRowsPerPage = (int)typeof(T).GetProperty("Rows").GetValue(Template);
-                for (int page = 0; page < Pages; page++)
+                for (int page = 0; page < Pages || (currentRowIndex > 0 && currentRowIndex < Rows.Count); page++)
                 {
                     xEvaluationPage Page = new xEvaluationPage(EvaluationFolder);
                     EvaluationFolder.Children.Add(Page);
