@@ -395,6 +395,9 @@ namespace BELDANOR.Project
                         // In this branch PageType is forced to Room, whatever a page below set
                         // earlier.
                         References.PageType = Enums.PageType.Room;
+                        References.PageParentUid = string.IsNullOrEmpty(References.PageParentUid) ? RoomFolder.Uid.ToString() : References.PageParentUid;
+                        References.PageParentType = string.IsNullOrEmpty(References.PageParentType) ? "xRoomFolder" : References.PageParentType;
+                        References.PagePrinting = RoomFolder.Printing && References.PagePrinting;
                     }
                     else
                     {
@@ -501,7 +504,7 @@ namespace BELDANOR.Project
                     References.PageUid = RoomPage.Uid.ToString();
                     References.PageName = RoomPage.Name;
                     References.PageDescription = RoomPage.Description;
-                    References.PageMark = RoomPage.Page;
+                    References.PageMark = RoomPage.Mark;
                     References.PagePrinting = RoomPage.Printing;
                     References.PagePage = RoomPage.Page;
                     References.PagePages = RoomPage.Pages;
