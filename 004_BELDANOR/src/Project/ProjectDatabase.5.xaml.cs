@@ -1128,7 +1128,7 @@ namespace BELDANOR.Project
             ChangeManager.Begin("Nummerierung: Modulpins ab 1");
             MaxNummer = Functions.DataGrid.GetLoopNumbers(tree.TreeData);
 
-            if (item.HeaderType == typeof(Functions.DataGrid.LoopComponent))
+            if (item.HeaderType == typeof(Functions.DataGrid.LoopDevice))
             {
                 UpdateMessagebox = new UpdateMessagebox("Rekursive Bearbeitung",
                     $"Soll die Nummerierung allen untergeordneten Elementen dieser Anlagenstrukturseite zugeordnet werden?",
@@ -1158,7 +1158,7 @@ namespace BELDANOR.Project
             ChangeManager.Begin("Nummerierung: Modulpins Z. ab 1");
             MaxNummer = Functions.DataGrid.GetLoopNumbers(tree.TreeData);
 
-            if (item.HeaderType == typeof(Functions.DataGrid.LoopDevice))
+            if (item.HeaderType == typeof(Functions.DataGrid.LoopComponent))
             {
                 UpdateMessagebox = new UpdateMessagebox("Rekursive Bearbeitung",
                     $"Soll die Nummerierung allen untergeordneten Elementen dieser Anlagenstrukturseite zugeordnet werden?",
@@ -1518,17 +1518,22 @@ namespace BELDANOR.Project
                         ms = new Messagebox(DiText.Get(DiText.Projektieren.DataNext), DiText.Get(DiText.Move.MultiUpdate2), DiText.Get(DiText.Move.MultiUpdate));
                         ms.ShowDialog();
 
-                        // A "No" answer breaks before ChangeManager.End, so the open change group
-                        // stays open.
+                        // A "No" answer closes the open change group and stops the loop.
                         if (ms.Answer == MessageBoxResult.No)
+                        {
+                            ChangeManager.End();
                             break;
+                        }
                     }
                     else if (item.HeaderType == typeof(Functions.DataGrid.EvaluationFolder))
                     {
                         InfoWindow = new InfoWindow(DiText.Get(DiText.Move.AskForolder_Consumption, DiText.Move.AskForolder_Consumption_Msg), true, DiText.Get(DiText.Projektieren.DataNext));
                         InfoWindow.ShowDialog();
                         if (InfoWindow.Answer == MessageBoxResult.No)
+                        {
+                            ChangeManager.End();
                             break;
+                        }
                     }
                     ChangeManager.End();
                 }
