@@ -168,11 +168,12 @@ namespace BELDANOR.Project
                                 foreach (var singleGUID in ExtractFromString(port.X00, "{", "}"))
                                 {
                                     var guid = Guid.Parse(singleGUID);
-                                    // Ids in braces that are not in the map are skipped, and only
-                                    // mapped ones are appended.
+                                    // Ids in braces that are not in the map are dropped, and only
+                                    // mapped ones are written back.
                                     if (datapointDict.ContainsKey(guid))
                                     { variables.Add(datapointDict[guid].ToString()); }
                                 }
+                                port.X00 = "";
                                 if (variables.Count > 0)
                                 {
                                     foreach (var variable in variables)
