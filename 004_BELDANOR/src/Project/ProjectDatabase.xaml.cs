@@ -192,9 +192,9 @@ namespace BELDANOR.Project
             }          
 
             // The project row together with no selected item means a full load. The tree is then
-            // built from the root items, whose Pid is the default Guid. Otherwise every item that
-            // has a parent is attached directly under selecteditem, so selecteditem must not be
-            // null on that path.
+            // built from the root items, whose Pid is the default Guid. Otherwise every item whose
+            // Pid is the Uid of selecteditem is attached directly under selecteditem, so
+            // selecteditem must not be null on that path.
             if (items.Any(x => x.Type == xItem.xProject) && selecteditem == null)
             {
                 foreach (var finalitem in iitems.Where(x => x.Pid == default))
@@ -204,7 +204,7 @@ namespace BELDANOR.Project
             }
             else
             {
-                foreach (var finalitem in iitems.Where(x => x.Pid != default))
+                foreach (var finalitem in iitems.Where(x => x.Pid == selecteditem.Uid))
                 {
                     selecteditem.Children.Add(finalitem);
                     finalitem.Parent = selecteditem;
