@@ -115,11 +115,15 @@ namespace BELDANOR.Propertygrid
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             // The dialog fills the shared object by reference; if it leaves Name unchanged, the
-            // combo and property are set to an empty string.
+            // combo and property keep their current value.
             ShareString shareString = new ShareString();
             shareString.Name = "";
             ResourcesAmevMacroPicker resourcesAmevMacroNamePicker = new ResourcesAmevMacroPicker(ref shareString);
             resourcesAmevMacroNamePicker.ShowDialog();
+            if (string.IsNullOrEmpty(shareString.Name))
+            {
+                return;
+            }
             combo.Text = shareString.Name;
             // The value is written to the property item directly as well as through the text
             // binding.
