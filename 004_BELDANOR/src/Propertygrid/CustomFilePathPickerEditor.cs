@@ -102,8 +102,9 @@ namespace BELDANOR.Propertygrid
             // Filter 1 is PDF, so the dialog opens on PDF files. The last filter allows any file.
             open.FilterIndex = 1;
             open.RestoreDirectory = true;
-            // The path is cleared before the dialog opens, so cancelling leaves the property
-            // empty.
+            // The path is cleared before the dialog opens, and cancelling restores the previous
+            // path.
+            string previousText = textBox.Text;
             textBox.Text = "";
             if (open.ShowDialog() == true)
             {
@@ -117,6 +118,10 @@ namespace BELDANOR.Propertygrid
                     MessageBox.Show("Error: " + ex.Message);
                     textBox.Text = "";
                 }
+            }
+            else
+            {
+                textBox.Text = previousText;
             }
             textBox.Focus();
         }
