@@ -33,7 +33,7 @@ namespace BELDANOR.Propertygrid
         {
             this.propertyItem = info;
 
-            if (!string.IsNullOrEmpty(propertyItem.Value.ToString()))
+            if (propertyItem.Value != null && !string.IsNullOrEmpty(propertyItem.Value.ToString()))
             {
                 var value = propertyItem.Value.ToString();
                 var list = new ObservableCollection<object>();
