@@ -91,7 +91,8 @@ namespace BELDANOR.Propertygrid
             // The environment variable is passed as literal text in the path, not expanded by this
             // code.
             openFolderDialog.InitialDirectory = "%USERPROFILE%\\Desktop";
-            // Clearing before the dialog means a cancel leaves the property empty.
+            // The box is cleared while the dialog is open; a cancel restores the previous path.
+            string previousText = textBox.Text;
             textBox.Text = "";
             if (openFolderDialog.ShowDialog() == true)
             {
@@ -104,6 +105,10 @@ namespace BELDANOR.Propertygrid
                     MessageBox.Show("Error: " + ex.Message);
                     textBox.Text = "";
                 }
+            }
+            else
+            {
+                textBox.Text = previousText;
             }
             textBox.Focus();
         }
