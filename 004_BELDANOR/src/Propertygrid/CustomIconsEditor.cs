@@ -108,8 +108,12 @@ namespace BELDANOR.Propertygrid
             catch (Exception ex)
             {
                 // Any failure, including a drive root whose parent is null, ends here; the wait
-                // cursor set above is not reset on either path.
+                // cursor set above is reset in the finally block.
                 System.Windows.MessageBox.Show("An error occurred: " + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 
