@@ -60,9 +60,15 @@ namespace BELDANOR.Propertygrid
                 System.Windows.Data.BindingOperations.SetBinding(textBox, System.Windows.Controls.TextBox.TextProperty, textBinding);
             }
 
-            // Any text in the box that is not valid Base64 makes this call throw, because
-            // UpdateImage does not catch errors.
-            UpdateImage();
+            // Text in the box that is not a valid Base64 image leaves the preview empty.
+            try
+            {
+                UpdateImage();
+            }
+            catch (Exception)
+            {
+                image.Source = null;
+            }
         }
 
         /// <summary>
@@ -151,10 +157,11 @@ namespace BELDANOR.Propertygrid
             open.Title = "Import";
             open.FilterIndex = 1;
             open.RestoreDirectory = true;
-            // Clearing first means that a cancelled dialog also empties the stored value.
-            textBox.Text = "";
             if (open.ShowDialog() == true)
             {
+                // Clearing first happens only once a file has been chosen, so a cancelled dialog
+                // keeps the stored value.
+                textBox.Text = "";
                 try
                 {
                     // FilterIndex is 1-based and follows the order of the filter string above. If
@@ -185,7 +192,15 @@ namespace BELDANOR.Propertygrid
                 }
             }
             // This refreshes the preview whether the dialog was confirmed, cancelled or failed.
-            UpdateImage();
+            try
+            {
+                UpdateImage();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error: " + ex.Message);
+                image.Source = null;
+            }
             textBox.Focus();
         }
 
