@@ -40,7 +40,7 @@ namespace BELDANOR.Propertygrid
         {
             this.propertyItem = info;
             
-            if (!string.IsNullOrEmpty(this.propertyItem.Value.ToString()))
+            if (this.propertyItem.Value != null && !string.IsNullOrEmpty(this.propertyItem.Value.ToString()))
             {
                 string filterNow = this.propertyItem.Value.ToString();
 
