@@ -32,7 +32,7 @@ namespace BELDANOR.Propertygrid
         public void Attach(PropertyViewItem property, PropertyItem info)
         {
             propertyItem = info;
-            if (info.CanWrite && !string.IsNullOrEmpty(info.Value.ToString()))
+            if (info.CanWrite && !string.IsNullOrEmpty(info.Value?.ToString()))
             {
                 string value = propertyItem.Value.ToString();
             }
@@ -171,13 +171,12 @@ namespace BELDANOR.Propertygrid
         /// </summary>
         private void LoadChecked()
         {
-            if (propertyItem.Value.ToString() != null)
+            if (propertyItem.Value?.ToString() != null)
             {
                 string valueString = propertyItem.Value.ToString();
 
-                // Only a value of exactly eight characters is read and wired up; for any other
-                // length every box stays unchecked and no handler is attached, so clicks are never
-                // saved.
+                // Only a value of exactly eight characters is read; for any other length every
+                // box stays unchecked.
                 if (valueString.Length == 8)
                 {
                     // Index order is clockwise from the top: 0 Top, 1 TopRight, 2 Right, 3
@@ -215,24 +214,24 @@ namespace BELDANOR.Propertygrid
                     {
                         checkboxBottomRight.IsChecked = true;
                     }
-                    checkboxTopLeft.Checked += Checkbox_StateChanged;
-                    checkboxTopLeft.Unchecked += Checkbox_StateChanged;
-                    checkboxTop.Checked += Checkbox_StateChanged;
-                    checkboxTop.Unchecked += Checkbox_StateChanged;
-                    checkboxTopRight.Checked += Checkbox_StateChanged;
-                    checkboxTopRight.Unchecked += Checkbox_StateChanged;
-                    checkboxRight.Checked += Checkbox_StateChanged;
-                    checkboxRight.Unchecked += Checkbox_StateChanged;
-                    checkboxLeft.Checked += Checkbox_StateChanged;
-                    checkboxLeft.Unchecked += Checkbox_StateChanged;
-                    checkboxBottomLeft.Checked += Checkbox_StateChanged;
-                    checkboxBottomLeft.Unchecked += Checkbox_StateChanged;
-                    checkboxBottom.Checked += Checkbox_StateChanged;
-                    checkboxBottom.Unchecked += Checkbox_StateChanged;
-                    checkboxBottomRight.Checked += Checkbox_StateChanged;
-                    checkboxBottomRight.Unchecked += Checkbox_StateChanged;
                 }
             }
+            checkboxTopLeft.Checked += Checkbox_StateChanged;
+            checkboxTopLeft.Unchecked += Checkbox_StateChanged;
+            checkboxTop.Checked += Checkbox_StateChanged;
+            checkboxTop.Unchecked += Checkbox_StateChanged;
+            checkboxTopRight.Checked += Checkbox_StateChanged;
+            checkboxTopRight.Unchecked += Checkbox_StateChanged;
+            checkboxRight.Checked += Checkbox_StateChanged;
+            checkboxRight.Unchecked += Checkbox_StateChanged;
+            checkboxLeft.Checked += Checkbox_StateChanged;
+            checkboxLeft.Unchecked += Checkbox_StateChanged;
+            checkboxBottomLeft.Checked += Checkbox_StateChanged;
+            checkboxBottomLeft.Unchecked += Checkbox_StateChanged;
+            checkboxBottom.Checked += Checkbox_StateChanged;
+            checkboxBottom.Unchecked += Checkbox_StateChanged;
+            checkboxBottomRight.Checked += Checkbox_StateChanged;
+            checkboxBottomRight.Unchecked += Checkbox_StateChanged;
         }
 
         public object Create(System.ComponentModel.PropertyDescriptor propertyDescriptor)
