@@ -29,7 +29,7 @@ namespace BELDANOR.Propertygrid
         public void Attach(PropertyViewItem property, PropertyItem info)
         {
             propertyItem = info;
-            if (info.CanWrite && !string.IsNullOrEmpty(info.Value.ToString()))
+            if (info.CanWrite && !string.IsNullOrEmpty(info.Value?.ToString()))
             {
                 string value = propertyItem.Value.ToString();
             }
@@ -111,14 +111,13 @@ namespace BELDANOR.Propertygrid
                 FilterIndex = 1,
                 RestoreDirectory = true
             };
-            // The value is cleared before the dialog opens, so cancelling import still leaves the
-            // property empty.
-            propertyItem.Value = "";
-
             bool? result = openFileDialog.ShowDialog();
             if (result == true)
             {
                 string filePath = openFileDialog.FileName;
+                // The value is cleared once a file is chosen, so cancelling import keeps the
+                // existing value.
+                propertyItem.Value = "";
 
                 try
                 {
@@ -156,7 +155,7 @@ namespace BELDANOR.Propertygrid
 
         private void ButtonExport_Click(object sender, RoutedEventArgs e)
         {
-            string base64 = propertyItem.Value.ToString();
+            string base64 = propertyItem.Value?.ToString() ?? "";
             string fileExtension = "";
             string filter = "";
 
@@ -232,7 +231,7 @@ namespace BELDANOR.Propertygrid
         /// </summary>
         private void SetTextBoxDisplay()
         {
-            if (propertyItem.Value.ToString() != null)
+            if (propertyItem.Value?.ToString() != null)
             {
                 string value = propertyItem.Value.ToString();
                 if (value.EndsWith("(XLSX)"))
