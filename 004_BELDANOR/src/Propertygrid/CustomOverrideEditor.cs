@@ -27,7 +27,7 @@ namespace BELDANOR.Propertygrid
         {
             propertyItem = info;
             // Create must run first, since it fills OverrideItems and builds comboBoxAdv.
-            if (!string.IsNullOrEmpty(propertyItem.Value.ToString()))
+            if (propertyItem.Value != null && !string.IsNullOrEmpty(propertyItem.Value.ToString()))
             {
                 string type = propertyItem.Value.ToString();
                 var sourceItems = new ObservableCollection<object>();
