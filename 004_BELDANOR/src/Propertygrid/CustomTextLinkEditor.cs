@@ -26,11 +26,11 @@ namespace BELDANOR.Propertygrid
         /// </summary>
         public override void Attach(PropertyViewItem property, PropertyItem info)
         {
-            // The binding ties the combo's selected item to the property value; enumCombo is the
+            // The binding ties the combo's text to the property value; enumCombo is the
             // control built by the last Create call, so Create must run before Attach or this
             // dereferences null.
             Binding itemSourceBinding = CreatePropertyInfoBinding(info, this.enumCombo);
-            enumCombo.SetBinding(Selector.SelectedItemProperty, itemSourceBinding);
+            enumCombo.SetBinding(ComboBoxAdv.TextProperty, itemSourceBinding);
 
             // A null value leaves the editable text untouched, so the combo shows whatever was
             // typed or selected before.
