@@ -44,8 +44,8 @@ namespace BELDANOR.Propertygrid
             propertyItem = info;
             if (info.CanWrite)
             {
-                // Value is dereferenced here, so a null property value throws during Attach.
-                if (!string.IsNullOrEmpty(info.Value.ToString()))
+                // A null property value is treated as empty here.
+                if (!string.IsNullOrEmpty(info.Value?.ToString()))
                 {
                     string value = info.Value.ToString();
                 }
@@ -229,17 +229,14 @@ namespace BELDANOR.Propertygrid
         }
         private void LoadChecked()
         {
-            // ToString on a null Value throws before this comparison is reached. The check
-            // therefore only guards against a ToString override that returns null, not against a
-            // null Value.
-            if (this.propertyItem.Value.ToString() != null)
+            // A null Value, or a ToString override that returns null, skips loading the state.
+            if (this.propertyItem.Value?.ToString() != null)
             {
 
                 string str = this.propertyItem.Value.ToString();
                 // Only an exactly eight-character value is applied, one character per direction:
                 // clockwise from Top, then 45, Right, 135, Bottom, 225, Left, 315. Any other
-                // length leaves every box unchecked, and the handlers are not hooked up, so
-                // clicking then never writes back.
+                // length leaves every box unchecked.
                 if (str.Length == 8)
                 {
                     // Any character other than '1' counts as off. The boxes start unchecked, so
@@ -276,32 +273,32 @@ namespace BELDANOR.Propertygrid
                     {
                         checkbox315.IsChecked = true;
                     }
-
-                    // Handlers are attached only after the stored state has been pushed into the
-                    // boxes. Setting IsChecked raises Checked, so attaching them first would
-                    // rewrite the value while it is still being loaded.
-                    this.checkboxTop.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxTop.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-
-                    this.checkbox45.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkbox45.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxRight.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxRight.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-
-                    this.checkbox135.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkbox135.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxLeft.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxLeft.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-
-                    this.checkbox225.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkbox225.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxBottom.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkboxBottom.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
-
-                    this.checkbox315.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
-                    this.checkbox315.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
                 }
             }
+
+            // Handlers are attached only after the stored state has been pushed into the
+            // boxes. Setting IsChecked raises Checked, so attaching them first would
+            // rewrite the value while it is still being loaded.
+            this.checkboxTop.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxTop.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+
+            this.checkbox45.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkbox45.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxRight.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxRight.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+
+            this.checkbox135.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkbox135.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxLeft.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxLeft.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+
+            this.checkbox225.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkbox225.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxBottom.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkboxBottom.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
+
+            this.checkbox315.Checked += new RoutedEventHandler(this.Checkbox_StateChanged);
+            this.checkbox315.Unchecked += new RoutedEventHandler(this.Checkbox_StateChanged);
         }
         /// <summary>
         /// 此方法将根据propertyDecriptor创建控件
@@ -384,7 +381,7 @@ namespace BELDANOR.Propertygrid
 
             // Sets Text explicitly so that a value that is not in Items still shows in the
             // editable box.
-            enumCombo.Text = info.Value.ToString();
+            enumCombo.Text = info.Value?.ToString() ?? string.Empty;
         }
 
         /// <summary>
