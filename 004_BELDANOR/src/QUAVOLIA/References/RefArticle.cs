@@ -49,7 +49,7 @@ namespace BELDANOR.QUAVOLIA.References
             articleOrder = sql.X10;
             // Empty, null or unparseable text gives 0, not the default quantity of 1 that
             // InitializeDefaults set just before.
-            articleQuantity = double.TryParse(sql.X11, out double q) ? q : 0;
+            articleQuantity = double.TryParse(sql.X11, NumberStyles.Float, CultureInfo.InvariantCulture, out double q) ? q : 0;
             articleUnit = sql.X12;
             // Slots X13 to X17, X35 to X39 and X55 to X59 are not read here, and GetSql does not
             // write them.
