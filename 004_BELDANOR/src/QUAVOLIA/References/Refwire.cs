@@ -89,7 +89,7 @@ namespace BELDANOR.QUAVOLIA.References
             return new SqlComponent
             {
                 Type = "",      // Wire 特有
-                Pid = Guid.Empty,       // Wire 特有
+                Pid = wirePid,       // Wire 特有
                 Cid = componentUid.ToString(),      // Wire 特有
                 Uid = wireUid.ToString(),
                 X00 = wireKey,
