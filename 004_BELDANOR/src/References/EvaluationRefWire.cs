@@ -37,8 +37,7 @@ public class EvaluationRefWire : INotifyPropertyChanged
         InitializeDefaults();
 
         wireUid = new Guid(sql.Uid);
-        // The parent id is loaded here, but GetSql always writes Guid.Empty, so it is lost after a
-        // save and reload.
+        // The parent id is loaded here and written back by GetSql.
         wirePid = sql.Pid;
         componentUid = new Guid(sql.Cid);
 
@@ -105,7 +104,7 @@ public class EvaluationRefWire : INotifyPropertyChanged
         return new SqlComponent
         {
             Type = "",
-            Pid = Guid.Empty,
+            Pid = wirePid,
             Cid = componentUid.ToString(),
 
             Uid = wireUid.ToString(),
