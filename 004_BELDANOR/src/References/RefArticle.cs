@@ -492,6 +492,7 @@ public class RefArticle : INotifyPropertyChanged
             ArticleUid = this.ArticleUid,
             ArticlePid = this.ArticlePid,
             ComponentUid = this.ComponentUid,
+            ArticleType = this.ArticleType,
             
             ArticleLid = this.ArticleLid,
             ArticleMacro = this.ArticleMacro,
@@ -553,6 +554,7 @@ public class RefArticle : INotifyPropertyChanged
             ArticleUid = System.Guid.NewGuid(),
             ArticlePid = Guid.Empty,                        // Pid is set by the component
             ComponentUid = Guid.Empty,
+            ArticleType = this.ArticleType,
             
             ArticleLid = this.ArticleLid,
             ArticleMacro = this.ArticleMacro,
@@ -613,6 +615,7 @@ public class RefArticle : INotifyPropertyChanged
         ArticleUid = input.ArticleUid;
         ArticlePid = input.ArticlePid;
         ComponentUid = input.ComponentUid;
+        ArticleType = input.ArticleType;
         ArticleLid = input.ArticleLid;
         ArticleMacro = input.ArticleMacro;
         ArticleName = input.ArticleName;
