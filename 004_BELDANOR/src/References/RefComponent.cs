@@ -786,12 +786,12 @@ namespace BELDANOR.References
             }
 
             // sub references are cloned
-            foreach (var item in clone.componentDatapoints) item.Component = this;
-            foreach (var item in clone.componentWires) item.Component = this;
-            foreach (var item in clone.componentInterfaces) item.Component = this;
-            foreach (var item in clone.componentPorts) item.Component = this;
-            foreach (var item in clone.componentArticles) item.Component = this;
-            foreach (var item in clone.componentAdditionalArticles) item.Component = this;
+            foreach (var item in clone.componentDatapoints) item.Component = clone;
+            foreach (var item in clone.componentWires) item.Component = clone;
+            foreach (var item in clone.componentInterfaces) item.Component = clone;
+            foreach (var item in clone.componentPorts) item.Component = clone;
+            foreach (var item in clone.componentArticles) item.Component = clone;
+            foreach (var item in clone.componentAdditionalArticles) item.Component = clone;
 
             return clone;
         }
