@@ -83,12 +83,12 @@ namespace BELDANOR.References
             MotorPlace = LoopHelper.DeserializePlace(sql.X12);
             Location = PointSerializer.Deserialize(sql.Points)[0];
 
-            if (string.IsNullOrEmpty(sql.X24))
+            if (string.IsNullOrEmpty(sql.X24) && string.IsNullOrEmpty(sql.X22))
             { return; }
 
             try
             {
-                foreach (JObject O in JArray.Parse(sql.X24))
+                foreach (JObject O in JArray.Parse(string.IsNullOrEmpty(sql.X24) ? "[]" : sql.X24))
                 {
                     RefLoopContact L = new RefLoopContact();
                     L.SetJson(O);
