@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 
 namespace BELDANOR.Resources.Treeview
 {
@@ -26,7 +27,12 @@ namespace BELDANOR.Resources.Treeview
             var item = (e.OriginalSource as FrameworkElement)?.FindAncestor<TreeViewItem>();
             if (item != null)
             {
-                HandleSelection(item, Keyboard.Modifiers);
+                var modifiers = Keyboard.Modifiers;
+                HandleSelection(item, modifiers);
+                if (modifiers == ModifierKeys.Control)
+                {
+                    e.Handled = true;
+                }
             }
         }
 
@@ -70,9 +76,11 @@ namespace BELDANOR.Resources.Treeview
                 {
                     return ancestor;
                 }
-                // Walks the logical tree, not the visual one, so elements that exist only inside a
-                // control template may find no ancestor.
-                current = LogicalTreeHelper.GetParent(current);
+                // Walks the visual tree for visuals so template elements reach their owner; other
+                // elements fall back to the logical tree.
+                current = current is Visual
+                    ? VisualTreeHelper.GetParent(current)
+                    : LogicalTreeHelper.GetParent(current);
             }
             // Returns null despite the non-nullable return type when no ancestor of type T exists.
             return null!;
