@@ -79,9 +79,9 @@ namespace BELDANOR.Schema
                 Geometry_Opacity = double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
 
                 Geometry_Opacity = double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
-                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value);
-                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value);
-                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value);
+                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
                 Geometry_Height = double.Parse(_xElement.Attribute("Height").Value, CultureInfo.InvariantCulture);
                 Geometry_Width = double.Parse(_xElement.Attribute("Width").Value, CultureInfo.InvariantCulture);
 
@@ -188,7 +188,7 @@ namespace BELDANOR.Schema
             // a new offset adds to these values again.
             foreach (Point _Point in Points)
             {
-                XElement _n1 = new XElement("Point", _Point);
+                XElement _n1 = new XElement("Point", _Point.X.ToString() + ";" + _Point.Y.ToString());
                 n0.Add(_n1);
             }
 
