@@ -54,7 +54,7 @@ namespace BELDANOR.Schema
         public Line _Line_y = new Line();
 
         /// <summary>
-        /// Rebuilds an edge marker from a saved "Edge" element. Each Point child must read "x;y",
+        /// Rebuilds an edge marker from a saved "Edge" element. Each Point child must read "x;y" or "x,y",
         /// and the offset is added to both parts. Any missing attribute or parse failure stops
         /// loading at that step; fields not yet read keep their defaults.
         /// </summary>
@@ -75,6 +75,7 @@ namespace BELDANOR.Schema
                     // Point values are parsed with the current culture. Thickness is the only
                     // number read with InvariantCulture.
                     string[] c = e.Value.Split(';');
+                    if (c.Length < 2) { c = e.Value.Split(','); }
                     Points.Add(new Point((Double.Parse(c[0]) + _OffsetX), (Double.Parse(c[1]) + _OffsetY)));
                 }
 
@@ -170,7 +171,7 @@ namespace BELDANOR.Schema
 
             foreach (Point e in this.Points)
             {
-                XElement xElement = new XElement("Point", e);
+                XElement xElement = new XElement("Point", e.X.ToString() + ";" + e.Y.ToString());
                 xLine.Add(xElement);
             }
             return xLine;
