@@ -104,7 +104,7 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<Point>();
                 foreach (XElement e in _xElement.Elements("Point"))
                 {
-                    string[] c = e.Value.Split(';');
+                    string[] c = e.Value.Split(e.Value.Contains(';') ? ';' : ',');
                     Points.Add(new Point((Double.Parse(c[0]) + _OffsetX), (Double.Parse(c[1]) + _OffsetY)));
                 }
 
@@ -178,7 +178,7 @@ namespace BELDANOR.Schema
 
             foreach (Point e in this.Points)
             {
-                XElement xElement = new XElement("Point", e);
+                XElement xElement = new XElement("Point", e.X.ToString() + ";" + e.Y.ToString());
                 _xRectangle.Add(xElement);
             }
             return _xRectangle;
