@@ -149,7 +149,7 @@ namespace BELDANOR.Schema
             foreach (Point _Point in this.Points)
             {
                 XElement _XPoint;
-                _XPoint = new XElement("Point", _Point);
+                _XPoint = new XElement("Point", _Point.X.ToString() + ";" + _Point.Y.ToString());
                 _Combined.Add(_XPoint);
             }
 
