@@ -71,13 +71,14 @@ namespace BELDANOR.Schema
             try
             {
                 Points = new ObservableCollection<Point>();
-                // Each Point is stored as "x;y". The offsets move the label by the owner's
+                // Each Point is stored as "x;y", in older files saved with a dot decimal separator
+                // as "x,y". The offsets move the label by the owner's
                 // position, so for example "5;3" with offsets (10, 20) becomes (15, 23). These two
                 // numbers are parsed with the current culture, unlike the attributes below, which
                 // use the invariant culture.
                 foreach (XElement el in _xElement.Elements("Point"))
                 {
-                    string[] s = el.Value.Split(';');
+                    string[] s = el.Value.Split(el.Value.Contains(";") ? ';' : ',');
                     Point p = new Point(double.Parse(s[0]) + _OffsetX, double.Parse(s[1]) + _OffsetY);
                     Points.Add(p);
                 }
@@ -208,7 +209,7 @@ namespace BELDANOR.Schema
             // them again with a nonzero offset shifts them once more.
             foreach (Point p in Points)
             {
-                XElement point = new XElement("Point", p);
+                XElement point = new XElement("Point", p.X.ToString() + ";" + p.Y.ToString());
                 _xelement.Add(point);
             }
 
