@@ -96,10 +96,10 @@ namespace BELDANOR.Schema
             try
             {
                 this.Points = new ObservableCollection<Point>();
-                // Point text is split on ';' into an X part and a Y part.
+                // Point text is split on ';', or on ',' when no ';' is present, into an X part and a Y part.
                 foreach (XElement xPoint in _xElement.Elements("Point"))
                 {
-                    string[] coord = xPoint.Value.Split(';');
+                    string[] coord = xPoint.Value.Split(xPoint.Value.Contains(';') ? ';' : ',');
                     Points.Add(new Point(Double.Parse(coord[0]) + _OffsetX, Double.Parse(coord[1]) + _OffsetY));
                 }
                 this.ID = new Guid(_xElement.Attribute("ID").Value);
@@ -164,7 +164,7 @@ namespace BELDANOR.Schema
             // Die Punkte der Linie speichern
             foreach (Point _Point in Points)
             {
-                XElement _xPoint = new XElement("Point", _Point);
+                XElement _xPoint = new XElement("Point", _Point.X.ToString() + ";" + _Point.Y.ToString());
                 _Line.Add(_xPoint);
             }
 
