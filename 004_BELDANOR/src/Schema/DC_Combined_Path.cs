@@ -106,12 +106,12 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<System.Windows.Point>();
                 foreach (XElement _xList in _xElement.Elements("Point").ToList())
                 {
-                    // Each point is stored as "x;y", the text that Point gives when written into
-                    // an XElement.
-                    string[] _XY = _xList.Value.Split(';');
-                    // Point coordinates are parsed with the current culture, unlike Thickness and
-                    // Opacity below, which use the invariant culture.
-                    Points.Add(new System.Windows.Point(double.Parse(_XY[0]) + _OffsetX, double.Parse(_XY[1]) + _OffsetY));
+                    // Each point is stored as "x;y", in older files as the text that Point gives when
+                    // written into an XElement: "x;y" with comma decimals, or "x,y" with dot decimals.
+                    string[] _XY = _xList.Value.Contains(";") ? _xList.Value.Replace(',', '.').Split(';') : _xList.Value.Split(',');
+                    // Point coordinates are parsed with the invariant culture, like Thickness and
+                    // Opacity below.
+                    Points.Add(new System.Windows.Point(double.Parse(_XY[0], CultureInfo.InvariantCulture) + _OffsetX, double.Parse(_XY[1], CultureInfo.InvariantCulture) + _OffsetY));
                 }
 
                 ID = new Guid(_xElement.Attribute("ID").Value);
@@ -123,9 +123,9 @@ namespace BELDANOR.Schema
 
                 Geometry_Thickness = double.Parse(_xElement.Attribute("Thickness").Value, CultureInfo.InvariantCulture);
                 Geometry_Opacity = double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
-                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value);
-                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value);
-                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value);
+                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
                 Geometry_Stroke = (System.Windows.Media.Color)ColorConverter.ConvertFromString(_xElement.Attribute("StrokeColor").Value);
                 Geometry_Fill = (System.Windows.Media.Color)ColorConverter.ConvertFromString(_xElement.Attribute("FillColor").Value);
                 Geometry_LineCap = (PenLineCap)System.Enum.Parse(typeof(PenLineCap), _xElement.Attribute("LineCap").Value);
@@ -177,8 +177,8 @@ namespace BELDANOR.Schema
 
             foreach (var _point in this.Points)
             {
-                // Point gives its text as "x;y", which is what the loading constructor splits on.
-                XElement _xElement_Point = new XElement("Point", _point);
+                // The point is written as "x;y", which is what the loading constructor splits on.
+                XElement _xElement_Point = new XElement("Point", _point.X.ToString() + ";" + _point.Y.ToString());
                 _xElement_Path.Add(_xElement_Point);
             }
 
