@@ -99,6 +99,10 @@ namespace BELDANOR.Schema
                 foreach (XElement _xList in _xElement.Elements("Point").ToList())
                 {
                     string[] _XY = _xList.Value.Split(';');
+                    if (_XY.Length < 2)
+                    {
+                        _XY = _xList.Value.Split(',');
+                    }
                     // Coordinates are parsed with the current culture, while Thickness and Opacity
                     // use the invariant culture.
                     Points.Add(new System.Windows.Point(double.Parse(_XY[0]) + _OffsetX, double.Parse(_XY[1]) + _OffsetY));
@@ -164,7 +168,7 @@ namespace BELDANOR.Schema
 
             foreach (var _point in this.Points)
             {
-                XElement _xElement_Point = new XElement("Point", _point);
+                XElement _xElement_Point = new XElement("Point", _point.X.ToString() + ";" + _point.Y.ToString());
                 _xElement_Polyline.Add(_xElement_Point);
             }
 
