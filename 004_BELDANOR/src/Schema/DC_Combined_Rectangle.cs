@@ -121,9 +121,10 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<Point>();
                 foreach (XElement tElement in _xElement.Elements("Point"))
                 {
-                    // Each point is stored as "x;y". Its coordinates are parsed with the current
-                    // culture, unlike the other numbers, which use the invariant culture.
-                    string[] PointTeil = tElement.Value.Split(';');
+                    // Each point is stored as "x;y", in older files saved with a dot decimal
+                    // separator as "x,y". Its coordinates are parsed with the current culture, unlike
+                    // the other numbers, which use the invariant culture.
+                    string[] PointTeil = tElement.Value.Split(tElement.Value.Contains(';') ? ';' : ',');
                     Points.Add(new Point(double.Parse(PointTeil[0]) + _OffsetX, double.Parse(PointTeil[1]) + _OffsetY));
                 }
 
@@ -197,9 +198,9 @@ namespace BELDANOR.Schema
 
             foreach (Point tPoint in Points)
             {
-                // A Point written as element content becomes "x;y" under the invariant culture,
-                // which matches the Split(';') in the loader.
-                XElement xfm_Punkt = new XElement("Point", tPoint);
+                // A Point is written as "x;y" in the current culture, which matches the Split(';')
+                // in the loader.
+                XElement xfm_Punkt = new XElement("Point", tPoint.X.ToString() + ";" + tPoint.Y.ToString());
                 xfm_Rectangle.Add(xfm_Punkt);
             }
 
