@@ -74,11 +74,10 @@ namespace BELDANOR.Schema
 
                 Geometry_Opacity = double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
                 Geometry_Opacity = double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
-                // Rotation and the scale factors are parsed with the current culture while Opacity
-                // uses the invariant one, so files may not round-trip across locales.
-                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value);
-                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value);
-                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value);
+                // Rotation and the scale factors are parsed with the invariant culture, like Opacity.
+                Geometry_Rotation = double.Parse(_xElement.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleX = double.Parse(_xElement.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+                Geometry_ScaleY = double.Parse(_xElement.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
 
                 var tBase64Stream = _xElement.Attribute("Stream").Value;
                 var tArrayStream = Convert.FromBase64String(tBase64Stream);
@@ -122,7 +121,7 @@ namespace BELDANOR.Schema
 
             foreach (Point tPoint in Points)
             {
-                XElement xfm_Punkt = new XElement("Point", tPoint);
+                XElement xfm_Punkt = new XElement("Point", tPoint.X.ToString() + ";" + tPoint.Y.ToString());
                 xfm_SVG.Add(xfm_Punkt);
             }
 
