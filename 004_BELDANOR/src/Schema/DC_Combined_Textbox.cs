@@ -96,8 +96,9 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<System.Windows.Point>();
                 foreach (System.Xml.Linq.XElement pts in _xElement.Elements("Point"))
                 {
-                    string[] sep = pts.Value.Split(';');
-                    // Each point is stored as "x;y". The parts are parsed with the current
+                    string[] sep = pts.Value.Contains(";") ? pts.Value.Split(';') : pts.Value.Split(',');
+                    // Each point is stored as "x;y", in older files saved with a dot decimal
+                    // separator as "x,y". The parts are parsed with the current
                     // culture, unlike the attributes below, which use the invariant culture. The
                     // offsets shift every loaded point, so the same XML can be placed at another
                     // position.
@@ -281,11 +282,11 @@ namespace BELDANOR.Schema
             xElement.Add(new System.Xml.Linq.XAttribute("FontLink", FontLink));
             xElement.Add(new System.Xml.Linq.XAttribute("FontLinkValue", FontLinkValue));
 
-            // Each point becomes a child element holding Point.ToString text, which the loader
-            // splits again on ';'.
+            // Each point becomes a child element holding "x;y" text, which the loader splits
+            // again on ';'.
             foreach (System.Windows.Point punkt in Points)
             {
-                System.Xml.Linq.XElement pointElement = new System.Xml.Linq.XElement("Point", punkt);
+                System.Xml.Linq.XElement pointElement = new System.Xml.Linq.XElement("Point", punkt.X.ToString() + ";" + punkt.Y.ToString());
                 xElement.Add(pointElement);
             }
             return xElement;
