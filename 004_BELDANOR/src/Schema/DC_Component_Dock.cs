@@ -26,7 +26,7 @@ namespace BELDANOR.Schema
             }
             catch
             {
-
+                throw;
             }
         }
     }
