@@ -417,7 +417,7 @@ namespace BELDANOR.Schema
 
             foreach (DC_Point item in Points)
             {
-                XElement _child = new XElement("Point",item.PositionPoint);
+                XElement _child = new XElement("Point",item.PositionPoint.X.ToString() + ";" + item.PositionPoint.Y.ToString());
                 _element.Add(_child);
             }
 
@@ -457,7 +457,7 @@ namespace BELDANOR.Schema
 
             foreach (DC_Point item in Points)
             {
-                XElement _child = new XElement("Point", item.PositionPoint);
+                XElement _child = new XElement("Point", item.PositionPoint.X.ToString() + ";" + item.PositionPoint.Y.ToString());
                 _element.Add(_child);
             }
 
@@ -611,9 +611,11 @@ namespace BELDANOR.Schema
                 _CanvasLabel.RenderTransformOrigin = new Point(0.5, 0.5);
                 _CanvasLabel.Margin = new Thickness(0, 0, 0, 0);
                 _CanvasLabel.Opacity=properties.Geometry_Opacity;
-                _CanvasLabel.Children.Add(_Label);
+                if (_Label.Parent == null)
+                { _CanvasLabel.Children.Add(_Label); }
                 Update_Text();
-                _Canvas.Children.Add(_CanvasLabel);
+                if (_CanvasLabel.Parent == null)
+                { _Canvas.Children.Add(_CanvasLabel); }
 
             }
         }
