@@ -625,7 +625,7 @@ namespace BELDANOR.Schema
             e1.Add(new XAttribute("Width", this.geometry_Width));
             foreach (Point point in this.Points)
             {
-                XElement p = new XElement("Point", point);
+                XElement p = new XElement("Point", point.X.ToString() + ";" + point.Y.ToString());
 
                 e1.Add(p);
             }
