@@ -51,11 +51,10 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<Point>();
                 foreach (XElement _PointElement in _xElement.Elements("Point"))
                 {
-                    // Each point is stored as "x;y". Unlike the attributes below, these numbers
-                    // are parsed with the current culture, so a decimal comma or point must match
-                    // the machine's settings.
+                    // Each point is stored as "x;y". A decimal comma or point is accepted in
+                    // each number, and both are parsed with the invariant culture.
                     var pos = _PointElement.Value.Split(';');
-                    Points.Add(new Point(Double.Parse(pos[0]) + _OffsetX, Double.Parse(pos[1]) + _OffsetY));
+                    Points.Add(new Point(Double.Parse(pos[0].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + _OffsetX, Double.Parse(pos[1].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + _OffsetY));
                 }
                 ID = new Guid(_xElement.Attribute("ID").Value);
                 Group_ID = new Guid(_xElement.Attribute("Group_ID").Value);
@@ -108,9 +107,9 @@ namespace BELDANOR.Schema
             _Element.Add(new XAttribute("Data", Data));
             foreach (var _Point in Points)
             {
-                // A point is written with Point's own ToString, not in the "x;y" form the
-                // constructor splits on. The loaded offsets are also not removed before saving.
-                var _ElementPoint = new XElement("Point", _Point);
+                // A point is written in the invariant "x;y" form the constructor splits on.
+                // The loaded offsets are not removed before saving.
+                var _ElementPoint = new XElement("Point", _Point.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";" + _Point.Y.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 _Element.Add(_ElementPoint);
             }
             return _Element;
