@@ -479,7 +479,7 @@ namespace BELDANOR.Schema
             // After this call, changes to Properties or DrawingElement no longer reach this page.
             Properties.PropertyChanged -= OnPropertiesChanged;
             DrawingElement.PropertyChanged -= OnPropertyComponentChanged;
-            _Canvas.SubComponents.Remove(DrawingElement);
+            _Canvas.TopComponents.Remove(DrawingElement);
         }
 
 
