@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
+using System.Globalization;
 
 namespace BELDANOR.Schema
 {
@@ -41,8 +42,8 @@ namespace BELDANOR.Schema
             List<string> checknumber = new List<string>();
             foreach (var item in trashcollection)
             {
-                if (!checknumber.Contains(Number))
-                    checknumber.Add(Number);
+                if (!checknumber.Contains(item.Number))
+                    checknumber.Add(item.Number);
             }
 
 
@@ -156,11 +157,12 @@ namespace BELDANOR.Schema
         string ElementGetPoints(IDrawingElement _element) 
         {
             XElement result = new XElement("Element");
-            // The text of each Point is PositionPoint's string form. UndoTrash splits it on ';'
-            // and parses both halves, so the two sides must keep matching formats.
+            // The text of each Point is PositionPoint's X and Y in invariant form joined by ';'.
+            // UndoTrash splits it on ';' and parses both halves, so the two sides must keep
+            // matching formats.
             foreach (var point in _element.Points)
             {
-                XElement element = new XElement("Point", point.PositionPoint);
+                XElement element = new XElement("Point", point.PositionPoint.X.ToString(CultureInfo.InvariantCulture) + ";" + point.PositionPoint.Y.ToString(CultureInfo.InvariantCulture));
                 result.Add(element);
             }
             return result.ToString();
@@ -223,7 +225,7 @@ namespace BELDANOR.Schema
                                     // Double.Parse accepts, so it depends on the text
                                     // ElementGetPoints wrote for PositionPoint.
                                     string[] _poin = point.Value.Split(';');
-                                    elt.Points[i].PositionPoint = new System.Windows.Point(Double.Parse(_poin[0]), Double.Parse(_poin[1]));
+                                    elt.Points[i].PositionPoint = new System.Windows.Point(Double.Parse(_poin[0], CultureInfo.InvariantCulture), Double.Parse(_poin[1], CultureInfo.InvariantCulture));
                                     i++;
                                 }
                             }
