@@ -112,13 +112,13 @@ namespace BELDANOR.Sql
                                 int result = command.ExecuteNonQuery();
                                 // If any statement throws before this line, the transaction is
                                 // disposed without a commit and the drops are rolled back. The
-                                // lists read above are still reinserted afterwards.
+                                // lists read above are then not reinserted.
                                 transaction.Commit();
                                 connection.Close();
                             }
                         }
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { return; }
                     // Close is attempted again because the inner block may have exited early
                     // through an exception.
                     try
@@ -249,7 +249,7 @@ namespace BELDANOR.Sql
                             }
                         }
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { return; }
                     try
                     {
                         connection.Close();
