@@ -229,12 +229,12 @@ namespace BELDANOR
                         break;
                     default:
                         this._icon = "pack://application:,,,/Images/IO_Emtpy.png";
-                        // This writes the backing field, not the Icon property, so no
-                        // PropertyChanged is raised for Icon. A view bound to Icon only sees the
-                        // new image once something raises that notification.
+                        // This writes the backing field, not the Icon property; the notification
+                        // for Icon is raised once at the end of this method.
                         break;
                 }
             }
+            OnPropertyChanged(nameof(Icon));
         }
         /// <summary>
         /// CallerMemberName fills in the calling property's name. Passing a string explicitly
@@ -524,7 +524,7 @@ namespace BELDANOR
                 if (modul_MakroID != value)
                 {
                     modul_MakroID = value;
-                    OnPropertyChanged("modul_MakroID");
+                    OnPropertyChanged("Modul_MakroID");
                 }
 
             }
