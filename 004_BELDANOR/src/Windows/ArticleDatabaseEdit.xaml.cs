@@ -675,7 +675,7 @@ namespace BELDANOR.Windows
                 // items.
                 var index = shareDatapoints.IndexOf(selectedItem);
                 // A row already at index 0 stays where it is.
-                if (index > 0)
+                if (index > 0 && !list.Contains(shareDatapoints[index - 1]))
                 {
                     SwapDatapoints(index, index - 1);
                 }
@@ -699,7 +699,7 @@ namespace BELDANOR.Windows
             {
                 var index = shareDatapoints.IndexOf(selectedItem);
                 // The last row (Count - 1) stays where it is.
-                if (index < shareDatapoints.Count - 1)
+                if (index < shareDatapoints.Count - 1 && !list.Contains(shareDatapoints[index + 1]))
                 {
                     SwapDatapoints(index, index + 1);
                 }
@@ -806,7 +806,7 @@ namespace BELDANOR.Windows
             foreach (RefWire selectedItem in list)
             {
                 var index = shareWires.IndexOf(selectedItem);
-                if (index > 0)
+                if (index > 0 && !list.Contains(shareWires[index - 1]))
                 {
                     SwapWires(index, index - 1);
                 }
@@ -827,7 +827,7 @@ namespace BELDANOR.Windows
             foreach (RefWire selectedItem in list)
             {
                 var index = shareWires.IndexOf(selectedItem);
-                if (index < shareWires.Count - 1)
+                if (index < shareWires.Count - 1 && !list.Contains(shareWires[index + 1]))
                 {
                     SwapWires(index, index + 1);
                 }
@@ -925,7 +925,7 @@ namespace BELDANOR.Windows
             foreach (RefInterface selectedItem in list)
             {
                 var index = shareInterfaces.IndexOf(selectedItem);
-                if (index > 0)
+                if (index > 0 && !list.Contains(shareInterfaces[index - 1]))
                 {
                     SwapInterfaces(index, index - 1);
                 }
@@ -945,7 +945,7 @@ namespace BELDANOR.Windows
             foreach (RefInterface selectedItem in list)
             {
                 var index = shareInterfaces.IndexOf(selectedItem);
-                if (index < shareInterfaces.Count - 1)
+                if (index < shareInterfaces.Count - 1 && !list.Contains(shareInterfaces[index + 1]))
                 {
                     SwapInterfaces(index, index + 1);
                 }
@@ -1030,7 +1030,7 @@ namespace BELDANOR.Windows
             foreach (RefPort selectedItem in list)
             {
                 var index = sharePorts.IndexOf(selectedItem);
-                if (index > 0)
+                if (index > 0 && !list.Contains(sharePorts[index - 1]))
                 {
                     SwapPorts(index, index - 1);
                 }
@@ -1050,7 +1050,7 @@ namespace BELDANOR.Windows
             foreach (RefPort selectedItem in list)
             {
                 var index = sharePorts.IndexOf(selectedItem);
-                if (index < sharePorts.Count - 1)
+                if (index < sharePorts.Count - 1 && !list.Contains(sharePorts[index + 1]))
                 {
                     SwapPorts(index, index + 1);
                 }
@@ -1136,7 +1136,7 @@ namespace BELDANOR.Windows
             foreach (RefArticle selectedItem in list)
             {
                 var index = shareAdditionalArticles.IndexOf(selectedItem);
-                if (index > 0)
+                if (index > 0 && !list.Contains(shareAdditionalArticles[index - 1]))
                 {
                     SwapAdditionalArticles(index, index - 1);
                 }
@@ -1156,7 +1156,7 @@ namespace BELDANOR.Windows
             foreach (RefArticle selectedItem in list)
             {
                 var index = shareAdditionalArticles.IndexOf(selectedItem);
-                if (index < shareAdditionalArticles.Count - 1)
+                if (index < shareAdditionalArticles.Count - 1 && !list.Contains(shareAdditionalArticles[index + 1]))
                 {
                     SwapAdditionalArticles(index, index + 1);
                 }
@@ -1241,7 +1241,7 @@ namespace BELDANOR.Windows
             foreach (RefOverride selectedItem in list)
             {
                 var index = shareOverrides.IndexOf(selectedItem);
-                if (index > 0)
+                if (index > 0 && !list.Contains(shareOverrides[index - 1]))
                 {
                     SwapOverrides(index, index - 1);
                 }
@@ -1261,7 +1261,7 @@ namespace BELDANOR.Windows
             foreach (RefOverride selectedItem in list)
             {
                 var index = shareOverrides.IndexOf(selectedItem);
-                if (index < shareOverrides.Count - 1)
+                if (index < shareOverrides.Count - 1 && !list.Contains(shareOverrides[index + 1]))
                 {
                     SwapOverrides(index, index + 1);
                 }
