@@ -675,7 +675,7 @@ namespace BELDANOR.Windows
             {
                 int currentIndex = shareDatapoints.IndexOf(selectedItem);
                 // A row already at the top stays where it is.
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(shareDatapoints[currentIndex - 1]))
                 {
                     SwapDatapoints(currentIndex, currentIndex - 1);
 
@@ -698,7 +698,7 @@ namespace BELDANOR.Windows
             {
                 int currentIndex = shareDatapoints.IndexOf(selectedItem);
                 // A row already at the bottom stays where it is.
-                if (currentIndex < shareDatapoints.Count - 1)
+                if (currentIndex < shareDatapoints.Count - 1 && !selectedItems.Contains(shareDatapoints[currentIndex + 1]))
                 {
                     SwapDatapoints(currentIndex, currentIndex + 1);
                 }
@@ -800,7 +800,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareWires.IndexOf(selectedItem);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(shareWires[currentIndex - 1]))
                 {
                     SwapWires(currentIndex, currentIndex - 1);
 
@@ -819,7 +819,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareWires.IndexOf(selectedItem);
-                if (currentIndex < shareWires.Count - 1)
+                if (currentIndex < shareWires.Count - 1 && !selectedItems.Contains(shareWires[currentIndex + 1]))
                 {
                     SwapWires(currentIndex, currentIndex + 1);
                 }
@@ -914,7 +914,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareInterfaces.IndexOf(selectedItem);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(shareInterfaces[currentIndex - 1]))
                 {
                     SwapInterfaces(currentIndex, currentIndex - 1);
 
@@ -933,7 +933,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareInterfaces.IndexOf(selectedItem);
-                if (currentIndex < shareInterfaces.Count - 1)
+                if (currentIndex < shareInterfaces.Count - 1 && !selectedItems.Contains(shareInterfaces[currentIndex + 1]))
                 {
                     SwapInterfaces(currentIndex, currentIndex + 1);
                 }
@@ -1014,7 +1014,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = sharePorts.IndexOf(selectedItem);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(sharePorts[currentIndex - 1]))
                 {
                     SwapPorts(currentIndex, currentIndex - 1);
 
@@ -1033,7 +1033,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = sharePorts.IndexOf(selectedItem);
-                if (currentIndex < sharePorts.Count - 1)
+                if (currentIndex < sharePorts.Count - 1 && !selectedItems.Contains(sharePorts[currentIndex + 1]))
                 {
                     SwapPorts(currentIndex, currentIndex + 1);
                 }
@@ -1114,7 +1114,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareArticles.IndexOf(selectedItem);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(shareArticles[currentIndex - 1]))
                 {
                     SwapArticles(currentIndex, currentIndex - 1);
 
@@ -1133,7 +1133,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareArticles.IndexOf(selectedItem);
-                if (currentIndex < shareArticles.Count - 1)
+                if (currentIndex < shareArticles.Count - 1 && !selectedItems.Contains(shareArticles[currentIndex + 1]))
                 {
                     SwapArticles(currentIndex, currentIndex + 1);
                 }
@@ -1213,7 +1213,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareAdditionalArticles.IndexOf(selectedItem);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(shareAdditionalArticles[currentIndex - 1]))
                 {
                     SwapAdditionalArticles(currentIndex, currentIndex - 1);
 
@@ -1232,7 +1232,7 @@ namespace BELDANOR.Windows
             foreach (var selectedItem in selectedItems)
             {
                 int currentIndex = shareAdditionalArticles.IndexOf(selectedItem);
-                if (currentIndex < shareAdditionalArticles.Count - 1)
+                if (currentIndex < shareAdditionalArticles.Count - 1 && !selectedItems.Contains(shareAdditionalArticles[currentIndex + 1]))
                 {
                     SwapAdditionalArticles(currentIndex, currentIndex + 1);
                 }
