@@ -392,7 +392,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareDatapoints.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareDatapoints[index - 1]))
                 {
                     SwapDatapoints(index, index - 1);
                 }
@@ -410,7 +410,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareDatapoints.IndexOf(item);
-                if (index < shareDatapoints.Count - 1)
+                if (index < shareDatapoints.Count - 1 && !selectedItems.Contains(shareDatapoints[index + 1]))
                 {
                     SwapDatapoints(index, index + 1);
                 }
@@ -502,7 +502,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareWires.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareWires[index - 1]))
                 {
                     SwapWires(index, index - 1);
                 }
@@ -519,7 +519,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareWires.IndexOf(item);
-                if (index < shareWires.Count - 1)
+                if (index < shareWires.Count - 1 && !selectedItems.Contains(shareWires[index + 1]))
                 {
                     SwapWires(index, index + 1);
                 }
@@ -603,7 +603,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareInterfaces.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareInterfaces[index - 1]))
                 {
                     SwapInterfaces(index, index - 1);
                 }
@@ -620,7 +620,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareInterfaces.IndexOf(item);
-                if (index < shareInterfaces.Count - 1)
+                if (index < shareInterfaces.Count - 1 && !selectedItems.Contains(shareInterfaces[index + 1]))
                 {
                     SwapInterfaces(index, index + 1);
                 }
@@ -691,7 +691,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = sharePorts.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(sharePorts[index - 1]))
                 {
                     SwapPorts(index, index - 1);
                 }
@@ -708,7 +708,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = sharePorts.IndexOf(item);
-                if (index < sharePorts.Count - 1)
+                if (index < sharePorts.Count - 1 && !selectedItems.Contains(sharePorts[index + 1]))
                 {
                     SwapPorts(index, index + 1);
                 }
@@ -780,7 +780,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareArticles.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareArticles[index - 1]))
                 {
                     SwapArticles(index, index - 1);
                 }
@@ -797,7 +797,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareArticles.IndexOf(item);
-                if (index < shareArticles.Count - 1)
+                if (index < shareArticles.Count - 1 && !selectedItems.Contains(shareArticles[index + 1]))
                 {
                     SwapArticles(index, index + 1);
                 }
@@ -871,7 +871,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareAdditionalArticles.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareAdditionalArticles[index - 1]))
                 {
                     SwapAdditionalArticles(index, index - 1);
                 }
@@ -888,7 +888,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 var index = shareAdditionalArticles.IndexOf(item);
-                if (index < shareAdditionalArticles.Count - 1)
+                if (index < shareAdditionalArticles.Count - 1 && !selectedItems.Contains(shareAdditionalArticles[index + 1]))
                 {
                     SwapAdditionalArticles(index, index + 1);
                 }
