@@ -17,8 +17,8 @@ namespace BELDANOR.Windows
     /// </summary>
     private static CustomMessageBox? _messageBox;
     /// <summary>
-    /// Shared by every call. It is not reset before a new box is shown, so a box closed without
-    /// setting it returns the previous result.
+    /// Shared by every call. It is reset to No before a new box is shown, so a box closed without
+    /// setting it returns No.
     /// </summary>
     private static MessageBoxResult _result = MessageBoxResult.No;
 
@@ -78,6 +78,7 @@ namespace BELDANOR.Windows
       };
       SetVisibilityOfButtons(button);
       SetStyleOfMessageBox(style);
+      _result = MessageBoxResult.No;
 
       // Blocks until the box closes. The result then comes from whichever handler last wrote
       // _result.
