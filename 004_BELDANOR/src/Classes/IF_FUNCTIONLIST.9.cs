@@ -18,7 +18,7 @@ namespace BELDANOR.Classes
         /// Builds one DatapointFL21 for each datapoint of each component on the given pages. Each
         /// entry carries its page and component key values, mark colours, VDI type counters and
         /// merged function template data. The list is sorted by component when it is not empty. Any
-        /// exception ends the build silently and returns what was collected so far.
+        /// exception ends the build and is passed on to the caller.
         /// </summary>
         public List<DatapointFL21> GetFLDatapoints21(TreeNodeProject? SelectedNode, List<ProjectPage> ProjectPages)
         {
@@ -33,7 +33,7 @@ namespace BELDANOR.Classes
             {
                 // FL_Pages is replaced with a fresh copy of the given pages on every call, so
                 // pages from an earlier run are not carried over. A null ProjectPages makes
-                // AddRange throw, and the catch then returns an empty list. SelectedNode is not
+                // AddRange throw, and the catch passes the exception on. SelectedNode is not
                 // read in this method.
                 FL_Pages = [];
                 FL_Pages.AddRange(ProjectPages);
@@ -174,8 +174,8 @@ namespace BELDANOR.Classes
 
                                 // The communication value is matched against the drop cache by
                                 // name through ToString(). If Communication is null this call
-                                // throws, and the empty catch then ends the whole build, returning
-                                // only the datapoints added before it.
+                                // throws, and the catch then ends the whole build and passes the
+                                // exception on.
                                 if (G_DropCache.G.Datapoint_Communication.Any(x => x.Name == dp.Communication.ToString()))
                                 {
                                     DropCommunicationCache dropCacheCommunication = G_DropCache.G.Datapoint_Communication.First(x => x.Name == dp.Communication.ToString());
@@ -700,9 +700,7 @@ namespace BELDANOR.Classes
                 }
 
                 // Sorting runs only when at least one datapoint was collected. An empty list is
-                // returned unchanged, and so is whatever was gathered before an exception, because
-                // the catch block below swallows every error and execution falls through to the
-                // return.
+                // returned unchanged. The catch block below passes every error on to the caller.
                 if (returnList.Count() > 0)
                 {
                     returnList = SortFL21byComponent(returnList);
@@ -711,6 +709,7 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
 
             return returnList;
