@@ -1192,9 +1192,10 @@ namespace BELDANOR.Classes
 			}
 			catch (Exception)
 			{
+				throw;
 			}
-			// An exception anywhere in the loops is caught, and the rows built up to that point
-			// are returned; if the exception came before sorting, they are returned unsorted.
+			// An exception anywhere in the loops is passed on to the caller, so no partial list
+			// is returned.
 			return _resultList;
 		}
 	}
