@@ -12,9 +12,8 @@ namespace BELDANOR.Classes
     {
         /// <summary>
         /// Returns one summary row per system key, built from the given pages; the SelectedNode ID
-        /// becomes the PageID of every summary row. Any exception ends the run and returns the
-        /// summary rows added so far, which is an empty list if it happens during the per-page
-        /// pass.
+        /// becomes the PageID of every summary row. Any exception ends the run and is passed on to
+        /// the caller.
         /// </summary>
         public List<DatapointFL21> GetFLASPISP21(TreeNodeProject SelectedNode, List<ProjectPage> ProjectPages)
         {
@@ -1631,6 +1630,7 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
             return result21;
         }
