@@ -1646,14 +1646,12 @@ namespace BELDANOR.Classes
 					value.S_KEY_ASP_DESCRIPTION = "";
 				}
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-
+                throw;
             }
-			// Any exception skips straight to here and returns whatever VDI_out holds at that
-			// point. An exception while reading pages or counting returns an empty list. One
-			// during the station loop returns only the stations finished before it. Callers cannot
-			// tell a failed run from a project with no stations.
+			// Any exception is passed on to the caller, so a failed run is not mistaken for a
+			// project with no stations.
 			return VDI_out;
 		}
 	}
