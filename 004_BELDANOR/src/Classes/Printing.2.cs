@@ -338,15 +338,15 @@ namespace BELDANOR.Classes
             viewbox.Margin = new Thickness(-0.5, -0.5, 0, 0);
 
             ScaleTransform myScaleScaleTransform = new ScaleTransform();
-            // ScaleX, ScaleY and Rotation are parsed with the current culture, unlike Thickness
+            // ScaleX, ScaleY and Rotation are parsed with the invariant culture, like Thickness
             // and Opacity.
-            myScaleScaleTransform.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
-            myScaleScaleTransform.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
+            myScaleScaleTransform.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
+            myScaleScaleTransform.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
 
             
 
             RotateTransform myRotationTransform = new RotateTransform();
-            myRotationTransform.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            myRotationTransform.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
 
             // Scale is added before rotation, so the shape is scaled along its own axes and then
             // rotated; swapping them skews a rotated shape when the scales differ.
@@ -441,12 +441,12 @@ namespace BELDANOR.Classes
             textBlock.TextDecorations = Get_TextDecoration(_element.Attribute("FontDecoration").Value);
 
             ScaleTransform myScaleScaleTransform = new ScaleTransform();
-            myScaleScaleTransform.ScaleY = double.Parse(_element.Attribute("ScaleY").Value);
-            myScaleScaleTransform.ScaleX = double.Parse(_element.Attribute("ScaleX").Value);
+            myScaleScaleTransform.ScaleY = double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);
+            myScaleScaleTransform.ScaleX = double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
 
 
             RotateTransform myRotationTransform = new RotateTransform();
-            myRotationTransform.Angle = double.Parse(_element.Attribute("Rotation").Value);
+            myRotationTransform.Angle = double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
 
             TransformGroup transformGroup = new TransformGroup();
             transformGroup.Children.Add(myScaleScaleTransform);
