@@ -202,8 +202,8 @@ namespace BELDANOR.Classes
             }
 
             TransformGroup tg = new TransformGroup();
-            tg.Children.Add(new ScaleTransform(double.Parse(_element.Attribute("ScaleX").Value), double.Parse(_element.Attribute("ScaleY").Value)));
-            tg.Children.Add(new RotateTransform(double.Parse(_element.Attribute("Rotation").Value)));
+            tg.Children.Add(new ScaleTransform(double.Parse(_element.Attribute("ScaleX").Value, CultureInfo.InvariantCulture), double.Parse(_element.Attribute("ScaleY").Value, CultureInfo.InvariantCulture)));
+            tg.Children.Add(new RotateTransform(double.Parse(_element.Attribute("Rotation").Value, CultureInfo.InvariantCulture)));
             ContentPresenter cp = new ContentPresenter { LayoutTransform = tg, Content = c };
 
             Viewbox v = new Viewbox
