@@ -122,7 +122,7 @@ namespace BELDANOR.References
             SqlComponent sql = new()
             {
                 Type = "",
-                Pid = Guid.Empty,
+                Pid = wirePid,
                 Cid = componentUid.ToString(),
                 Uid = wireUid.ToString(),
                 X00 = wireKey,
