@@ -74,6 +74,14 @@ namespace BELDANOR.Tests
                 Assert.Equal(property.GetValue(component), property.GetValue(read));
         }
 
+        [Fact]
+        public void DatabaseWire_XSave_ReadsBackTheStartpointId()
+        {
+            var wire = new DatabaseWire { Startpoint = "TT01", Startpoint_ID = Guid.NewGuid().ToString() };
+
+            Assert.Equal(wire.Startpoint_ID, new DatabaseWire(wire.XSave()).Startpoint_ID);
+        }
+
         // ---- SqlService ------------------------------------------------------------------------
 
         [Fact]
@@ -162,6 +170,22 @@ namespace BELDANOR.Tests
             Assert.Equal(xType.xLine, element.Type);
             Assert.Equal(4, element.Sequence);
             Assert.Equal("blue", element.X00);
+        }
+
+        [Fact]
+        public void UpdateDatabase2_Version2To3_FailedSchemaStepLeavesTheRowsOnce()
+        {
+            // No Version table: the schema transaction fails and is rolled back.
+            string db = Db();
+            string layout = "type TEXT, pid TEXT, uid TEXT, cid TEXT, gid TEXT, name TEXT, points TEXT, sequence TEXT, combined TEXT, pins TEXT, ports TEXT, " + string.Join(", ", Enumerable.Range(0, 51).Select(i => $"x{i:00} TEXT"));
+            foreach (string table in new[] { "elements_normal", "elements_loop", "elements_sheet", "elements_evaluation" })
+                Execute(db, $"CREATE TABLE {table} ({layout});");
+            Guid page = Guid.NewGuid();
+            Execute(db, $"INSERT INTO elements_normal (type, pid, uid, sequence) VALUES ('xLine', '{page}', 'u1', '4');");
+
+            UpdateDatabase2.UpdateProjectVersion2To3Database(db);
+
+            Assert.Single(SqlService.SqlDrawingReadElements(page, db, "elements_normal"));
         }
 
         [Fact]
