@@ -29,6 +29,18 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
+        public void GroupWithSubElements_IsWrittenAndReadBackWithThem()
+        {
+            var group = new SqlElement { Type = xType.xGroup };
+            group.SubElements.Add(new SqlElement { Type = xType.xRectangle, Name = "R1" });
+
+            SqlElement read = XmlDrawingDeserializeHelper.FromShortXElementCombine(XmlDrawingSerializerHelper.GetShortXElementCombine(group));
+
+            Assert.Equal(xType.xGroup, read.Type);
+            Assert.Equal("R1", Assert.Single(read.SubElements).Name);
+        }
+
+        [Fact]
         public void ModuleWrittenWithItsPortsExpanded_GetsItsPortListBack()
         {
             var ports = new XElement("x.lpp", new XElement("x.lpo", new XAttribute("nm", "P1")));
