@@ -2,6 +2,7 @@ using BELDANOR.Converters;
 using BELDANOR.StyleMessageBox;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Controls;
@@ -17,12 +18,13 @@ namespace BELDANOR.Docks
         {
             try
             {
-                decimal P = Convert.ToDecimal(Math_TB_Gauge_Power.Text);
-                decimal U = Convert.ToDecimal(Math_TB_Gauge_Voltage.Text);
-                decimal L = Convert.ToDecimal(Math_TB_Gauge_Lenght.Text);
-                decimal cosPhi = Convert.ToDecimal(Math_TB_Gauge_Cos.Text);
-                decimal vdrop = Convert.ToDecimal(Math_TB_Gauge_VoltageDrop.Text);
-                decimal valuee = Convert.ToDecimal(Math_TB_Gauge_Select.Text);
+                NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." };
+                decimal P = Convert.ToDecimal(Math_TB_Gauge_Power.Text, commaFormat);
+                decimal U = Convert.ToDecimal(Math_TB_Gauge_Voltage.Text, commaFormat);
+                decimal L = Convert.ToDecimal(Math_TB_Gauge_Lenght.Text, commaFormat);
+                decimal cosPhi = Convert.ToDecimal(Math_TB_Gauge_Cos.Text, commaFormat);
+                decimal vdrop = Convert.ToDecimal(Math_TB_Gauge_VoltageDrop.Text, commaFormat);
+                decimal valuee = Convert.ToDecimal(Math_TB_Gauge_Select.Text, commaFormat);
 
                 decimal deltaU;
                 decimal ugest;
