@@ -97,8 +97,7 @@ namespace BELDANOR.Propertygrid
         }
         private void LoadChecked()
         {
-            // Only an 8-character value is read. Any other value leaves every box unchecked and
-            // attaches no handlers, so clicks are never saved.
+            // Only an 8-character value is read. Any other value leaves every box unchecked.
             if (propertyItem.Value != null && propertyItem.Value.ToString() != null)
             {
                 string bytesStr = propertyItem.Value.ToString();
@@ -113,19 +112,19 @@ namespace BELDANOR.Propertygrid
                         checkboxBottom.IsChecked = true;
                     if (bytesStr[6] == '1')
                         checkboxLeft.IsChecked = true;
-
-                    // Handlers are attached after the initial state is set, so loading does not
-                    // write the value back.
-                    checkboxTop.Checked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxTop.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxRight.Checked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxRight.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxLeft.Checked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxLeft.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxBottom.Checked += new RoutedEventHandler(Checkbox_StateChanged);
-                    checkboxBottom.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
                 }
             }
+
+            // Handlers are attached after the initial state is set, so loading does not
+            // write the value back.
+            checkboxTop.Checked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxTop.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxRight.Checked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxRight.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxLeft.Checked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxLeft.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxBottom.Checked += new RoutedEventHandler(Checkbox_StateChanged);
+            checkboxBottom.Unchecked += new RoutedEventHandler(Checkbox_StateChanged);
         }
 
         public object Create(PropertyDescriptor propertyDescriptor)
