@@ -115,12 +115,12 @@ namespace BELDANOR.Propertygrid
                 RestoreDirectory = true
             };
 
-            // The property is cleared before the dialog opens, so cancelling the dialog or picking
-            // an unsupported extension leaves it empty rather than keeping the previous file.
-            propertyItem.Value = "";
             if (dialog.ShowDialog() == true)
             {
                 string filePath = dialog.FileName;
+                // The property is cleared only once a file is chosen, so cancelling keeps the
+                // previous file; an unsupported extension still leaves it empty.
+                propertyItem.Value = "";
 
                 try
                 {
