@@ -104,13 +104,12 @@ namespace BELDANOR.Propertygrid
             openFileDialog.Title = "Import";
             openFileDialog.FilterIndex = 1;
             openFileDialog.RestoreDirectory = true;
-            // Emptied before the dialog opens, so cancelling the dialog also leaves the property
-            // empty.
-            propertyItem.Value = "";
 
             if (openFileDialog.ShowDialog() == true)
             {
                 string selectedFilePath = openFileDialog.FileName;
+                // Emptied only once a file is chosen, so cancelling the dialog keeps the property.
+                propertyItem.Value = "";
 
                 try
                 {
