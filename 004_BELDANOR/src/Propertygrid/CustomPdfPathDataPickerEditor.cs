@@ -108,11 +108,11 @@ namespace BELDANOR.Propertygrid
             openFileDialog.Title = "Pdf";
             openFileDialog.FilterIndex = 1;
             openFileDialog.RestoreDirectory = true;
-            // Clearing first means a cancelled dialog empties the stored contents as well as the
-            // clear button does.
-            textBox.Text = "";
             if (openFileDialog.ShowDialog() == true)
             {
+                // Cleared only once a file is chosen, so a cancelled dialog keeps the stored
+                // contents.
+                textBox.Text = "";
                 try
                 {
                     // The entire file is read into memory and encoded; Base64 uses 4 characters
