@@ -89,11 +89,11 @@ namespace BELDANOR.Propertygrid
             openFileDialog.Title = "Pdf";
             openFileDialog.FilterIndex = 1;
             openFileDialog.RestoreDirectory = true;
-            // The box is cleared before the dialog opens, so cancelling leaves the property empty
-            // rather than keeping the previous path.
-            textBox.Text = "";
             if (openFileDialog.ShowDialog() == true)
             {
+                // The box is cleared only once a file is chosen, so cancelling keeps the previous
+                // path.
+                textBox.Text = "";
                 try
                 {
                     textBox.Text = openFileDialog.FileName;
