@@ -121,11 +121,10 @@ namespace BELDANOR.Propertygrid
             open.Title = "Import";
             open.FilterIndex = 1;
             open.RestoreDirectory = true;
-            // Clearing before the dialog opens means that cancelling also empties the stored
-            // value.
-            textBox.Text = "";
             if (open.ShowDialog() == true)
             {
+                // Cleared only once a file is chosen, so cancelling keeps the stored value.
+                textBox.Text = "";
                 try
                 {
                     // This index matches the position in the filter string above, counted from 1.
