@@ -48,7 +48,7 @@ namespace BELDANOR.Propertygrid
         public void Attach(PropertyViewItem property, PropertyItem info)
         {
             this.propertyItem = info;
-            if (info.CanWrite && !string.IsNullOrEmpty(info.Value.ToString()))
+            if (info.CanWrite && !string.IsNullOrEmpty(info.Value?.ToString()))
             {
                 var value = propertyItem.Value.ToString();
             }
@@ -183,12 +183,12 @@ namespace BELDANOR.Propertygrid
                 RestoreDirectory = true
             };
 
-            // The value is cleared before the dialog opens, so cancelling the dialog or picking an
-            // unsupported file also leaves the property empty.
-            propertyItem.Value = "";
             if (openFileDialog.ShowDialog() == true)
             {
                 string filePath = openFileDialog.FileName;
+                // The value is cleared only once a file is chosen, so cancelling keeps it; an
+                // unsupported file still leaves the property empty.
+                propertyItem.Value = "";
                 try
                 {
                     byte[] fileBytes = File.ReadAllBytes(filePath);
@@ -248,7 +248,7 @@ namespace BELDANOR.Propertygrid
         /// </summary>
         private void ButtonExport_Click(object sender, RoutedEventArgs e)
         {
-            string base64String = propertyItem.Value.ToString();
+            string base64String = propertyItem.Value?.ToString() ?? "";
             string outputFileExtension = "";
             string filter = "";
 
@@ -327,7 +327,7 @@ namespace BELDANOR.Propertygrid
         /// </summary>
         private async void ButtonEdit_Click(object sender, RoutedEventArgs e)
         {
-            string base64String = propertyItem.Value.ToString();
+            string base64String = propertyItem.Value?.ToString() ?? "";
             string fileExtension = "";
 
             if (base64String.EndsWith("(XLSM)"))
