@@ -103,7 +103,6 @@ namespace BELDANOR.Drawing.Elements
             // Clicks pass through the drawn outline. GetMouse and GetHost return a rectangle over
             // the same two points.
             viewbox.IsHitTestVisible = false;
-            viewbox.Opacity = opacity;
             viewbox.Height = rect.Height;
             viewbox.Width = rect.Width;
 
@@ -138,8 +137,8 @@ namespace BELDANOR.Drawing.Elements
                 // points. For example, bounds 20 wide placed into a rectangle 100 wide give scaleX
                 // = 5. Scaling alone keeps the geometry's original offset, and that offset is
                 // scaled too, so a translate is still needed.
-                double scaleX = targetRect.Width / geometryBounds.Width;
-                double scaleY = targetRect.Height / geometryBounds.Height;
+                double scaleX = geometryBounds.Width > 0 ? targetRect.Width / geometryBounds.Width : 1;
+                double scaleY = geometryBounds.Height > 0 ? targetRect.Height / geometryBounds.Height : 1;
 
                 var scaleTransform = new ScaleTransform(scaleX, scaleY);
                 // This clone exists only to measure the scaled bounds. The final geometry is a
