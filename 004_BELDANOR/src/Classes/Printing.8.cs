@@ -238,7 +238,17 @@ namespace BELDANOR.Classes
             /// This is the only child of the host. The count below is 1 only while this is
             /// non-null.
             /// </summary>
-            public Visual Visual { get; set; }
+            public Visual Visual
+            {
+                get { return _visual; }
+                set
+                {
+                    if (_visual != null) RemoveVisualChild(_visual);
+                    _visual = value;
+                    if (_visual != null) AddVisualChild(_visual);
+                }
+            }
+            private Visual _visual;
 
             protected override int VisualChildrenCount
             {
