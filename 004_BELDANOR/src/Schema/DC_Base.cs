@@ -187,7 +187,7 @@ namespace BELDANOR.Schema
                 foreach (XElement xPoint in _xSource.Elements("Point"))
                 {
                     string[] value = xPoint.Value.Split(';');
-                    xPoint.Value = new Point(double.Parse(value[0]) + _OffsetX, double.Parse(value[1]) + _OffsetY).ToString();
+                    xPoint.Value = (double.Parse(value[0]) + _OffsetX).ToString() + ";" + (double.Parse(value[1]) + _OffsetY).ToString();
                 }
 
                 iD = _xSource.Attribute("ID") != null ? new Guid(_xSource.Attribute("ID").Value) : Guid.NewGuid();
@@ -333,7 +333,7 @@ namespace BELDANOR.Schema
             var xPoints = _xSource.Elements("Point").ToList();
             for (int i = 0; i < xPoints.Count && i < Points.Count; i++)
             {
-                xPoints[i].Value = Points[i].PositionPoint.ToString();
+                xPoints[i].Value = Points[i].PositionPoint.X.ToString() + ";" + Points[i].PositionPoint.Y.ToString();
             }
         }
 
