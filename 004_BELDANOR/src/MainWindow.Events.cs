@@ -643,7 +643,7 @@ namespace BELDANOR
                     // share2 throws, and the surrounding catch ends numbering for all remaining
                     // installations.
                     if (beforeKey != _system && counter > 0)
-                            counter = counter + Convert.ToInt32(share2) - 1;
+                            counter = counter + Math.Max(Convert.ToInt32(share2) - 1, 0);
                     foreach (Classes.Wire _wire in Wires.FindAll(x => x.Key == _key && x.key_created_system == _system && (x.keyValues.KEY_SYSTEM_TYP != "RoomControl" && x.keyValues.KEY_SYSTEM_TYP != "SchemaRoom")).OrderBy(x => x.key_created_component).ToList())
                     {
                         counter++;
@@ -663,7 +663,7 @@ namespace BELDANOR
                 foreach (string _key in ListKey)
                 {
                     if (beforeKey != _system && counter > 0)
-                            counter = counter + Convert.ToInt32(share2) - 1;
+                            counter = counter + Math.Max(Convert.ToInt32(share2) - 1, 0);
                     foreach (Classes.Wire _wire in Wires.FindAll(x => x.Key == _key && x.key_created_system == _system && (x.keyValues.KEY_SYSTEM_TYP == "RoomControl" || x.keyValues.KEY_SYSTEM_TYP == "SchemaRoom")).OrderBy(x => x.key_created_component).ToList())
                     {
                         counter++;
