@@ -111,12 +111,12 @@ namespace BELDANOR
                     else
                     {
                         // Only the user who writes the lock file becomes editor. The lock holds
-                        // the user and key, which the warning on another open shows.
+                        // the user, which the warning on another open shows.
                         ProjectEditor = true;
 
                         using (StreamWriter sw = File.CreateText(ProjPath + "\\UserLock.txt"))
                         {
-                            sw.WriteLine(G_Settings.G.Lic_User + " | " + G_Settings.G.Lic_Key);
+                            sw.WriteLine(G_Settings.G.Lic_User);
                         }
                     }
                     Docking_Projektbaum_LoadTree();
@@ -200,7 +200,7 @@ namespace BELDANOR
                         // can exist in a fresh folder.
                         using (StreamWriter sw = File.CreateText(G_ProjectCache.G.Path + "\\UserLock.txt"))
                         {
-                            sw.WriteLine(G_Settings.G.Lic_User + " | " + G_Settings.G.Lic_Key);
+                            sw.WriteLine(G_Settings.G.Lic_User);
                         }
 
                         Docking_Projektbaum_LoadTree();
