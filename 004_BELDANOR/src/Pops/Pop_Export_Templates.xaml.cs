@@ -18,6 +18,7 @@ namespace BELDANOR.Pops
     public partial class Pop_Export_Templates : MetroWindow, INotifyPropertyChanged, IComponentConnector, IStyleConnector
     {
         private LanguageConverter if_languageConverter = new LanguageConverter();
+        private bool loadFailed = false;
         public ObservableCollection<TreeNodeExport> TreeExport { get; set; } = new ObservableCollection<TreeNodeExport>();
         public Pop_Export_Templates()
         {
@@ -38,8 +39,10 @@ namespace BELDANOR.Pops
         }
         private void MetroWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Every way of closing, Escape included, saves the templates.
-            this.Save();
+            // Every way of closing, Escape included, saves the templates, unless an existing
+            // config file failed to load.
+            if (!loadFailed)
+                this.Save();
         }
         public event PropertyChangedEventHandler? PropertyChanged;
         protected virtual void OnPropertyChanged([CallerMemberName] string? propertyName = null)
