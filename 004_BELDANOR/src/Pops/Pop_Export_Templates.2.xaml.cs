@@ -885,6 +885,7 @@ namespace BELDANOR.Pops
                 // trace. A missing attribute therefore appears as a NullReferenceException, not as
                 // the name of the attribute.
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
+                loadFailed = File.Exists(BELDANOR.G_Settings.G.Pfad_ResourcenXServer + @"\System\Export.config") || File.Exists(BELDANOR.G_Settings.G.Pfad_ResourcenXLocal + @"\System\Export.config");
             }
             // This reset runs after both a normal load and a handled error, so the wait cursor is
             // always cleared.
