@@ -98,7 +98,7 @@ namespace BELDANOR.Windows
             {
                 int index = share.IndexOf(item);
                 // The first row has nowhere to go and stays in place.
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(share[index - 1]))
                 {
                     SwapItems(index, index - 1);
                 }
@@ -123,7 +123,7 @@ namespace BELDANOR.Windows
             {
                 int index = share.IndexOf(item);
                 // The last row stays in place.
-                if (index < share.Count - 1)
+                if (index < share.Count - 1 && !selectedItems.Contains(share[index + 1]))
                 {
                     SwapItems(index, index + 1);
                 }
