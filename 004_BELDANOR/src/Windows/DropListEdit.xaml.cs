@@ -250,7 +250,7 @@ namespace BELDANOR.Windows
             {
                 int index = share.IndexOf(item);
                 // An entry already at index 0 is not moved.
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(share[index - 1]))
                 {
                     SwapItems(index, index - 1);
                 }
@@ -271,7 +271,7 @@ namespace BELDANOR.Windows
             {
                 int index = share.IndexOf(item);
                 // The last entry is not moved.
-                if (index < share.Count - 1)
+                if (index < share.Count - 1 && !selectedItems.Contains(share[index + 1]))
                 {
                     SwapItems(index, index + 1);
                 }
