@@ -102,7 +102,7 @@ namespace BELDANOR.Windows
             {
                 int index = share.Dpcoms.IndexOf(item);
                 // Stops at the top: an item at index 0 stays there.
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(share.Dpcoms[index - 1]))
                 {
                     SwapItems(index, index - 1);
                 }
@@ -129,7 +129,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int index = share.Dpcoms.IndexOf(item);
-                if (index < share.Dpcoms.Count - 1)
+                if (index < share.Dpcoms.Count - 1 && !selectedItems.Contains(share.Dpcoms[index + 1]))
                 {
                     SwapItems(index, index + 1);
                 }
