@@ -386,7 +386,7 @@ namespace BELDANOR.Windows
             foreach (xLpDeviceContact item in selectedItems)
             {
                 int index = shareContacts.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareContacts[index - 1]))
                 {
                     SwapContacts(index, index - 1);
                 }
@@ -407,7 +407,7 @@ namespace BELDANOR.Windows
             foreach (xLpDeviceContact item in selectedItems)
             {
                 int index = shareContacts.IndexOf(item);
-                if (index < shareContacts.Count - 1)
+                if (index < shareContacts.Count - 1 && !selectedItems.Contains(shareContacts[index + 1]))
                 {
                     SwapContacts(index, index + 1);
                 }
@@ -494,7 +494,7 @@ namespace BELDANOR.Windows
             foreach (RefProduct item in selectedItems)
             {
                 int index = shareProducts.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(shareProducts[index - 1]))
                 {
                     SwapProducts(index, index - 1);
                 }
@@ -514,7 +514,7 @@ namespace BELDANOR.Windows
             foreach (RefProduct item in selectedItems)
             {
                 int index = shareProducts.IndexOf(item);
-                if (index < shareProducts.Count - 1)
+                if (index < shareProducts.Count - 1 && !selectedItems.Contains(shareProducts[index + 1]))
                 {
                     SwapProducts(index, index + 1);
                 }
