@@ -359,7 +359,7 @@ namespace BELDANOR.Windows
             {
                 // Looked up again because earlier swaps in this loop may have shifted the item.
                 int index = this.shareProducts.IndexOf(item);
-                if (index > 0)
+                if (index > 0 && !selectedItems.Contains(this.shareProducts[index - 1]))
                 {
                     // Tausche mit dem vorherigen Element
                     SwapProducts(index, index - 1);
@@ -386,7 +386,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int index = this.shareProducts.IndexOf(item);
-                if (index < this.shareProducts.Count - 1)
+                if (index < this.shareProducts.Count - 1 && !selectedItems.Contains(this.shareProducts[index + 1]))
                 {
                     // Tausche mit dem nächsten Element
                     SwapProducts(index, index + 1);
