@@ -117,7 +117,7 @@ namespace BELDANOR.Windows
             foreach (ColorReference item in selectedItems)
             {
                 int currentIndex = share.Colors.IndexOf(item);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(share.Colors[currentIndex - 1]))
                 {
                     Colors_SwapItems(currentIndex, currentIndex - 1);
                 }
@@ -145,7 +145,7 @@ namespace BELDANOR.Windows
             foreach (ColorReference item in selectedItems)
             {
                 int currentIndex = share.Colors.IndexOf(item);
-                if (currentIndex < share.Colors.Count - 1)
+                if (currentIndex < share.Colors.Count - 1 && !selectedItems.Contains(share.Colors[currentIndex + 1]))
                 {
                     Colors_SwapItems(currentIndex, currentIndex + 1);
                 }
@@ -334,7 +334,7 @@ namespace BELDANOR.Windows
             foreach (LpDefinitionReference item in selectedItems)
             {
                 int currentIndex = share.Definitions.IndexOf(item);
-                if (currentIndex > 0)
+                if (currentIndex > 0 && !selectedItems.Contains(share.Definitions[currentIndex - 1]))
                 {
                     Definitions_SwapItems(currentIndex, currentIndex - 1);
                 }
@@ -360,7 +360,7 @@ namespace BELDANOR.Windows
             foreach (LpDefinitionReference item in selectedItems)
             {
                 int currentIndex = share.Definitions.IndexOf(item);
-                if (currentIndex < share.Definitions.Count - 1)
+                if (currentIndex < share.Definitions.Count - 1 && !selectedItems.Contains(share.Definitions[currentIndex + 1]))
                 {
                     Definitions_SwapItems(currentIndex, currentIndex + 1);
                 }
