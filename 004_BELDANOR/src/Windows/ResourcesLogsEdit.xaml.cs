@@ -84,7 +84,7 @@ public partial class ResourcesLogsEdit : ChromelessWindow
         foreach (var item in selectedItems)
         {
             int itemIndex = share.Logs.IndexOf(item);
-            if (itemIndex > 0)
+            if (itemIndex > 0 && !selectedItems.Contains(share.Logs[itemIndex - 1]))
             {
                 SwapItems(itemIndex, itemIndex - 1);
             }
@@ -104,7 +104,7 @@ public partial class ResourcesLogsEdit : ChromelessWindow
         foreach (var item in selectedItems)
         {
             int itemIndex = share.Logs.IndexOf(item);
-            if (itemIndex < share.Logs.Count - 1)
+            if (itemIndex < share.Logs.Count - 1 && !selectedItems.Contains(share.Logs[itemIndex + 1]))
             {
                 SwapItems(itemIndex, itemIndex + 1);
             }
