@@ -185,7 +185,7 @@ namespace BELDANOR.Windows
             {
                 int newIndex = shareDatapoints.IndexOf(item);
                 // An entry already at index 0 stays in place.
-                if (newIndex > 0) // Cannot move up if newIndex is 0
+                if (newIndex > 0 && !selectedItems.Contains(shareDatapoints[newIndex - 1])) // Cannot move up if newIndex is 0
                 {
                     SwapDatapoints(newIndex, newIndex - 1);
                 }
@@ -210,7 +210,7 @@ namespace BELDANOR.Windows
             {
                 int newIndex = shareDatapoints.IndexOf(item);
                 // An entry already at the last index stays in place.
-                if (newIndex < shareDatapoints.Count - 1) // Cannot move down if newIndex is at the last index
+                if (newIndex < shareDatapoints.Count - 1 && !selectedItems.Contains(shareDatapoints[newIndex + 1])) // Cannot move down if newIndex is at the last index
                 {
                     SwapDatapoints(newIndex, newIndex + 1);
                 }
@@ -332,7 +332,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int newIndex = shareWires.IndexOf(item);
-                if (newIndex > 0) // Cannot move up if newIndex is 0
+                if (newIndex > 0 && !selectedItems.Contains(shareWires[newIndex - 1])) // Cannot move up if newIndex is 0
                 {
                     SwapWires(newIndex, newIndex - 1);
                 }
@@ -354,7 +354,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int newIndex = shareWires.IndexOf(item);
-                if (newIndex < shareWires.Count - 1) // Cannot move down if newIndex is at the last index
+                if (newIndex < shareWires.Count - 1 && !selectedItems.Contains(shareWires[newIndex + 1])) // Cannot move down if newIndex is at the last index
                 {
                     SwapWires(newIndex, newIndex + 1);
                 }
@@ -468,7 +468,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int newIndex = shareInterfaces.IndexOf(item);
-                if (newIndex > 0) // Cannot move up if newIndex is 0
+                if (newIndex > 0 && !selectedItems.Contains(shareInterfaces[newIndex - 1])) // Cannot move up if newIndex is 0
                 {
                     SwapInterfaces(newIndex, newIndex - 1);
                 }
@@ -490,7 +490,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int newIndex = shareInterfaces.IndexOf(item);
-                if (newIndex < shareInterfaces.Count - 1) // Cannot move down if newIndex is at the last index
+                if (newIndex < shareInterfaces.Count - 1 && !selectedItems.Contains(shareInterfaces[newIndex + 1])) // Cannot move down if newIndex is at the last index
                 {
                     SwapInterfaces(newIndex, newIndex + 1);
                 }
