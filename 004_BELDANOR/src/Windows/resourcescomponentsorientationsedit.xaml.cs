@@ -166,7 +166,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int itemIndex = share.Orientations.IndexOf(item);
-                if (itemIndex > 0)
+                if (itemIndex > 0 && !selectedItems.Contains(share.Orientations[itemIndex - 1]))
                 {
                     Orientations_SwapItems(itemIndex, itemIndex - 1);
                 }
@@ -190,7 +190,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int itemIndex = share.Orientations.IndexOf(item);
-                if (itemIndex < share.Orientations.Count - 1)
+                if (itemIndex < share.Orientations.Count - 1 && !selectedItems.Contains(share.Orientations[itemIndex + 1]))
                 {
                     Orientations_SwapItems(itemIndex, itemIndex + 1);
                 }
@@ -433,7 +433,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int itemIndex = share.Tendencies.IndexOf(item);
-                if (itemIndex > 0)
+                if (itemIndex > 0 && !selectedItems.Contains(share.Tendencies[itemIndex - 1]))
                 {
                     Tendencies_SwapItems(itemIndex, itemIndex - 1);
                 }
@@ -455,7 +455,7 @@ namespace BELDANOR.Windows
             foreach (var item in selectedItems)
             {
                 int itemIndex = share.Tendencies.IndexOf(item);
-                if (itemIndex < share.Tendencies.Count - 1)
+                if (itemIndex < share.Tendencies.Count - 1 && !selectedItems.Contains(share.Tendencies[itemIndex + 1]))
                 {
                     Tendencies_SwapItems(itemIndex, itemIndex + 1);
                 }
