@@ -87,7 +87,7 @@ public partial class ResourcesMarksEdit : ChromelessWindow
         foreach (var item in selectedItems)
         {
             int itemIndex = share.Marks.IndexOf(item);
-            if (itemIndex > 0)
+            if (itemIndex > 0 && !selectedItems.Contains(share.Marks[itemIndex - 1]))
             {
                 SwapItems(itemIndex, itemIndex - 1);
             }
@@ -106,7 +106,7 @@ public partial class ResourcesMarksEdit : ChromelessWindow
         foreach (var item in selectedItems)
         {
             int itemIndex = share.Marks.IndexOf(item);
-            if (itemIndex < share.Marks.Count - 1)
+            if (itemIndex < share.Marks.Count - 1 && !selectedItems.Contains(share.Marks[itemIndex + 1]))
             {
                 SwapItems(itemIndex, itemIndex + 1);
             }
