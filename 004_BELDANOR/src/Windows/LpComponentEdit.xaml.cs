@@ -356,7 +356,7 @@ namespace BELDANOR.Windows
         {
             int currentIndex = shareProducts.IndexOf(item);
 
-            if (currentIndex > 0)
+            if (currentIndex > 0 && !selectedItems.Contains(shareProducts[currentIndex - 1]))
             {
                 SwapProducts(currentIndex, currentIndex - 1);
             }
@@ -380,7 +380,7 @@ namespace BELDANOR.Windows
         {
             int currentIndex = shareProducts.IndexOf(item);
 
-            if (currentIndex < shareProducts.Count - 1)
+            if (currentIndex < shareProducts.Count - 1 && !selectedItems.Contains(shareProducts[currentIndex + 1]))
             {
                 SwapProducts(currentIndex, currentIndex + 1);
             }
