@@ -512,7 +512,7 @@ namespace BELDANOR
 
                 // Paste reads this entry back as a string and parses it as XML with a "Root"
                 // element and child elements named by type.
-                Clipboard.SetData(DataFormats.Text, rootNode); // Primär
+                Clipboard.SetData(DataFormats.Text, rootNode.ToString()); // Primär
             }
             catch (Exception ex)
             {
