@@ -98,7 +98,7 @@ namespace BELDANOR.Docks
                             F_Save.Add(A_W.XSave());
                         }
 
-                        Clipboard.SetData(DataFormats.Xaml, F_Save);
+                        Clipboard.SetData(DataFormats.Xaml, F_Save.ToString());
 
                         // Reset to 1 on each successful copy, so the first paste of a new copy
                         // appends "_1". If building the payload throws, the counter keeps its old
@@ -172,7 +172,7 @@ namespace BELDANOR.Docks
                             F_Save.Add(A_W.XSave());
                         }
 
-                        Clipboard.SetData(DataFormats.Xaml, F_Save);
+                        Clipboard.SetData(DataFormats.Xaml, F_Save.ToString());
 
                         Copy_Count = 1;
                     }
