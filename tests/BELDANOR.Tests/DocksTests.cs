@@ -45,9 +45,13 @@ namespace BELDANOR.Tests
             calc.PowerMains = Mains.OnePhase;
             Assert.Equal(3.68, calc.PowerResult, 6);
 
+            var changed = new List<string>();
+            calc.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
             calc.CurrentPower = 11.072;
             calc.CurrentMains = Mains.ThreePhase;
             Assert.Equal(16, calc.CurrentResult, 6);
+            // The editor shows the voltage that the mains switch set in code.
+            Assert.Contains("CurrentVoltage", changed);
         }
 
         [Fact]
