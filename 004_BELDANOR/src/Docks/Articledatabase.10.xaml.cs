@@ -42,8 +42,6 @@ namespace BELDANOR.Docks
 
                     // Compare each part
                     int minLength = Math.Min(xParts.Length, yParts.Length);
-                    // When every shared piece matches, x is treated as greater whenever it is at
-                    // least as long, even if the two differ only in separators.
                     int result = 0;
                     for (int i = 0; i < minLength; i++)
                     {
@@ -53,11 +51,11 @@ namespace BELDANOR.Docks
                         if ((result = Compare(xParts[i], yParts[i])) != 0)
                             return result;
                     }
-                    // if all compared parts are equal, the longer string comes last
+                    // if all compared parts are equal, the one with more parts comes last
 
-                    if (x.Length >= y.Length)
-                        return 1;
-                    else return -1;
+                    if (xParts.Length != yParts.Length)
+                        return xParts.Length.CompareTo(yParts.Length);
+                    else return string.CompareOrdinal(x, y);
                 }
                 else
                 {
