@@ -526,8 +526,8 @@ namespace BELDANOR.Classes
                         }
                     }
 
-                    // If the beginnings are the same, then shorter strings usually come first.
-                    return x.Length >= y.Length ? 1 : -1;
+                    // If the beginnings are the same, the label with fewer parts comes first.
+                    return partsX.Length != partsY.Length ? partsX.Length.CompareTo(partsY.Length) : string.CompareOrdinal(x, y);
                 }
 
                 // Non-numeric comparisons
