@@ -60,5 +60,14 @@ namespace BELDANOR.Tests
             Assert.Equal("RLT1-T", new IF_KEY().Create_System_Key(values));
             Assert.Equal("%-T", new IF_KEY().Create_System_Key(page));
         }
+
+        [Fact]
+        public void EvaluationSpecialComparer_PutsFewerPartsFirstAndAnswersBothWaysAlike()
+        {
+            var comparer = new IF_EVALUATION.SpecialComparer();
+
+            Assert.True(comparer.Compare("003-1", "3-1-2") < 0);
+            Assert.Equal(-Math.Sign(comparer.Compare("3-1", "3/1")), Math.Sign(comparer.Compare("3/1", "3-1")));
+        }
     }
 }
