@@ -2091,8 +2091,18 @@ namespace BELDANOR.Windows
                     XpsDocument xpsDoc = new XpsDocument(package);
                     XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDoc);
 
-                    var page = BuildPrintPage();
-                    writer.Write(page);
+                    // The page brush reads the live canvas while it is written, so the zoom and
+                    // pan transforms stay cleared until the write has finished.
+                    var transforms = ClearPrintTransforms();
+                    try
+                    {
+                        var page = BuildPrintPage();
+                        writer.Write(page);
+                    }
+                    finally
+                    {
+                        RestorePrintTransforms(transforms);
+                    }
                     xpsDoc.Close();
                     package.Close();
 
