@@ -140,9 +140,9 @@ namespace BELDANOR.Windows
             if (selectedItems != null && selectedItems.Count > 0)
             {
                 // Non-datapoint items cast to null, and removing null leaves the list unchanged.
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object item in selectedItems.ToList())
                 {
-                    RefDatapoint? data = selectedItems[i] as RefDatapoint;
+                    RefDatapoint? data = item as RefDatapoint;
                     shareDatapoints.Remove(data);
                 }
                 GridDatapoints.ItemsSource = null;
@@ -294,9 +294,9 @@ namespace BELDANOR.Windows
             ObservableCollection<object>? selectedItems = GridWires.SelectedItems;
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object item in selectedItems.ToList())
                 {
-                    RefWire? data = selectedItems[i] as RefWire;
+                    RefWire? data = item as RefWire;
                     shareWires.Remove(data);
                 }
                 GridWires.ItemsSource = null;
@@ -430,9 +430,9 @@ namespace BELDANOR.Windows
             ObservableCollection<object>? selectedItems = GridInterfaces.SelectedItems;
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object item in selectedItems.ToList())
                 {
-                    RefInterface? data = selectedItems[i] as RefInterface;
+                    RefInterface? data = item as RefInterface;
                     shareInterfaces.Remove(data);
                 }
                 GridInterfaces.ItemsSource = null;
