@@ -975,9 +975,9 @@ namespace BELDANOR.Windows
                 int insertIndex = dropInfo.InsertIndex != dropInfo.UnfilteredInsertIndex ? dropInfo.UnfilteredInsertIndex : dropInfo.InsertIndex;
                 IList destinationList = TypeUtilities.TryGetList(dropInfo.TargetCollection);
                 var data = ExtractData(dropInfo.Data);
-                // Items are taken out of the source list only when the source and target
-                // collections differ and the dragged item is not itself a container control.
-                if (!Equals(dropInfo.DragInfo.SourceCollection, dropInfo.TargetCollection) && !(dropInfo.DragInfo.SourceItem is HeaderedContentControl) && !(dropInfo.DragInfo.SourceItem is HeaderedItemsControl) && !(dropInfo.DragInfo.SourceItem is ListBoxItem))
+                // Items are taken out of the source list only when the source is not one of the
+                // two palettes and the dragged item is not itself a container control.
+                if (!Equals(dropInfo.DragInfo.SourceCollection, KeyTemplates) && !Equals(dropInfo.DragInfo.SourceCollection, LoopTemplates) && !(dropInfo.DragInfo.SourceItem is HeaderedContentControl) && !(dropInfo.DragInfo.SourceItem is HeaderedItemsControl) && !(dropInfo.DragInfo.SourceItem is ListBoxItem))
                 {
                     var sourceList = TypeUtilities.TryGetList(dropInfo.DragInfo.SourceCollection);
                     foreach (var o in data)
