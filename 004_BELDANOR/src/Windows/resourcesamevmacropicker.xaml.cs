@@ -140,6 +140,9 @@ namespace BELDANOR.Windows
 
 
         //--- TREE GENERATE
+        // Names of the linked entries on the chain currently being expanded.
+        private readonly HashSet<string> linkChain = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
         private void Tree_Generate()
         {
             // Order matters here: templateRoot is added before the type groups, so Templates lists
@@ -495,12 +498,14 @@ namespace BELDANOR.Windows
                     parent.Children.Add(clonedItem);
 
                     // Recursively Process chained Links
-                    if (!string.IsNullOrWhiteSpace(clonedItem.Links))
+                    if (!string.IsNullOrWhiteSpace(clonedItem.Links) && linkChain.Add(clonedItem.Name))
                     {
                         // A copied template carries its Links, so chains expand depth-first. If
                         // template A links B and B links Ai01, the tree shows A > B > Ai01.
-                        // Recursion depth follows the length of the chain.
+                        // Recursion depth follows the length of the chain; a name already on the
+                        // chain is shown but not expanded again.
                         AttachLinkedMacros(clonedItem, clonedItem.Links, collection);
+                        linkChain.Remove(clonedItem.Name);
                     }
                 }
                 else
