@@ -321,7 +321,7 @@ namespace BELDANOR.Xml.DemoCanvas
                 Stroke = stroke,
                 Fill = fill,
 
-                Opacity = opacity,
+                Opacity = 1,
                 StrokeThickness = thickness,
                 Stretch = Stretch.Fill,
                 StrokeLineJoin = PenLineJoin.Round,
@@ -454,7 +454,7 @@ namespace BELDANOR.Xml.DemoCanvas
 
                     StrokeThickness = thickness,
                     StrokeLineJoin = PenLineJoin.Round,
-                    Opacity = opacity
+                    Opacity = 1
                 };
 
                 grid.Children.Add(rectangle);
