@@ -87,9 +87,9 @@ namespace BELDANOR.Windows
 
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object row in selectedItems.ToList())
                 {
-                    ColorReference item = selectedItems[i] as ColorReference;
+                    ColorReference item = row as ColorReference;
                     share.Colors.Remove(item);
                 }
 
@@ -307,9 +307,9 @@ namespace BELDANOR.Windows
 
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object row in selectedItems.ToList())
                 {
-                    LpDefinitionReference item = selectedItems[i] as LpDefinitionReference;
+                    LpDefinitionReference item = row as LpDefinitionReference;
                     share.Definitions.Remove(item);
                 }
 
