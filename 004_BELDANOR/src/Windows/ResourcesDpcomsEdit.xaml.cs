@@ -72,9 +72,9 @@ namespace BELDANOR.Windows
             var selectedItems = EditGrid.SelectedItems;
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object row in selectedItems.ToList())
                 {
-                    var item = selectedItems[i] as DpcomReference;
+                    var item = row as DpcomReference;
                     share.Dpcoms.Remove(item);
                 }
 
