@@ -137,9 +137,9 @@ namespace BELDANOR.Windows
 
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object item in selectedItems.ToList())
                 {
-                    var selectedItem = selectedItems[i] as ITextOrientations;
+                    var selectedItem = item as ITextOrientations;
                     share.Orientations.Remove(selectedItem);
                 }
 
@@ -409,9 +409,9 @@ namespace BELDANOR.Windows
 
             if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < selectedItems.Count; i++)
+                foreach (object item in selectedItems.ToList())
                 {
-                    var selectedItem = selectedItems[i] as ITextOrientations;
+                    var selectedItem = item as ITextOrientations;
                     share.Tendencies.Remove(selectedItem);
                 }
 
