@@ -102,8 +102,7 @@ namespace BELDANOR.Windows
         }
 
         /// <summary>
-        /// Opens the button's context menu on a left click. Called from the grid's key handler with
-        /// a null sender, button is null and the ContextMenu access throws.
+        /// Opens the button's context menu on a left click.
         /// </summary>
         private void Orientations_Add_Click(object sender, RoutedEventArgs e)
         {
@@ -235,8 +234,8 @@ namespace BELDANOR.Windows
         }
 
         /// <summary>
-        /// Delete and plus act like their buttons. Multiply is swallowed, likely to stop the grid's
-        /// own handling of that key.
+        /// Delete acts like its button, and plus adds a component as the Add menu does. Multiply is
+        /// swallowed, likely to stop the grid's own handling of that key.
         /// </summary>
         private void Orientations_EditGrid_KeyDown(object sender, KeyEventArgs e)
         {
@@ -248,7 +247,7 @@ namespace BELDANOR.Windows
                     break;
                 case Key.OemPlus:
                 case Key.Add:
-                    Orientations_Add_Click(null, new RoutedEventArgs());
+                    Add_Component_Click(null, new RoutedEventArgs());
                     e.Handled = true;
                     break;
                 case Key.Multiply:
@@ -504,7 +503,7 @@ namespace BELDANOR.Windows
                     break;
                 case Key.OemPlus:
                 case Key.Add:
-                    Tendencies_Add_Click(null, new RoutedEventArgs());
+                    Add_LoopDefault_Click(null, new RoutedEventArgs());
                     e.Handled = true;
                     break;
                 case Key.Multiply:
