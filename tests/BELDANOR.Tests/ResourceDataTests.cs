@@ -7,7 +7,7 @@ using Xunit;
 namespace BELDANOR.Tests
 {
     /// <summary>
-    /// The data files shipped in 004_BELDANOR/Resources, as the build copies them beside the
+    /// The data files shipped in BELDANOR/Resources, as the build copies them beside the
     /// program (and so beside these tests): the article database through IF_SQLITE_ARTICLE and
     /// FL_Data.xlsx through IF_FUNCTIONLIST's reader.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace BELDANOR.Tests
 {
     /// <summary>
-    /// The resources shipped beside the program (004_BELDANOR/Resources, copied to the output).
+    /// The resources shipped beside the program (BELDANOR/Resources, copied to the output).
     /// MainWindow's open path (Docking_Projektbaum_LoadTree) and Database.XLoad name WPF types, so
     /// the test takes their steps on the shipped files: the TreeNodeProject reader and the
     /// attributes the load reads with .Value.
