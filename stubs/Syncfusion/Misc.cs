@@ -1,4 +1,4 @@
-// Stand-in for the smaller Syncfusion WPF namespaces 004 imports (not served here): SfTextBoxExt
+// Stand-in for the smaller Syncfusion WPF namespaces BELDANOR imports (not served here): SfTextBoxExt
 // (Syncfusion.Windows.Controls.Input) as a TextBox with a watermark, SfSkinManager keeping the theme
 // name set on a control, the TreeView names aliased by the article database, and the namespaces that
 // are imported but whose types are never called (Licensing, Editors, Notification, Themes, TreeView).

@@ -1,5 +1,5 @@
 // Stand-in for the XAML namespace map of Syncfusion's WPF assemblies (not served here): the CLR
-// namespaces of this stand-in whose controls 004's XAML names under "http://schemas.syncfusion.com/wpf".
+// namespaces of this stand-in whose controls BELDANOR's XAML names under "http://schemas.syncfusion.com/wpf".
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.syncfusion.com/wpf", "Syncfusion.Windows.Shared")]

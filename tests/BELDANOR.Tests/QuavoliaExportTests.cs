@@ -89,7 +89,7 @@ namespace BELDANOR.Tests
                 command.ExecuteNonQuery();
             }
 
-            // The reader drops the root rows (xType.x) that an empty type now reads as.
+            // The reader drops the root rows (xType.x) that an empty type reads as.
             Assert.Equal([xType.xLine, xType.x], SqlService.SqlDrawingReadVersion1Elements(null, db, "elements").Select(x => x.Type));
         }
 
