@@ -182,7 +182,6 @@ public class BrushSerializer
         // The byte cast truncates, so a darken factor above 1 overflows and wraps within unchecked
         // context.
         Color shadowColor = Color.FromArgb(color.A, (byte)(color.R * darken), (byte)(color.G * darken), (byte)(color.B * darken));
-        SolidColorBrush shadowBrush = new SolidColorBrush(shadowColor);
-        return shadowBrush;
+        return new SolidColorBrush(shadowColor);
     }
 }
