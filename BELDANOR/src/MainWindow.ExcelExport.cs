@@ -57,17 +57,17 @@ namespace BELDANOR {
             // is shown in an error box. The window is always reactivated and the wait cursor
             // cleared at the end.
             try {
-                BELDANOR.TreeNodeProject a;
+                BELDANOR.TreeNodeProject selectedNode;
                 // The as cast yields null when nothing is selected or when the selected item is
                 // not a TreeNodeProject. The null check below handles both cases.
-                a = this.Docking_Projektbaum_Treeview.SelectedItem as BELDANOR.TreeNodeProject;
-                if ((a != null)) {
+                selectedNode = this.Docking_Projektbaum_Treeview.SelectedItem as BELDANOR.TreeNodeProject;
+                if ((selectedNode != null)) {
                     // Only nodes whose Function is "Project" start an export. Any other selection
                     // silently does nothing apart from the reactivation at the end.
-                    if ((a.Function == "Project")) {
+                    if ((selectedNode.Function == "Project")) {
                         System.Collections.Generic.List<BELDANOR.Classes.ExcelASP> if_main_defines;
                         if_main_defines = new System.Collections.Generic.List<BELDANOR.Classes.ExcelASP>();
-                        foreach (BELDANOR.TreeNodeProject i_knoten in a.Children) {
+                        foreach (BELDANOR.TreeNodeProject i_knoten in selectedNode.Children) {
                             // Only direct children marked "ASP" are exported. Deeper nodes and
                             // children of other kinds are not visited here.
                             if ((i_knoten.Function == "ASP")) {
@@ -254,7 +254,7 @@ namespace BELDANOR {
                         if_sfdlg_verlassen.Title = "Export";
                         // The suggested file name is "Export_" followed by the project node's
                         // Name. The extension comes from DefaultExt.
-                        if_sfdlg_verlassen.FileName = ("Export_" + a.Name);
+                        if_sfdlg_verlassen.FileName = ("Export_" + selectedNode.Name);
                         if_sfdlg_verlassen.InitialDirectory = @"%USERPROFILE%\Desktop";
                         // The filter offers only the extension of the chosen template, so the
                         // saved file keeps the template's type. A macro template is written as

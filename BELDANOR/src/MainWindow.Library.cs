@@ -307,22 +307,22 @@ namespace BELDANOR
 
 
                                 // Tiles placed directly in the section, not in a subsection.
-                                foreach (BELDANOR.Style.Toolbox item2 in spr.Children.OfType<BELDANOR.Style.Toolbox>())
+                                foreach (BELDANOR.Style.Toolbox toolbox in spr.Children.OfType<BELDANOR.Style.Toolbox>())
                                 {
-                                    foreach (BELDANOR.Style.ToolboxItem item3 in item2.Items)
+                                    foreach (BELDANOR.Style.ToolboxItem tile in toolbox.Items)
                                     {
-                                        item3.Visibility = Visibility.Visible;
+                                        tile.Visibility = Visibility.Visible;
                                     }
                                 }
                                 // Tiles inside the nested subsections.
-                                foreach (Expander item2 in spr.Children.OfType<Expander>())
+                                foreach (Expander subsection in spr.Children.OfType<Expander>())
                                 {
-                                    if (((Expander)item2).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
+                                    if (((Expander)subsection).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
                                     {
 
-                                        foreach (BELDANOR.Style.ToolboxItem item3 in ((BELDANOR.Style.Toolbox)((Expander)item2).Content).Items)
+                                        foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)((Expander)subsection).Content).Items)
                                         {
-                                            item3.Visibility = Visibility.Visible;
+                                            tile.Visibility = Visibility.Visible;
                                         }
                                     }
                                 }
@@ -349,38 +349,38 @@ namespace BELDANOR
                     {
                         StackPanel spr = ((Expander)item).Content as StackPanel;
 
-                        foreach (BELDANOR.Style.Toolbox item2 in spr.Children.OfType<BELDANOR.Style.Toolbox>())
+                        foreach (BELDANOR.Style.Toolbox toolbox in spr.Children.OfType<BELDANOR.Style.Toolbox>())
                         {
-                            foreach (BELDANOR.Style.ToolboxItem item3 in item2.Items)
+                            foreach (BELDANOR.Style.ToolboxItem tile in toolbox.Items)
                             {
-                                if (item3.ToolTipText.ToLower().Contains(ld_PciItem))
+                                if (tile.ToolTipText.ToLower().Contains(ld_PciItem))
                                 {
-                                    item3.Visibility = Visibility.Visible;
+                                    tile.Visibility = Visibility.Visible;
                                     ((Expander)item).IsExpanded = true;
                                 }
                                 else {
-                                    item3.Visibility = Visibility.Collapsed;
+                                    tile.Visibility = Visibility.Collapsed;
                                 }
                             }
                         }
-                        foreach (Expander item2 in spr.Children.OfType<Expander>())
+                        foreach (Expander subsection in spr.Children.OfType<Expander>())
                         {
-                            if (((Expander)item2).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
+                            if (((Expander)subsection).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
                             {
 
-                                foreach (BELDANOR.Style.ToolboxItem item3 in ((BELDANOR.Style.Toolbox)((Expander)item2).Content).Items)
+                                foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)((Expander)subsection).Content).Items)
                                 {
-                                    if (item3.ToolTipText.ToLower().Contains(ld_PciItem))
+                                    if (tile.ToolTipText.ToLower().Contains(ld_PciItem))
                                     {
-                                        item3.Visibility = Visibility.Visible;
+                                        tile.Visibility = Visibility.Visible;
                                         ((Expander)item).IsExpanded = true;
                                         // Both the subsection and its parent section open, so the
                                         // hit is actually on screen.
-                                        item2.IsExpanded = true;
+                                        subsection.IsExpanded = true;
                                     }
                                     else
                                     {
-                                        item3.Visibility = Visibility.Collapsed;
+                                        tile.Visibility = Visibility.Collapsed;
                                     }
                                 }
                             }

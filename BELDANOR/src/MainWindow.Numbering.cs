@@ -51,13 +51,13 @@ namespace BELDANOR {
 				List<Component> components_myPage = G_Database.G.GetDefaultComponentsPage(_page.PAGE_ID);
 				wires_page = G_Database.G.GetDefaultWiresPage(_page.PAGE_ID);
 				foreach (Component _component in components_myPage) {
-                    List<Wire> list2 = new List<Wire>();
+                    List<Wire> componentWires = new List<Wire>();
                     // Wire.ComponentID is a string, so the numeric component id is converted
                     // before comparing; a wire whose id matches no component on its page is never
                     // collected and is dropped by the final save.
-                    list2 = wires_page.Where(x => x.ComponentID == _component.ComponentID.ToString()).ToList<Wire>();
+                    componentWires = wires_page.Where(x => x.ComponentID == _component.ComponentID.ToString()).ToList<Wire>();
 					
-					foreach (Wire sig in list2) {
+					foreach (Wire sig in componentWires) {
         				// Every wire gets a fresh KeyValues, so keys built on an earlier run never
         				// carry over. Datapoint fields are blanked because the system and
         				// component keys are built from wire context only.
@@ -107,7 +107,7 @@ namespace BELDANOR {
 							SystemPage.Add(sig.key_created_system);
 						}
                     }
-					wires.AddRange(list2);
+					wires.AddRange(componentWires);
 				}
 				
                 // Systems are sorted within each page, but pages keep their own order, so a system

@@ -183,7 +183,7 @@ namespace BELDANOR
             //Auswahl Component
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Component))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component);
                 // The current object is itself part of the selection, so it is written with its
                 // own value again.
                 foreach (BELDANOR.Schema.DC_Component component in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Component>())
@@ -196,14 +196,14 @@ namespace BELDANOR
                     {
                         // Unlike the other branches, the source value is read inside the loop,
                         // once per target and only when that target has the property.
-                        var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                        var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                         C_Property.SetValue(component.Properties, TempProperty, null);
                     }
                     if (C_PositionValues != null)
                     {
                         // Position changes such as coordinates are copied as well, so every
                         // selected component receives the same value, not the same offset.
-                        var TempProperty = obj.PositionValues.GetType().GetProperty(Propertyname).GetValue(obj.PositionValues, null);
+                        var TempProperty = currentObject.PositionValues.GetType().GetProperty(Propertyname).GetValue(currentObject.PositionValues, null);
                         C_PositionValues.SetValue(component.PositionValues, TempProperty, null);
                     }
                 }
@@ -211,10 +211,10 @@ namespace BELDANOR
             //Auswahl Beschreibung
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Description))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Description);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Description);
                 // The value is read once, before the loop. If the name is not a property of
-                // obj.Properties, GetProperty returns null and the call throws.
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                // currentObject.Properties, GetProperty returns null and the call throws.
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Description description in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Description>())
                 {
                     var C_Property = description.Properties.GetType().GetProperty(Propertyname);
@@ -228,8 +228,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Line))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Line);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Line);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Line line in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Line>())
                 {
                     var C_Property = line.Properties.GetType().GetProperty(Propertyname);
@@ -241,8 +241,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_EdgeLine))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_EdgeLine);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_EdgeLine);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_EdgeLine edgeline in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_EdgeLine>())
                 {
                     var C_Property = edgeline.Properties.GetType().GetProperty(Propertyname);
@@ -254,8 +254,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Xaml))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Xaml);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Xaml);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Xaml xaml in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Xaml>())
                 {
                     var C_Property = xaml.Properties.GetType().GetProperty(Propertyname);
@@ -267,8 +267,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Group))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Group);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Group);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Group group in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Group>())
                 {
                     var C_Property = group.Properties.GetType().GetProperty(Propertyname);
@@ -281,8 +281,8 @@ namespace BELDANOR
             // Edges are recopied here in the same way as the other types.
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Edge))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Edge);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Edge);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Edge edge in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Edge>())
                 {
                     var C_Property = edge.Properties.GetType().GetProperty(Propertyname);
@@ -297,8 +297,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Image))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Image);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Image);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Image image in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Image>())
                 {
                     var C_Property = image.Properties.GetType().GetProperty(Propertyname);
@@ -310,8 +310,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_SVG))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_SVG);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_SVG);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_SVG svg in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_SVG>())
                 {
                     var C_Property = svg.Properties.GetType().GetProperty(Propertyname);
@@ -323,8 +323,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Path))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Path);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Path);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Path path in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Path>())
                 {
                     var C_Property = path.Properties.GetType().GetProperty(Propertyname);
@@ -336,8 +336,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Annotation))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Annotation);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Annotation);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Annotation annotation in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Annotation>())
                 {
                     var C_Property = annotation.Properties.GetType().GetProperty(Propertyname);
@@ -349,8 +349,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Textbox))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Textbox);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Textbox);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Textbox textbox in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Textbox>())
                 {
                     var C_Property = textbox.Properties.GetType().GetProperty(Propertyname);
@@ -362,8 +362,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Label))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Label);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Label);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Label label in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Label>())
                 {
                     var C_Property = label.Properties.GetType().GetProperty(Propertyname);
@@ -375,8 +375,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Polyline))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Polyline);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Polyline);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Polyline polyline in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Polyline>())
                 {
                     var C_Property = polyline.Properties.GetType().GetProperty(Propertyname);
@@ -388,8 +388,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Component_Comb))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component_Comb);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component_Comb);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Component_Comb comb in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Component_Comb>())
                 {
                     var C_Property = comb.Properties.GetType().GetProperty(Propertyname);
@@ -401,8 +401,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Combined))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Combined);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Combined);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Combined combined in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Combined>())
                 {
                     var C_Property = combined.Properties.GetType().GetProperty(Propertyname);
@@ -414,8 +414,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Hyperlink))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Hyperlink);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Hyperlink);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Hyperlink hyperlink in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Hyperlink>())
                 {
                     var C_Property = hyperlink.Properties.GetType().GetProperty(Propertyname);
@@ -427,8 +427,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Ellipse))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Ellipse);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Ellipse);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Ellipse ellipse in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Ellipse>())
                 {
                     var C_Property = ellipse.Properties.GetType().GetProperty(Propertyname);
@@ -440,8 +440,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Rectangle))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Rectangle);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Rectangle);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Rectangle rectangle in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Rectangle>())
                 {
                     var C_Property = rectangle.Properties.GetType().GetProperty(Propertyname);
@@ -453,8 +453,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Component_Info))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component_Info);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Component_Info);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Component_Info Component_Info in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Component_Info>())
                 {
                     var C_Property = Component_Info.Properties.GetType().GetProperty(Propertyname);
@@ -466,8 +466,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Modul))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Modul);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Modul);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Modul DC_Modul in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Modul>())
                 {
                     var C_Property = DC_Modul.Properties.GetType().GetProperty(Propertyname);
@@ -479,8 +479,8 @@ namespace BELDANOR
             }
             if (this.Selectionsservice_CurrentObjekt.GetType() == typeof(BELDANOR.Schema.DC_Modul_Info))
             {
-                var obj = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Modul_Info);
-                var TempProperty = obj.Properties.GetType().GetProperty(Propertyname).GetValue(obj.Properties, null);
+                var currentObject = (this.Selectionsservice_CurrentObjekt as BELDANOR.Schema.DC_Modul_Info);
+                var TempProperty = currentObject.Properties.GetType().GetProperty(Propertyname).GetValue(currentObject.Properties, null);
                 foreach (BELDANOR.Schema.DC_Modul_Info DC_Modul_Info in schemaCanvas.SelectionService.CurrentSelection.OfType<BELDANOR.Schema.DC_Modul_Info>())
                 {
                     var C_Property = DC_Modul_Info.Properties.GetType().GetProperty(Propertyname);

@@ -27,101 +27,101 @@ namespace BELDANOR
                 //-------------------------------------
                 // ASP
                 //-------------------------------------
-                Classes.ExcelASP a = new();
+                Classes.ExcelASP aspRow = new();
                 try
                 {
                     // Reset
-                    a.KEY_PROPERTY = selectedProject.Key1;
-                    a.KEY_BUILDING = selectedProject.Key2;
-                    a.KEY_ASP = selectedProject.Key4;
-                    a.KEY_ASP_NAME = selectedProject.Name;
-                    a.KEY_ASP_DESCRIPTION = selectedProject.Description;
-                    a.KEY_CPU = selectedProject.Key5;
-                    a.KEY_INSTALLATION = selectedProject.Key3;
+                    aspRow.KEY_PROPERTY = selectedProject.Key1;
+                    aspRow.KEY_BUILDING = selectedProject.Key2;
+                    aspRow.KEY_ASP = selectedProject.Key4;
+                    aspRow.KEY_ASP_NAME = selectedProject.Name;
+                    aspRow.KEY_ASP_DESCRIPTION = selectedProject.Description;
+                    aspRow.KEY_CPU = selectedProject.Key5;
+                    aspRow.KEY_INSTALLATION = selectedProject.Key3;
                     //
                     TreeNodeProject project = GetProjectNode();
                     //
-                    a.IMAGE1 = (selectedProject.Image1.Length > 0) ? selectedProject.Image1 : project.Image1;
-                    a.IMAGE2 = (selectedProject.Image2.Length > 0) ? selectedProject.Image2 : project.Image2;
+                    aspRow.IMAGE1 = (selectedProject.Image1.Length > 0) ? selectedProject.Image1 : project.Image1;
+                    aspRow.IMAGE2 = (selectedProject.Image2.Length > 0) ? selectedProject.Image2 : project.Image2;
                     //
-                    a.R1 = selectedProject.R1.Length > 0 ? selectedProject.R1 : project.R1;
-                    a.R2 = selectedProject.R2.Length > 0 ? selectedProject.R2 : project.R2;
-                    a.R3 = selectedProject.R3.Length > 0 ? selectedProject.R3 : project.R3;
-                    a.R4 = selectedProject.R4.Length > 0 ? selectedProject.R4 : project.R4;
-                    a.R5 = selectedProject.R5.Length > 0 ? selectedProject.R5 : project.R5;
-                    a.R6 = selectedProject.R6.Length > 0 ? selectedProject.R6 : project.R6;
-                    a.R7 = selectedProject.R7.Length > 0 ? selectedProject.R7 : project.R7;
-                    a.R8 = selectedProject.R8.Length > 0 ? selectedProject.R8 : project.R8;
-                    a.R9 = selectedProject.R9.Length > 0 ? selectedProject.R9 : project.R9;
-                    a.R10 = selectedProject.R10.Length > 0 ? selectedProject.R10 : project.R10;
-                    a.R11 = selectedProject.R11.Length > 0 ? selectedProject.R11 : project.R11;
-                    a.R12 = selectedProject.R12.Length > 0 ? selectedProject.R12 : project.R12;
-                    a.R13 = selectedProject.R13.Length > 0 ? selectedProject.R13 : project.R13;
-                    a.R14 = selectedProject.R14.Length > 0 ? selectedProject.R14 : project.R14;
-                    a.R15 = selectedProject.R15.Length > 0 ? selectedProject.R15 : project.R15;
-                    a.R16 = selectedProject.R16.Length > 0 ? selectedProject.R16 : project.R16;
-                    a.R17 = selectedProject.R17.Length > 0 ? selectedProject.R17 : project.R17;
-                    a.R18 = selectedProject.R18.Length > 0 ? selectedProject.R18 : project.R18;
-                    a.R19 = selectedProject.R19.Length > 0 ? selectedProject.R19 : project.R19;
-                    a.R20 = selectedProject.R20.Length > 0 ? selectedProject.R20 : project.R20;
-                    a.R21 = selectedProject.R21.Length > 0 ? selectedProject.R21 : project.R21;
-                    a.R22 = selectedProject.R22.Length > 0 ? selectedProject.R22 : project.R22;
-                    a.R23 = selectedProject.R23.Length > 0 ? selectedProject.R23 : project.R23;
-                    a.R24 = selectedProject.R24.Length > 0 ? selectedProject.R24 : project.R24;
-                    a.R25 = selectedProject.R25.Length > 0 ? selectedProject.R25 : project.R25;
-                    a.R26 = selectedProject.R26.Length > 0 ? selectedProject.R26 : project.R26;
-                    a.R27 = selectedProject.R27.Length > 0 ? selectedProject.R27 : project.R27;
-                    a.R28 = selectedProject.R28.Length > 0 ? selectedProject.R28 : project.R28;
-                    a.R29 = selectedProject.R29.Length > 0 ? selectedProject.R29 : project.R29;
-                    a.R30 = selectedProject.R30.Length > 0 ? selectedProject.R30 : project.R30;
+                    aspRow.R1 = selectedProject.R1.Length > 0 ? selectedProject.R1 : project.R1;
+                    aspRow.R2 = selectedProject.R2.Length > 0 ? selectedProject.R2 : project.R2;
+                    aspRow.R3 = selectedProject.R3.Length > 0 ? selectedProject.R3 : project.R3;
+                    aspRow.R4 = selectedProject.R4.Length > 0 ? selectedProject.R4 : project.R4;
+                    aspRow.R5 = selectedProject.R5.Length > 0 ? selectedProject.R5 : project.R5;
+                    aspRow.R6 = selectedProject.R6.Length > 0 ? selectedProject.R6 : project.R6;
+                    aspRow.R7 = selectedProject.R7.Length > 0 ? selectedProject.R7 : project.R7;
+                    aspRow.R8 = selectedProject.R8.Length > 0 ? selectedProject.R8 : project.R8;
+                    aspRow.R9 = selectedProject.R9.Length > 0 ? selectedProject.R9 : project.R9;
+                    aspRow.R10 = selectedProject.R10.Length > 0 ? selectedProject.R10 : project.R10;
+                    aspRow.R11 = selectedProject.R11.Length > 0 ? selectedProject.R11 : project.R11;
+                    aspRow.R12 = selectedProject.R12.Length > 0 ? selectedProject.R12 : project.R12;
+                    aspRow.R13 = selectedProject.R13.Length > 0 ? selectedProject.R13 : project.R13;
+                    aspRow.R14 = selectedProject.R14.Length > 0 ? selectedProject.R14 : project.R14;
+                    aspRow.R15 = selectedProject.R15.Length > 0 ? selectedProject.R15 : project.R15;
+                    aspRow.R16 = selectedProject.R16.Length > 0 ? selectedProject.R16 : project.R16;
+                    aspRow.R17 = selectedProject.R17.Length > 0 ? selectedProject.R17 : project.R17;
+                    aspRow.R18 = selectedProject.R18.Length > 0 ? selectedProject.R18 : project.R18;
+                    aspRow.R19 = selectedProject.R19.Length > 0 ? selectedProject.R19 : project.R19;
+                    aspRow.R20 = selectedProject.R20.Length > 0 ? selectedProject.R20 : project.R20;
+                    aspRow.R21 = selectedProject.R21.Length > 0 ? selectedProject.R21 : project.R21;
+                    aspRow.R22 = selectedProject.R22.Length > 0 ? selectedProject.R22 : project.R22;
+                    aspRow.R23 = selectedProject.R23.Length > 0 ? selectedProject.R23 : project.R23;
+                    aspRow.R24 = selectedProject.R24.Length > 0 ? selectedProject.R24 : project.R24;
+                    aspRow.R25 = selectedProject.R25.Length > 0 ? selectedProject.R25 : project.R25;
+                    aspRow.R26 = selectedProject.R26.Length > 0 ? selectedProject.R26 : project.R26;
+                    aspRow.R27 = selectedProject.R27.Length > 0 ? selectedProject.R27 : project.R27;
+                    aspRow.R28 = selectedProject.R28.Length > 0 ? selectedProject.R28 : project.R28;
+                    aspRow.R29 = selectedProject.R29.Length > 0 ? selectedProject.R29 : project.R29;
+                    aspRow.R30 = selectedProject.R30.Length > 0 ? selectedProject.R30 : project.R30;
                     // RC1 to RC30 are taken from the selected node only, with no fallback to the
                     // project node.
-                    a.RC1 = selectedProject.RC1;
-                    a.RC2 = selectedProject.RC2;
-                    a.RC3 = selectedProject.RC3;
-                    a.RC4 = selectedProject.RC4;
-                    a.RC5 = selectedProject.RC5;
-                    a.RC6 = selectedProject.RC6;
-                    a.RC7 = selectedProject.RC7;
-                    a.RC8 = selectedProject.RC8;
-                    a.RC9 = selectedProject.RC9;
-                    a.RC10 = selectedProject.RC10;
-                    a.RC11 = selectedProject.RC11;
-                    a.RC12 = selectedProject.RC12;
-                    a.RC13 = selectedProject.RC13;
-                    a.RC14 = selectedProject.RC14;
-                    a.RC15 = selectedProject.RC15;
-                    a.RC16 = selectedProject.RC16;
-                    a.RC17 = selectedProject.RC17;
-                    a.RC18 = selectedProject.RC18;
-                    a.RC19 = selectedProject.RC19;
-                    a.RC20 = selectedProject.RC20;
-                    a.RC21 = selectedProject.RC21;
-                    a.RC22 = selectedProject.RC22;
-                    a.RC23 = selectedProject.RC23;
-                    a.RC24 = selectedProject.RC24;
-                    a.RC25 = selectedProject.RC25;
-                    a.RC26 = selectedProject.RC26;
-                    a.RC27 = selectedProject.RC27;
-                    a.RC28 = selectedProject.RC28;
-                    a.RC29 = selectedProject.RC29;
-                    a.RC30 = selectedProject.RC30;
+                    aspRow.RC1 = selectedProject.RC1;
+                    aspRow.RC2 = selectedProject.RC2;
+                    aspRow.RC3 = selectedProject.RC3;
+                    aspRow.RC4 = selectedProject.RC4;
+                    aspRow.RC5 = selectedProject.RC5;
+                    aspRow.RC6 = selectedProject.RC6;
+                    aspRow.RC7 = selectedProject.RC7;
+                    aspRow.RC8 = selectedProject.RC8;
+                    aspRow.RC9 = selectedProject.RC9;
+                    aspRow.RC10 = selectedProject.RC10;
+                    aspRow.RC11 = selectedProject.RC11;
+                    aspRow.RC12 = selectedProject.RC12;
+                    aspRow.RC13 = selectedProject.RC13;
+                    aspRow.RC14 = selectedProject.RC14;
+                    aspRow.RC15 = selectedProject.RC15;
+                    aspRow.RC16 = selectedProject.RC16;
+                    aspRow.RC17 = selectedProject.RC17;
+                    aspRow.RC18 = selectedProject.RC18;
+                    aspRow.RC19 = selectedProject.RC19;
+                    aspRow.RC20 = selectedProject.RC20;
+                    aspRow.RC21 = selectedProject.RC21;
+                    aspRow.RC22 = selectedProject.RC22;
+                    aspRow.RC23 = selectedProject.RC23;
+                    aspRow.RC24 = selectedProject.RC24;
+                    aspRow.RC25 = selectedProject.RC25;
+                    aspRow.RC26 = selectedProject.RC26;
+                    aspRow.RC27 = selectedProject.RC27;
+                    aspRow.RC28 = selectedProject.RC28;
+                    aspRow.RC29 = selectedProject.RC29;
+                    aspRow.RC30 = selectedProject.RC30;
 
-                    a.StartpointWire = selectedProject.StartpointWire;
+                    aspRow.StartpointWire = selectedProject.StartpointWire;
 
                     //
-                    a.keyValues = new Classes.KeyValues();
+                    aspRow.keyValues = new Classes.KeyValues();
                     // The key values mirror the header fields set above, so the ASP key is built
                     // from the same data that the sheet header shows.
-                    a.keyValues.KEY_ASP_NAME = a.KEY_ASP_NAME;
-                    a.keyValues.KEY_ASP_DESCRIPTION = a.KEY_ASP_DESCRIPTION;
-                    a.keyValues.KEY_PROPERTY = a.KEY_PROPERTY;
-                    a.keyValues.KEY_BUILDING = a.KEY_BUILDING;
-                    a.keyValues.KEY_ASP = a.KEY_ASP;
-                    a.keyValues.KEY_CPU = a.KEY_CPU;
-                    a.keyValues.KEY_INSTALLATION = a.KEY_INSTALLATION;
+                    aspRow.keyValues.KEY_ASP_NAME = aspRow.KEY_ASP_NAME;
+                    aspRow.keyValues.KEY_ASP_DESCRIPTION = aspRow.KEY_ASP_DESCRIPTION;
+                    aspRow.keyValues.KEY_PROPERTY = aspRow.KEY_PROPERTY;
+                    aspRow.keyValues.KEY_BUILDING = aspRow.KEY_BUILDING;
+                    aspRow.keyValues.KEY_ASP = aspRow.KEY_ASP;
+                    aspRow.keyValues.KEY_CPU = aspRow.KEY_CPU;
+                    aspRow.keyValues.KEY_INSTALLATION = aspRow.KEY_INSTALLATION;
                     //
-                    a.key_asp_generated = if_key.Create_ASPISP_Key(a.keyValues);
+                    aspRow.key_asp_generated = if_key.Create_ASPISP_Key(aspRow.keyValues);
 
                     // Projektseitenlister zurücksetzen
                     List<Classes.ProjectPage> projectPages = [];
@@ -212,7 +212,7 @@ namespace BELDANOR
                                     ex_module.IOs.Add(mio);
                                 }
                                 // Module anhängen
-                                a.moduls.Add(ex_module);
+                                aspRow.moduls.Add(ex_module);
                             }
                         }
                         // Components
@@ -443,13 +443,13 @@ namespace BELDANOR
                                     }
                                 }
                                 // Add
-                                a.components.Add(ex_component);
+                                aspRow.components.Add(ex_component);
                             }
                         }
                     }
                     // The ASP object is added only after all pages have been processed. If any
                     // step above throws, no row is added and the caller receives an empty list.
-                    zeilen.Add(a);
+                    zeilen.Add(aspRow);
                 }
                 catch (Exception ex)
                 {
