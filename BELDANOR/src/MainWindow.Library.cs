@@ -317,10 +317,10 @@ namespace BELDANOR
                                 // Tiles inside the nested subsections.
                                 foreach (Expander subsection in spr.Children.OfType<Expander>())
                                 {
-                                    if (((Expander)subsection).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
+                                    if (subsection.Content.GetType() == typeof(BELDANOR.Style.Toolbox))
                                     {
 
-                                        foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)((Expander)subsection).Content).Items)
+                                        foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)subsection.Content).Items)
                                         {
                                             tile.Visibility = Visibility.Visible;
                                         }
@@ -365,10 +365,10 @@ namespace BELDANOR
                         }
                         foreach (Expander subsection in spr.Children.OfType<Expander>())
                         {
-                            if (((Expander)subsection).Content.GetType() == typeof(BELDANOR.Style.Toolbox))
+                            if (subsection.Content.GetType() == typeof(BELDANOR.Style.Toolbox))
                             {
 
-                                foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)((Expander)subsection).Content).Items)
+                                foreach (BELDANOR.Style.ToolboxItem tile in ((BELDANOR.Style.Toolbox)subsection.Content).Items)
                                 {
                                     if (tile.ToolTipText.ToLower().Contains(ld_PciItem))
                                     {
