@@ -901,9 +901,7 @@ namespace BELDANOR
         public static bool IsGuid(string value)
         {
             System.Guid z;
-            bool b = System.Guid.TryParse(value, out z);
-
-            return b;
+            return System.Guid.TryParse(value, out z);
         }
 
         #endregion Eigene Funktionen -> Copy & Paste -> Function -> TreeNodeProject

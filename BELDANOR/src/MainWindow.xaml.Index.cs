@@ -692,10 +692,8 @@ namespace BELDANOR
         /// </summary>
         private static string RoundUP(int Counter, string chars)
         {
-            int aa = Counter;
             string t = "D" + chars.ToString();
-            string myValue = aa.ToString(t);
-            return myValue;
+            return Counter.ToString(t);
         }
 
         #region Evaluation
