@@ -101,7 +101,7 @@ namespace BELDANOR.Converters
             }
             else
             {
-                return "LanguageNotSupported";
+                return NotSupported;
             }
         }
 
@@ -119,7 +119,7 @@ namespace BELDANOR.Converters
             }
             else
             {
-                return "LanguageNotSupported";
+                return NotSupported;
             }
         }
 
