@@ -1,6 +1,6 @@
 namespace BELDANOR.QUAVOLIA.References
 {
-    // The QUAVOLIA export (Classes/*.RefSave, IF_FUNCTIONLIST.24-26) names its reference types in
+    // The QUAVOLIA export (Classes/*.RefSave, IF_FUNCTIONLIST.Import2005, .Import2005BW, .Import2021AndLists) names its reference types in
     // this namespace; they are the project's reference types of BELDANOR.References. RefArticle and
     // RefWire stood here a second time in a shorter form (RefArticle.cs, Refwire.cs, kept out of
     // the build): the fuller copies in References/ serve both.
