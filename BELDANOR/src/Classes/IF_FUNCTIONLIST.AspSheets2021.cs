@@ -90,8 +90,8 @@ namespace BELDANOR.Classes
                     ID_P = new Guid().ToString(),
                     isExpanded = false,
                     Level = "0",
-                    Name = (string)if_languageConverter.ConvertInCode("LANG.IC.FunctionsList"),
-                    Description = (string)if_languageConverter.ConvertInCode("LANG.IC.FunctionsList") + " +",
+                    Name = if_languageConverter.ConvertInCode("LANG.IC.FunctionsList"),
+                    Description = if_languageConverter.ConvertInCode("LANG.IC.FunctionsList") + " +",
                     Type = "SchemaF21",
                     Format = "",
                     Function = "SchemaF21",
@@ -342,7 +342,7 @@ namespace BELDANOR.Classes
                             if (ele01_02 != null)
                             {
                                 ele01_02.Attribute("Name").Value = "";
-                                ele01_02.Attribute("Text").Value = (string)if_languageConverter.ConvertInCode("LANG.IC.Transfer");
+                                ele01_02.Attribute("Text").Value = if_languageConverter.ConvertInCode("LANG.IC.Transfer");
                             }
 
                             // Label, note, warning and communication stay empty in the carry-over

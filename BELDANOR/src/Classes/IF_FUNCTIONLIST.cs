@@ -57,7 +57,7 @@ namespace BELDANOR.Classes
                         // DisplayedText is the formatted text after CalculateAllValue. A cell
                         // whose formula gives an empty result counts as blank, the same as an
                         // empty cell.
-                        if (wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText; }
                         // Duplicates are kept and order follows the sheet rows. Any non-empty text
                         // resets the blank counter, including a lone space.
                         if (sThemaB.Length > 0) { DPFunctionNames05.Add(sThemaB); keinWert = 0; }
@@ -75,7 +75,7 @@ namespace BELDANOR.Classes
                     while (keinWert2 < 5)
                     {
                         string sThemaB2 = "";
-                        if (wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText; }
                         if (sThemaB2.Length > 0) { DPFunctionNames05BW.Add(sThemaB2); keinWert2 = 0; }
                         else
                         {
@@ -91,7 +91,7 @@ namespace BELDANOR.Classes
                     while (keinWert3 < 5)
                     {
                         string sThemaB3 = "";
-                        if (wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText; }
                         if (sThemaB3.Length > 0) { DPFunctionNames21.Add(sThemaB3); keinWert3 = 0; }
                         else
                         {
@@ -141,7 +141,7 @@ namespace BELDANOR.Classes
                     while (keinWert < 5)
                     {
                         string sThemaB = "";
-                        if (wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText; }
                         if (sThemaB.Length > 0) { DPFunctionNames05.Add(sThemaB); keinWert = 0; }
                         else
                         {
@@ -157,7 +157,7 @@ namespace BELDANOR.Classes
                     while (keinWert2 < 5)
                     {
                         string sThemaB2 = "";
-                        if (wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText; }
                         if (sThemaB2.Length > 0) { DPFunctionNames05BW.Add(sThemaB2); keinWert2 = 0; }
                         else
                         {
@@ -173,7 +173,7 @@ namespace BELDANOR.Classes
                     while (keinWert3 < 5)
                     {
                         string sThemaB3 = "";
-                        if (wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText; }
                         if (sThemaB3.Length > 0) { DPFunctionNames21.Add(sThemaB3); keinWert3 = 0; }
                         else
                         {
@@ -219,7 +219,7 @@ namespace BELDANOR.Classes
                     while (keinWert < 5)
                     {
                         string sThemaB = "";
-                        if (wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + ((int)(iStart + z)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText != null) { sThemaB = wst_F_Lists_05.Range["A" + (iStart + z).ToString()].DisplayedText; }
                         if (sThemaB.Length > 0) { DPFunctionNames05.Add(sThemaB); keinWert = 0; }
                         else
                         {
@@ -235,7 +235,7 @@ namespace BELDANOR.Classes
                     while (keinWert2 < 5)
                     {
                         string sThemaB2 = "";
-                        if (wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + ((int)(iStart2 + z2)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText != null) { sThemaB2 = wst_F_Lists_05BW.Range["A" + (iStart2 + z2).ToString()].DisplayedText; }
                         if (sThemaB2.Length > 0) { DPFunctionNames05BW.Add(sThemaB2); keinWert2 = 0; }
                         else
                         {
@@ -251,7 +251,7 @@ namespace BELDANOR.Classes
                     while (keinWert3 < 5)
                     {
                         string sThemaB3 = "";
-                        if (wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + ((int)(iStart3 + z3)).ToString()].DisplayedText; }
+                        if (wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText != null) { sThemaB3 = wst_F_Lists_21.Range["A" + (iStart3 + z3).ToString()].DisplayedText; }
                         if (sThemaB3.Length > 0) { DPFunctionNames21.Add(sThemaB3); keinWert3 = 0; }
                         else
                         {
