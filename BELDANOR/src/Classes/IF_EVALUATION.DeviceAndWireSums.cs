@@ -574,8 +574,7 @@ namespace BELDANOR.Classes
             {
                 // The Text attribute must be an integer string, or Convert.ToInt32 throws to the
                 // caller. If no Rows element is found, the method returns 0.
-                int _countRows = Convert.ToInt32(_getRepeat.Attribute("Text").Value);
-                return _countRows;
+                return Convert.ToInt32(_getRepeat.Attribute("Text").Value);
             }
             return 0;
         }

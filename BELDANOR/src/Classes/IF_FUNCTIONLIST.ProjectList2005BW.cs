@@ -577,9 +577,6 @@ namespace BELDANOR.Classes
                             {
                                 VDI_7_35 = worksheet.Range["CV" + (startRow + rowOffset)].DisplayedText;
                             }
-                            // list2 refers to the same list as list, so adding through it adds to
-                            // the returned result.
-                            List<F_List_2005> list2 = list;
                             // Every field is set even when its cell was empty. Callers always get
                             // non-null strings, with "" standing for an empty cell.
                             F_List_2005 entry = new F_List_2005
@@ -685,7 +682,7 @@ namespace BELDANOR.Classes
                                 VDI_7_34 = VDI_7_34,
                                 VDI_7_35 = VDI_7_35
                             };
-                            list2.Add(entry);
+                            list.Add(entry);
                             // Resetting here is what makes the stop rule need five consecutive
                             // blanks, not five blanks in total.
                             blankRows = 0;
