@@ -34,62 +34,62 @@ namespace BELDANOR.Docks
 			if (Docking_Treeview.SelectedItem is TreeNodeArticle treeNodeArticle && treeNodeArticle.Type == "ArticleOnline")
 			{
 				// Leere Listen für Artikel, Datenpunkte, Wires und Interfaces
-				List<Classes.Article> list = new List<Classes.Article>();
-				List<Classes.Article> list2 = new List<Classes.Article>();
-				List<Datapoint> list3 = new List<Datapoint>();
-				List<Wire> list4 = new List<Wire>();
-				List<Interface> list5 = new List<Interface>();
-				List<Classes.Article> list6 = new List<Classes.Article>();
-				List<Classes.Article> list7 = new List<Classes.Article>();
-				List<Classes.Article> list8 = new List<Classes.Article>();
-				List<string> list9 = new List<string>();
-				List<string> list10 = new List<string>();
+				List<Classes.Article> mainArticles = new List<Classes.Article>();
+				List<Classes.Article> additionalArticles = new List<Classes.Article>();
+				List<Datapoint> datapoints = new List<Datapoint>();
+				List<Wire> wires = new List<Wire>();
+				List<Interface> interfaces = new List<Interface>();
+				List<Classes.Article> linkAdditionalArticles = new List<Classes.Article>();
+				List<Classes.Article> linkedArticles = new List<Classes.Article>();
+				List<Classes.Article> linkedAdditionalArticles = new List<Classes.Article>();
+				List<string> linkIds = new List<string>();
+				List<string> additionalLinkIds = new List<string>();
 				// All reads use the catalogue copied to the temp folder; the selected node's ID
 				// selects the main article and its additional articles, datapoints, wires and
 				// interfaces.
-				list.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
-				list2.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
-				list3.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
-				list4.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
-				list5.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
+				mainArticles.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
+				additionalArticles.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
+				datapoints.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
+				wires.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
+				interfaces.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", treeNodeArticle.ID.ToString()));
 				foreach (TreeNodeArticle child in treeNodeArticle.Children)
 				{
 					// Broken links are still read, so their articles and data are assigned like
 					// intact ones.
 					if (child.Type == "LinkOnline" || child.Type == "LinkOnlineBroken")
 					{
-						list9.Add(child.ID.ToString());
+						linkIds.Add(child.ID.ToString());
 					}
 				}
 
-				foreach (TreeNodeArticle child2 in treeNodeArticle.Children)
+				foreach (TreeNodeArticle child in treeNodeArticle.Children)
 				{
-					if (child2.Type == "LinkAdditionalOnline" || child2.Type == "LinkAdditionalOnlineBroken")
+					if (child.Type == "LinkAdditionalOnline" || child.Type == "LinkAdditionalOnlineBroken")
 					{
-						list10.Add(child2.ID.ToString());
+						additionalLinkIds.Add(child.ID.ToString());
 					}
 				}
 
-				// Linked main articles go to list7; their additional articles, datapoints, wires
-				// and interfaces are merged into the same lists as the main article's.
-				foreach (string item in list9)
+				// Linked main articles go to linkedArticles; their additional articles, datapoints,
+				// wires and interfaces are merged into the same lists as the main article's.
+				foreach (string linkId in linkIds)
 				{
-					list7.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item));
-					list6.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item));
-					list3.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item));
-					list4.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item));
-					list5.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item));
+					linkedArticles.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", linkId));
+					linkAdditionalArticles.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", linkId));
+					datapoints.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", linkId));
+					wires.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", linkId));
+					interfaces.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", linkId));
 				}
 
-				// Linked additional articles go to list8 and, like list9, contribute their data to
-				// the shared lists.
-				foreach (string item2 in list10)
+				// Linked additional articles go to linkedAdditionalArticles and, like the linked main
+				// articles, contribute their data to the shared lists.
+				foreach (string additionalLinkId in additionalLinkIds)
 				{
-					list8.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item2));
-					list6.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item2));
-					list3.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item2));
-					list4.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item2));
-					list5.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", item2));
+					linkedAdditionalArticles.Add(if_sqlite.ReadData_Article(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", additionalLinkId));
+					linkAdditionalArticles.AddRange(if_sqlite.ReadData_AdditionalArticles(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", additionalLinkId));
+					datapoints.AddRange(if_sqlite.ReadData_Datapoints(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", additionalLinkId));
+					wires.AddRange(if_sqlite.ReadData_Wires(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", additionalLinkId));
+					interfaces.AddRange(if_sqlite.ReadData_Interfaces(Path.GetTempPath() + "BELDANOR\\Article\\Database.db3", additionalLinkId));
 				}
 
 				// Durchsuche die Komponenten im Schema
@@ -97,85 +97,85 @@ namespace BELDANOR.Docks
 				{
 					if (_harticle)
 					{
-						foreach (Classes.Article item3 in list)
+						foreach (Classes.Article article in mainArticles)
 						{
 							// Each copy gets a fresh ArticleID so that several selected
 							// components, or repeated assignments, never share one ID; the list
 							// item itself is changed and then serialized into a new Article.
-							item3.ArticleID = Guid.NewGuid().ToString();
-							item3.Mark = "";
-							currentSelection.HArticle.Add(new Classes.Article(item3.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
+							currentSelection.HArticle.Add(new Classes.Article(article.XSave()));
 						}
 
-						foreach (Classes.Article item4 in list7)
+						foreach (Classes.Article article in linkedArticles)
 						{
-							item4.ArticleID = Guid.NewGuid().ToString();
-							item4.Mark = "";
-							currentSelection.HArticle.Add(new Classes.Article(item4.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
+							currentSelection.HArticle.Add(new Classes.Article(article.XSave()));
 						}
 
 						// Linked additional articles are added as additional articles to the
 						// component, but only when the main-article option is set.
-						foreach (Classes.Article item5 in list8)
+						foreach (Classes.Article article in linkedAdditionalArticles)
 						{
-							item5.ArticleID = Guid.NewGuid().ToString();
-							item5.Mark = "";
-							currentSelection.ZArticle.Add(new Classes.Article(item5.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
+							currentSelection.ZArticle.Add(new Classes.Article(article.XSave()));
 						}
 					}
 					if (_zarticle)
 					{
-						foreach (Classes.Article item6 in list)
+						foreach (Classes.Article article in mainArticles)
 						{
-							item6.ArticleID = Guid.NewGuid().ToString();
-							item6.Mark = "";
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
 							// With this option the main article is stored as an additional article
 							// via XSaveAdditional; if _harticle is also set, the component
 							// receives it twice, once in each role.
-							currentSelection.ZArticle.Add(new Classes.Article(item6.XSaveAdditional()));
+							currentSelection.ZArticle.Add(new Classes.Article(article.XSaveAdditional()));
 						}
 					}
 					if (_datapoints)
 					{
-						foreach (Datapoint item7 in list3)
+						foreach (Datapoint datapoint in datapoints)
 						{
-							item7.DatapointID = Guid.NewGuid().ToString();
+							datapoint.DatapointID = Guid.NewGuid().ToString();
 							// The counter becomes "?" so the copy has no number taken from the
 							// catalogue.
-							item7.Counter = "?";
-							currentSelection.Datapoints.Add(new Datapoint(item7.XSave()));
+							datapoint.Counter = "?";
+							currentSelection.Datapoints.Add(new Datapoint(datapoint.XSave()));
 						}
 					}
 					if (_wires)
 					{
-						foreach (Wire item8 in list4)
+						foreach (Wire wire in wires)
 						{
-							item8.WireID = Guid.NewGuid().ToString();
-							item8.Counter = "?";
-							currentSelection.Wire.Add(new Wire(item8.XSave()));
+							wire.WireID = Guid.NewGuid().ToString();
+							wire.Counter = "?";
+							currentSelection.Wire.Add(new Wire(wire.XSave()));
 						}
 					}
 					if (_interfaces)
 					{
-						foreach (Interface item9 in list5)
+						foreach (Interface iface in interfaces)
 						{
-							item9.InterfaceID = Guid.NewGuid().ToString();
-							currentSelection.Interfaces.Add(new Interface(item9.XSave()));
+							iface.InterfaceID = Guid.NewGuid().ToString();
+							currentSelection.Interfaces.Add(new Interface(iface.XSave()));
 						}
 					}
 					if (_additionalarticle)
 					{
-						foreach (Classes.Article item10 in list6)
+						foreach (Classes.Article article in linkAdditionalArticles)
 						{
-							item10.ArticleID = Guid.NewGuid().ToString();
+							article.ArticleID = Guid.NewGuid().ToString();
 							// Additional articles read from linked nodes use XSaveAdditional,
 							// while those of the selected article itself use XSave.
-							currentSelection.ZArticle.Add(new Classes.Article(item10.XSaveAdditional()));
+							currentSelection.ZArticle.Add(new Classes.Article(article.XSaveAdditional()));
 						}
-						foreach (Classes.Article item11 in list2)
+						foreach (Classes.Article article in additionalArticles)
 						{
-							item11.ArticleID = Guid.NewGuid().ToString();
-							currentSelection.ZArticle.Add(new Classes.Article(item11.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							currentSelection.ZArticle.Add(new Classes.Article(article.XSave()));
 						}
 					}
 					// The project is flagged as changed once per component, even when no option is
@@ -187,63 +187,63 @@ namespace BELDANOR.Docks
 					currentSelection.Update_Comb();
 				}
 				// Durchsuche die Module im Schema
-				foreach (DC_Modul currentSelection2 in schemaCanvas.SelectionService.CurrentSelection.OfType<DC_Modul>())
+				foreach (DC_Modul currentModul in schemaCanvas.SelectionService.CurrentSelection.OfType<DC_Modul>())
 				{
 					if (_harticle)
 					{
-						foreach (Classes.Article item12 in list)
+						foreach (Classes.Article article in mainArticles)
 						{
-							item12.ArticleID = Guid.NewGuid().ToString();
+							article.ArticleID = Guid.NewGuid().ToString();
 							// Unlike the component branch and the linked articles below, the main
 							// article keeps its Mark here.
-							currentSelection2.HArticle.Add(new Classes.Article(item12.XSave()));
+							currentModul.HArticle.Add(new Classes.Article(article.XSave()));
 						}
-						foreach (Classes.Article item13 in list7)
+						foreach (Classes.Article article in linkedArticles)
 						{
-							item13.ArticleID = Guid.NewGuid().ToString();
-							item13.Mark = "";
-							currentSelection2.HArticle.Add(new Classes.Article(item13.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
+							currentModul.HArticle.Add(new Classes.Article(article.XSave()));
 						}
 
-						foreach (Classes.Article item14 in list8)
+						foreach (Classes.Article article in linkedAdditionalArticles)
 						{
-							item14.ArticleID = Guid.NewGuid().ToString();
-							item14.Mark = "";
-							currentSelection2.ZArticle.Add(new Classes.Article(item14.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							article.Mark = "";
+							currentModul.ZArticle.Add(new Classes.Article(article.XSave()));
 						}
 					}
 					if (_zarticle)
 					{
-						foreach (Classes.Article item15 in list)
+						foreach (Classes.Article article in mainArticles)
 						{
-							item15.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Classes.Article(item15.XSaveAdditional()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							currentModul.ZArticle.Add(new Classes.Article(article.XSaveAdditional()));
 						}
 					}
 					if (_interfaces)
 					{
-						foreach (Interface item16 in list5)
+						foreach (Interface iface in interfaces)
 						{
-							item16.InterfaceID = Guid.NewGuid().ToString();
-							currentSelection2.Interfaces.Add(new Interface(item16.XSave()));
+							iface.InterfaceID = Guid.NewGuid().ToString();
+							currentModul.Interfaces.Add(new Interface(iface.XSave()));
 						}
 					}
 					if (_additionalarticle)
 					{
-						foreach (Classes.Article item17 in list6)
+						foreach (Classes.Article article in linkAdditionalArticles)
 						{
-							item17.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Classes.Article(item17.XSaveAdditional()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							currentModul.ZArticle.Add(new Classes.Article(article.XSaveAdditional()));
 						}
-						foreach (Classes.Article item18 in list2)
+						foreach (Classes.Article article in additionalArticles)
 						{
-							item18.ArticleID = Guid.NewGuid().ToString();
-							currentSelection2.ZArticle.Add(new Classes.Article(item18.XSave()));
+							article.ArticleID = Guid.NewGuid().ToString();
+							currentModul.ZArticle.Add(new Classes.Article(article.XSave()));
 						}
 					}
 					G_ProjectCache.G.Changes = true;
 					// Modules refresh only their info text.
-					currentSelection2.Modul_Info.Update_Text();
+					currentModul.Modul_Info.Update_Text();
 				}
 			}
 		}

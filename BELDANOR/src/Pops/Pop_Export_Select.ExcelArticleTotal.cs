@@ -36,9 +36,9 @@ namespace BELDANOR.Pops
                 // each pass overwrites path_template. With no File element the path is just
                 // pathsource, which normally fails File.Exists and ends the export without a
                 // message.
-                foreach (XElement text in _template.xelement.Elements("File"))
+                foreach (XElement fileElement in _template.xelement.Elements("File"))
                 {
-                    path_template = pathsource + text.Attribute("Val").Value;
+                    path_template = pathsource + fileElement.Attribute("Val").Value;
                 }
                 if (!File.Exists(path_template))
                     return;
@@ -62,13 +62,13 @@ namespace BELDANOR.Pops
                 File.Copy(path_template, path_export);
                 // Sheet and Filter also use only their last element. An empty sheetname leads to a
                 // failing sheet lookup after loading.
-                foreach (XElement text in _template.xelement.Elements("Sheet"))
+                foreach (XElement sheetElement in _template.xelement.Elements("Sheet"))
                 {
-                    sheetname = text.Attribute("Val").Value;
+                    sheetname = sheetElement.Attribute("Val").Value;
                 }
-                foreach (XElement text in _template.xelement.Elements("Filter"))
+                foreach (XElement filterElement in _template.xelement.Elements("Filter"))
                 {
-                    filter = text.Attribute("Val").Value;
+                    filter = filterElement.Attribute("Val").Value;
                 }
                 bool bMain = true;
                 bool bAdditional = true;
@@ -200,47 +200,47 @@ namespace BELDANOR.Pops
                     }
                 }
                 List<ExcelArticle> list_filtered = new List<ExcelArticle>();
-                bool bFlag = false;
-                foreach (XElement text in _template.xelement.Elements("Row"))
+                bool filterActive = false;
+                foreach (XElement rowElement in _template.xelement.Elements("Row"))
                 {
-                    foreach (XElement text2 in text.Elements("CellValue"))
+                    foreach (XElement cellElement in rowElement.Elements("CellValue"))
                     {
                         // A CellFilter element with a non-empty Val switches on filtering. In that
                         // case the result holds only what the non-empty filters matched, and it
                         // can be empty.
-                        foreach (XElement xx in text2.Elements("CellFilter"))
+                        foreach (XElement cellFilter in cellElement.Elements("CellFilter"))
                         {
-                            if (xx.Attribute("Val").Value.Length <= 0)
+                            if (cellFilter.Attribute("Val").Value.Length <= 0)
                                 continue;
-                            bFlag = true;
+                            filterActive = true;
                             // The filters are ORed. Each matching condition appends its hits to
                             // list_filtered, so an article that matches two filters, or one filter
                             // under two rows, is added twice; duplicates are removed once
                             // filtering is done. Comparison is case-insensitive
                             // equality through ToLower. A null field on an article throws and ends
                             // up in the error dialog.
-                            switch (text2.Attribute("Name").Value)
+                            switch (cellElement.Attribute("Name").Value)
                             {
                                 case "ARTICLE_NAME":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Name.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Name.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_UNIT":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Unit.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Unit.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_NOTE":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Note.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Note.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_MARK":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Mark.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Mark.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_DESCRIPTION":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Description.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Description.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_ORDERNUMBER":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.OrderNumber.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.OrderNumber.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_TENDER_TYPE":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Tender_Type.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Tender_Type.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 // TENDER_LONG and TENDER_SHORT filters match nothing. A non-empty
                                 // value in them still switches filtering on and therefore removes
@@ -250,37 +250,37 @@ namespace BELDANOR.Pops
                                 case "ARTICLE_ONSITE":
                                     // OnSite filters accept only the exact uppercase strings
                                     // "TRUE" and "FALSE". Any other value adds nothing.
-                                    if (xx.Attribute("Val").Value == "TRUE")
+                                    if (cellFilter.Attribute("Val").Value == "TRUE")
                                         list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.OnSite));
-                                    if (xx.Attribute("Val").Value == "FALSE")
+                                    if (cellFilter.Attribute("Val").Value == "FALSE")
                                         list_filtered.AddRange(list_article.Where((ExcelArticle x) => !x.OnSite));
                                     break;
                                 case "ARTICLE_SOURCE":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Source.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Source.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_QUANTITY":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Quantity.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Quantity.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_SUPPLIER":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Supplier.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Supplier.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_GROUP":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Group.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Group.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_MANUFACTURER_LONG":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Manufacturer_Long.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Manufacturer_Long.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_MANUFACTURER_SHORT":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Manufacturer_Short.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Manufacturer_Short.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_EAN":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.EAN.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.EAN.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_COMMENT":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Comment.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Comment.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_TENDER_GROUP":
-                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Tender_Group.ToLower().Equals(xx.Attribute("Val").Value.ToLower())));
+                                    list_filtered.AddRange(list_article.Where((ExcelArticle x) => x.Tender_Group.ToLower().Equals(cellFilter.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "ARTICLE_TENDER_SHORT":
                                     break;
@@ -288,18 +288,18 @@ namespace BELDANOR.Pops
                         }
                     }
                 }
-                if (bFlag)
+                if (filterActive)
                     list_article = list_filtered.Distinct().ToList();
                 // Sorting happens before the totals are appended, so the wire and datapoint blocks
                 // always come after the sorted article lines, in the order their CellSpecial
                 // elements appear.
                 list_article = list_article.OrderBy((ExcelArticle s) => s.Manufacturer_Long).ThenBy((ExcelArticle s) => s.Group).ThenBy((ExcelArticle s) => s.Name).ToList();
-                foreach (XElement text in _template.xelement.Elements("System"))
+                foreach (XElement systemElement in _template.xelement.Elements("System"))
                 {
-                    foreach (XElement text2 in text.Elements("CellSpecial"))
+                    foreach (XElement cellSpecial in systemElement.Elements("CellSpecial"))
                     {
-                        string name = text2.Attribute("Name").Value;
-                        string val = text2.Attribute("Val").Value;
+                        string name = cellSpecial.Attribute("Name").Value;
+                        string val = cellSpecial.Attribute("Val").Value;
                         switch (name)
                         {
                             case "WIRES_COUNT":
@@ -394,102 +394,102 @@ namespace BELDANOR.Pops
                 // Header cells are written to this sheet and so are all article rows. A name not
                 // found in the workbook gives a null sheet, and the first write then throws.
                 Worksheet sheet = book.Worksheets[sheetname];
-                foreach (XElement text in _template.xelement.Elements("System"))
+                foreach (XElement systemElement in _template.xelement.Elements("System"))
                 {
-                    foreach (XElement cell_system in text.Elements("CellSystem"))
+                    foreach (XElement cell_system in systemElement.Elements("CellSystem"))
                     {
                         string value = cell_system.Attribute("Val").Value;
-                        string value2 = "";
+                        string cellText = "";
                         string name = cell_system.Attribute("Name").Value;
                         // This second read repeats the one above and has no further effect.
                         value = cell_system.Attribute("Val").Value;
                         switch (name)
                         {
                             case "KEY_ASP":
-                                value2 = _asp.KEY_ASP;
+                                cellText = _asp.KEY_ASP;
                                 break;
                             case "KEY_CPU":
-                                value2 = _asp.KEY_CPU;
+                                cellText = _asp.KEY_CPU;
                                 break;
                             case "R1":
-                                value2 = _asp.R1;
+                                cellText = _asp.R1;
                                 break;
                             case "R2":
-                                value2 = _asp.R2;
+                                cellText = _asp.R2;
                                 break;
                             case "R3":
-                                value2 = _asp.R3;
+                                cellText = _asp.R3;
                                 break;
                             case "R4":
-                                value2 = _asp.R4;
+                                cellText = _asp.R4;
                                 break;
                             case "R5":
-                                value2 = _asp.R5;
+                                cellText = _asp.R5;
                                 break;
                             case "R6":
-                                value2 = _asp.R6;
+                                cellText = _asp.R6;
                                 break;
                             case "R7":
-                                value2 = _asp.R7;
+                                cellText = _asp.R7;
                                 break;
                             case "R8":
-                                value2 = _asp.R8;
+                                cellText = _asp.R8;
                                 break;
                             case "R9":
-                                value2 = _asp.R9;
+                                cellText = _asp.R9;
                                 break;
                             case "R10":
-                                value2 = _asp.R10;
+                                cellText = _asp.R10;
                                 break;
                             case "R11":
-                                value2 = _asp.R11;
+                                cellText = _asp.R11;
                                 break;
                             case "R12":
-                                value2 = _asp.R12;
+                                cellText = _asp.R12;
                                 break;
                             case "R13":
-                                value2 = _asp.R13;
+                                cellText = _asp.R13;
                                 break;
                             case "R14":
-                                value2 = _asp.R14;
+                                cellText = _asp.R14;
                                 break;
                             case "R15":
-                                value2 = _asp.R15;
+                                cellText = _asp.R15;
                                 break;
                             case "R16":
-                                value2 = _asp.R16;
+                                cellText = _asp.R16;
                                 break;
                             case "R17":
-                                value2 = _asp.R17;
+                                cellText = _asp.R17;
                                 break;
                             case "R18":
-                                value2 = _asp.R18;
+                                cellText = _asp.R18;
                                 break;
                             case "R19":
-                                value2 = _asp.R19;
+                                cellText = _asp.R19;
                                 break;
                             case "KEY_ASP_DESCRIPTION":
-                                value2 = _asp.KEY_ASP_DESCRIPTION;
+                                cellText = _asp.KEY_ASP_DESCRIPTION;
                                 break;
                             case "KEY_INSTALLATION":
-                                value2 = _asp.KEY_INSTALLATION;
+                                cellText = _asp.KEY_INSTALLATION;
                                 break;
                             case "KEY_ASP_NAME":
-                                value2 = _asp.KEY_ASP_NAME;
+                                cellText = _asp.KEY_ASP_NAME;
                                 break;
                             case "KEY_BUILDING":
-                                value2 = _asp.KEY_BUILDING;
+                                cellText = _asp.KEY_BUILDING;
                                 break;
                             case "KEY_PROPERTY":
-                                value2 = _asp.KEY_PROPERTY;
+                                cellText = _asp.KEY_PROPERTY;
                                 break;
                             case "KEY_ASPISP_GENERATED":
-                                value2 = _asp.key_asp_generated;
+                                cellText = _asp.key_asp_generated;
                                 break;
                             // Unknown CellSystem names write the marker "nD" into their cells, so
                             // template typos show up in the output instead of failing.
                             default:
-                                value2 = "nD";
+                                cellText = "nD";
                                 break;
                         }
                         // A Val of zero or one character means "no target cells" and is skipped. A
@@ -505,7 +505,7 @@ namespace BELDANOR.Pops
                         List<string> work = value.Split(',').Reverse().ToList();
                         for (int j = 0; j < work.Count(); j++)
                         {
-                            sheet.Range[work[j]].RichText.Text = value2;
+                            sheet.Range[work[j]].RichText.Text = cellText;
                         }
                     }
                 }
@@ -513,124 +513,124 @@ namespace BELDANOR.Pops
                 // line_start plus i. Example: Val "10" with three articles fills rows 10, 11 and
                 // 12. Convert.ToInt32 throws on a non-numeric Val. Rows below are overwritten, not
                 // inserted.
-                foreach (XElement text in _template.xelement.Elements("Row"))
+                foreach (XElement rowElement in _template.xelement.Elements("Row"))
                 {
-                    int line_start = Convert.ToInt32(text.Attribute("Val").Value);
+                    int line_start = Convert.ToInt32(rowElement.Attribute("Val").Value);
                     for (int i = 0; i < list_article.Count; i++)
                     {
-                        foreach (XElement text2 in text.Elements("CellValue"))
+                        foreach (XElement cellElement in rowElement.Elements("CellValue"))
                         {
-                            string value = text2.Attribute("Val").Value;
+                            string value = cellElement.Attribute("Val").Value;
                             string line_this = (i + line_start).ToString();
-                            string value2 = "";
-                            string name = text2.Attribute("Name").Value;
+                            string cellText = "";
+                            string name = cellElement.Attribute("Name").Value;
                             ExcelArticle _article = list_article[i];
                             switch (name)
                             {
                                 case "ARTICLE_FX1":
-                                    value2 = _article.FX1;
+                                    cellText = _article.FX1;
                                     break;
                                 case "ARTICLE_FX2":
-                                    value2 = _article.FX2;
+                                    cellText = _article.FX2;
                                     break;
                                 case "ARTICLE_FX3":
-                                    value2 = _article.FX3;
+                                    cellText = _article.FX3;
                                     break;
                                 case "ARTICLE_FX4":
-                                    value2 = _article.FX4;
+                                    cellText = _article.FX4;
                                     break;
                                 case "ARTICLE_FX5":
-                                    value2 = _article.FX5;
+                                    cellText = _article.FX5;
                                     break;
                                 case "ARTICLE_FX6":
-                                    value2 = _article.FX6;
+                                    cellText = _article.FX6;
                                     break;
                                 case "ARTICLE_FX7":
-                                    value2 = _article.FX7;
+                                    cellText = _article.FX7;
                                     break;
                                 case "ARTICLE_FX8":
-                                    value2 = _article.FX8;
+                                    cellText = _article.FX8;
                                     break;
                                 case "ARTICLE_FX9":
-                                    value2 = _article.FX9;
+                                    cellText = _article.FX9;
                                     break;
                                 case "ARTICLE_FX10":
-                                    value2 = _article.FX10;
+                                    cellText = _article.FX10;
                                     break;
                                 case "ARTICLE_FX11":
-                                    value2 = _article.FX11;
+                                    cellText = _article.FX11;
                                     break;
                                 case "ARTICLE_FX12":
-                                    value2 = _article.FX12;
+                                    cellText = _article.FX12;
                                     break;
                                 case "ARTICLE_FX13":
-                                    value2 = _article.FX13;
+                                    cellText = _article.FX13;
                                     break;
                                 case "ARTICLE_FX14":
-                                    value2 = _article.FX14;
+                                    cellText = _article.FX14;
                                     break;
                                 case "ARTICLE_FX15":
-                                    value2 = _article.FX15;
+                                    cellText = _article.FX15;
                                     break;
                                 case "ARTICLE_NAME":
-                                    value2 = _article.Name;
+                                    cellText = _article.Name;
                                     break;
                                 case "ARTICLE_UNIT":
-                                    value2 = _article.Unit;
+                                    cellText = _article.Unit;
                                     break;
                                 case "ARTICLE_NOTE":
-                                    value2 = _article.Note;
+                                    cellText = _article.Note;
                                     break;
                                 case "ARTICLE_MARK":
-                                    value2 = _article.Mark;
+                                    cellText = _article.Mark;
                                     break;
                                 case "ARTICLE_DESCRIPTION":
-                                    value2 = _article.Description;
+                                    cellText = _article.Description;
                                     break;
                                 case "ARTICLE_ORDERNUMBER":
-                                    value2 = _article.OrderNumber;
+                                    cellText = _article.OrderNumber;
                                     break;
                                 case "ARTICLE_TENDER_TYPE":
-                                    value2 = _article.Tender_Type;
+                                    cellText = _article.Tender_Type;
                                     break;
                                 case "ARTICLE_TENDER_LONG":
-                                    value2 = _article.Tender_Long;
+                                    cellText = _article.Tender_Long;
                                     break;
                                 case "ARTICLE_ONSITE":
-                                    value2 = (_article.OnSite ? "X" : "");
+                                    cellText = (_article.OnSite ? "X" : "");
                                     break;
                                 case "ARTICLE_SOURCE":
-                                    value2 = _article.Source;
+                                    cellText = _article.Source;
                                     break;
                                 case "ARTICLE_QUANTITY":
-                                    value2 = _article.Quantity;
+                                    cellText = _article.Quantity;
                                     break;
                                 case "ARTICLE_SUPPLIER":
-                                    value2 = _article.Supplier;
+                                    cellText = _article.Supplier;
                                     break;
                                 case "ARTICLE_GROUP":
-                                    value2 = _article.Group;
+                                    cellText = _article.Group;
                                     break;
                                 case "ARTICLE_MANUFACTURER_LONG":
-                                    value2 = _article.Manufacturer_Long;
+                                    cellText = _article.Manufacturer_Long;
                                     break;
                                 case "ARTICLE_MANUFACTURER_SHORT":
-                                    value2 = _article.Manufacturer_Short;
+                                    cellText = _article.Manufacturer_Short;
                                     break;
                                 case "ARTICLE_EAN":
-                                    value2 = _article.EAN;
+                                    cellText = _article.EAN;
                                     break;
                                 case "ARTICLE_COMMENT":
-                                    value2 = _article.Comment;
+                                    cellText = _article.Comment;
                                     break;
                                 case "ARTICLE_TENDER_GROUP":
-                                    value2 = _article.Tender_Group;
+                                    cellText = _article.Tender_Group;
                                     break;
                                 case "ARTICLE_TENDER_SHORT":
-                                    value2 = _article.Tender_Short;
+                                    cellText = _article.Tender_Short;
                                     break;
                                 default:
-                                    value2 = "nD";
+                                    cellText = "nD";
                                     break;
                             }
                             // Empty column lists are skipped after the lookup, so a CellValue that
@@ -647,7 +647,7 @@ namespace BELDANOR.Pops
                                 // empty entry from a trailing comma, or a lowercase column, is
                                 // skipped silently.
                                 if (Regex.IsMatch(work[j], "[A-Z]"))
-                                    sheet.Range[work[j] + line_this].RichText.Text = value2;
+                                    sheet.Range[work[j] + line_this].RichText.Text = cellText;
                             }
                         }
                     }
@@ -681,7 +681,7 @@ namespace BELDANOR.Pops
             catch (Exception ex)
             {
                 // Any failure, including a missing attribute on a template element, resets a wait
-                // cursor set elsewhere and shows the full exception text. Nothing is rethrown, and
+                // cursor set elsewhere and shows the full exception rowElement. Nothing is rethrown, and
                 // an export file copied before the failure is left on disk.
                 Mouse.OverrideCursor = null;
                 XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
