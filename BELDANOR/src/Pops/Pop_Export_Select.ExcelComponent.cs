@@ -49,15 +49,15 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
         try
         {
             string sourcePath = "";
-            new TreeNodeExport("ExcelComponent", _template.xelement.Attribute((XName)"Name").Value, "ExcelComponent", null, false);
+            new TreeNodeExport("ExcelComponent", _template.xelement.Attribute("Name").Value, "ExcelComponent", null, false);
             List<BELDANOR.Classes.ExcelComponent> _components;
 
             //Get Source path from Template
-            foreach (XElement element in _template.xelement.Elements((XName)"File"))
+            foreach (XElement element in _template.xelement.Elements("File"))
             {
                 // If the template lists several File elements, the last one wins, because every
                 // pass overwrites sourcePath. The value is taken relative to pathsource.
-                sourcePath = pathsource + element.Attribute((XName)"Val").Value;
+                sourcePath = pathsource + element.Attribute("Val").Value;
             }
 
             //Test, if source file is present. Otherwise cancel
@@ -84,15 +84,15 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
             }
 
             // As with File, the last Sheet element decides which worksheet is filled.
-            foreach (XElement element in _template.xelement.Elements((XName)"Sheet"))
+            foreach (XElement element in _template.xelement.Elements("Sheet"))
             {
-                sheetName = element.Attribute((XName)"Val").Value;
+                sheetName = element.Attribute("Val").Value;
             }
 
             string filterValue = "";
-            foreach (XElement element in _template.xelement.Elements((XName)"Filter"))
+            foreach (XElement element in _template.xelement.Elements("Filter"))
             {
-                filterValue = element.Attribute((XName)"Val").Value;
+                filterValue = element.Attribute("Val").Value;
             }
 
             //copy source file to target path and delete old file
@@ -180,37 +180,37 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
 
             // Only a CellFilter element with a non-empty Val sets hasFilter; an empty Val means no
             // filtering.
-            foreach (XElement rowElement in _template.xelement.Elements((XName)"Row"))
+            foreach (XElement rowElement in _template.xelement.Elements("Row"))
             {
-                foreach (XElement cellElement in rowElement.Elements((XName)"CellValue"))
+                foreach (XElement cellElement in rowElement.Elements("CellValue"))
                 {
-                    foreach (XElement filterElement in cellElement.Elements((XName)"CellFilter"))
+                    foreach (XElement filterElement in cellElement.Elements("CellFilter"))
                     {
                         // Each non-empty filter adds its own matches to the result. Filters
                         // therefore combine as a union, and a component that matches several
                         // filters is kept once.
-                        if (filterElement.Attribute((XName)"Val").Value.Length > 0)
+                        if (filterElement.Attribute("Val").Value.Length > 0)
                         {
                             hasFilter = true;
-                            string cellName = cellElement.Attribute((XName)"Name").Value;
+                            string cellName = cellElement.Attribute("Name").Value;
                             switch (cellName)
                             {
                                 case "KEY_SYSTEM_NAME":
                                     // The comparison is case-insensitive because both sides are
                                     // lowercased.
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM_NAME.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_LEVEL":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_LEVEL.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_LEVEL.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_DESCRIPTION":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM_DESCRIPTION.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM_DESCRIPTION.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_INSTALLATION":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_INSTALLATION.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_INSTALLATION.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_SYSTEM_GENERATED":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.key_system.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.key_system.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_KEYCOUNTER":
                                 // These keys accept a filter in the template but select nothing.
@@ -218,16 +218,16 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                                 case "KEY_COMPONENT":
                                     break;
                                 case "COMPONENT_KEY":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SIGN.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_FUNCTION":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_FUNCTION.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_FUNCTION.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_ENGRAVED":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_ENGRAVED.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_ENGRAVED.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_TECHNICAL":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_TECHNICAL.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_TECHNICAL.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_COMPONENT_LABEL":
                                 case "KEY_COMPONENT_++":
@@ -235,39 +235,39 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                                 case "COMPONENT_BUSDEVICE":
                                     // Only the exact strings "TRUE" and "FALSE" select anything.
                                     // Any other value adds no components.
-                                    if (filterElement.Attribute((XName)"Val").Value == "TRUE")
+                                    if (filterElement.Attribute("Val").Value == "TRUE")
                                     {
                                         filteredComponents.AddRange(allComponents.Where(x => x.BusDevice));
                                     }
 
-                                    if (filterElement.Attribute((XName)"Val").Value == "FALSE")
+                                    if (filterElement.Attribute("Val").Value == "FALSE")
                                     {
                                         filteredComponents.AddRange(allComponents.Where(x => !x.BusDevice));
                                     }
                                     break;
                                 case "COMPONENT_SYMBOL":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SYMBOL.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SYMBOL.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_ROOM":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_ROOM.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_ROOM.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_MARK":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_MARK.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_MARK.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_ASSEMBLY":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_ASSEMBLY.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_ASSEMBLY.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_SYSTEM":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_SYSTEM.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "KEY_TYP":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_TYP.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_FUNCTIONPLACE":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_FUNCTIONPLACE.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_FUNCTIONPLACE.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                                 case "COMPONENT_SEGMENT":
-                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SEGMENT.ToLower().Equals(filterElement.Attribute((XName)"Val").Value.ToLower())));
+                                    filteredComponents.AddRange(allComponents.Where(x => x.keyValues.KEY_COMPONENT_SEGMENT.ToLower().Equals(filterElement.Attribute("Val").Value.ToLower())));
                                     break;
                             }
                         }
@@ -329,15 +329,15 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
             //write components and connections to excel-template
 
             //write asp values to excel
-            foreach (XElement systemElement in _template.xelement.Elements((XName)"System"))
+            foreach (XElement systemElement in _template.xelement.Elements("System"))
             {
-                foreach (XElement cellElement in systemElement.Elements((XName)"CellSystem"))
+                foreach (XElement cellElement in systemElement.Elements("CellSystem"))
                 {
-                    string cellAddresses = cellElement.Attribute((XName)"Val").Value;
+                    string cellAddresses = cellElement.Attribute("Val").Value;
                     string cellText = "";
 
-                    string key = cellElement.Attribute((XName)"Name").Value;
-                    cellAddresses = cellElement.Attribute((XName)"Val").Value;
+                    string key = cellElement.Attribute("Name").Value;
+                    cellAddresses = cellElement.Attribute("Val").Value;
 
 
                     switch (key)
@@ -446,23 +446,23 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
 
             //write components values to excel
             List<BELDANOR.Classes.ExcelComponent> values = exportComponents;
-            foreach (XElement rowElement in _template.xelement.Elements((XName)"Row"))
+            foreach (XElement rowElement in _template.xelement.Elements("Row"))
             {
                 // Val is the first output row of this Row block. Convert.ToInt32 throws on
                 // non-numeric text, and that exception ends the whole export.
-                int startRow = Convert.ToInt32(rowElement.Attribute((XName)"Val").Value);
+                int startRow = Convert.ToInt32(rowElement.Attribute("Val").Value);
                 int rowOffset = 0;
                 for (int componentIndex = 0; componentIndex < values.Count; ++componentIndex)
                 {
-                    foreach (XElement cellElement in rowElement.Elements((XName)"CellValue"))
+                    foreach (XElement cellElement in rowElement.Elements("CellValue"))
                     {
-                        string cellAddresses = cellElement.Attribute((XName)"Val").Value;
+                        string cellAddresses = cellElement.Attribute("Val").Value;
                         // A component's row is its index plus startRow plus the extra rows already
                         // used by earlier components' sub-rows.
                         string rowNumber = (componentIndex + startRow + rowOffset).ToString();
                         string cellText = "";
 
-                        string key = cellElement.Attribute((XName)"Name").Value;
+                        string key = cellElement.Attribute("Name").Value;
                         BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
 
                         switch (key)
@@ -618,53 +618,53 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                     bool hasInterfaces = false;
                     bool hasArticles = false;
                     bool hasAdditionalArticles = false;
-                    foreach (XElement subRowElement in rowElement.Elements((XName)"SubRow"))
+                    foreach (XElement subRowElement in rowElement.Elements("SubRow"))
                     {
-                        if (subRowElement.Attribute((XName)"Name").Value == "Wires")
+                        if (subRowElement.Attribute("Name").Value == "Wires")
                         {
-                            foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                            foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                             {
-                                if (subCellElement.Attribute((XName)"Val").Value.Length > 0)
+                                if (subCellElement.Attribute("Val").Value.Length > 0)
                                 {
                                     hasWires = true;
                                 }
                             }
                         }
-                        if (subRowElement.Attribute((XName)"Name").Value == "Datapoints")
+                        if (subRowElement.Attribute("Name").Value == "Datapoints")
                         {
-                            foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                            foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                             {
-                                if (subCellElement.Attribute((XName)"Val").Value.Length > 0)
+                                if (subCellElement.Attribute("Val").Value.Length > 0)
                                 {
                                     hasDatapoints = true;
                                 }
                             }
                         }
-                        if (subRowElement.Attribute((XName)"Name").Value == "Interfaces")
+                        if (subRowElement.Attribute("Name").Value == "Interfaces")
                         {
-                            foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                            foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                             {
-                                if (subCellElement.Attribute((XName)"Val").Value.Length > 0)
+                                if (subCellElement.Attribute("Val").Value.Length > 0)
                                 {
                                     hasInterfaces = true;
                                 }
                             }
                         }
-                        if (subRowElement.Attribute((XName)"Name").Value == "Articles")
+                        if (subRowElement.Attribute("Name").Value == "Articles")
                         {
-                            foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                            foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                             {
-                                if (subCellElement.Attribute((XName)"Val").Value.Length > 0)
+                                if (subCellElement.Attribute("Val").Value.Length > 0)
                                 {
                                     hasArticles = true;
                                 }
                             }
                         }
-                        if (subRowElement.Attribute((XName)"Name").Value == "AdditionalArticles")
+                        if (subRowElement.Attribute("Name").Value == "AdditionalArticles")
                         {
-                            foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                            foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                             {
-                                if (subCellElement.Attribute((XName)"Val").Value.Length > 0)
+                                if (subCellElement.Attribute("Val").Value.Length > 0)
                                 {
                                     hasAdditionalArticles = true;
                                 }
@@ -676,10 +676,10 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                     // other sub-row item shares that row with the component.
                     int subStartRow = componentIndex + startRow + rowOffset;
                     int subRowCount = 0;
-                    foreach (XElement subRowElement in rowElement.Elements((XName)"SubRow"))
+                    foreach (XElement subRowElement in rowElement.Elements("SubRow"))
                     {
                         //Wires
-                        if (subRowElement.Attribute((XName)"Name").Value == "Wires" && hasWires)
+                        if (subRowElement.Attribute("Name").Value == "Wires" && hasWires)
                         {
                             BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
                             // The tallest sub-list decides how many rows this component occupies.
@@ -688,14 +688,14 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                             subRowCount = Math.Max(subRowCount, excelComponent.wires.Count);
                             for (int index = 0; index < excelComponent.wires.Count; ++index)
                             {
-                                foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                                foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                                 {
-                                    string cellAddresses = subCellElement.Attribute((XName)"Val").Value;
+                                    string cellAddresses = subCellElement.Attribute("Val").Value;
                                     // The n-th item of every sub-list goes to row subStartRow + n.
                                     string rowNumber = (index + subStartRow).ToString();
                                     string cellText = "";
 
-                                    string key = subCellElement.Attribute((XName)"Name").Value;
+                                    string key = subCellElement.Attribute("Name").Value;
 
 
                                     BELDANOR.Classes.ExcelWire excelWire = excelComponent.wires[index];
@@ -790,19 +790,19 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                         }
 
                         //Datapoints
-                        if (subRowElement.Attribute((XName)"Name").Value == "Datapoints" && hasDatapoints)
+                        if (subRowElement.Attribute("Name").Value == "Datapoints" && hasDatapoints)
                         {
                             BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
                             subRowCount = Math.Max(subRowCount, excelComponent.datapoints.Count);
                             for (int index = 0; index < excelComponent.datapoints.Count; ++index)
                             {
-                                foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                                foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                                 {
-                                    string cellAddresses = subCellElement.Attribute((XName)"Val").Value;
+                                    string cellAddresses = subCellElement.Attribute("Val").Value;
                                     string rowNumber = (index + subStartRow).ToString();
                                     string cellText = "";
 
-                                    string key = subCellElement.Attribute((XName)"Name").Value;
+                                    string key = subCellElement.Attribute("Name").Value;
                                     BELDANOR.Classes.ExcelDatapoint excelDatapoint = excelComponent.datapoints[index];
 
                                     switch (key)
@@ -915,19 +915,19 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                         }
 
                         //Interfaces
-                        if (subRowElement.Attribute((XName)"Name").Value == "Interfaces" && hasInterfaces)
+                        if (subRowElement.Attribute("Name").Value == "Interfaces" && hasInterfaces)
                         {
                             BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
                             subRowCount = Math.Max(subRowCount, excelComponent.interfaces.Count);
                             for (int index = 0; index < excelComponent.interfaces.Count; ++index)
                             {
-                                foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                                foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                                 {
-                                    string cellAddresses = subCellElement.Attribute((XName)"Val").Value;
+                                    string cellAddresses = subCellElement.Attribute("Val").Value;
                                     string rowNumber = (index + subStartRow).ToString();
                                     string cellText = "";
 
-                                    string key = subCellElement.Attribute((XName)"Name").Value;
+                                    string key = subCellElement.Attribute("Name").Value;
                                     BELDANOR.Classes.ExcelInterface excelInterface = excelComponent.interfaces[index];
 
                                     switch (key)
@@ -1017,19 +1017,19 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                         }
 
                         //Articles
-                        if (subRowElement.Attribute((XName)"Name").Value == "Articles" && hasArticles)
+                        if (subRowElement.Attribute("Name").Value == "Articles" && hasArticles)
                         {
                             BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
                             subRowCount = Math.Max(subRowCount, excelComponent.harticles.Count);
                             for (int index = 0; index < excelComponent.harticles.Count; ++index)
                             {
-                                foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                                foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                                 {
-                                    string cellAddresses = subCellElement.Attribute((XName)"Val").Value;
+                                    string cellAddresses = subCellElement.Attribute("Val").Value;
                                     string rowNumber = (index + subStartRow).ToString();
                                     string cellText = "";
 
-                                    string key = subCellElement.Attribute((XName)"Name").Value;
+                                    string key = subCellElement.Attribute("Name").Value;
                                     BELDANOR.Classes.ExcelArticle excelArticle = excelComponent.harticles[index];
 
                                     switch (key)
@@ -1175,19 +1175,19 @@ public partial class Pop_Export_Select : MetroWindow, INotifyPropertyChanged
                         }
 
                         //Additional Articles
-                        if (subRowElement.Attribute((XName)"Name").Value == "AdditionalArticles" && hasAdditionalArticles)
+                        if (subRowElement.Attribute("Name").Value == "AdditionalArticles" && hasAdditionalArticles)
                         {
                             BELDANOR.Classes.ExcelComponent excelComponent = values[componentIndex];
                             subRowCount = Math.Max(subRowCount, excelComponent.zarticles.Count);
                             for (int index = 0; index < excelComponent.zarticles.Count; ++index)
                             {
-                                foreach (XElement subCellElement in subRowElement.Elements((XName)"CellValue"))
+                                foreach (XElement subCellElement in subRowElement.Elements("CellValue"))
                                 {
-                                    string cellAddresses = subCellElement.Attribute((XName)"Val").Value;
+                                    string cellAddresses = subCellElement.Attribute("Val").Value;
                                     string rowNumber = (index + subStartRow).ToString();
                                     string cellText = "";
 
-                                    string key = subCellElement.Attribute((XName)"Name").Value;
+                                    string key = subCellElement.Attribute("Name").Value;
                                     BELDANOR.Classes.ExcelArticle excelArticle = excelComponent.zarticles[index];
 
                                     switch (key)
