@@ -19,17 +19,17 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
         }
 
         BELDANOR.Article.Items.aArticle aArticle = selectedItem as BELDANOR.Article.Items.aArticle;
-        System.Collections.Generic.List<BELDANOR.References.RefArticle> list;
-        System.Collections.Generic.List<BELDANOR.References.RefArticle> list2;
+        System.Collections.Generic.List<BELDANOR.References.RefArticle> articles;
+        System.Collections.Generic.List<BELDANOR.References.RefArticle> additionals;
         BELDANOR.Article.Items.aComponent aComponent;
         if (aArticle != null)
         {
-            list = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
-            list2 = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
-            list.Add(Assign_Get_Article(aArticle.Reference.ArticleUid));
+            articles = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
+            additionals = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
+            articles.Add(Assign_Get_Article(aArticle.Reference.ArticleUid));
             // Only assign_Interface is set, and no clear flag is set, so the article's interfaces
             // are appended to the existing ones. The additionals list is passed empty.
-            Assign_ArticleToComponent(list, list2, assign_ClearAll: false, assign_ClearArticle: false, assign_Article: false, assign_Additional: false, assign_Datapoint: false, assign_Wire: false, assign_Interface: true, assign_Port: false, assign_Override: false);
+            Assign_ArticleToComponent(articles, additionals, assign_ClearAll: false, assign_ClearArticle: false, assign_Article: false, assign_Additional: false, assign_Datapoint: false, assign_Wire: false, assign_Interface: true, assign_Port: false, assign_Override: false);
             return;
         }
 
@@ -59,16 +59,16 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
         }
 
         BELDANOR.Article.Items.aArticle aArticle = selectedItem as BELDANOR.Article.Items.aArticle;
-        System.Collections.Generic.List<BELDANOR.References.RefArticle> list;
-        System.Collections.Generic.List<BELDANOR.References.RefArticle> list2;
+        System.Collections.Generic.List<BELDANOR.References.RefArticle> articles;
+        System.Collections.Generic.List<BELDANOR.References.RefArticle> additionals;
         BELDANOR.Article.Items.aComponent aComponent;
         if (aArticle != null)
         {
-            list = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
-            list2 = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
-            list.Add(Assign_Get_Article(aArticle.Reference.ArticleUid));
+            articles = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
+            additionals = new System.Collections.Generic.List<BELDANOR.References.RefArticle>();
+            articles.Add(Assign_Get_Article(aArticle.Reference.ArticleUid));
             // Only assign_Port is set, so ports are appended without clearing the existing ones.
-            Assign_ArticleToComponent(list, list2, assign_ClearAll: false, assign_ClearArticle: false, assign_Article: false, assign_Additional: false, assign_Datapoint: false, assign_Wire: false, assign_Interface: false, assign_Port: true, assign_Override: false);
+            Assign_ArticleToComponent(articles, additionals, assign_ClearAll: false, assign_ClearArticle: false, assign_Article: false, assign_Additional: false, assign_Datapoint: false, assign_Wire: false, assign_Interface: false, assign_Port: true, assign_Override: false);
             return;
         }
 
@@ -93,14 +93,14 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
     {
         try
         {
-            System.Collections.Generic.List<Guid> list = new System.Collections.Generic.List<Guid>();
-            list.Add(Uid);
-            System.Collections.Generic.List<BELDANOR.Sql.SqlComponent> list2 = new System.Collections.Generic.List<BELDANOR.Sql.SqlComponent>();
-            list2 = BELDANOR.Sql.SqlService.SqlArticleDatabaseReadArticles(Database, list);
+            System.Collections.Generic.List<Guid> uids = new System.Collections.Generic.List<Guid>();
+            uids.Add(Uid);
+            System.Collections.Generic.List<BELDANOR.Sql.SqlComponent> rows = new System.Collections.Generic.List<BELDANOR.Sql.SqlComponent>();
+            rows = BELDANOR.Sql.SqlService.SqlArticleDatabaseReadArticles(Database, uids);
             // Only the first row is used. Any further rows returned for the uid are ignored.
-            if (list2.FirstOrDefault() != null)
+            if (rows.FirstOrDefault() != null)
             {
-                return new BELDANOR.References.RefArticle(list2.FirstOrDefault());
+                return new BELDANOR.References.RefArticle(rows.FirstOrDefault());
             }
         }
         catch (System.Exception)
@@ -124,16 +124,16 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
         {
             // Selected items that are not an IElement become null here. The OfType calls below
             // drop them along with any element that is not an xComponent.
-            System.Collections.Generic.List<BELDANOR.Drawing.IElement> list = G_CacheWindows.G.WindowDesigner.SelectionService.CurrentSelection.Select((BELDANOR.Drawing.ISelect item) => item as BELDANOR.Drawing.IElement).ToList();
-            if (list.Count == 0)
+            System.Collections.Generic.List<BELDANOR.Drawing.IElement> elements = G_CacheWindows.G.WindowDesigner.SelectionService.CurrentSelection.Select((BELDANOR.Drawing.ISelect item) => item as BELDANOR.Drawing.IElement).ToList();
+            if (elements.Count == 0)
             {
                 return;
             }
 
             // Nothing is recorded for undo and nothing is refreshed when the selection holds no
             // component.
-            System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent> list2 = list.OfType<BELDANOR.Drawing.Elements.xComponent>().ToList();
-            if (list2.Count <= 0)
+            System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent> components = elements.OfType<BELDANOR.Drawing.Elements.xComponent>().ToList();
+            if (components.Count <= 0)
             {
                 return;
             }
@@ -142,62 +142,62 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
             // this run is recorded after it. Calling it inside the loop would start a new index
             // for each component.
             G_CacheWindows.G.WindowDesigner.TrashService.NewIndex();
-            System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent> list3 = new System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent>();
-            // AsParallel without AsOrdered does not guarantee that list3 keeps the selection
+            System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent> targetComponents = new System.Collections.Generic.List<BELDANOR.Drawing.Elements.xComponent>();
+            // AsParallel without AsOrdered does not guarantee that targetComponents keeps the selection
             // order. Nothing in the loop depends on that order.
-            list3 = list.AsParallel().OfType<BELDANOR.Drawing.Elements.xComponent>().ToList();
+            targetComponents = elements.AsParallel().OfType<BELDANOR.Drawing.Elements.xComponent>().ToList();
             // The same articles and additionals are applied to every selected component. Each
             // component gets its own undo snapshot per changed collection.
-            for (int i = 0; i < list3.Count; i++)
+            for (int i = 0; i < targetComponents.Count; i++)
             {
                 if (assign_Article)
                 {
                     // The current articles are cloned before anything changes, so the snapshot
                     // given to TrashService does not share items with the live collection. Later
                     // Clear and Add calls then cannot alter the recorded state.
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle> properties = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>(from article in list3[i].ComponentArticles
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle> articlesBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>(from article in targetComponents[i].ComponentArticles
                                                                                                                                                                                select article.Clone());
                     // The snapshot must be recorded before the collection is cleared or extended,
                     // or the undo data would hold the new state.
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentArticles", properties, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentArticles", articlesBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>));
                     // Articles and additional articles are cleared by either clear flag.
                     // Datapoints, wires, interfaces and ports are cleared only by assign_ClearAll.
                     // Without a clear, the copied items are appended to what the component already
                     // has, so running the same assignment twice adds the items twice.
                     if (assign_ClearAll || assign_ClearArticle)
                     {
-                        list3[i].ComponentArticles.Clear();
+                        targetComponents[i].ComponentArticles.Clear();
                     }
 
-                    foreach (BELDANOR.References.RefArticle article2 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
-                        BELDANOR.References.RefArticle refArticle = article2.Clone();
+                        BELDANOR.References.RefArticle refArticle = sourceArticle.Clone();
                         // Every copied article has its ArticleType blanked. Additional articles
                         // below get the same treatment.
                         refArticle.ArticleType = "";
-                        list3[i].ComponentArticles.Add(refArticle);
+                        targetComponents[i].ComponentArticles.Add(refArticle);
                     }
                 }
 
                 if (assign_Datapoint)
                 {
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint> properties2 = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint>(from datapoint in list3[i].ComponentDatapoints
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint> datapointsBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint>(from datapoint in targetComponents[i].ComponentDatapoints
                                                                                                                                                                                                    select datapoint.Clone());
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentDatapoints", properties2, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentDatapoints", datapointsBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefDatapoint>));
                     if (assign_ClearAll)
                     {
-                        list3[i].ComponentDatapoints.Clear();
+                        targetComponents[i].ComponentDatapoints.Clear();
                     }
 
-                    foreach (BELDANOR.References.RefArticle article3 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
                         // Datapoints are copied with usage: false. Wires are copied the same way,
                         // while interfaces and ports use the parameterless Copy. Each component in
                         // the selection receives its own copies, not shared instances.
-                        foreach (BELDANOR.References.RefDatapoint item2 in from x in article3.ArticleDatapoints
+                        foreach (BELDANOR.References.RefDatapoint copiedDatapoint in from x in sourceArticle.ArticleDatapoints
                                                                       select x.Copy(false))
                         {
-                            list3[i].ComponentDatapoints.Add(item2);
+                            targetComponents[i].ComponentDatapoints.Add(copiedDatapoint);
                         }
                     }
 
@@ -205,130 +205,130 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     // main-article items come first in the collection.
                     foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
-                        foreach (BELDANOR.References.RefDatapoint item3 in from x in additional.ArticleDatapoints
+                        foreach (BELDANOR.References.RefDatapoint copiedDatapoint in from x in additional.ArticleDatapoints
                                                                        select x.Copy(false))
                         {
-                            list3[i].ComponentDatapoints.Add(item3);
+                            targetComponents[i].ComponentDatapoints.Add(copiedDatapoint);
                         }
                     }
                 }
 
                 if (assign_Wire)
                 {
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire> properties3 = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire>(from wire in list3[i].ComponentWires
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire> wiresBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire>(from wire in targetComponents[i].ComponentWires
                                                                                                                                                                                            select wire.Clone());
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentWires", properties3, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentWires", wiresBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefWire>));
                     if (assign_ClearAll)
                     {
-                        list3[i].ComponentWires.Clear();
+                        targetComponents[i].ComponentWires.Clear();
                     }
 
-                    foreach (BELDANOR.References.RefArticle article4 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
-                        foreach (BELDANOR.References.RefWire item4 in from x in article4.ArticleWires
+                        foreach (BELDANOR.References.RefWire copiedWire in from x in sourceArticle.ArticleWires
                                                                  select x.Copy(false))
                         {
-                            list3[i].ComponentWires.Add(item4);
+                            targetComponents[i].ComponentWires.Add(copiedWire);
                         }
                     }
 
-                    foreach (BELDANOR.References.RefArticle additional2 in additionals)
+                    foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
-                        foreach (BELDANOR.References.RefWire item5 in from x in additional2.ArticleWires
+                        foreach (BELDANOR.References.RefWire copiedWire in from x in additional.ArticleWires
                                                                  select x.Copy(false))
                         {
-                            list3[i].ComponentWires.Add(item5);
+                            targetComponents[i].ComponentWires.Add(copiedWire);
                         }
                     }
                 }
 
                 if (assign_Interface)
                 {
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface> properties4 = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface>(from interfaceObj in list3[i].ComponentInterfaces
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface> interfacesBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface>(from interfaceObj in targetComponents[i].ComponentInterfaces
                                                                                                                                                                                                  select interfaceObj.Clone());
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentInterfaces", properties4, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentInterfaces", interfacesBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefInterface>));
                     if (assign_ClearAll)
                     {
-                        list3[i].ComponentInterfaces.Clear();
+                        targetComponents[i].ComponentInterfaces.Clear();
                     }
 
-                    foreach (BELDANOR.References.RefArticle article5 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
-                        foreach (BELDANOR.References.RefInterface item6 in from x in article5.ArticleInterfaces
+                        foreach (BELDANOR.References.RefInterface copiedInterface in from x in sourceArticle.ArticleInterfaces
                                                                       select x.Copy())
                         {
-                            list3[i].ComponentInterfaces.Add(item6);
+                            targetComponents[i].ComponentInterfaces.Add(copiedInterface);
                         }
                     }
 
-                    foreach (BELDANOR.References.RefArticle additional3 in additionals)
+                    foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
-                        foreach (BELDANOR.References.RefInterface item7 in from x in additional3.ArticleInterfaces
+                        foreach (BELDANOR.References.RefInterface copiedInterface in from x in additional.ArticleInterfaces
                                                                       select x.Copy())
                         {
-                            list3[i].ComponentInterfaces.Add(item7);
+                            targetComponents[i].ComponentInterfaces.Add(copiedInterface);
                         }
                     }
                 }
 
                 if (assign_Additional)
                 {
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle> properties5 = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>(from article in list3[i].ComponentAdditionalArticles
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle> additionalsBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>(from article in targetComponents[i].ComponentAdditionalArticles
                                                                                                                                                                                                 select article.Clone());
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentAdditionalArticles", properties5, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentAdditionalArticles", additionalsBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefArticle>));
                     if (assign_ClearAll || assign_ClearArticle)
                     {
-                        list3[i].ComponentAdditionalArticles.Clear();
+                        targetComponents[i].ComponentAdditionalArticles.Clear();
                     }
 
                     // For additional articles, the main articles contribute their nested
                     // additional articles. The additionals list itself is added as whole articles
                     // further down.
-                    foreach (BELDANOR.References.RefArticle article6 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
-                        foreach (BELDANOR.References.RefArticle item8 in from x in article6.ArticleAdditionalArticles
+                        foreach (BELDANOR.References.RefArticle copiedAdditional in from x in sourceArticle.ArticleAdditionalArticles
                                                                     select x.Clone())
                         {
-                            item8.ArticleType = "";
-                            list3[i].ComponentAdditionalArticles.Add(item8);
+                            copiedAdditional.ArticleType = "";
+                            targetComponents[i].ComponentAdditionalArticles.Add(copiedAdditional);
                         }
                     }
 
-                    foreach (BELDANOR.References.RefArticle additional4 in additionals)
+                    foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
                         // Each entry of the additionals list is itself added as an additional
                         // article.
-                        BELDANOR.References.RefArticle refArticle2 = additional4.Clone();
-                        refArticle2.ArticleType = "";
-                        list3[i].ComponentAdditionalArticles.Add(refArticle2);
+                        BELDANOR.References.RefArticle refArticle = additional.Clone();
+                        refArticle.ArticleType = "";
+                        targetComponents[i].ComponentAdditionalArticles.Add(refArticle);
                     }
                 }
 
                 if (assign_Port)
                 {
-                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort> properties6 = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort>(from portObj in list3[i].ComponentPorts
+                    System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort> portsBefore = new System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort>(from portObj in targetComponents[i].ComponentPorts
                                                                                                                                                                                       select portObj.Clone());
-                    G_CacheWindows.G.WindowDesigner.TrashService.Add(list3[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentPorts", properties6, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort>));
+                    G_CacheWindows.G.WindowDesigner.TrashService.Add(targetComponents[i].Uid, GetType(), BELDANOR.Drawing.TashFunction.Property, "ComponentPorts", portsBefore, typeof(System.Collections.ObjectModel.ObservableCollection<BELDANOR.References.RefPort>));
                     if (assign_ClearAll)
                     {
-                        list3[i].ComponentPorts.Clear();
+                        targetComponents[i].ComponentPorts.Clear();
                     }
 
-                    foreach (BELDANOR.References.RefArticle article7 in articles)
+                    foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                     {
-                        foreach (BELDANOR.References.RefPort item9 in from x in article7.ArticlePorts
+                        foreach (BELDANOR.References.RefPort copiedPort in from x in sourceArticle.ArticlePorts
                                                                  select x.Copy())
                         {
-                            list3[i].ComponentPorts.Add(item9);
+                            targetComponents[i].ComponentPorts.Add(copiedPort);
                         }
                     }
 
-                    foreach (BELDANOR.References.RefArticle additional5 in additionals)
+                    foreach (BELDANOR.References.RefArticle additional in additionals)
                     {
-                        foreach (BELDANOR.References.RefPort item10 in from x in additional5.ArticlePorts
+                        foreach (BELDANOR.References.RefPort copiedPort in from x in additional.ArticlePorts
                                                                   select x.Copy())
                         {
-                            list3[i].ComponentPorts.Add(item10);
+                            targetComponents[i].ComponentPorts.Add(copiedPort);
                         }
                     }
                 }
@@ -342,57 +342,57 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     {
                         // Each article may hold several override rows. Each row carries twenty
                         // target/value pairs, and they are applied in slot order.
-                        foreach (BELDANOR.References.RefArticle article8 in articles)
+                        foreach (BELDANOR.References.RefArticle sourceArticle in articles)
                         {
-                            foreach (BELDANOR.References.RefOverride articleOverride in article8.ArticleOverrides)
+                            foreach (BELDANOR.References.RefOverride articleOverride in sourceArticle.ArticleOverrides)
                             {
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget01, articleOverride.OverrideValue01);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget02, articleOverride.OverrideValue02);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget03, articleOverride.OverrideValue03);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget04, articleOverride.OverrideValue04);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget05, articleOverride.OverrideValue05);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget06, articleOverride.OverrideValue06);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget07, articleOverride.OverrideValue07);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget08, articleOverride.OverrideValue08);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget09, articleOverride.OverrideValue09);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget10, articleOverride.OverrideValue10);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget11, articleOverride.OverrideValue11);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget12, articleOverride.OverrideValue12);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget13, articleOverride.OverrideValue13);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget14, articleOverride.OverrideValue14);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget15, articleOverride.OverrideValue15);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget16, articleOverride.OverrideValue16);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget17, articleOverride.OverrideValue17);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget18, articleOverride.OverrideValue18);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget19, articleOverride.OverrideValue19);
-                                ApplyOverride(list3[i], articleOverride.OverrideTarget20, articleOverride.OverrideValue20);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget01, articleOverride.OverrideValue01);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget02, articleOverride.OverrideValue02);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget03, articleOverride.OverrideValue03);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget04, articleOverride.OverrideValue04);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget05, articleOverride.OverrideValue05);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget06, articleOverride.OverrideValue06);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget07, articleOverride.OverrideValue07);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget08, articleOverride.OverrideValue08);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget09, articleOverride.OverrideValue09);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget10, articleOverride.OverrideValue10);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget11, articleOverride.OverrideValue11);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget12, articleOverride.OverrideValue12);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget13, articleOverride.OverrideValue13);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget14, articleOverride.OverrideValue14);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget15, articleOverride.OverrideValue15);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget16, articleOverride.OverrideValue16);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget17, articleOverride.OverrideValue17);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget18, articleOverride.OverrideValue18);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget19, articleOverride.OverrideValue19);
+                                ApplyOverride(targetComponents[i], articleOverride.OverrideTarget20, articleOverride.OverrideValue20);
                             }
                         }
 
-                        foreach (BELDANOR.References.RefArticle additional6 in additionals)
+                        foreach (BELDANOR.References.RefArticle additional in additionals)
                         {
-                            foreach (BELDANOR.References.RefOverride articleOverride2 in additional6.ArticleOverrides)
+                            foreach (BELDANOR.References.RefOverride additionalOverride in additional.ArticleOverrides)
                             {
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget01, articleOverride2.OverrideValue01);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget02, articleOverride2.OverrideValue02);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget03, articleOverride2.OverrideValue03);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget04, articleOverride2.OverrideValue04);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget05, articleOverride2.OverrideValue05);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget06, articleOverride2.OverrideValue06);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget07, articleOverride2.OverrideValue07);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget08, articleOverride2.OverrideValue08);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget09, articleOverride2.OverrideValue09);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget10, articleOverride2.OverrideValue10);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget11, articleOverride2.OverrideValue11);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget12, articleOverride2.OverrideValue12);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget13, articleOverride2.OverrideValue13);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget14, articleOverride2.OverrideValue14);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget15, articleOverride2.OverrideValue15);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget16, articleOverride2.OverrideValue16);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget17, articleOverride2.OverrideValue17);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget18, articleOverride2.OverrideValue18);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget19, articleOverride2.OverrideValue19);
-                                ApplyOverride(list3[i], articleOverride2.OverrideTarget20, articleOverride2.OverrideValue20);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget01, additionalOverride.OverrideValue01);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget02, additionalOverride.OverrideValue02);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget03, additionalOverride.OverrideValue03);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget04, additionalOverride.OverrideValue04);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget05, additionalOverride.OverrideValue05);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget06, additionalOverride.OverrideValue06);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget07, additionalOverride.OverrideValue07);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget08, additionalOverride.OverrideValue08);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget09, additionalOverride.OverrideValue09);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget10, additionalOverride.OverrideValue10);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget11, additionalOverride.OverrideValue11);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget12, additionalOverride.OverrideValue12);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget13, additionalOverride.OverrideValue13);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget14, additionalOverride.OverrideValue14);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget15, additionalOverride.OverrideValue15);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget16, additionalOverride.OverrideValue16);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget17, additionalOverride.OverrideValue17);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget18, additionalOverride.OverrideValue18);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget19, additionalOverride.OverrideValue19);
+                                ApplyOverride(targetComponents[i], additionalOverride.OverrideTarget20, additionalOverride.OverrideValue20);
                             }
                         }
                     }
@@ -443,7 +443,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     case "ComponentFaktor":
                         // A value that is not an integer sets the factor to 0 instead of keeping
                         // the old value. For example, "3" gives 3, while "" or "3.5" gives 0.
-                        component.ComponentFaktor = (int.TryParse(value, out var result) ? result : 0);
+                        component.ComponentFaktor = (int.TryParse(value, out var factor) ? factor : 0);
                         break;
                     case "ComponentTemplate":
                         component.ComponentTemplate = value;
@@ -475,7 +475,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                         // The value is parsed with the invariant culture and the Float style,
                         // which has no thousands separator. "1.5" gives 1.5, but "1,5" fails and
                         // becomes 0.0 whatever the user's locale.
-                        component.ComponentModulPower = (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var result2) ? result2 : 0.0);
+                        component.ComponentModulPower = (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var modulPower) ? modulPower : 0.0);
                         break;
                     case "ComponentBusDevice":
                         component.ComponentBusDevice = value == "1";
@@ -483,7 +483,7 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
                     case "ComponentBusPower":
                         // Same parsing as the module power above: invariant culture, and 0.0 if
                         // parsing fails.
-                        component.ComponentBusPower = (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var result3) ? result3 : 0.0);
+                        component.ComponentBusPower = (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var busPower) ? busPower : 0.0);
                         break;
                 }
             }
@@ -498,14 +498,14 @@ public partial class ArticleDatabase : System.Windows.Controls.Page, BELDANOR.Dr
     {
         try
         {
-            System.Collections.Generic.List<Guid> list = new System.Collections.Generic.List<Guid>();
-            list.Add(Uid);
-            System.Collections.Generic.List<BELDANOR.Sql.SqlComponent> list2 = new System.Collections.Generic.List<BELDANOR.Sql.SqlComponent>();
-            list2 = BELDANOR.Sql.SqlService.SqlComponentDatabaseReadComponents(Database, list);
+            System.Collections.Generic.List<Guid> uids = new System.Collections.Generic.List<Guid>();
+            uids.Add(Uid);
+            System.Collections.Generic.List<BELDANOR.Sql.SqlComponent> rows = new System.Collections.Generic.List<BELDANOR.Sql.SqlComponent>();
+            rows = BELDANOR.Sql.SqlService.SqlComponentDatabaseReadComponents(Database, uids);
             // Only the first returned row becomes the RefComponent.
-            if (list2.FirstOrDefault() != null)
+            if (rows.FirstOrDefault() != null)
             {
-                return new BELDANOR.References.RefComponent(list2.FirstOrDefault());
+                return new BELDANOR.References.RefComponent(rows.FirstOrDefault());
             }
         }
         catch (System.Exception)
