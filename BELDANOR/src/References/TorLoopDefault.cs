@@ -113,137 +113,137 @@ namespace BELDANOR.References
                 }
 
                 // Same rules as the key part above, for the lbl element.
-                var element2 = root.Element("lbl");
-                if (element2 != null)
+                var labelElement = root.Element("lbl");
+                if (labelElement != null)
                 {
-                    labelVisible = (string)element2!.Attribute("vis") == "1";
-                    labelDock = FontSerializer.TextDockDeserialize((string)element2.Attribute("dok") ?? "");
-                    labelFontSize = double.Parse((string)element2.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    labelFontStyle = FontSerializer.StyleDeserialize((string)element2.Attribute("sty") ?? "");
-                    labelFontWeight = FontSerializer.WeightDeserialize((string)element2.Attribute("wgt") ?? "");
-                    labelFontStretch = FontSerializer.StretchDeserialize((string)element2.Attribute("str") ?? "");
-                    labelFontColor = BrushSerializer.Deserialize((string)element2.Attribute("clr") ?? "");
-                    labelFontBackground = BrushSerializer.Deserialize((string)element2.Attribute("bkg") ?? "");
-                    labelFontFamily = new FontFamily((string)element2.Attribute("fam") ?? "Segoe UI");
-                    labelFontAlign = FontSerializer.TextAlignmentDeserialize((string)element2.Attribute("aln") ?? "");
-                    labelRotation = double.Parse((string)element2.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    labelOffsetX = double.Parse((string)element2.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    labelOffsetY = double.Parse((string)element2.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    labelVisible = (string)labelElement!.Attribute("vis") == "1";
+                    labelDock = FontSerializer.TextDockDeserialize((string)labelElement.Attribute("dok") ?? "");
+                    labelFontSize = double.Parse((string)labelElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    labelFontStyle = FontSerializer.StyleDeserialize((string)labelElement.Attribute("sty") ?? "");
+                    labelFontWeight = FontSerializer.WeightDeserialize((string)labelElement.Attribute("wgt") ?? "");
+                    labelFontStretch = FontSerializer.StretchDeserialize((string)labelElement.Attribute("str") ?? "");
+                    labelFontColor = BrushSerializer.Deserialize((string)labelElement.Attribute("clr") ?? "");
+                    labelFontBackground = BrushSerializer.Deserialize((string)labelElement.Attribute("bkg") ?? "");
+                    labelFontFamily = new FontFamily((string)labelElement.Attribute("fam") ?? "Segoe UI");
+                    labelFontAlign = FontSerializer.TextAlignmentDeserialize((string)labelElement.Attribute("aln") ?? "");
+                    labelRotation = double.Parse((string)labelElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    labelOffsetX = double.Parse((string)labelElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    labelOffsetY = double.Parse((string)labelElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the fun element.
-                var element3 = root.Element("fun");
-                if (element3 != null)
+                var functionElement = root.Element("fun");
+                if (functionElement != null)
                 {
-                    functionVisible = (string)element3!.Attribute("vis") == "1";
-                    functionDock = FontSerializer.TextDockDeserialize((string)element3.Attribute("dok") ?? "");
-                    functionFontSize = double.Parse((string)element3.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    functionFontStyle = FontSerializer.StyleDeserialize((string)element3.Attribute("sty") ?? "");
-                    functionFontWeight = FontSerializer.WeightDeserialize((string)element3.Attribute("wgt") ?? "");
-                    functionFontStretch = FontSerializer.StretchDeserialize((string)element3.Attribute("str") ?? "");
-                    functionFontColor = BrushSerializer.Deserialize((string)element3.Attribute("clr") ?? "");
-                    functionFontBackground = BrushSerializer.Deserialize((string)element3.Attribute("bkg") ?? "");
-                    functionFontFamily = new FontFamily((string)element3.Attribute("fam") ?? "Segoe UI");
-                    functionFontAlign = FontSerializer.TextAlignmentDeserialize((string)element3.Attribute("aln") ?? "");
-                    functionRotation = double.Parse((string)element3.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    functionOffsetX = double.Parse((string)element3.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    functionOffsetY = double.Parse((string)element3.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    functionVisible = (string)functionElement!.Attribute("vis") == "1";
+                    functionDock = FontSerializer.TextDockDeserialize((string)functionElement.Attribute("dok") ?? "");
+                    functionFontSize = double.Parse((string)functionElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    functionFontStyle = FontSerializer.StyleDeserialize((string)functionElement.Attribute("sty") ?? "");
+                    functionFontWeight = FontSerializer.WeightDeserialize((string)functionElement.Attribute("wgt") ?? "");
+                    functionFontStretch = FontSerializer.StretchDeserialize((string)functionElement.Attribute("str") ?? "");
+                    functionFontColor = BrushSerializer.Deserialize((string)functionElement.Attribute("clr") ?? "");
+                    functionFontBackground = BrushSerializer.Deserialize((string)functionElement.Attribute("bkg") ?? "");
+                    functionFontFamily = new FontFamily((string)functionElement.Attribute("fam") ?? "Segoe UI");
+                    functionFontAlign = FontSerializer.TextAlignmentDeserialize((string)functionElement.Attribute("aln") ?? "");
+                    functionRotation = double.Parse((string)functionElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    functionOffsetX = double.Parse((string)functionElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    functionOffsetY = double.Parse((string)functionElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the ins element.
-                var element4 = root.Element("ins");
-                if (element4 != null)
+                var installationElement = root.Element("ins");
+                if (installationElement != null)
                 {
-                    installationVisible = (string)element4!.Attribute("vis") == "1";
-                    installationDock = FontSerializer.TextDockDeserialize((string)element4.Attribute("dok") ?? "");
-                    installationFontSize = double.Parse((string)element4.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    installationFontStyle = FontSerializer.StyleDeserialize((string)element4.Attribute("sty") ?? "");
-                    installationFontWeight = FontSerializer.WeightDeserialize((string)element4.Attribute("wgt") ?? "");
-                    installationFontStretch = FontSerializer.StretchDeserialize((string)element4.Attribute("str") ?? "");
-                    installationFontColor = BrushSerializer.Deserialize((string)element4.Attribute("clr") ?? "");
-                    installationFontBackground = BrushSerializer.Deserialize((string)element4.Attribute("bkg") ?? "");
-                    installationFontFamily = new FontFamily((string)element4.Attribute("fam") ?? "Segoe UI");
-                    installationFontAlign = FontSerializer.TextAlignmentDeserialize((string)element4.Attribute("aln") ?? "");
-                    installationRotation = double.Parse((string)element4.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    installationOffsetX = double.Parse((string)element4.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    installationOffsetY = double.Parse((string)element4.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    installationVisible = (string)installationElement!.Attribute("vis") == "1";
+                    installationDock = FontSerializer.TextDockDeserialize((string)installationElement.Attribute("dok") ?? "");
+                    installationFontSize = double.Parse((string)installationElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    installationFontStyle = FontSerializer.StyleDeserialize((string)installationElement.Attribute("sty") ?? "");
+                    installationFontWeight = FontSerializer.WeightDeserialize((string)installationElement.Attribute("wgt") ?? "");
+                    installationFontStretch = FontSerializer.StretchDeserialize((string)installationElement.Attribute("str") ?? "");
+                    installationFontColor = BrushSerializer.Deserialize((string)installationElement.Attribute("clr") ?? "");
+                    installationFontBackground = BrushSerializer.Deserialize((string)installationElement.Attribute("bkg") ?? "");
+                    installationFontFamily = new FontFamily((string)installationElement.Attribute("fam") ?? "Segoe UI");
+                    installationFontAlign = FontSerializer.TextAlignmentDeserialize((string)installationElement.Attribute("aln") ?? "");
+                    installationRotation = double.Parse((string)installationElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    installationOffsetX = double.Parse((string)installationElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    installationOffsetY = double.Parse((string)installationElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the tec element.
-                var element5 = root.Element("tec");
-                if (element5 != null)
+                var technicalElement = root.Element("tec");
+                if (technicalElement != null)
                 {
-                    technicalVisible = (string)element5!.Attribute("vis") == "1";
-                    technicalDock = FontSerializer.TextDockDeserialize((string)element5.Attribute("dok") ?? "");
-                    technicalFontSize = double.Parse((string)element5.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    technicalFontStyle = FontSerializer.StyleDeserialize((string)element5.Attribute("sty") ?? "");
-                    technicalFontWeight = FontSerializer.WeightDeserialize((string)element5.Attribute("wgt") ?? "");
-                    technicalFontStretch = FontSerializer.StretchDeserialize((string)element5.Attribute("str") ?? "");
-                    technicalFontColor = BrushSerializer.Deserialize((string)element5.Attribute("clr") ?? "");
-                    technicalFontBackground = BrushSerializer.Deserialize((string)element5.Attribute("bkg") ?? "");
-                    technicalFontFamily = new FontFamily((string)element5.Attribute("fam") ?? "Segoe UI");
-                    technicalFontAlign = FontSerializer.TextAlignmentDeserialize((string)element5.Attribute("aln") ?? "");
-                    technicalRotation = double.Parse((string)element5.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    technicalOffsetX = double.Parse((string)element5.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    technicalOffsetY = double.Parse((string)element5.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    technicalVisible = (string)technicalElement!.Attribute("vis") == "1";
+                    technicalDock = FontSerializer.TextDockDeserialize((string)technicalElement.Attribute("dok") ?? "");
+                    technicalFontSize = double.Parse((string)technicalElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    technicalFontStyle = FontSerializer.StyleDeserialize((string)technicalElement.Attribute("sty") ?? "");
+                    technicalFontWeight = FontSerializer.WeightDeserialize((string)technicalElement.Attribute("wgt") ?? "");
+                    technicalFontStretch = FontSerializer.StretchDeserialize((string)technicalElement.Attribute("str") ?? "");
+                    technicalFontColor = BrushSerializer.Deserialize((string)technicalElement.Attribute("clr") ?? "");
+                    technicalFontBackground = BrushSerializer.Deserialize((string)technicalElement.Attribute("bkg") ?? "");
+                    technicalFontFamily = new FontFamily((string)technicalElement.Attribute("fam") ?? "Segoe UI");
+                    technicalFontAlign = FontSerializer.TextAlignmentDeserialize((string)technicalElement.Attribute("aln") ?? "");
+                    technicalRotation = double.Parse((string)technicalElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    technicalOffsetX = double.Parse((string)technicalElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    technicalOffsetY = double.Parse((string)technicalElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the eng element.
-                var element6 = root.Element("eng");
-                if (element6 != null)
+                var engravedElement = root.Element("eng");
+                if (engravedElement != null)
                 {
-                    engravedVisible = (string)element6!.Attribute("vis") == "1";
-                    engravedDock = FontSerializer.TextDockDeserialize((string)element6.Attribute("dok") ?? "");
-                    engravedFontSize = double.Parse((string)element6.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    engravedFontStyle = FontSerializer.StyleDeserialize((string)element6.Attribute("sty") ?? "");
-                    engravedFontWeight = FontSerializer.WeightDeserialize((string)element6.Attribute("wgt") ?? "");
-                    engravedFontStretch = FontSerializer.StretchDeserialize((string)element6.Attribute("str") ?? "");
-                    engravedFontColor = BrushSerializer.Deserialize((string)element6.Attribute("clr") ?? "");
-                    engravedFontBackground = BrushSerializer.Deserialize((string)element6.Attribute("bkg") ?? "");
-                    engravedFontFamily = new FontFamily((string)element6.Attribute("fam") ?? "Segoe UI");
-                    engravedFontAlign = FontSerializer.TextAlignmentDeserialize((string)element6.Attribute("aln") ?? "");
-                    engravedRotation = double.Parse((string)element6.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    engravedOffsetX = double.Parse((string)element6.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    engravedOffsetY = double.Parse((string)element6.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    engravedVisible = (string)engravedElement!.Attribute("vis") == "1";
+                    engravedDock = FontSerializer.TextDockDeserialize((string)engravedElement.Attribute("dok") ?? "");
+                    engravedFontSize = double.Parse((string)engravedElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    engravedFontStyle = FontSerializer.StyleDeserialize((string)engravedElement.Attribute("sty") ?? "");
+                    engravedFontWeight = FontSerializer.WeightDeserialize((string)engravedElement.Attribute("wgt") ?? "");
+                    engravedFontStretch = FontSerializer.StretchDeserialize((string)engravedElement.Attribute("str") ?? "");
+                    engravedFontColor = BrushSerializer.Deserialize((string)engravedElement.Attribute("clr") ?? "");
+                    engravedFontBackground = BrushSerializer.Deserialize((string)engravedElement.Attribute("bkg") ?? "");
+                    engravedFontFamily = new FontFamily((string)engravedElement.Attribute("fam") ?? "Segoe UI");
+                    engravedFontAlign = FontSerializer.TextAlignmentDeserialize((string)engravedElement.Attribute("aln") ?? "");
+                    engravedRotation = double.Parse((string)engravedElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    engravedOffsetX = double.Parse((string)engravedElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    engravedOffsetY = double.Parse((string)engravedElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the pro element. A missing element keeps this
                 // part's red default colour rather than black.
-                var element7 = root.Element("pro");
-                if (element7 != null)
+                var productElement = root.Element("pro");
+                if (productElement != null)
                 {
-                    productVisible = (string)element7!.Attribute("vis") == "1";
-                    productDock = FontSerializer.TextDockDeserialize((string)element7.Attribute("dok") ?? "");
-                    productFontSize = double.Parse((string)element7.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    productFontStyle = FontSerializer.StyleDeserialize((string)element7.Attribute("sty") ?? "");
-                    productFontWeight = FontSerializer.WeightDeserialize((string)element7.Attribute("wgt") ?? "");
-                    productFontStretch = FontSerializer.StretchDeserialize((string)element7.Attribute("str") ?? "");
-                    productFontColor = BrushSerializer.Deserialize((string)element7.Attribute("clr") ?? "");
-                    productFontBackground = BrushSerializer.Deserialize((string)element7.Attribute("bkg") ?? "");
-                    productFontFamily = new FontFamily((string)element7.Attribute("fam") ?? "Segoe UI");
-                    productFontAlign = FontSerializer.TextAlignmentDeserialize((string)element7.Attribute("aln") ?? "");
-                    productRotation = double.Parse((string)element7.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    productOffsetX = double.Parse((string)element7.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    productOffsetY = double.Parse((string)element7.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    productVisible = (string)productElement!.Attribute("vis") == "1";
+                    productDock = FontSerializer.TextDockDeserialize((string)productElement.Attribute("dok") ?? "");
+                    productFontSize = double.Parse((string)productElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    productFontStyle = FontSerializer.StyleDeserialize((string)productElement.Attribute("sty") ?? "");
+                    productFontWeight = FontSerializer.WeightDeserialize((string)productElement.Attribute("wgt") ?? "");
+                    productFontStretch = FontSerializer.StretchDeserialize((string)productElement.Attribute("str") ?? "");
+                    productFontColor = BrushSerializer.Deserialize((string)productElement.Attribute("clr") ?? "");
+                    productFontBackground = BrushSerializer.Deserialize((string)productElement.Attribute("bkg") ?? "");
+                    productFontFamily = new FontFamily((string)productElement.Attribute("fam") ?? "Segoe UI");
+                    productFontAlign = FontSerializer.TextAlignmentDeserialize((string)productElement.Attribute("aln") ?? "");
+                    productRotation = double.Parse((string)productElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    productOffsetX = double.Parse((string)productElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    productOffsetY = double.Parse((string)productElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
 
                 // Same rules as the key part, for the ref element.
-                var element8 = root.Element("ref");
-                if (element8 != null)
+                var referenceElement = root.Element("ref");
+                if (referenceElement != null)
                 {
-                    referenceVisible = (string)element8!.Attribute("vis") == "1";
-                    referenceDock = FontSerializer.TextDockDeserialize((string)element8.Attribute("dok") ?? "");
-                    referenceFontSize = double.Parse((string)element8.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
-                    referenceFontStyle = FontSerializer.StyleDeserialize((string)element8.Attribute("sty") ?? "");
-                    referenceFontWeight = FontSerializer.WeightDeserialize((string)element8.Attribute("wgt") ?? "");
-                    referenceFontStretch = FontSerializer.StretchDeserialize((string)element8.Attribute("str") ?? "");
-                    referenceFontColor = BrushSerializer.Deserialize((string)element8.Attribute("clr") ?? "");
-                    referenceFontBackground = BrushSerializer.Deserialize((string)element8.Attribute("bkg") ?? "");
-                    referenceFontFamily = new FontFamily((string)element8.Attribute("fam") ?? "Segoe UI");
-                    referenceFontAlign = FontSerializer.TextAlignmentDeserialize((string)element8.Attribute("aln") ?? "");
-                    referenceRotation = double.Parse((string)element8.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
-                    referenceOffsetX = double.Parse((string)element8.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
-                    referenceOffsetY = double.Parse((string)element8.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
+                    referenceVisible = (string)referenceElement!.Attribute("vis") == "1";
+                    referenceDock = FontSerializer.TextDockDeserialize((string)referenceElement.Attribute("dok") ?? "");
+                    referenceFontSize = double.Parse((string)referenceElement.Attribute("siz") ?? "0", CultureInfo.InvariantCulture);
+                    referenceFontStyle = FontSerializer.StyleDeserialize((string)referenceElement.Attribute("sty") ?? "");
+                    referenceFontWeight = FontSerializer.WeightDeserialize((string)referenceElement.Attribute("wgt") ?? "");
+                    referenceFontStretch = FontSerializer.StretchDeserialize((string)referenceElement.Attribute("str") ?? "");
+                    referenceFontColor = BrushSerializer.Deserialize((string)referenceElement.Attribute("clr") ?? "");
+                    referenceFontBackground = BrushSerializer.Deserialize((string)referenceElement.Attribute("bkg") ?? "");
+                    referenceFontFamily = new FontFamily((string)referenceElement.Attribute("fam") ?? "Segoe UI");
+                    referenceFontAlign = FontSerializer.TextAlignmentDeserialize((string)referenceElement.Attribute("aln") ?? "");
+                    referenceRotation = double.Parse((string)referenceElement.Attribute("rot") ?? "0", CultureInfo.InvariantCulture);
+                    referenceOffsetX = double.Parse((string)referenceElement.Attribute("ofx") ?? "0", CultureInfo.InvariantCulture);
+                    referenceOffsetY = double.Parse((string)referenceElement.Attribute("ofy") ?? "0", CultureInfo.InvariantCulture);
                 }
             }
         }
