@@ -269,9 +269,9 @@ namespace BELDANOR.Project
             Evaluation_SpaceSystemList(List<EvaluationSystemList> systems)
         {
 
-            List<EvaluationSystemList> list =
+            List<EvaluationSystemList> spacedRows =
                 new List<EvaluationSystemList>();
-            List<EvaluationSystemList> list2 =
+            List<EvaluationSystemList> result =
                 new List<EvaluationSystemList>();
             for (int i = 0; i < systems.Count; ++i)
             {
@@ -285,7 +285,7 @@ namespace BELDANOR.Project
                 {
                     EvaluationSystemList newSpace =
                         new EvaluationSystemList();
-                    list.Add(newSpace);
+                    spacedRows.Add(newSpace);
                 }
 
                 if (i > 0 &&
@@ -294,40 +294,40 @@ namespace BELDANOR.Project
                 {
                     EvaluationSystemList newSystem =
                         new EvaluationSystemList();
-                    list.Add(newSystem);
+                    spacedRows.Add(newSystem);
                 }
 
                 // The original row is added after any separators, so the blank rows come before
                 // the first row of each new area or system.
-                list.Add(systems[i]);
+                spacedRows.Add(systems[i]);
             }
 
             List<string> checkedSystems = new List<string>();
 
 
-            for (int i = 0; i < list.Count; ++i)
+            for (int i = 0; i < spacedRows.Count; ++i)
             {
                 // Only the first row seen for each SystemGeneratedKey keeps its content. Every
                 // later row with an already seen key is cleared but stays in the list, so the row
                 // count is unchanged. The blank separator rows are checked here too, so after the
                 // first one, any separator sharing an already seen key is cleared as well.
-                if (!checkedSystems.Contains(list[i].SystemGeneratedKey))
+                if (!checkedSystems.Contains(spacedRows[i].SystemGeneratedKey))
                 {
-                    checkedSystems.Add(list[i].SystemGeneratedKey);
+                    checkedSystems.Add(spacedRows[i].SystemGeneratedKey);
                 }
                 else
                 {
                     // The row object itself is cleared, so the change is also visible through the
                     // input list and the caller's references.
-                    list[i].InputClear();
+                    spacedRows[i].InputClear();
                 }
-                list2.Add(list[i]);
+                result.Add(spacedRows[i]);
             }
 
 
 
 
-            return list2;
+            return result;
         }
 
 
