@@ -56,8 +56,7 @@ namespace BELDANOR.Helper
             using (MemoryStream outStream = new MemoryStream())
             {
                 gzipStream.CopyTo(outStream);
-                string xmlString = Encoding.UTF8.GetString(outStream.ToArray());
-                return xmlString;
+                return Encoding.UTF8.GetString(outStream.ToArray());
             }
         }
     }
