@@ -36,14 +36,14 @@ public partial class ArticleDatabase : Page, IDropTarget
             {
                 return;
             }
-            OpenFileDialog saveFileDialog = new OpenFileDialog();
-            saveFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
-            saveFileDialog.Title = "Import";
-            saveFileDialog.FilterIndex = 1;
-            saveFileDialog.DefaultExt = ".xlsx";
-            saveFileDialog.FileName = "ComponentDatabase";
-            saveFileDialog.RestoreDirectory = true;
-            var resultFileDialog = saveFileDialog.ShowDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
+            openFileDialog.Title = "Import";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.DefaultExt = ".xlsx";
+            openFileDialog.FileName = "ComponentDatabase";
+            openFileDialog.RestoreDirectory = true;
+            var resultFileDialog = openFileDialog.ShowDialog();
             if (resultFileDialog != System.Windows.Forms.DialogResult.OK)
             {
                 return;
@@ -54,7 +54,7 @@ public partial class ArticleDatabase : Page, IDropTarget
             Mouse.OverrideCursor = Cursors.Wait;
 
             var excel = new Workbook();
-            excel.LoadFromFile(saveFileDialog.FileName);
+            excel.LoadFromFile(openFileDialog.FileName);
             // Formulas are recalculated so that DisplayedText shows computed values and not stale
             // cached ones.
             excel.CalculateAllValue();

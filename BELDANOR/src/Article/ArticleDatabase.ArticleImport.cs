@@ -31,17 +31,17 @@ namespace BELDANOR.Article
                 MessageBoxResult result = CustomMessageBox.Show(BELDANOR.Converters.LanguageConverter.ConvertInCode("Message.Warning"), BELDANOR.Converters.LanguageConverter.ConvertInCode("Message.QuestionImportDatabase"), MessageBoxButton.YesNo, MessageBoxStyle.Warning);
                 if (result == MessageBoxResult.Yes)
                 {
-                    System.Windows.Forms.OpenFileDialog saveFileDialog = new System.Windows.Forms.OpenFileDialog();
-                    saveFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
-                    saveFileDialog.Title = "Import";
-                    saveFileDialog.FilterIndex = 1;
-                    saveFileDialog.DefaultExt = ".xlsx";
-                    saveFileDialog.FileName = "ArticleDatabase";
-                    saveFileDialog.RestoreDirectory = true;
+                    System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
+                    openFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
+                    openFileDialog.Title = "Import";
+                    openFileDialog.FilterIndex = 1;
+                    openFileDialog.DefaultExt = ".xlsx";
+                    openFileDialog.FileName = "ArticleDatabase";
+                    openFileDialog.RestoreDirectory = true;
 
                     // Cancelling the file dialog returns before the wait cursor is set, so there
                     // is nothing to reset here.
-                    if (saveFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    if (openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         return;
 
                     // The wait cursor is cleared both in the catch and after it, so it is reset
@@ -67,7 +67,7 @@ namespace BELDANOR.Article
                     // Interfaces, Ports, Additionals and Overrides. Data starts at row 2, and row
                     // 1 is treated as a header and skipped.
                     Workbook workbook = new Workbook();
-                    workbook.LoadFromFile(saveFileDialog.FileName);
+                    workbook.LoadFromFile(openFileDialog.FileName);
                     // Cells are read through DisplayedText, so formulas are calculated first.
                     // Without this step, formula cells would yield stale or empty text.
                     workbook.CalculateAllValue();

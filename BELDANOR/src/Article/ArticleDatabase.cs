@@ -39,21 +39,21 @@ namespace BELDANOR.Article
                 if (result == MessageBoxResult.Yes)
                 {
                     // Pfadauswahl
-                    System.Windows.Forms.OpenFileDialog saveFileDialog = new System.Windows.Forms.OpenFileDialog();
+                    System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
                     // Only .xlsx files are offered, and LoadFromFile below reads the chosen path.
-                    saveFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
-                    saveFileDialog.Title = "Import";
-                    saveFileDialog.FilterIndex = 1;
-                    saveFileDialog.DefaultExt = ".xlsx";
+                    openFileDialog.Filter = "Microsoft Excel-Worksheet (.xlsx)|*.xlsx";
+                    openFileDialog.Title = "Import";
+                    openFileDialog.FilterIndex = 1;
+                    openFileDialog.DefaultExt = ".xlsx";
                     // The suggested name only pre-fills the dialog; the file actually opened is
                     // whatever the user picks.
-                    saveFileDialog.FileName = "ComponentDatabase";
+                    openFileDialog.FileName = "ComponentDatabase";
                     // RestoreDirectory puts the process working directory back after the dialog
                     // closes, so relative paths elsewhere are not affected.
-                    saveFileDialog.RestoreDirectory = true;
+                    openFileDialog.RestoreDirectory = true;
 
                     // Auswahl ok, dann fortfahren
-                    if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         // Cursor
                         Mouse.OverrideCursor = Cursors.Wait;
@@ -78,7 +78,7 @@ namespace BELDANOR.Article
                         // throws here or further down. The catch below then shows the error, and
                         // nothing has been deleted or inserted at that point, because all database
                         // writes happen after every sheet has been read.
-                        excel.LoadFromFile(saveFileDialog.FileName);
+                        excel.LoadFromFile(openFileDialog.FileName);
                         // Formulas are recalculated first because every field is taken from
                         // DisplayedText. Without this, formula cells could yield stale or empty
                         // text, and a computed key or uid would be missed.
