@@ -367,14 +367,14 @@ namespace BELDANOR.Windows
         }
         private void Datapoints_Fastpicker_Click(object sender, RoutedEventArgs e)
         {
-            ObservableCollection<RefDatapoint> shared1 = shareDatapoints;
-            ObservableCollection<RefWire> shared2 = shareWires;
-            ObservableCollection<RefInterface> shared3 = shareInterfaces;
+            ObservableCollection<RefDatapoint> datapoints = shareDatapoints;
+            ObservableCollection<RefWire> wires = shareWires;
+            ObservableCollection<RefInterface> interfaces = shareInterfaces;
             // Properties cannot be passed by ref, hence the locals. If the picker reassigns a ref
             // argument, only the local changes. Only changes made inside the shared collections
             // reach this window. The three flags differ per tab: first set for datapoints, second
             // for wires, third for interfaces. All three collections are always passed.
-            Window resources = new ResourcesFastpickerSelect(!false, false, false, ref shared1, ref shared2, ref shared3) { };
+            Window resources = new ResourcesFastpickerSelect(!false, false, false, ref datapoints, ref wires, ref interfaces) { };
             resources.ShowDialog();
             GridDatapoints.ItemsSource = null;
             GridDatapoints.ItemsSource = shareDatapoints;
@@ -484,11 +484,11 @@ namespace BELDANOR.Windows
         }
         private void Wires_Fastpicker_Click(object sender, RoutedEventArgs e)
         {
-            ObservableCollection<RefDatapoint> shared1 = shareDatapoints;
-            ObservableCollection<RefWire> shared2 = shareWires;
-            ObservableCollection<RefInterface> shared3 = shareInterfaces;
+            ObservableCollection<RefDatapoint> datapoints = shareDatapoints;
+            ObservableCollection<RefWire> wires = shareWires;
+            ObservableCollection<RefInterface> interfaces = shareInterfaces;
             // Only the second flag is set, so the picker is opened for wires.
-            Window Fastpicker = new ResourcesFastpickerSelect(!true, !false, false, ref shared1, ref shared2, ref shared3) { };
+            Window Fastpicker = new ResourcesFastpickerSelect(!true, !false, false, ref datapoints, ref wires, ref interfaces) { };
             Fastpicker.ShowDialog();
             GridWires.ItemsSource = null;
             GridWires.ItemsSource = shareWires;
@@ -585,12 +585,12 @@ namespace BELDANOR.Windows
         }
         private void Interfaces_Fastpicker_Click(object sender, RoutedEventArgs e)
         {
-            ObservableCollection<RefDatapoint> shared1 = shareDatapoints;
-            ObservableCollection<RefWire> shared2 = shareWires;
-            ObservableCollection<RefInterface> shared3 = shareInterfaces;
+            ObservableCollection<RefDatapoint> datapoints = shareDatapoints;
+            ObservableCollection<RefWire> wires = shareWires;
+            ObservableCollection<RefInterface> interfaces = shareInterfaces;
 
             // Only the third flag is set, so the picker is opened for interfaces.
-            Window resources = new ResourcesFastpickerSelect(false, false, true, ref shared1, ref shared2, ref shared3);
+            Window resources = new ResourcesFastpickerSelect(false, false, true, ref datapoints, ref wires, ref interfaces);
             resources.ShowDialog();
             GridInterfaces.ItemsSource = null;
             GridInterfaces.ItemsSource = shareInterfaces;

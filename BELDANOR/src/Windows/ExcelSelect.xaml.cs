@@ -28,9 +28,9 @@ namespace BELDANOR.Windows
             // minimize-and-restore step. The original window state is put back.
             if (!G_CacheWindows.G.GridReloaded)
             {
-                WindowState _W = this.WindowState;
+                WindowState originalState = this.WindowState;
                 this.WindowState = WindowState.Minimized;
-                this.WindowState = _W;
+                this.WindowState = originalState;
                 G_CacheWindows.G.GridReloaded = true;
             }
             GridSelect.ExpandAllGroup();
@@ -70,12 +70,12 @@ namespace BELDANOR.Windows
         /// <param name="e"></param>
         private void Evaluate_Click(object sender, RoutedEventArgs e)
         {
-            var c = GridSelect.SelectedItems;
-            if (c != null && c.Count > 0)
+            var selectedItems = GridSelect.SelectedItems;
+            if (selectedItems != null && selectedItems.Count > 0)
             {
-                for (int i = 0; i < c.Count; i++)
+                for (int i = 0; i < selectedItems.Count; i++)
                 {
-                    (c[i] as ExcelSelectList).Selected = true;
+                    (selectedItems[i] as ExcelSelectList).Selected = true;
                 }
             }
             this.Close();

@@ -142,8 +142,8 @@ namespace BELDANOR.Windows
         }
         private void GridPins_AutoGeneratingColumn(object sender, AutoGeneratingColumnArgs e)
         {
-            var _h = e.Column.HeaderText;
-            e.Column.HeaderText = LanguageConverter.ConvertHeader(_h);
+            var header = e.Column.HeaderText;
+            e.Column.HeaderText = LanguageConverter.ConvertHeader(header);
         }
         private void GridPins_KeyDown(object sender, KeyEventArgs e)
         {
@@ -162,8 +162,8 @@ namespace BELDANOR.Windows
 
         private void GridDataPins_AutoGeneratingColumn(object sender, AutoGeneratingColumnArgs e)
         {
-            var _h = e.Column.HeaderText;
-            e.Column.HeaderText = LanguageConverter.ConvertHeader(_h);
+            var header = e.Column.HeaderText;
+            e.Column.HeaderText = LanguageConverter.ConvertHeader(header);
         }
 
         private void GridDataPins_KeyDown(object sender, KeyEventArgs e)
@@ -182,8 +182,8 @@ namespace BELDANOR.Windows
         }
         private void GridProducts_AutoGeneratingColumn(object sender, AutoGeneratingColumnArgs e)
         {
-            var _h = e.Column.HeaderText;
-            e.Column.HeaderText = LanguageConverter.ConvertHeader(_h);
+            var header = e.Column.HeaderText;
+            e.Column.HeaderText = LanguageConverter.ConvertHeader(header);
         }
         private void GridProducts_KeyDown(object sender, KeyEventArgs e)
         {

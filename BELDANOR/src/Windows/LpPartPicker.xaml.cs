@@ -100,8 +100,8 @@ namespace BELDANOR.Windows
 
         private void Grid_AutoGeneratingColumn(object sender, AutoGeneratingColumnArgs e)
         {
-            var _h = e.Column.HeaderText;
-            e.Column.HeaderText = LanguageConverter.ConvertHeader(_h);
+            var header = e.Column.HeaderText;
+            e.Column.HeaderText = LanguageConverter.ConvertHeader(header);
         }
 
         private void Grid_Loaded(object sender, RoutedEventArgs e)

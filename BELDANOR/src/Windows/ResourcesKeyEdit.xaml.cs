@@ -1001,30 +1001,30 @@ namespace BELDANOR.Windows
                 var tabControl = dropInfo.VisualTarget as TabControl;
                 // True when the part comes from a different collection. Such parts are cloned
                 // before insertion.
-                var itemType = !Equals(dropInfo.DragInfo.SourceCollection, dropInfo.TargetCollection);
+                var fromOtherCollection = !Equals(dropInfo.DragInfo.SourceCollection, dropInfo.TargetCollection);
                 foreach (var o in data)
                 {
-                    var o1 = o;
-                    if (itemType)
+                    var toInsert = o;
+                    if (fromOtherCollection)
                     {
                         // Items that implement ICloneable are copied, so a part dragged from
                         // another list becomes a separate instance in the target.
                         if (o is ICloneable cloneable)
                         {
-                            o1 = cloneable.Clone();
+                            toInsert = cloneable.Clone();
                         }
                     }
                     // The index grows after each insert, so several dropped items keep their
                     // order. For example, A and B dropped at 2 end up at 2 and 3.
-                    destinationList.Insert(insertIndex++, o1);
+                    destinationList.Insert(insertIndex++, toInsert);
                     // When the drop target is a TabControl, the new item's tab is templated and
                     // selected, so it shows at once.
                     if (tabControl != null)
                     {
-                        var tabItem = tabControl.ItemContainerGenerator.ContainerFromItem(o1) as TabItem;
+                        var tabItem = tabControl.ItemContainerGenerator.ContainerFromItem(toInsert) as TabItem;
                         if (tabItem != null)
                             tabItem.ApplyTemplate();
-                        tabControl.SetSelectedItem(o1);
+                        tabControl.SetSelectedItem(toInsert);
                     }
                 }
             }

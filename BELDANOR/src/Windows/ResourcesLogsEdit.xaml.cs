@@ -185,8 +185,8 @@ public partial class ResourcesLogsEdit : ChromelessWindow
                         foreach (var pv in grid.EnumChildrenOfType(typeof(PropertyViewItem)))
                         {
                             var item = pv as PropertyViewItem;
-                            var item2 = ((PropertyViewItem)pv).Header as PropertyItem;
-                            if (item2 != null && item2 == nextProperty)
+                            var headerItem = ((PropertyViewItem)pv).Header as PropertyItem;
+                            if (headerItem != null && headerItem == nextProperty)
                             {
                                 grid.SelectedPropertyItem = nextProperty;
                                 item.IsExpanded = true;

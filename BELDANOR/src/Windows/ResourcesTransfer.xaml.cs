@@ -115,13 +115,13 @@ namespace BELDANOR.Windows
                     try
                     {
                         // Version prüfen
-                        var oo = SqlService.Version(database);
+                        var version = SqlService.Version(database);
                         // Only version "3" is accepted. Any other value shows the error and
                         // returns from the whole handler, so the remaining selected files are not
                         // processed and the grid selection is kept.
-                        if (oo != "3")
+                        if (version != "3")
                         {
-                            CustomMessageBox.Show(LanguageConverter.ConvertInCode("Message.Error"), LanguageConverter.ConvertInCode("Message.DatabaseVersionInvalid") + "\n" + "Version: " + oo + "\n" + database, MessageBoxButton.OK, MessageBoxStyle.Error);
+                            CustomMessageBox.Show(LanguageConverter.ConvertInCode("Message.Error"), LanguageConverter.ConvertInCode("Message.DatabaseVersionInvalid") + "\n" + "Version: " + version + "\n" + database, MessageBoxButton.OK, MessageBoxStyle.Error);
                             Mouse.OverrideCursor = null;
                             return;
                         }
@@ -199,19 +199,19 @@ namespace BELDANOR.Windows
                             // elements; once Sql10Delete runs, those elements can no longer be
                             // found.
                             List<SqlItem10> items = new List<SqlItem10>();
-                            List<SqlItem10> elms1 = SqlService.Sql10Read(database, "sheets");
-                            List<Guid> guids1 = new List<Guid>();
+                            List<SqlItem10> oldItems = SqlService.Sql10Read(database, "sheets");
+                            List<Guid> oldGuids = new List<Guid>();
 
                             // erst alle Elemente der Blätter löschen
                             // sonst sind Leichen in der DB
-                            foreach (SqlItem10 item in elms1)
+                            foreach (SqlItem10 item in oldItems)
                             {
                                 // X00 must hold a GUID string; a malformed value throws and sends
                                 // this file to the catch block.
-                                guids1.Add(new Guid(item.X00));
+                                oldGuids.Add(new Guid(item.X00));
                             }
 
-                            foreach (Guid guid in guids1)
+                            foreach (Guid guid in oldGuids)
                             {
                                 // This runs per old target sheet, so target sheets that no longer
                                 // exist in the source also lose their elements, not just the ones
@@ -236,15 +236,15 @@ namespace BELDANOR.Windows
                             }
 
                             // Elemente Blätter
-                            List<SqlElement> erro = new List<SqlElement>();
+                            List<SqlElement> elements = new List<SqlElement>();
                             foreach (Guid guid in guids)
                             {
                                 // Elements are collected for every source sheet and written in one
                                 // batch afterwards; a sheet with no elements adds nothing.
-                                erro.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_sheet"));
+                                elements.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_sheet"));
                             }
 
-                            SqlService.SqlDrawingInsertAll(database, "elements_sheet", erro);
+                            SqlService.SqlDrawingInsertAll(database, "elements_sheet", elements);
                         }
 
                         // evaluations
@@ -255,17 +255,17 @@ namespace BELDANOR.Windows
                             // This follows the same order as the sheets block: read the target's
                             // evaluations, delete their elements, then replace the rows and copy
                             // the source elements.
-                            List<SqlItem10> elms1 = SqlService.Sql10Read(database, "evaluations");
-                            List<Guid> guids1 = new List<Guid>();
+                            List<SqlItem10> oldItems = SqlService.Sql10Read(database, "evaluations");
+                            List<Guid> oldGuids = new List<Guid>();
 
                             // erst alle Elemente der Auswertungen löschen
                             // sonst sind Leichen in der DB
-                            foreach (SqlItem10 item in elms1)
+                            foreach (SqlItem10 item in oldItems)
                             {
-                                guids1.Add(new Guid(item.X00));
+                                oldGuids.Add(new Guid(item.X00));
                             }
 
-                            foreach (Guid guid in guids1)
+                            foreach (Guid guid in oldGuids)
                             {
                                 // These deletes are keyed by the target's old evaluation GUIDs,
                                 // for the same reason as with sheets.
@@ -288,13 +288,13 @@ namespace BELDANOR.Windows
                             }
 
                             // Elemente Auswertungen
-                            List<SqlElement> erro = new List<SqlElement>();
+                            List<SqlElement> elements = new List<SqlElement>();
                             foreach (Guid guid in guids)
                             {
-                                erro.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_evaluation"));
+                                elements.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_evaluation"));
                             }
 
-                            SqlService.SqlDrawingInsertAll(database, "elements_evaluation", erro);
+                            SqlService.SqlDrawingInsertAll(database, "elements_evaluation", elements);
                         }
 
                         // dpcoms

@@ -75,18 +75,18 @@ namespace BELDANOR.Windows
         /// </summary>
         private void PropertyGrid_AutoGeneratingPropertyGridItem(object sender, AutoGeneratingPropertyGridItemEventArgs e)
         {
-            string s1 = "";
+            string suffix = "";
 
             if (sender is PropertyGrid g)
             {
                 if (g.SelectedObject is xComponent x)
                 {
-                    s1 = $"({x.GetDisplayText()})";
+                    suffix = $"({x.GetDisplayText()})";
                 }
             }
 
             e.Category = LanguageConverter.ConvertCategory(e.Category);
-            e.DisplayName = LanguageConverter.ConvertDisplay(e.DisplayName, s1);
+            e.DisplayName = LanguageConverter.ConvertDisplay(e.DisplayName, suffix);
 
         }
 
