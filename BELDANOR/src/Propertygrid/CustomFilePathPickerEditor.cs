@@ -44,11 +44,11 @@ namespace BELDANOR.Propertygrid
                 return;
             }
             textBox.IsEnabled = false;
-            Binding textBinding2 = new Binding("Value");
-            textBinding2.Source = info;
-            textBinding2.ValidatesOnExceptions = true;
-            textBinding2.ValidatesOnDataErrors = true;
-            BindingOperations.SetBinding(textBox, TextBox.TextProperty, textBinding2);
+            Binding readOnlyBinding = new Binding("Value");
+            readOnlyBinding.Source = info;
+            readOnlyBinding.ValidatesOnExceptions = true;
+            readOnlyBinding.ValidatesOnDataErrors = true;
+            BindingOperations.SetBinding(textBox, TextBox.TextProperty, readOnlyBinding);
         }
 
         /// <summary>

@@ -47,11 +47,11 @@ namespace BELDANOR.Propertygrid
             // A read-only property gets the default mode and a disabled text box. The Open button
             // stays enabled.
             textBox.IsEnabled = false;
-            Binding textBinding2 = new Binding("Value");
-            textBinding2.Source = info;
-            textBinding2.ValidatesOnExceptions = true;
-            textBinding2.ValidatesOnDataErrors = true;
-            BindingOperations.SetBinding(textBox, TextBox.TextProperty, textBinding2);
+            Binding readOnlyBinding = new Binding("Value");
+            readOnlyBinding.Source = info;
+            readOnlyBinding.ValidatesOnExceptions = true;
+            readOnlyBinding.ValidatesOnDataErrors = true;
+            BindingOperations.SetBinding(textBox, TextBox.TextProperty, readOnlyBinding);
         }
 
         /// <summary>

@@ -46,11 +46,11 @@ namespace BELDANOR.Propertygrid
                 return;
             }
             textBox.IsEnabled = false;
-            Binding textBinding2 = new Binding("Value");
-            textBinding2.Source = info;
-            textBinding2.ValidatesOnExceptions = true;
-            textBinding2.ValidatesOnDataErrors = true;
-            System.Windows.Data.BindingOperations.SetBinding(textBox, System.Windows.Controls.TextBox.TextProperty, textBinding2);
+            Binding readOnlyBinding = new Binding("Value");
+            readOnlyBinding.Source = info;
+            readOnlyBinding.ValidatesOnExceptions = true;
+            readOnlyBinding.ValidatesOnDataErrors = true;
+            System.Windows.Data.BindingOperations.SetBinding(textBox, System.Windows.Controls.TextBox.TextProperty, readOnlyBinding);
         }
 
         public object Create(PropertyInfo propertyInfo)
@@ -141,9 +141,9 @@ namespace BELDANOR.Propertygrid
                         // The PDF branch writes to an empty path and then reads that same path
                         // back.
                         doc.SaveToFile("", 0, 0, Spire.Pdf.FileFormat.SVG);  // Save as SVG first
-                        var emfBytes = File.ReadAllBytes("");
-                        var ms2 = new MemoryStream(emfBytes).ToArray();
-                        textBox.Text = Convert.ToBase64String(ms2);
+                        var svgBytes = File.ReadAllBytes("");
+                        var svgData = new MemoryStream(svgBytes).ToArray();
+                        textBox.Text = Convert.ToBase64String(svgData);
                     }
                 }
                 catch (Exception ex)
