@@ -29,12 +29,12 @@ namespace BELDANOR.Drawing
         /// </summary>
         public Rect GetBounds()
         {
-            double num = this.Points.Min(p => p.X);
-            double num2 = this.Points.Min(p => p.Y);
-            double num3 = this.Points.Max(p => p.X);
-            double num4 = this.Points.Max(p => p.Y);
-            Point topLeft = new Point(num, num2);
-            Point bottomRight = new Point(num3, num4);
+            double minX = this.Points.Min(p => p.X);
+            double minY = this.Points.Min(p => p.Y);
+            double maxX = this.Points.Max(p => p.X);
+            double maxY = this.Points.Max(p => p.Y);
+            Point topLeft = new Point(minX, minY);
+            Point bottomRight = new Point(maxX, maxY);
             return new Rect(topLeft, bottomRight);
         }
     }

@@ -287,10 +287,10 @@ namespace BELDANOR.Drawing.Elements
                 this.MovePoints = new List<MovePoint>();
                 for (int i = 0; i < Points.Count; i++)
                 {
-                    var a = new MovePoint(this.Designer, this, Coloring, true, Points[i], false);
-                    this.MovePoints.Add(a);
-                    a.MovePoint_Add();
-                    a.PropertyChanged += MovePoints_Changed;
+                    var movePoint = new MovePoint(this.Designer, this, Coloring, true, Points[i], false);
+                    this.MovePoints.Add(movePoint);
+                    movePoint.MovePoint_Add();
+                    movePoint.PropertyChanged += MovePoints_Changed;
                 }
             }
         }
