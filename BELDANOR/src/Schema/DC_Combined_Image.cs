@@ -78,8 +78,8 @@ namespace BELDANOR.Schema
                 this.IsLocked = _xElement.Attribute("IsLocked").Value == "TRUE" ? true : false;
                 this.Name = _xElement.Attribute("Name").Value;
                 this.Description = _xElement.Attribute("Description").Value;
-                this.Geometry_Opacity = Double.Parse((string)_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
-                this.Geometry_Opacity = Double.Parse((string)_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
+                this.Geometry_Opacity = Double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
+                this.Geometry_Opacity = Double.Parse(_xElement.Attribute("Opacity").Value, CultureInfo.InvariantCulture);
                 this.Geometry_Rotation = Double.Parse(_xElement.Attribute("Rotation").Value, CultureInfo.InvariantCulture);
                 this.Geometry_ScaleX = Double.Parse(_xElement.Attribute("ScaleX").Value, CultureInfo.InvariantCulture);
                 this.Geometry_ScaleY = Double.Parse(_xElement.Attribute("ScaleY").Value, CultureInfo.InvariantCulture);

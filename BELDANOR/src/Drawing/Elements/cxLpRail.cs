@@ -110,7 +110,7 @@ public class cxLpRail : ICombine
         {
             // Because the points are already absolute, the transform only adds transforms from the
             // visual's ancestors up to the board.
-            var transform = ((System.Windows.Media.Visual)Visual).TransformToAncestor(Designer.CanvasBoard);
+            var transform = Visual.TransformToAncestor(Designer.CanvasBoard);
             rail.Points.Add(transform.Transform(p));
         }
         return rail;

@@ -930,7 +930,7 @@ public class xLpComponent : INotifyPropertyChanged, ISelect, IElement, ILoopComb
         // Every tendency in the cache must implement ITextOrientations or this cast throws. If no
         // TorLoopDefault has this name, nothing is updated and all layers keep their previous
         // state.
-        var txtDefault = Cache.G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => ((References.ITextOrientations)x).Name == loopDefaultTextOrientation) as References.TorLoopDefault;
+        var txtDefault = Cache.G_CacheResources.G.xItemResourceTextOrientations.Tendencies.FirstOrDefault(x => x.Name == loopDefaultTextOrientation) as References.TorLoopDefault;
 
         if (txtDefault != null)
         {

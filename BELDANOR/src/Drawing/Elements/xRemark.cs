@@ -186,26 +186,26 @@ namespace BELDANOR.Drawing.Elements
                 fill = (Brush)new BrushConverter().ConvertFrom("#40FF8B00");
                 geometry = Geometry.Parse("M 39.53125 7 C 37.8125 7 37.027344 8.1875 37.027344 9.53125 L 37.027344 23 C 37.027344 23.550781 36.582031 24 36.027344 24 C 35.476563 24 35 23.550781 35 23 L 35 4.480469 C 35.019531 3.269531 34.273438 2 32.519531 2 C 30.769531 2 30.015625 3.363281 30.015625 4.507813 L 30.015625 22.011719 C 30.015625 22.566406 29.566406 23.011719 29.015625 23.011719 C 28.464844 23.011719 28 22.566406 28 22.015625 C 28 22.015625 28 22.011719 28 22.011719 L 28 2.507813 C 28 1.496094 27.21875 0 25.511719 0 C 23.800781 0 23.003906 1.496094 23.003906 2.507813 L 23.003906 23 C 23.003906 23.550781 22.554688 24 22.003906 24 C 21.453125 24 21 23.550781 21 23 L 21 6.546875 C 21 4.710938 19.503906 4.042969 18.496094 4.042969 C 17.53125 4.042969 16 4.691406 16 6.433594 L 16 32.296875 C 15.960938 32.320313 15.914063 32.328125 15.867188 32.34375 L 15.863281 32.296875 L 10.863281 26.296875 C 9.5625 24.898438 7.363281 24.898438 5.964844 26.296875 C 4.5625 27.597656 4.5625 29.796875 5.964844 31.199219 L 6.074219 31.34375 C 6.109375 31.4375 6.144531 31.53125 6.210938 31.613281 L 14.730469 42.558594 L 17.460938 46.097656 L 17.457031 46.0625 L 17.808594 46.515625 C 17.8125 46.515625 17.8125 46.515625 17.816406 46.519531 C 19.378906 48.589844 21.746094 49.820313 24.367188 49.96875 C 24.492188 49.980469 24.628906 49.988281 24.769531 49.992188 C 24.8125 49.992188 24.855469 50 24.898438 50 C 24.902344 50 24.90625 49.996094 24.914063 49.996094 C 24.941406 49.996094 24.96875 50 25 50 L 33 50 C 37.425781 50 42 46.632813 42 41 C 42 41 42 10.957031 42 9.582031 C 42 8.207031 41.253906 7 39.53125 7 Z");
             }
-            ((Shape)pathText).StrokeThickness = 1;
-            ((Shape)pathText).StrokeLineJoin = PenLineJoin.Round;
-            ((Shape)pathText).Stroke = color;
-            ((Shape)pathText).Fill = fill;
+            pathText.StrokeThickness = 1;
+            pathText.StrokeLineJoin = PenLineJoin.Round;
+            pathText.Stroke = color;
+            pathText.Fill = fill;
 
-            ((Shape)path).Stroke = System.Windows.Media.Brushes.Transparent;
-            ((Shape)path).StrokeThickness = 1;
-            ((FrameworkElement)path).Height = 10;
-            ((FrameworkElement)path).Width = 10;
-            ((Shape)path).Stretch = Stretch.Uniform;
-            ((FrameworkElement)path).HorizontalAlignment = HorizontalAlignment.Left;
-            ((FrameworkElement)path).VerticalAlignment = VerticalAlignment.Top;
-            ((FrameworkElement)path).Margin = new Thickness(-7, -7, 0, 0);
-            ((Shape)path).Fill = color;
+            path.Stroke = System.Windows.Media.Brushes.Transparent;
+            path.StrokeThickness = 1;
+            path.Height = 10;
+            path.Width = 10;
+            path.Stretch = Stretch.Uniform;
+            path.HorizontalAlignment = HorizontalAlignment.Left;
+            path.VerticalAlignment = VerticalAlignment.Top;
+            path.Margin = new Thickness(-7, -7, 0, 0);
+            path.Fill = color;
             // The icon is a 10 by 10 uniformly stretched path pinned top-left with a margin of -7.
             // It overhangs the box corner by 7 units and reaches 3 units inside it.
             path.Data = geometry;
-            ((UIElement)path).Visibility = Visibility.Visible;
+            path.Visibility = Visibility.Visible;
 
-            ((Panel)grid).Children.Add((UIElement)pathText);
+            grid.Children.Add(pathText);
 
             // Children are added in the order outline, text, icon. Later Grid children draw on
             // top, so the icon stays above the text.
@@ -244,41 +244,41 @@ namespace BELDANOR.Drawing.Elements
                     textBlock.TextWrapping = TextWrapping.NoWrap;
                 }
 
-                ((UIElement)textBlock).IsHitTestVisible = false;
+                textBlock.IsHitTestVisible = false;
                 textBlock.FontSize = 8;
                 textBlock.Foreground = color;
                 textBlock.FontWeight = FontWeights.Bold;
                 textBlock.FontFamily = new FontFamily("Consolas");
-                ((FrameworkElement)textBlock).VerticalAlignment = VerticalAlignment.Center;
-                ((FrameworkElement)textBlock).HorizontalAlignment = HorizontalAlignment.Center;
-                ((FrameworkElement)textBlock).Margin = new Thickness(1);
-                textBlock.Background = (Brush)Brushes.Transparent;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.Margin = new Thickness(1);
+                textBlock.Background = Brushes.Transparent;
 
                 // A Viewbox measures its child with unlimited space, so the inner grid gets an
                 // explicit box width and height to give the TextBlock a width to wrap against.
                 // Stretch None keeps the 8-point font from being scaled to the box.
                 containerTextBlock.Stretch = Stretch.None;
-                ((UIElement)containerTextBlock).Opacity = 1;
-                ((FrameworkElement)containerTextBlock).Height = height;
-                ((FrameworkElement)containerTextBlock).Width = width;
-                ((FrameworkElement)containerTextBlock).Margin = new Thickness(0, 0, 0, 0);
+                containerTextBlock.Opacity = 1;
+                containerTextBlock.Height = height;
+                containerTextBlock.Width = width;
+                containerTextBlock.Margin = new Thickness(0, 0, 0, 0);
 
-                ((FrameworkElement)containerGrid).Height = height;
-                ((FrameworkElement)containerGrid).Width = width;
+                containerGrid.Height = height;
+                containerGrid.Width = width;
 
-                ((Panel)containerGrid).Children.Add((UIElement)textBlock);
+                containerGrid.Children.Add(textBlock);
 
-                ((Decorator)containerTextBlock).Child = (UIElement)containerGrid;
-                ((Panel)grid).Children.Add((UIElement)containerTextBlock);
+                containerTextBlock.Child = containerGrid;
+                grid.Children.Add(containerTextBlock);
             }
-            ((Panel)grid).Children.Add((UIElement)path);
+            grid.Children.Add(path);
 
-            Canvas.SetLeft((UIElement)grid, positionX);
-            Canvas.SetTop((UIElement)grid, positionY);
+            Canvas.SetLeft(grid, positionX);
+            Canvas.SetTop(grid, positionY);
             // Every call builds a new element tree and replaces Visual. Earlier trees are not
             // reused.
-            Visual = (UIElement)grid;
-            ((DependencyObject)Visual).SetValue(VirtualizingPanel.IsVirtualizingProperty, (object)true);
+            Visual = grid;
+            Visual.SetValue(VirtualizingPanel.IsVirtualizingProperty, true);
         }
 
         #endregion
