@@ -363,8 +363,7 @@ namespace BELDANOR.Schema
             {
                 if (Input==null) { return new DoubleCollection() { 0, 0 }; }
                 if (Input == "0") { return new DoubleCollection() { 0, 0 }; }                
-                DoubleCollection _Double = DoubleCollection.Parse(Input);                
-                return _Double;
+                return DoubleCollection.Parse(Input);
             }
             catch
             {

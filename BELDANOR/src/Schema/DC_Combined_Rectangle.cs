@@ -304,8 +304,7 @@ namespace BELDANOR.Schema
                     tSource.Add(0.0);
                     tSource.Add(0.0);
 
-                    var tDoubleCollection = new DoubleCollection(tSource);
-                    return tDoubleCollection;
+                    return new DoubleCollection(tSource);
                 }
                 else if (Input == "0")
                 {
@@ -313,13 +312,11 @@ namespace BELDANOR.Schema
                     tSource.Add(0.0);
                     tSource.Add(0.0);
 
-                    var tDoubleCollection = new DoubleCollection(tSource);
-                    return tDoubleCollection;
+                    return new DoubleCollection(tSource);
                 }
                 else
                 {
-                    var tDoubleCollection = DoubleCollection.Parse(Input);
-                    return tDoubleCollection;
+                    return DoubleCollection.Parse(Input);
                 }
             }
             catch
@@ -328,8 +325,7 @@ namespace BELDANOR.Schema
                 tSource.Add(0.0);
                 tSource.Add(0.0);
 
-                var tDoubleCollection = new DoubleCollection(tSource);
-                return tDoubleCollection;
+                return new DoubleCollection(tSource);
             }
         }
     }

@@ -193,8 +193,7 @@ namespace BELDANOR.Drawing.Elements
             double top = points.Min(p => p.Y);
             double right = points.Max(p => p.X);
             double bottom = points.Max(p => p.Y);
-            Rect rect = new Rect(new Point(left, top), new Point(right, bottom));
-            return rect;
+            return new Rect(new Point(left, top), new Point(right, bottom));
         }
         #endregion
 

@@ -208,20 +208,17 @@ namespace BELDANOR.Drawing.Elements
 
         public System.Windows.Shapes.Path GetPath()
         {
-            System.Windows.Shapes.Path path = BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
-            return path;
+            return BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
         }
 
         public System.Windows.Shapes.Path GetMouse()
         {
-            System.Windows.Shapes.Path path = BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
-            return path;
+            return BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
         }
 
         public System.Windows.Shapes.Path GetHost()
         {
-            System.Windows.Shapes.Path path = BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
-            return path;
+            return BELDANOR.Helper.ElementCreator.GetRectangle(points[0], points[1], 0, 0);
         }
 
         public Rect GetBounds()

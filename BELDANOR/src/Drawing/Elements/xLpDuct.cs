@@ -158,9 +158,8 @@ namespace BELDANOR.Drawing.Elements
             double minY = this.points.Min(p => p.Y);
             double maxX = this.points.Max(p => p.X);
             double maxY = this.points.Max(p => p.Y);
-            var r = new System.Windows.Rect(new System.Windows.Point(minX, minY),
+            return new System.Windows.Rect(new System.Windows.Point(minX, minY),
                                        new System.Windows.Point(maxX, maxY));
-            return r;
         }
 
         public XElement GetXml()

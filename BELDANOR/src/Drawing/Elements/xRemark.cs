@@ -375,9 +375,7 @@ namespace BELDANOR.Drawing.Elements
             if (pdfPadding100 < 1) { pdfPadding100 = 10; }
             if (pdfPadding100Y < 1) { pdfPadding100Y = 10; }
 
-            System.Drawing.RectangleF rectangle = new System.Drawing.RectangleF(left - 5, bottom - 5, pdfPadding100, pdfPadding100Y);
-
-            return rectangle;
+            return new System.Drawing.RectangleF(left - 5, bottom - 5, pdfPadding100, pdfPadding100Y);
         }
 
         #endregion
