@@ -63,8 +63,8 @@ namespace BELDANOR.Schema
                 Points = new ObservableCollection<Point>();
                 foreach (XElement n0 in _xElement.Elements("Point"))
                 {
-                    string[] _ = n0.Value.Split(';');
-                    Points.Add(new Point(double.Parse(_[0]) +_OffsetX, double.Parse(_[1]) + _OffsetY));
+                    string[] coordinates = n0.Value.Split(';');
+                    Points.Add(new Point(double.Parse(coordinates[0]) +_OffsetX, double.Parse(coordinates[1]) + _OffsetY));
                 }
                 // These attributes are all required. A missing or unparsable one throws into the
                 // catch below. In that case the element is left partly built, and it is not added
