@@ -1,5 +1,5 @@
 // Stand-in for netDxf (not served here): BELDANOR's files (Helper/ExcelHelper.cs,
-// Project/ProjectDatabase.Excel.cs, Project/ProjectDatabase.3.cs) import these namespaces but
+// Project/ProjectDatabase.Excel.cs, Project/ProjectDatabase.ExcelInterfaceArticleLists.cs) import these namespaces but
 // call no netDxf class, so only the namespaces exist; each needs one type.
 namespace netDxf { internal static class NamespacePlaceholder { } }
 namespace netDxf.Entities { internal static class NamespacePlaceholder { } }

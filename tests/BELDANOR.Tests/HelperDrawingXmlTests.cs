@@ -1,6 +1,5 @@
 // The stored drawings' short XML (Helper/XmlDrawingSerializerHelper) read back into rows by
-// Helper/XmlDrawingDeserializeHelper, as cxCombine and the loop references load their parts. In a
-// file of its own: it needs Sql/SqlElement in the build, the tests in HelperTests.cs do not.
+// Helper/XmlDrawingDeserializeHelper, as cxCombine and the loop references load their parts.
 using System.Xml.Linq;
 using BELDANOR.Enums;
 using BELDANOR.Helper;

@@ -11,7 +11,7 @@ namespace BELDANOR.Tests
     /// <summary>
     /// The QUAVOLIA export (.rrxp) as far as it runs here. ExportingQUAVOLIA itself does not:
     /// already its constructor loads RefComponent, which holds a WPF Point (WindowsBase), and
-    /// AddElements/AddPage build Points and brushes; MainWindow.14 (the flattening and the calls)
+    /// AddElements/AddPage build Points and brushes; MainWindow.QuavoliaSave (the flattening and the calls)
     /// is a window. On the reading side UpdateDatabase2's UpdateSqlElements packs every owner
     /// through GetShortXmlFromSql, which holds a Point, so UpdateProjectVersion1To3Database
     /// swallows the failure for any file with owners. What runs: the rows in the form the export

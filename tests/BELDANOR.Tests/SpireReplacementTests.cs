@@ -1,4 +1,4 @@
-// Tests of BELDANOR's own Excel import (Classes/IF_FUNCTIONLIST.24.cs) running on the Spire.Xls
+// Tests of BELDANOR's own Excel import (Classes/IF_FUNCTIONLIST.Import2005.cs) running on the Spire.Xls
 // replacement (stubs/Spire.Xls, on ClosedXML). The workbooks are written with ClosedXML as a
 // user's file would be; the reading goes through the program's code. And a formula as
 // Windows/TextEdit hands it to the org.matheval replacement (stubs/org.matheval, on NCalc).

@@ -200,7 +200,7 @@ namespace BELDANOR.Project
 
         private void Resource_Parameters_Load()
         {
-            // "parameters": X00..X33 are the title block of the export (MainWindow.18), the
+            // "parameters": X00..X33 are the title block of the export (MainWindow.QuavoliaData), the
             // switches of the project follow from X34 on.
             SqlItem99 row = SqlService.Sql99Read(G_CacheProject.G.Database, "parameters").FirstOrDefault();
             if (row == null) { return; }
