@@ -23,8 +23,8 @@ public interface IItemProjectTree
     public string Name { get; set; }
     public ObservableCollection<IItemProjectTree> Children { get; set; }
     /// <summary>
-    /// Implementations return a new node with "(copy)" appended to string fields, but Children are
-    /// not carried over, so a copied subtree arrives empty.
+    /// Implementations return a new node with "(copy)" appended to string fields (not to XML
+    /// content), but Children are not carried over, so a copied subtree arrives empty.
     /// </summary>
     public IItemProjectTree Copy();
     /// <summary>
@@ -525,14 +525,14 @@ public class ItemProjectTreeXml : INotifyPropertyChanged, IItemProjectTree
         var rtn = new ItemProjectTreeXml
         {
             Name = $"{Name}(copy)",
-            Content = $"{Content}(copy)"
+            Content = Content
         };
         return rtn;
     }
 
     /// <summary>
-    /// Parses Content on every call and throws XmlException if it is empty or malformed; after Copy
-    /// the appended "(copy)" text makes Content invalid XML.
+    /// Parses Content on every call and throws XmlException if it is empty or malformed; Copy keeps
+    /// Content unchanged so a copy stays valid XML.
     /// </summary>
     public XElement Xml()
     {
