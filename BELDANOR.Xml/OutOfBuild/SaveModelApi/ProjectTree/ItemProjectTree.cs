@@ -24,7 +24,7 @@ public interface IItemProjectTree
     public ObservableCollection<IItemProjectTree> Children { get; set; }
     /// <summary>
     /// Implementations return a new node with "(copy)" appended to string fields (not to XML
-    /// content), but Children are not carried over, so a copied subtree arrives empty.
+    /// content or points), but Children are not carried over, so a copied subtree arrives empty.
     /// </summary>
     public IItemProjectTree Copy();
     /// <summary>
@@ -110,8 +110,8 @@ public class ItemProjectTreeDefault : INotifyPropertyChanged, IItemProjectTree
 }
 
 /// <summary>
-/// Line node; Points holds text, and Copy appends "(copy)" to it, so a copied Points string no
-/// longer parses with PointSerializer.
+/// Line node; Points holds text in PointSerializer form, and Copy keeps it unchanged so a copied
+/// Points string still parses.
 /// </summary>
 public class ItemProjectTreeLine : INotifyPropertyChanged, IItemProjectTree
 {
@@ -124,7 +124,7 @@ public class ItemProjectTreeLine : INotifyPropertyChanged, IItemProjectTree
         var rtn = new ItemProjectTreeLine
         {
             Name = $"{Name}(copy)",
-            Points = $"{Points}(copy)"
+            Points = Points
         };
         return rtn;
     }
