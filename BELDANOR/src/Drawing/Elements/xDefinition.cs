@@ -101,11 +101,11 @@ namespace BELDANOR.Drawing.Elements
                 Grid.Children.Add(CanvasLoopPaint);
                 CanvasLoopPaint.Children.Add(TextBlockLoopPaint);
             }
-            // Order matters here. UpdateDefinitionStyle refills description, and
-            // UpdateTextOrientation then copies description into the paint label. Swapping these
-            // two calls would show the previous description.
-            UpdateVisual();
+            // Order matters here. UpdateDefinitionStyle refills thickness and stroke, which
+            // UpdateVisual draws with, and description, which UpdateTextOrientation then copies
+            // into the paint label. Running it later would draw the previous values.
             UpdateDefinitionStyle();
+            UpdateVisual();
             UpdateTextOrientation();
             // positionering
             Canvas.SetLeft(Grid, points[0].X);

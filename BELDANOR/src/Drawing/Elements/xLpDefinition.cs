@@ -99,11 +99,11 @@ namespace BELDANOR.Drawing.Elements
                 CanvasLoopPaint.Children.Add(TextBlockLoopPaint);
             }
 
-            UpdateVisual();
-
-            // UpdateDefinitionStyle must run before UpdateTextOrientation, because it sets
-            // description, which the paint label then shows.
+            // UpdateDefinitionStyle must run before UpdateVisual and UpdateTextOrientation,
+            // because it sets thickness, which the path is drawn with, and description, which the
+            // paint label then shows.
             UpdateDefinitionStyle();
+            UpdateVisual();
             UpdateTextOrientation();
 
             #region Translation
