@@ -31,8 +31,8 @@ namespace BELDANOR.Schema
         PathGeometry Geometry_Path;
         bool IsLocked;
         double Geometry_Opacity;
-        string Name;
-        string Description;
+        string Name = "";
+        string Description = "";
 
         Viewbox _Viewbox = new Viewbox();
         ContentPresenter _Presenter = new ContentPresenter();
@@ -61,6 +61,17 @@ namespace BELDANOR.Schema
             try
             {
                 Points = new ObservableCollection<Point>();
+                DCC_Ellipse = new ObservableCollection<DC_Combined_Ellipse>();
+                DCC_Rectangle = new ObservableCollection<DC_Combined_Rectangle>();
+                DCC_Path = new ObservableCollection<DC_Combined_Path>();
+                DCC_Image = new ObservableCollection<DC_Combined_Image>();
+                DCC_SVG = new ObservableCollection<DC_Combined_SVG>();
+                DCC_Label = new ObservableCollection<DC_Combined_Label>();
+                DCC_Line = new ObservableCollection<DC_Combined_Line>();
+                DCC_Textbox = new ObservableCollection<DC_Combined_Textbox>();
+                DCC_Polyline = new ObservableCollection<DC_Combined_Polyline>();
+                DCC_Combined = new ObservableCollection<DC_Combined_Combined>();
+                DCC_Edge = new ObservableCollection<DC_Combined_Edge>();
                 foreach (XElement n0 in _xElement.Elements("Point"))
                 {
                     string[] coordinates = n0.Value.Split(';');
@@ -68,7 +79,8 @@ namespace BELDANOR.Schema
                 }
                 // These attributes are all required. A missing or unparsable one throws into the
                 // catch below. In that case the element is left partly built, and it is not added
-                // to the parent canvas if the throw happens before that step.
+                // to the parent canvas if the throw happens before that step; its name, description
+                // and child lists are already set, so XSave still works.
                 ID = new Guid(_xElement.Attribute("ID").Value);
                 Group_ID = new Guid(_xElement.Attribute("Group_ID").Value);
                 // Only the exact text "TRUE" marks the element as locked. Any other value means
@@ -90,18 +102,6 @@ namespace BELDANOR.Schema
                 Panel.SetZIndex(this, int.Parse(_xElement.Attribute("Z").Value));
                 Geometry_Z = Panel.GetZIndex(this);
 
-
-                DCC_Ellipse = new ObservableCollection<DC_Combined_Ellipse>();
-                DCC_Rectangle = new ObservableCollection<DC_Combined_Rectangle>();
-                DCC_Path = new ObservableCollection<DC_Combined_Path>();
-                DCC_Image = new ObservableCollection<DC_Combined_Image>();
-                DCC_SVG = new ObservableCollection<DC_Combined_SVG>();
-                DCC_Label = new ObservableCollection<DC_Combined_Label>();
-                DCC_Line = new ObservableCollection<DC_Combined_Line>();
-                DCC_Textbox = new ObservableCollection<DC_Combined_Textbox>();
-                DCC_Polyline = new ObservableCollection<DC_Combined_Polyline>();
-                DCC_Combined = new ObservableCollection<DC_Combined_Combined>();
-                DCC_Edge = new ObservableCollection<DC_Combined_Edge>();
 
                 // Children are built with zero offset on the inner canvas. Their coordinates stay
                 // local to this element. Only this element's own points receive the caller's
