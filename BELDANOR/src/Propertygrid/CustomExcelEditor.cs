@@ -186,9 +186,8 @@ namespace BELDANOR.Propertygrid
             if (openFileDialog.ShowDialog() == true)
             {
                 string filePath = openFileDialog.FileName;
-                // The value is cleared only once a file is chosen, so cancelling keeps it; an
-                // unsupported file still leaves the property empty.
-                propertyItem.Value = "";
+                // The value is replaced only once the file is read and its format known, so
+                // cancelling or an unsupported file keeps it.
                 try
                 {
                     byte[] fileBytes = File.ReadAllBytes(filePath);
@@ -223,7 +222,7 @@ namespace BELDANOR.Propertygrid
                             base64String = base64String + "(DOCX)";
                             break;
                         // Files from the "All Files" filter with any other extension end here,
-                        // leaving the property empty.
+                        // leaving the property as it was.
                         default:
                             MessageBox.Show("Unsupported file format.");
                             return;

@@ -115,9 +115,8 @@ namespace BELDANOR.Propertygrid
             if (result == true)
             {
                 string filePath = openFileDialog.FileName;
-                // The value is cleared once a file is chosen, so cancelling import keeps the
-                // existing value.
-                propertyItem.Value = "";
+                // The value is replaced only once the file is read and its format known, so
+                // cancelling import or an unsupported file keeps the existing value.
 
                 try
                 {
@@ -136,8 +135,8 @@ namespace BELDANOR.Propertygrid
                         case ".docx":
                             base64 += "(DOCX)";
                             break;
-                        // On an unsupported extension the method returns before SetTextBoxDisplay,
-                        // so the display is not refreshed even though the value was cleared.
+                        // On an unsupported extension the method returns before SetTextBoxDisplay;
+                        // the value is unchanged, so the display needs no refresh.
                         default:
                             MessageBox.Show("Unsupported file format.");
                             return;
