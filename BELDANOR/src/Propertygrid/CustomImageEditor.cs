@@ -118,9 +118,8 @@ namespace BELDANOR.Propertygrid
             if (dialog.ShowDialog() == true)
             {
                 string filePath = dialog.FileName;
-                // The property is cleared only once a file is chosen, so cancelling keeps the
-                // previous file; an unsupported extension still leaves it empty.
-                propertyItem.Value = "";
+                // The property is replaced only once the file is read and its extension known, so
+                // cancelling or an unsupported extension keeps the previous file.
 
                 try
                 {

@@ -108,8 +108,8 @@ namespace BELDANOR.Propertygrid
             if (openFileDialog.ShowDialog() == true)
             {
                 string selectedFilePath = openFileDialog.FileName;
-                // Emptied only once a file is chosen, so cancelling the dialog keeps the property.
-                propertyItem.Value = "";
+                // Replaced only once the file is read and known to be a PDF, so cancelling the
+                // dialog or an unsupported file keeps the property.
 
                 try
                 {
