@@ -138,10 +138,12 @@ namespace BELDANOR.Propertygrid
                         Spire.Pdf.PdfDocument doc = new Spire.Pdf.PdfDocument();
                         doc.LoadFromFile(open.FileName);
                         MemoryStream ms = new MemoryStream();
-                        // The PDF branch writes to an empty path and then reads that same path
-                        // back.
-                        doc.SaveToFile("", 0, 0, Spire.Pdf.FileFormat.SVG);  // Save as SVG first
-                        var svgBytes = File.ReadAllBytes("");
+                        // The first page is written as SVG to a temporary file, read back and
+                        // the file removed.
+                        string svgPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".svg");
+                        doc.SaveToFile(svgPath, 0, 0, Spire.Pdf.FileFormat.SVG);  // Save as SVG first
+                        var svgBytes = File.ReadAllBytes(svgPath);
+                        File.Delete(svgPath);
                         var svgData = new MemoryStream(svgBytes).ToArray();
                         textBox.Text = Convert.ToBase64String(svgData);
                     }
