@@ -202,21 +202,11 @@ namespace BELDANOR.Windows
                             List<SqlItem10> oldItems = SqlService.Sql10Read(database, "sheets");
                             List<Guid> oldGuids = new List<Guid>();
 
-                            // erst alle Elemente der Blätter löschen
-                            // sonst sind Leichen in der DB
                             foreach (SqlItem10 item in oldItems)
                             {
                                 // X00 must hold a GUID string; a malformed value throws and sends
                                 // this file to the catch block.
                                 oldGuids.Add(new Guid(item.X00));
-                            }
-
-                            foreach (Guid guid in oldGuids)
-                            {
-                                // This runs per old target sheet, so target sheets that no longer
-                                // exist in the source also lose their elements, not just the ones
-                                // being overwritten.
-                                SqlService.SqlDrawingDeleteAll(guid, database, "elements_sheet");
                             }
 
                             // Elemente
@@ -244,6 +234,18 @@ namespace BELDANOR.Windows
                                 elements.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_sheet"));
                             }
 
+                            // erst alle Elemente der Blätter löschen
+                            // sonst sind Leichen in der DB
+                            // The deletes come after the source elements are read, so a target
+                            // that is the open project itself keeps its elements.
+                            foreach (Guid guid in oldGuids)
+                            {
+                                // This runs per old target sheet, so target sheets that no longer
+                                // exist in the source also lose their elements, not just the ones
+                                // being overwritten.
+                                SqlService.SqlDrawingDeleteAll(guid, database, "elements_sheet");
+                            }
+
                             SqlService.SqlDrawingInsertAll(database, "elements_sheet", elements);
                         }
 
@@ -253,23 +255,14 @@ namespace BELDANOR.Windows
                         {
                             List<SqlItem10> items = new List<SqlItem10>();
                             // This follows the same order as the sheets block: read the target's
-                            // evaluations, delete their elements, then replace the rows and copy
-                            // the source elements.
+                            // evaluations, replace the rows, read the source elements, then delete
+                            // the old elements and copy the source ones.
                             List<SqlItem10> oldItems = SqlService.Sql10Read(database, "evaluations");
                             List<Guid> oldGuids = new List<Guid>();
 
-                            // erst alle Elemente der Auswertungen löschen
-                            // sonst sind Leichen in der DB
                             foreach (SqlItem10 item in oldItems)
                             {
                                 oldGuids.Add(new Guid(item.X00));
-                            }
-
-                            foreach (Guid guid in oldGuids)
-                            {
-                                // These deletes are keyed by the target's old evaluation GUIDs,
-                                // for the same reason as with sheets.
-                                SqlService.SqlDrawingDeleteAll(guid, database, "elements_evaluation");
                             }
 
 
@@ -292,6 +285,15 @@ namespace BELDANOR.Windows
                             foreach (Guid guid in guids)
                             {
                                 elements.AddRange(SqlService.SqlDrawingReadElements(guid, G_CacheProject.G.Database, "elements_evaluation"));
+                            }
+
+                            // erst alle Elemente der Auswertungen löschen
+                            // sonst sind Leichen in der DB
+                            foreach (Guid guid in oldGuids)
+                            {
+                                // These deletes are keyed by the target's old evaluation GUIDs,
+                                // for the same reason as with sheets.
+                                SqlService.SqlDrawingDeleteAll(guid, database, "elements_evaluation");
                             }
 
                             SqlService.SqlDrawingInsertAll(database, "elements_evaluation", elements);
