@@ -82,7 +82,7 @@ namespace BELDANOR.Windows
             try
             {
                 // Share1 must hold Base64 of GZip data; a null, empty or malformed value throws
-                // and is swallowed below, so the editor just opens empty.
+                // and is caught below.
                 using (MemoryStream zipStream = new MemoryStream(Convert.FromBase64String(share.Share1)))
                 {
                     // Açılan verinin içeriğini tutmak için bir MemoryStream oluştur
@@ -103,7 +103,13 @@ namespace BELDANOR.Windows
                 }
 
             }
-            catch { }
+            catch
+            {
+                // Stored text that is not compressed Base64 is shown as plain text, so closing
+                // saves it back instead of an empty document.
+                if (!string.IsNullOrEmpty(share.Share1))
+                    richTextBoxAdv.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(share.Share1)), FormatType.Txt);
+            }
         }
     }
 }
