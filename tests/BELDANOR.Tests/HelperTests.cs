@@ -46,17 +46,21 @@ namespace BELDANOR.Tests
         /// <summary>
         /// A shell link as Windows writes it: 0x4C header (flags at 0x14), item-ID list, link info
         /// with the local base path, then the description string (UTF-16, counted in characters).
+        /// Without <paramref name="idList"/> the link info follows the header directly.
         /// </summary>
-        private static string WriteLnk(string target, string comment)
+        private static string WriteLnk(string target, string comment, bool idList = true)
         {
             string path = Path.Combine(Directory.CreateTempSubdirectory("lnk").FullName, "Plugin.lnk");
             using var writer = new BinaryWriter(File.Create(path));
             writer.Write(0x4C);
             writer.Write(new byte[0x10]);
-            writer.Write(1u | 2u | 4u); // HasLinkTargetIDList | HasLinkInfo | HasName
+            writer.Write((idList ? 1u : 0u) | 2u | 4u); // HasLinkTargetIDList | HasLinkInfo | HasName
             writer.Write(new byte[0x4C - 0x18]);
-            writer.Write((ushort)6);
-            writer.Write(new byte[6]);
+            if (idList)
+            {
+                writer.Write((ushort)6);
+                writer.Write(new byte[6]);
+            }
             byte[] targetBytes = Encoding.UTF8.GetBytes(target);
             writer.Write(0x1C + targetBytes.Length + 2); // LinkInfoSize
             writer.Write(0x1C);                          // LinkInfoHeaderSize
@@ -83,6 +87,15 @@ namespace BELDANOR.Tests
             Assert.Equal("Tool {Export}{--silent}{ignored}", comment);
             Assert.Equal(("Export", "--silent"), PluginHelper.ParseTwoBracedValues(comment));
             Assert.Equal(("only", string.Empty), PluginHelper.ParseTwoBracedValues("{only}"));
+        }
+
+        [Fact]
+        public void PluginLink_WithoutItemIdList_GivesTargetAndComment()
+        {
+            string lnk = WriteLnk(@"C:\Plugins\Tool.exe", "Tool {Export}", idList: false);
+
+            Assert.Equal(@"C:\Plugins\Tool.exe", PluginHelper.GetLnkTargetPath(lnk));
+            Assert.Equal("Tool {Export}", PluginHelper.GetLnkComment(lnk));
         }
     }
 }

@@ -18,10 +18,10 @@ namespace BELDANOR.Helper
             {
                 fileStream.Seek(0x14, SeekOrigin.Begin);
                 uint flags = reader.ReadUInt32();
+                fileStream.Seek(0x4C, SeekOrigin.Begin);
 
                 if ((flags & 1) == 1)
                 {
-                    fileStream.Seek(0x4C, SeekOrigin.Begin);
                     ushort skip = reader.ReadUInt16();
                     fileStream.Seek(skip, SeekOrigin.Current);
                 }
@@ -52,10 +52,10 @@ namespace BELDANOR.Helper
                 fileStream.Seek(0x14, SeekOrigin.Begin);
 
                 uint flags = reader.ReadUInt32();
+                fileStream.Seek(0x4C, SeekOrigin.Begin);
 
                 if ((flags & 1) == 1)
                 {
-                    fileStream.Seek(0x4C, SeekOrigin.Begin);
                     ushort skip = reader.ReadUInt16();
                     fileStream.Seek(skip, SeekOrigin.Current);
                 }
