@@ -397,7 +397,22 @@ namespace BELDANOR
             G_DockingLayoutCache.G.Bottom_90 = new DockingPositionValues();
             G_DockingLayoutCache.G.Right_90 = new DockingPositionValues();
             G_DockingLayoutCache.G.Left_90 = new DockingPositionValues();
+            // Hidden is built in code, not read from the file. It uses tiny font sizes and
+            // transparent colours for every text kind. It is set before the file is read, so a
+            // missing file or section cannot leave it at the defaults.
             G_DockingLayoutCache.G.Hidden = new DockingPositionValues();
+            G_DockingLayoutCache.G.Hidden.Key_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.Key_Color = Colors.Transparent;
+            G_DockingLayoutCache.G.Hidden.Function_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.Function_Color = Colors.Transparent;
+            G_DockingLayoutCache.G.Hidden.TechnicalSpecification_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.TechnicalSpecification_Color = Colors.Transparent;
+            G_DockingLayoutCache.G.Hidden.Engraved_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.Engraved_Color = Colors.Transparent;
+            G_DockingLayoutCache.G.Hidden.Installation_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.Installation_Color = Colors.Transparent;
+            G_DockingLayoutCache.G.Hidden.LRS_FontSize = 0.1;
+            G_DockingLayoutCache.G.Hidden.LRS_Color = Colors.Transparent;
 
             try
             {
@@ -439,24 +454,6 @@ namespace BELDANOR
                     G_DockingLayoutCache.G.Bottom_90 = new DockingPositionValues(e);
                 foreach (var e in xml_today.Element("Right_90").Elements("PositionValues"))
                     G_DockingLayoutCache.G.Right_90 = new DockingPositionValues(e);
-
-
-                // Hidden is rebuilt in code, not read from the file. It uses tiny font sizes and
-                // transparent colours for every text kind. It is only reached if all the file
-                // sections loaded without error.
-                G_DockingLayoutCache.G.Hidden = new DockingPositionValues();
-                G_DockingLayoutCache.G.Hidden.Key_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.Key_Color = Colors.Transparent;
-                G_DockingLayoutCache.G.Hidden.Function_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.Function_Color = Colors.Transparent;
-                G_DockingLayoutCache.G.Hidden.TechnicalSpecification_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.TechnicalSpecification_Color = Colors.Transparent;
-                G_DockingLayoutCache.G.Hidden.Engraved_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.Engraved_Color = Colors.Transparent;
-                G_DockingLayoutCache.G.Hidden.Installation_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.Installation_Color = Colors.Transparent;
-                G_DockingLayoutCache.G.Hidden.LRS_FontSize = 0.1;
-                G_DockingLayoutCache.G.Hidden.LRS_Color = Colors.Transparent;
 
             }
             catch { }
