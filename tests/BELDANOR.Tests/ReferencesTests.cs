@@ -47,6 +47,16 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
+        public void KeyIndex_InputPageCopiesTheProjectDescription()
+        {
+            var index = new RefKeyIndex();
+            index.InputPage(new PageReference { ProjectDescription = "Neubau", PropertyDescription = "Campus Nord" });
+
+            Assert.Equal("Neubau", index.PageProjectDescription);
+            Assert.Equal("Campus Nord", index.PagePropertyDescription);
+        }
+
+        [Fact]
         public void KeyGenerator_PercentLoopKeyDropsItsSeparator_UnknownPartsAndKinds()
         {
             var keys = UseKeys();
