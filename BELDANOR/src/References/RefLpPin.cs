@@ -117,6 +117,31 @@ public class RefLpPin : RefLoop, INotifyPropertyChanged
         Sequence = sql.Sequence;
     }
 
+    /// <summary>
+    /// The pin as an "x.lpn" element of its combined loop (RefLpModul.GetSqlElement packs these
+    /// into Pins), in the slot layout InputSqlElement reads back.
+    /// </summary>
+    public SqlElement GetLppElement()
+    {
+        return new SqlElement
+        {
+            Type = xType.xLpPin,
+            Pid = Pid,
+            Uid = Uid.ToString(),
+            Points = PointSerializer.Serialize(new List<Point> { LoopLocation }),
+            X16 = LoopPins,
+            X17 = LoopKey,
+            X18 = LoopCounter,
+            X19 = LoopPotential,
+            X20 = LoopName,
+            X25 = LoopMark,
+            X27 = LoopHelper.SerializeDisplays(LoopProcessing),
+            X28 = LoopOrder,
+            X30 = LoopPinTextOrientation,
+            X33 = LoopHelper.SerializeStyle(LoopLook)
+        };
+    }
+
     public void UpdateGenerated()
     {
         RefKeyIndex index = new();

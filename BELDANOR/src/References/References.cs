@@ -323,6 +323,13 @@ namespace BELDANOR.References
             sql.X46 = LoopSymbol;
             sql.X47 = LoopMark;
 
+            // All pins go under one "x.lpn" root in their short element form, compressed like the
+            // ports below.
+            XElement xml_pin = new XElement("x.lpn");
+            foreach (RefLpPin pin in LoopPins)
+                xml_pin.Add(XmlDrawingSerializerHelper.GetShortXElementCombine(pin.GetLppElement()));
+            sql.Pins = CompressionHelper.XElementToCompressedBase64(xml_pin);
+
             // All ports go under one "x.lpp" root in their short element form, then the whole tree
             // is compressed to Base64.
             XElement xml_port = new XElement("x.lpp");
@@ -850,6 +857,12 @@ namespace BELDANOR.References
 
             sql.X46 = LoopSymbol;
             sql.X47 = LoopMark;
+
+            // Pins are packed as in RefLpModul.GetSqlElement, under one "x.lpn" root.
+            XElement xml_pin = new XElement("x.lpn");
+            foreach (RefLpPin pin in LoopPins)
+                xml_pin.Add(XmlDrawingSerializerHelper.GetShortXElementCombine(pin.GetLppElement()));
+            sql.Pins = CompressionHelper.XElementToCompressedBase64(xml_pin);
 
             return sql;
         }
