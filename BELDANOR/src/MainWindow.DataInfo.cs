@@ -56,13 +56,13 @@ namespace BELDANOR
   {
     /// <summary>
     /// Builds the report data for one panel node and its child pages. A null node returns an empty
-    /// ExcelASP. If any step throws, the catch below ends the build and the object is returned
-    /// holding only the modules and components added before the failure.
+    /// ExcelASP. If any step throws, the catch below resets the cursor and passes the exception
+    /// on, so no partly built object is returned.
     /// </summary>
     private ExcelASP GetDataInfo(TreeNodeProject _nodeASP)
     {
-      // The wait cursor is set before any work starts. The catch sits inside the null check, so
-      // the reset at the end of the method is still reached when a step throws.
+      // The wait cursor is set before any work starts. It is reset at the end of the method, or
+      // in the catch when a step throws.
       Mouse.OverrideCursor = Cursors.Wait;
 
       ExcelASP _aspdata = new ExcelASP();
@@ -1209,14 +1209,12 @@ namespace BELDANOR
           }
 
         }
-        catch (Exception){}
+        catch (Exception){ Mouse.OverrideCursor = null; throw; }
       }
 
-      // The cursor is reset on both the null path and the exception path.
       Mouse.OverrideCursor = null;
 
-      // The object returned may be partly filled, as described above. Callers get an empty object
-      // rather than null when the node is null.
+      // Callers get an empty object rather than null when the node is null.
       return _aspdata;
     }
   }
