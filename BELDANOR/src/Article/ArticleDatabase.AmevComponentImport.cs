@@ -132,6 +132,7 @@ public partial class ArticleDatabase : Page, IDropTarget
                         else if (child.Contains("BGP_")) child = "BGP";
                         
                         var children = new AmevAggregate();
+                        children.UUID = worksheet.Range[$"B{row + i}"]?.DisplayedText ?? string.Empty;
                         children.Template = worksheet.Range[$"F{row + i}"]?.DisplayedText ?? string.Empty;
                         children.TemplateName = worksheet.Range[$"I{row + i}"]?.DisplayedText ?? string.Empty;
                         children.ObjectDatapoint = child;
