@@ -214,18 +214,18 @@ namespace BELDANOR.Project
 
                     if (rIndex < state.Rows.Count)
                     {
-                        // The final data row is written into the last box of the column and marked
-                        // with "bld" = "2", and box i is blanked.
+                        // Box i is blanked, then the final data row is written into the last box of
+                        // the column (which may be box i itself) and marked with "bld" = "2".
                         bool isLastRow = (rIndex == state.Rows.Count - 1);
                         var val = typeof(T).GetProperty(mapping.Key)?.GetValue(state.Rows[rIndex])?.ToString() ?? "";
 
                         if (isLastRow)
                         {
                             var last = tbList[tbList.Count - 1];
-                            SetAttribute<T>(last, "lkv", "");
-                            SetAttribute<T>(last, "txt", val);
                             SetAttribute<T>(tbList[i], "lkv", "");
                             SetAttribute<T>(tbList[i], "txt", "");
+                            SetAttribute<T>(last, "lkv", "");
+                            SetAttribute<T>(last, "txt", val);
                             SetAttribute<T>(last, "bld", "2");
                             flagOne = true;
                         }
