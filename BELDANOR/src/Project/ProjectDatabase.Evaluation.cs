@@ -212,11 +212,11 @@ namespace BELDANOR.Project
                             if (isTotalLastRow)
                             {
                                 var lastTotalTb = sqlTextBoxesForProp[sqlTextBoxesForProp.Count - 1];
-                                SetTextBoxPropertyValue(lastTotalTb, "lkv", "");
-                                SetTextBoxPropertyValue(lastTotalTb, "txt", val);
-
                                 SetTextBoxPropertyValue(sqlTextBoxesForProp[i], "lkv", "");
                                 SetTextBoxPropertyValue(sqlTextBoxesForProp[i], "txt", "");
+
+                                SetTextBoxPropertyValue(lastTotalTb, "lkv", "");
+                                SetTextBoxPropertyValue(lastTotalTb, "txt", val);
                                 hasPropagatedTotalLast = true;
                             }
                             else
