@@ -107,5 +107,20 @@ namespace BELDANOR.Tests
             var key = System.Xml.Linq.XElement.Parse(Assert.Single(SqlService.Sql10Read(db, "textorientations")).X02).Element("key");
             Assert.Equal(["1", "TopLeft", "12.5"], new[] { "vis", "dok", "siz" }.Select(a => key.Attribute(a).Value));
         }
+
+        [Fact]
+        public void VdiRead_2005BWWorkbookWithoutItsSheet_FailsInsteadOfGivingAnEmptyList()
+        {
+            // The "vdi" step's read of BA-Fl.xlsx whose FL2005BW sheet was renamed.
+            string path = Path.ChangeExtension(db, ".xlsx");
+            using (var wb = new ClosedXML.Excel.XLWorkbook())
+            {
+                wb.AddWorksheet("Renamed").Cell("A6").Value = "Pumpe";
+                wb.SaveAs(path);
+            }
+
+            try { Assert.ThrowsAny<Exception>(() => BELDANOR.Classes.IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005BW(path)); }
+            finally { File.Delete(path); }
+        }
     }
 }

@@ -12,8 +12,7 @@ namespace BELDANOR.Classes
     {
         /// <summary>
         /// Returns the records in sheet order, one per row with a non-empty column A. Any exception
-        /// ends the read, and the records collected so far are still returned. If the sheet cannot
-        /// be read at all, the list is empty.
+        /// ends the read and is passed on to the caller.
         /// </summary>
         public static List<Functionlist05BWReference> Get_QUAVOLIA_Data_2005BW(string path)
         {
@@ -29,8 +28,7 @@ namespace BELDANOR.Classes
                 // instead of their current values.
                 wo.CalculateAllValue();
                 // The sheet is picked by name, so renaming it in the workbook breaks the read. Any
-                // error that follows is caught below, and the method returns whatever has been
-                // read up to that point.
+                // error that follows is passed on to the caller by the catch below.
                 Spire.Xls.Worksheet worksheet = wo.Worksheets["FL2005BW"];
 
                 // Offset from the first data row. The row being read is always startrow + count,
@@ -395,9 +393,9 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
-            // The list is returned both after a normal stop and after a caught exception. Callers
-            // cannot tell a complete read from one cut short by an error.
+            // The list is returned only after a normal stop; an error reaches the caller instead.
             return functionlist05BWReferences;
         }
     }

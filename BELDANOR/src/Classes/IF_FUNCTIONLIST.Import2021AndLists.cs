@@ -57,13 +57,11 @@ namespace BELDANOR.Classes
         /// </summary>
         public static List<Functionlist21Reference> Get_QUAVOLIA_Data_2021(string path)
         {
-            // The list is created before the try block, so it can still be returned when loading
-            // fails partway.
             var datanow = new List<Functionlist21Reference>();
             try
             {
-                // The workbook is loaded from the path as given. A missing or unreadable file ends
-                // up in the catch below, not with the caller.
+                // The workbook is loaded from the path as given. A missing or unreadable file is
+                // passed on to the caller by the catch below.
                 Workbook wb = new Workbook();
                 wb.LoadFromFile(path);
                 // Every formula is evaluated before any cell is read, so DisplayedText gives
@@ -71,8 +69,7 @@ namespace BELDANOR.Classes
                 // this call after the reads would change what is imported.
                 wb.CalculateAllValue();
                 // The sheet is looked up by the fixed name FL2021. If it is not found, or the file
-                // cannot be loaded, the failure is caught below and the method returns whatever
-                // was gathered, which can be an empty list.
+                // cannot be loaded, the failure is passed on to the caller by the catch below.
                 Worksheet sheet = wb.Worksheets["FL2021"];
                
                 int j = 0;
@@ -305,7 +302,7 @@ namespace BELDANOR.Classes
 
             }
             catch (System.Exception) { 
-
+                throw;
             }
             return datanow;
         }
