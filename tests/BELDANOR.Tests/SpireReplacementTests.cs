@@ -44,7 +44,7 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
-        public void Import2005_WorkbookWithoutTheSheet_GivesEmptyListInsteadOfThrowing()
+        public void Import2005_WorkbookWithoutTheSheet_FailsInsteadOfGivingAnEmptyList()
         {
             string path = NewPath(".xlsx");
             using (var wb = new XLWorkbook())
@@ -53,7 +53,7 @@ namespace BELDANOR.Tests
                 wb.SaveAs(path);
             }
 
-            Assert.Empty(IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path));
+            Assert.ThrowsAny<Exception>(() => IF_FUNCTIONLIST.Get_QUAVOLIA_Data_2005(path));
         }
 
         [Fact]

@@ -11,16 +11,14 @@ namespace BELDANOR.Classes
     {
         /// <summary>
         /// This method reads the 2005-style function list from the given workbook path and returns
-        /// one entry for each row that has a name in column A, starting at row 6. It never throws:
-        /// any error ends reading and returns the entries read so far.
+        /// one entry for each row that has a name in column A, starting at row 6. Any error ends
+        /// reading and is passed on to the caller.
         /// </summary>
         public static List<QUAVOLIA.References.Functionlist05Reference> Get_QUAVOLIA_Data_2005(string path)
         {
             List<QUAVOLIA.References.Functionlist05Reference> functionlists = new List<QUAVOLIA.References.Functionlist05Reference>();
-            // Every failure lands in the empty catch below, including a missing file, an
-            // unreadable workbook or a missing sheet. The caller gets back whatever rows were read
-            // before the error, which may be none, and cannot tell a failure apart from a short
-            // list.
+            // Every failure, including a missing file, an unreadable workbook or a missing sheet,
+            // is passed on to the caller by the catch below.
             try
             {
                 XLS.Workbook workbook = new();
@@ -29,7 +27,7 @@ namespace BELDANOR.Classes
                 // results rather than stale or empty cached values for formula cells.
                 workbook.CalculateAllValue();
                 // The sheet is looked up by the fixed name "FL2005". If the workbook has no such
-                // sheet, the first cell access throws, and the catch below returns an empty list.
+                // sheet, the first cell access throws, and the catch below passes it on.
                 XLS.Worksheet worksheet = workbook.Worksheets["FL2005"];
                 XLS.Core.Spreadsheet.XlsRange cell;
                 int row = 0;
@@ -444,9 +442,9 @@ namespace BELDANOR.Classes
             }
             catch (Exception)
             {
+                throw;
             }
-            // The list is never null. It is empty when nothing was read or when loading failed
-            // before the first row.
+            // The list is never null. It is empty when nothing was read.
             return functionlists;
         }
     }
