@@ -45,7 +45,8 @@ namespace BELDANOR.Tests
 
         /// <summary>
         /// A shell link as Windows writes it: 0x4C header (flags at 0x14), item-ID list, link info
-        /// with the local base path, then the description string (UTF-16, counted in characters).
+        /// with the local base path (in the ANSI code page, here Windows-1252), then the description
+        /// string (UTF-16, counted in characters).
         /// Without <paramref name="idList"/> the link info follows the header directly.
         /// </summary>
         private static string WriteLnk(string target, string comment, bool idList = true)
@@ -61,7 +62,7 @@ namespace BELDANOR.Tests
                 writer.Write((ushort)6);
                 writer.Write(new byte[6]);
             }
-            byte[] targetBytes = Encoding.UTF8.GetBytes(target);
+            byte[] targetBytes = CodePagesEncodingProvider.Instance.GetEncoding(1252).GetBytes(target);
             writer.Write(0x1C + targetBytes.Length + 2); // LinkInfoSize
             writer.Write(0x1C);                          // LinkInfoHeaderSize
             writer.Write(1);                             // VolumeIDAndLocalBasePath
@@ -96,6 +97,14 @@ namespace BELDANOR.Tests
 
             Assert.Equal(@"C:\Plugins\Tool.exe", PluginHelper.GetLnkTargetPath(lnk));
             Assert.Equal("Tool {Export}", PluginHelper.GetLnkComment(lnk));
+        }
+
+        [Fact]
+        public void PluginLink_TargetWithUmlaut_ReadsInTheAnsiCodePage()
+        {
+            string lnk = WriteLnk(@"C:\Plugins\Lüftung.exe", "Lüftung");
+
+            Assert.Equal(@"C:\Plugins\Lüftung.exe", PluginHelper.GetLnkTargetPath(lnk));
         }
     }
 }

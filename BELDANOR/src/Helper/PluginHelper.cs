@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -9,7 +10,8 @@ namespace BELDANOR.Helper
     {
         /// <summary>
         /// Reads the shell-link header flags at 0x14; bit 1 means an item-ID list follows the
-        /// 0x4C-byte header, preceded by its 16-bit size, which is skipped.
+        /// 0x4C-byte header, preceded by its 16-bit size, which is skipped. The local base path is
+        /// stored in the ANSI code page, read here as the one of the current culture.
         /// </summary>
         public static string GetLnkTargetPath(string filepath)
         {
@@ -27,7 +29,7 @@ namespace BELDANOR.Helper
                 }
 
                 // The target text length comes from the gap between two offsets read here, minus
-                // 2; it is decoded as UTF-8.
+                // 2; it is decoded in the ANSI code page of the current culture.
                 uint fileStart = reader.ReadUInt32();
                 fileStream.Seek(12, SeekOrigin.Current);
 
@@ -36,7 +38,7 @@ namespace BELDANOR.Helper
 
                 uint fileLength = fileStart - localVolOffset - 2;
                 byte[] fileBytes = reader.ReadBytes((int)fileLength);
-                return Encoding.UTF8.GetString(fileBytes, 0, fileBytes.Length);
+                return CodePagesEncodingProvider.Instance.GetEncoding(CultureInfo.CurrentCulture.TextInfo.ANSICodePage).GetString(fileBytes, 0, fileBytes.Length);
             }
         }
 
