@@ -111,7 +111,8 @@ namespace BELDANOR.Classes
                     UpdateTree_2023_04(path_project);
                 }
                 // Errors inside each step are reported there and not rethrown. A failed schema step
-                // does not stop the next schema step, but the XML step is then skipped.
+                // does not stop the next schema step, but the XML step is then skipped. A failed
+                // backup is rethrown and stops all steps that follow it.
                 if (Structure_2023_04_00)
                 { 
                     UpdateTree_Backup(path_project, " 2023.04"); // Backup
@@ -571,9 +572,10 @@ namespace BELDANOR.Classes
                     System.IO.Compression.ZipFile.CreateFromDirectory(path, path_project + "\\XBackup\\" + directoryinfo.Name + BackupName + ".zip", System.IO.Compression.CompressionLevel.Fastest, false);
                     Directory.Delete(path, true);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    XMessageBox.Show(if_languageConverter.ConvertInCode("LANG.IC.Error"), ex.ToString(), XMessageBoxType.Error);
+                    // Without a backup no step may run; UpdateTree_CheckUpDate shows the error.
+                    throw;
                 }
             }
         }
