@@ -133,6 +133,34 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
+        public void SqlService_ArticleDatabaseReplace_FailedInsertKeepsTheOldEntry()
+        {
+            string db = Db("Article.db3");
+            // An articles table of an older, narrower layout: it reads, but the insert fails.
+            string uid = Guid.NewGuid().ToString();
+            Execute(db, $"CREATE TABLE articles (uid TEXT, x02 TEXT); INSERT INTO articles VALUES ('{uid}', 'Fühler');");
+
+            Assert.ThrowsAny<SQLiteException>(() => SqlService.SqlArticleDatabaseReplace(db, new List<Guid> { new Guid(uid) },
+                new List<SqlComponent> { new SqlComponent { Type = "H", Uid = uid, X02 = "Fühler neu" } }, true));
+
+            Assert.Equal("Fühler", Assert.Single(SqlService.SqlArticleDatabaseReadArticles(db)).X02);
+        }
+
+        [Fact]
+        public void SqlService_ArticleDatabaseReplace_ReplacesTheEntriesOfTheList()
+        {
+            string db = Db("Article.db3");
+            var a = new SqlComponent { Type = "H", Uid = Guid.NewGuid().ToString(), X02 = "Fühler" };
+            var b = new SqlComponent { Type = "H", Uid = Guid.NewGuid().ToString(), X02 = "Ventil" };
+            SqlService.SqlArticleDatabaseInsert(db, new List<SqlComponent> { a, b });
+
+            SqlService.SqlArticleDatabaseReplace(db, new List<Guid> { new Guid(a.Uid) },
+                new List<SqlComponent> { new SqlComponent { Type = "H", Uid = a.Uid, X02 = "Fühler neu" } }, true);
+
+            Assert.Equal(new[] { "Ventil", "Fühler neu" }, SqlService.SqlArticleDatabaseReadArticles(db).Select(x => x.X02));
+        }
+
+        [Fact]
         public void SqlService_Items_ReadBackTypesAndParents()
         {
             string db = Db();

@@ -592,11 +592,11 @@ namespace BELDANOR.Article
                         }
 
                         // Load
-                        BELDANOR.Sql.SqlService.SqlArticleDatabaseDelete(Database, articleUids, true);
                         // The delete runs before the insert so that re-imported uids replace the
-                        // existing entries and do not collide with or duplicate them. If the
-                        // insert fails after the delete, the catch only reports the error.
-                        BELDANOR.Sql.SqlService.SqlArticleDatabaseInsert(Database, components);
+                        // existing entries and do not collide with or duplicate them. Both run in
+                        // one transaction, so if the insert fails the old entries stay and the
+                        // catch reports the error.
+                        BELDANOR.Sql.SqlService.SqlArticleDatabaseReplace(Database, articleUids, components, true);
                         // The default tree node is cleared before reloading so that the reload
                         // does not stack entries on top of the old ones.
                         aItemDefault.Children.Clear();

@@ -195,6 +195,35 @@ namespace BELDANOR.Sql
             }
         }
 
+        /// <summary>
+        /// Deletes the rows whose uid is in the list and inserts the given rows in one
+        /// transaction, so an insert that fails leaves the old rows in place; vacuum compacts the
+        /// file afterwards.
+        /// </summary>
+        private static void ReplaceRows<T>(string database, string table, string columns, IEnumerable<string> uids, IEnumerable<T> rows, Func<T, string, string> extra = null, bool vacuum = false)
+        {
+            using (SQLiteConnection connection = Open(database))
+            {
+                using (var transaction = connection.BeginTransaction())
+                {
+                    Create(connection, table, columns);
+                    using (SQLiteCommand command = new SQLiteCommand("DELETE FROM " + table + " WHERE uid = @value;", connection, transaction))
+                    {
+                        foreach (string value in uids)
+                        {
+                            command.Parameters.Clear();
+                            command.Parameters.AddWithValue("@value", value);
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    InsertRows(connection, table, columns, rows, extra);
+                    transaction.Commit();
+                }
+                if (vacuum)
+                    Execute(connection, "VACUUM;");
+            }
+        }
+
         #endregion
 
         #region Components (children kept as their XML in the column "subs")
@@ -552,6 +581,15 @@ namespace BELDANOR.Sql
         public static void SqlArticleDatabaseDelete(string database, List<Guid> uids, bool vacuum = false)
         {
             DeleteRows(database, "articles", "uid", uids.Select(x => x.ToString()), vacuum);
+        }
+
+        /// <summary>
+        /// Replaces the articles of the uid list by the given ones in one transaction, so a failed
+        /// insert keeps the old entries; vacuum compacts the file afterwards.
+        /// </summary>
+        public static void SqlArticleDatabaseReplace(string database, List<Guid> uids, List<SqlComponent> articles, bool vacuum = false)
+        {
+            ReplaceRows(database, "articles", ComponentColumns + ", subs", uids.Select(x => x.ToString()), articles, (c, column) => column == "subs" ? SubsOf(c) : null, vacuum);
         }
 
         public static void SqlArticleDatabaseClear(string database)
