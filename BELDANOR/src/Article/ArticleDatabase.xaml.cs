@@ -361,11 +361,10 @@ namespace BELDANOR.Article
 				uids = Get_ArticleUids(articles);
 				if (articles.Count > 0)
 				{
-					// Existing rows for these Uids are deleted before inserting, so saving acts as
-					// replace; nothing is written while the database is locked or the list is
-					// empty.
-					SqlService.SqlArticleDatabaseDelete(Database, uids);
-					SqlService.SqlArticleDatabaseInsert(Database, articles);
+					// Existing rows for these Uids are deleted before inserting, in one
+					// transaction, so saving acts as replace; nothing is written while the
+					// database is locked or the list is empty.
+					SqlService.SqlArticleDatabaseReplace(Database, uids, articles);
 				}
 			}
 		}
@@ -378,8 +377,7 @@ namespace BELDANOR.Article
 				uids = Get_ArticleUids(articles);
 				if (articles.Count > 0)
 				{
-					SqlService.SqlArticleDatabaseDelete(Database, uids);
-					SqlService.SqlArticleDatabaseInsert(Database, articles);
+					SqlService.SqlArticleDatabaseReplace(Database, uids, articles);
 				}
 			}
 		}
@@ -553,8 +551,7 @@ namespace BELDANOR.Article
 							{
 								sqlArticles = new List<SqlComponent>();
 								sqlArticles.Add(refArticle.GetSql());
-								SqlService.SqlArticleDatabaseDelete(Database, uids, true);
-								SqlService.SqlArticleDatabaseInsert(Database, sqlArticles);
+								SqlService.SqlArticleDatabaseReplace(Database, uids, sqlArticles, true);
 								// The tree node is updated in place and then moved, because
 								// manufacturer or group may have changed in the dialog.
 								aArticle.Reference.Update(refArticle);
