@@ -471,9 +471,9 @@ public partial class ArticleDatabase : Page, IDropTarget
                 nodesConvert = nodestotal.AsParallel().Select(i => i.GetSql()).ToList();
 
                 // The delete must run before the insert. Otherwise the fresh rows would be removed
-                // by their own IDs.
-                SqlService.SqlComponentDatabaseDelete(Database, delete, true);
-                SqlService.SqlComponentDatabaseInsert(Database, nodesConvert);
+                // by their own IDs. Both run in one transaction, so a failed insert keeps the old
+                // entries.
+                SqlService.SqlComponentDatabaseReplace(Database, delete, nodesConvert, true);
 
                 // The tree root is cleared before reloading so the loaders do not append to stale
                 // items.

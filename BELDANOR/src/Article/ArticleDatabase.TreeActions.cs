@@ -215,8 +215,7 @@ namespace BELDANOR.Article
 					Results = new List<SqlComponent>();
                     Results.Add(Ref.GetSql());
                     //
-                    SqlService.SqlComponentDatabaseDelete(Database, ExistingReference, true);
-					SqlService.SqlComponentDatabaseInsert(Database, Results);
+                    SqlService.SqlComponentDatabaseReplace(Database, ExistingReference, Results, true);
                     //
                     Reference.Reference.Update(Ref);
                     //

@@ -824,11 +824,9 @@ namespace BELDANOR.Article
                             foreach (RefComponent component in components)
                                 add_components.Add(component.GetSql());
 
-                            // Löschen
-                            SqlService.SqlComponentDatabaseDelete(Database, guidComponents, true);
-
-                            // Einfügen
-                            SqlService.SqlComponentDatabaseInsert(Database, add_components);
+                            // Delete and insert in one transaction, so a failed insert keeps the old
+                            // entries.
+                            SqlService.SqlComponentDatabaseReplace(Database, guidComponents, add_components, true);
 
                             // The default item's children are cleared before the reloads so the
                             // views are rebuilt only from the freshly written data.

@@ -424,8 +424,7 @@ namespace BELDANOR.Article
 				{
 					// Same delete-then-insert replace as for articles, skipped when locked or
 					// empty.
-					SqlService.SqlComponentDatabaseDelete(Database, uids);
-					SqlService.SqlComponentDatabaseInsert(Database, components);
+					SqlService.SqlComponentDatabaseReplace(Database, uids, components);
 				}
 			}
 		}
@@ -438,8 +437,7 @@ namespace BELDANOR.Article
 				uids = Get_ComponentUids(components);
 				if (components.Count > 0)
 				{
-					SqlService.SqlComponentDatabaseDelete(Database, uids);
-					SqlService.SqlComponentDatabaseInsert(Database, components);
+					SqlService.SqlComponentDatabaseReplace(Database, uids, components);
 				}
 			}
 		}
@@ -622,8 +620,7 @@ namespace BELDANOR.Article
 							{
 								sqlComponents = new List<SqlComponent>();
 								sqlComponents.Add(refComponent.GetSql());
-								SqlService.SqlComponentDatabaseDelete(Database, uids, true);
-								SqlService.SqlComponentDatabaseInsert(Database, sqlComponents);
+								SqlService.SqlComponentDatabaseReplace(Database, uids, sqlComponents, true);
 								aComponent.Reference.Update(refComponent);
 								Update_Component(aComponent);
 							}

@@ -614,6 +614,15 @@ namespace BELDANOR.Sql
             DeleteRows(database, "components", "uid", uids.Select(x => x.ToString()), vacuum);
         }
 
+        /// <summary>
+        /// Replaces the components of the uid list by the given ones in one transaction, so a
+        /// failed insert keeps the old entries; vacuum compacts the file afterwards.
+        /// </summary>
+        public static void SqlComponentDatabaseReplace(string database, List<Guid> uids, List<SqlComponent> components, bool vacuum = false)
+        {
+            ReplaceRows(database, "components", ComponentColumns + ", subs", uids.Select(x => x.ToString()), components, (c, column) => column == "subs" ? SubsOf(c) : null, vacuum);
+        }
+
         public static void SqlComponentDatabaseClear(string database)
         {
             DeleteRows(database, "components", null, null, true);
