@@ -400,8 +400,7 @@ namespace BELDANOR.Article
 				{
 					// Same delete-then-insert replace as for articles, skipped when locked or
 					// empty.
-					SqlService.SqlDescriptionDatabaseDelete(Database, uids);
-					SqlService.SqlDescriptionDatabaseInsert(Database, descriptions);
+					SqlService.SqlDescriptionDatabaseReplace(Database, uids, descriptions);
 				}
 			}
 		}
@@ -578,8 +577,7 @@ namespace BELDANOR.Article
 							{
 								sqlDescriptions = new List<SqlDescription>();
 								sqlDescriptions.Add(refDescription.GetSql());
-								SqlService.SqlDescriptionDatabaseDelete(Database, uids, true);
-								SqlService.SqlDescriptionDatabaseInsert(Database, sqlDescriptions);
+								SqlService.SqlDescriptionDatabaseReplace(Database, uids, sqlDescriptions, true);
 								// Unlike articles and components, the description node gets the
 								// edited reference object itself.
 								aDescription.Reference = refDescription;

@@ -648,6 +648,15 @@ namespace BELDANOR.Sql
             DeleteRows(database, "descriptions", "uid", uids.Select(x => x.ToString()), vacuum);
         }
 
+        /// <summary>
+        /// Replaces the descriptions of the uid list by the given ones in one transaction, so a
+        /// failed insert keeps the old entries; vacuum compacts the file afterwards.
+        /// </summary>
+        public static void SqlDescriptionDatabaseReplace(string database, List<Guid> uids, List<SqlDescription> descriptions, bool vacuum = false)
+        {
+            ReplaceRows(database, "descriptions", DescriptionColumns, uids.Select(x => x.ToString()), descriptions, null, vacuum);
+        }
+
         public static void SqlDescriptionDatabaseClear(string database)
         {
             DeleteRows(database, "descriptions", null, null, true);
