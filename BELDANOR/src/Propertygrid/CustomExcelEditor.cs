@@ -393,14 +393,19 @@ namespace BELDANOR.Propertygrid
                 Task officeTask = Task.Run(() =>
                 {
                     officeProcess.Start();
-                    officeProcess.WaitForExit();
+                    // Waiting in short steps lets Kill end the wait as a cancelled task, so the
+                    // catch below can stop the process.
+                    while (!officeProcess.WaitForExit(500))
+                    {
+                        cancellationTokenSource.Token.ThrowIfCancellationRequested();
+                    }
                 }, cancellationTokenSource.Token);
 
                 try
                 {
                     await officeTask;
                 }
-                catch (TaskCanceledException)
+                catch (OperationCanceledException)
                 {
                     if (!officeProcess.HasExited)
                     {
