@@ -1,6 +1,6 @@
-// Stand-in for Spire.Pdf's graphics types (Spire.Pdf is not served here): page templates drawn
-// onto other pages (handing on to PDFsharp's XPdfForm and XGraphics), unit conversion, margins,
-// layout settings, fonts and colours as the callers use them.
+// Stand-in for Spire.Pdf's graphics types (Spire.Pdf is not served here): page templates and
+// pictures drawn onto pages (handing on to PDFsharp's XPdfForm, XImage and XGraphics), unit
+// conversion, margins, layout settings, fonts and colours as the callers use them.
 using System;
 using System.Drawing;
 using System.IO;
@@ -75,6 +75,32 @@ namespace Spire.Pdf.Graphics
         public PdfRGBColor(Color color) { R = color.R; G = color.G; B = color.B; }
 
         public static implicit operator PdfRGBColor(Color color) => new PdfRGBColor(color);
+    }
+
+    /// <summary>A PNG, JPEG or BMP picture to draw onto a page.</summary>
+    public class PdfImage
+    {
+        internal XImage Image { get; }
+        private PdfImage(XImage image) { Image = image; }
+
+        public static PdfImage FromStream(Stream stream) => new PdfImage(XImage.FromStream(stream));
+
+        /// <summary>The size in points, from the pixel size and the picture's resolution.</summary>
+        public SizeF PhysicalDimension => new SizeF((float)Image.PointWidth, (float)Image.PointHeight);
+    }
+
+    /// <summary>Draws onto a page, after the content it already has.</summary>
+    public class PdfCanvas
+    {
+        private readonly PdfPageBase _page;
+        internal PdfCanvas(PdfPageBase page) { _page = page; }
+
+        /// <summary>Draws the picture at its physical size with its top-left corner at (x, y).</summary>
+        public void DrawImage(PdfImage image, float x, float y)
+        {
+            using XGraphics gfx = XGraphics.FromPdfPage(_page.Page, XGraphicsPdfPageOptions.Append);
+            gfx.DrawImage(image.Image, x, y);
+        }
     }
 
     /// <summary>A page kept as a form: drawing it puts the page's content onto another page.</summary>

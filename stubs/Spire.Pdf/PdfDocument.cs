@@ -200,6 +200,8 @@ namespace Spire.Pdf
 
         public PdfAnnotationCollection AnnotationsWidget => new PdfAnnotationCollection(this);
 
+        public PdfCanvas Canvas => new PdfCanvas(this);
+
         /// <summary>The page as a form that can be drawn onto another page.</summary>
         public PdfTemplate CreateTemplate() => new PdfTemplate(this);
     }

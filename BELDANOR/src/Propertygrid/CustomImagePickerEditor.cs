@@ -245,9 +245,15 @@ namespace BELDANOR.Propertygrid
                     }
                     else if (saveFileDialog.FilterIndex == 2) // For PDF format
                     {
-                        // The decoded bytes are written as they are. For a value that came from a
-                        // PDF these are PNG bytes, not PDF data.
-                        File.WriteAllBytes(saveFileDialog.FileName, fileData);
+                        // The stored picture is drawn at its own size onto a page of that size, so
+                        // the file is a PDF and not the picture's bytes.
+                        using (MemoryStream ms = new MemoryStream(fileData))
+                        {
+                            PdfImage pdfImage = PdfImage.FromStream(ms);
+                            Spire.Pdf.PdfDocument doc = new Spire.Pdf.PdfDocument();
+                            doc.Pages.Add(pdfImage.PhysicalDimension, new PdfMargins(0)).Canvas.DrawImage(pdfImage, 0, 0);
+                            doc.SaveToFile(saveFileDialog.FileName);
+                        }
                     }
                 }
                 catch (Exception ex)
