@@ -123,8 +123,8 @@ namespace BELDANOR.Propertygrid
             open.RestoreDirectory = true;
             if (open.ShowDialog() == true)
             {
-                // Cleared only once a file is chosen, so cancelling keeps the stored value.
-                textBox.Text = "";
+                // Replaced only once the file is read, so cancelling or a failed read keeps the
+                // stored value.
                 try
                 {
                     // This index matches the position in the filter string above, counted from 1.
@@ -151,9 +151,8 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     // Any failure, including in the PDF branch, ends here and leaves the value
-                    // empty.
+                    // as it was.
                     MessageBox.Show("Error: " + ex.Message);
-                    textBox.Text = "";
                 }
             }
             textBox.Focus();
