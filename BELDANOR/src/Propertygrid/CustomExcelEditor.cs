@@ -235,7 +235,6 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error: " + ex.Message);
-                    propertyItem.Value = "";
                 }
             }
 

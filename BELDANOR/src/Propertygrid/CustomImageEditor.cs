@@ -165,7 +165,6 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     System.Windows.MessageBox.Show("Error: " + ex.Message);
-                    propertyItem.Value = "";
                 }
             }
             SetTextBoxDisplay();

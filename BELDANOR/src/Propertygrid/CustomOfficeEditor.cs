@@ -146,7 +146,6 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error: " + ex.Message);
-                    propertyItem.Value = "";
                 }
             }
             SetTextBoxDisplay();

@@ -152,7 +152,6 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error: " + ex.Message);
-                    propertyItem.Value = "";
                 }
             }
             SetTextBoxDisplay();
