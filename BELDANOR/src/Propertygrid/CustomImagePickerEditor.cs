@@ -159,9 +159,8 @@ namespace BELDANOR.Propertygrid
             open.RestoreDirectory = true;
             if (open.ShowDialog() == true)
             {
-                // Clearing first happens only once a file has been chosen, so a cancelled dialog
-                // keeps the stored value.
-                textBox.Text = "";
+                // Replaced only once the file is read, so a cancelled dialog or a failed read keeps
+                // the stored value.
                 try
                 {
                     // FilterIndex is 1-based and follows the order of the filter string above. If
@@ -186,9 +185,6 @@ namespace BELDANOR.Propertygrid
                 catch (Exception ex)
                 {
                     MessageBox.Show("Error: " + ex.Message);
-                    // On failure the text is reset to empty, so the stored property never holds a
-                    // partial result.
-                    textBox.Text = "";
                 }
             }
             // This refreshes the preview whether the dialog was confirmed, cancelled or failed.

@@ -110,9 +110,8 @@ namespace BELDANOR.Propertygrid
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == true)
             {
-                // Cleared only once a file is chosen, so a cancelled dialog keeps the stored
-                // contents.
-                textBox.Text = "";
+                // Replaced only once the file is read, so a cancelled dialog or a failed read keeps
+                // the stored contents.
                 try
                 {
                     // The entire file is read into memory and encoded; Base64 uses 4 characters
@@ -121,10 +120,9 @@ namespace BELDANOR.Propertygrid
                 }
                 catch (Exception ex)
                 {
-                    // A read or encoding failure is shown to the user and leaves the value empty
-                    // instead of partial.
+                    // A read or encoding failure is shown to the user and leaves the value as it
+                    // was.
                     MessageBox.Show("Error: " + ex.Message);
-                    textBox.Text = "";
                 }
             }
             textBox.Focus();
