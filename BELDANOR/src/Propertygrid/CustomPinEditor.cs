@@ -144,20 +144,20 @@ namespace BELDANOR.Propertygrid
                         this.checkboxBottom.IsChecked = true;
                     if (loadString[6] == '1')
                         this.checkboxLeft.IsChecked = true;
-
-                    // Handlers are hooked after the initial state is set, so loading does not
-                    // write the value back. For any other length, including null or empty, no
-                    // handler is attached and clicks do not change the value.
-                    this.checkboxTop.Checked += Checkbox_StateChanged;
-                    this.checkboxTop.Unchecked += Checkbox_StateChanged;
-                    this.checkboxRight.Checked += Checkbox_StateChanged;
-                    this.checkboxRight.Unchecked += Checkbox_StateChanged;
-                    this.checkboxLeft.Checked += Checkbox_StateChanged;
-                    this.checkboxLeft.Unchecked += Checkbox_StateChanged;
-                    this.checkboxBottom.Checked += Checkbox_StateChanged;
-                    this.checkboxBottom.Unchecked += Checkbox_StateChanged;
                 }
             }
+
+            // Handlers are hooked after the initial state is set, so loading does not write the
+            // value back. They are hooked for every value, so a null, empty or other-length value
+            // is replaced by the first click.
+            this.checkboxTop.Checked += Checkbox_StateChanged;
+            this.checkboxTop.Unchecked += Checkbox_StateChanged;
+            this.checkboxRight.Checked += Checkbox_StateChanged;
+            this.checkboxRight.Unchecked += Checkbox_StateChanged;
+            this.checkboxLeft.Checked += Checkbox_StateChanged;
+            this.checkboxLeft.Unchecked += Checkbox_StateChanged;
+            this.checkboxBottom.Checked += Checkbox_StateChanged;
+            this.checkboxBottom.Unchecked += Checkbox_StateChanged;
         }
 
         public object Create(PropertyDescriptor propertyDescriptor)
