@@ -189,10 +189,13 @@ namespace BELDANOR
                 Share2 = "0"
             };
 
-            // The dialog edits Share through ref. Its values are used even if the dialog is closed
-            // without confirming, starting from the defaults "3" and "0".
+            // The dialog edits Share through ref, starting from the defaults "3" and "0". Nothing is
+            // numbered unless the dialog is confirmed.
             Pop_Number pop = new Pop_Number(ref Share);
-            pop.ShowDialog();
+            if (pop.ShowDialog() != true)
+            {
+                return;
+            }
 
             Mouse.OverrideCursor = Cursors.Wait;
 
