@@ -280,8 +280,8 @@ namespace BELDANOR {
 
         /// <summary>
         /// Defaults are share1 = "3" and share2 = "0", and Pop_Number can change them by ref.
-        /// Numbering runs even after the dialog is closed, and the cursor is always reset, because
-        /// errors are swallowed.
+        /// Numbering runs only when the dialog is confirmed, and the cursor is always reset,
+        /// because errors are swallowed.
         /// </summary>
         private void Docking_Projektbaum_Treeview_Context_Func_Datapoint_Number_Click(object sender, RoutedEventArgs e) {
             ClearPageCoverIndex();
@@ -289,7 +289,7 @@ namespace BELDANOR {
             _Share.Share1 = "3";
             _Share.Share2 = "0";
             Pop_Number _Pop = new Pop_Number(ref _Share);
-            _Pop.ShowDialog();
+            if (_Pop.ShowDialog() != true) { return; }
             
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             try {
