@@ -338,7 +338,10 @@ namespace BELDANOR
             };
 
             Pop_Number pop = new Pop_Number(ref Share);
-            pop.ShowDialog();
+            if (pop.ShowDialog() != true)
+            {
+                return;
+            }
 
             Mouse.OverrideCursor = Cursors.Wait;
 

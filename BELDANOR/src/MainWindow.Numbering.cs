@@ -385,7 +385,7 @@ namespace BELDANOR {
             _Share.Share1 = "3";
             _Share.Share2 = "0";
             Pop_Number _Pop = new Pop_Number(ref _Share);
-            _Pop.ShowDialog();
+            if (_Pop.ShowDialog() != true) { return; }
             
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             try {
