@@ -490,7 +490,10 @@ namespace BELDANOR
 
             // Wire numbering takes share2 as the gap between groups; it defaults to "10".
             Pop_NumberWire pop = new Pop_NumberWire(ref Share);
-            pop.ShowDialog();
+            if (pop.ShowDialog() != true)
+            {
+                return;
+            }
 
             Mouse.OverrideCursor = Cursors.Wait;
 
@@ -697,7 +700,10 @@ namespace BELDANOR
             };
 
             Pop_NumberWire pop = new Pop_NumberWire(ref Share);
-            pop.ShowDialog();
+            if (pop.ShowDialog() != true)
+            {
+                return;
+            }
 
             Mouse.OverrideCursor = Cursors.Wait;
 

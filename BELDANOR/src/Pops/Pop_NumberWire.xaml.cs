@@ -25,9 +25,14 @@ namespace BELDANOR.Pops
             Tb_Gap.Text = share.Share2;
         }
 
+        /// <summary>
+        /// Enter confirms (ShowDialog returns true); Escape or the title bar button closes without
+        /// confirming.
+        /// </summary>
         private void MetroWindow_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Enter || e.Key == Key.Escape) { Close(); }
+            if (e.Key == Key.Enter) { DialogResult = true; }
+            if (e.Key == Key.Escape) { Close(); }
         }
 
         /// <summary>
