@@ -28,13 +28,12 @@ namespace BELDANOR
         /// <summary>
         /// Builds the evaluation set for one control cabinet node: its keys, its images and R/RC
         /// values, and every module and component on the pages below it. Each datapoint is scored
-        /// in three variants. The method never throws; on a failure it returns a partly filled
-        /// result.
+        /// in three variants. On a failure it resets the cursor and passes the exception on, so no
+        /// partly filled result is returned.
         /// </summary>
         private ExcelASP GetDataEvaluation(TreeNodeProject _nodeASP)
         {
-            // The wait cursor is reset at the end. The catch below handles every exception, so
-            // that reset is reached on both paths.
+            // The wait cursor is reset at the end, or in the catch below when a step throws.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             ExcelASP excel_asp = new ExcelASP();
 
@@ -2723,12 +2722,12 @@ namespace BELDANOR
                 }
                 catch
                 {
+                    System.Windows.Input.Mouse.OverrideCursor = null;
+                    throw;
                 }
 
             }
 
-            // This runs after the catch. Any exception inside the try ends the gathering and
-            // returns the set with whatever was added before it.
             System.Windows.Input.Mouse.OverrideCursor = null;
             return excel_asp;
         }
