@@ -561,7 +561,7 @@ public partial class MainWindow : IDropTarget
 
                     ProjectOpen.Add(Child);
                 }
-                else if (Node._parent._parent.Children.Any(x => x.Function == "ASP"))
+                else if (Node._parent._parent != null && Node._parent._parent.Children.Any(x => x.Function == "ASP"))
                 {
                     ProjectOpen = new List<Classes.Project>();
 
