@@ -31,19 +31,19 @@ namespace BELDANOR.Schema
         private PathGeometry Geometry_Path;
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
-        private string Text;
+        private string Name = "";
+        private string Description = "";
+        private string Text = "";
         private double FontSize;
         private FontStyle FontStyle;
         private FontWeight FontWeight;
         private FontStretch FontStretch;
         private Color FontColor;
-        private FontFamily FontFamily;
+        private FontFamily FontFamily = new FontFamily("Arial");
         private TextAlignment FontAlign;
         private TextDecorationCustom FontDecoration;
         private TextLink FontLink;
-        private string FontLinkValue;
+        private string FontLinkValue = "";
 
 
         private Label _Label = new Label();
@@ -58,7 +58,8 @@ namespace BELDANOR.Schema
         /// Every attribute read below must be present and parse, or the empty catch ends
         /// construction early. If that happens before the Children.Add step, the label is never
         /// placed on any canvas. If it happens after, the label is placed but its geometry and text
-        /// are never built.
+        /// are never built. Its points are set first and its texts and font family have defaults,
+        /// so XSave of a half-built label still works.
         /// </summary>
         public DC_Combined_Label(SchemaCanvas _SchemaCanvas, Canvas _CanvasCombined, DC_Component _Component, XElement _xElement, double _OffsetX, double _OffsetY)
         {
