@@ -34,12 +34,12 @@ namespace BELDANOR.Schema
         private PathGeometry Geometry_Path;
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
         private double Geometry_Thickness;
         private System.Windows.Media.Color Geometry_Stroke;
         private System.Windows.Media.Color Geometry_Fill;
-        private string Geometry_Dash;
+        private string Geometry_Dash = "0";
         private PenLineCap Geometry_LineCap;
         private PenLineJoin Geometry_LineJoin;
         private bool Geometry_Closed;
@@ -85,7 +85,9 @@ namespace BELDANOR.Schema
         /// <summary>
         /// Rebuilds a polyline from a saved element, shifting every point by the offset. Rotation
         /// and scale are not stored for polylines; the fields are set here but the shown geometry
-        /// code never reads them. Any failure is swallowed, leaving a partly set up element.
+        /// code never reads them. Any failure is swallowed, leaving a partly set up element; its
+        /// points are set first and its name, description and dash have defaults, so XSave still
+        /// works.
         /// </summary>
         public DC_Combined_Polyline(Canvas _CanvasCombined, XElement _xElement, double _OffsetX, double _OffsetY)
         {
