@@ -40,7 +40,7 @@ namespace BELDANOR.Schema
         Boolean IsLocked;
         Double Geometry_Opacity;
         Color Edge_Color;
-        String Edge_Dash;
+        String Edge_Dash = "0";
         Double Edge_Thickness;
 
 

@@ -34,8 +34,8 @@ namespace BELDANOR.Schema
         Boolean IsLocked;
         Double Geometry_Opacity;
 
-        new String Name;
-        String Description;
+        new String Name = "";
+        String Description = "";
 
         Path _Path = new Path();
 
@@ -43,7 +43,7 @@ namespace BELDANOR.Schema
         Color Geometry_Stroke;
         Color Geometry_Fill;
 
-        String Geometry_Dash;
+        String Geometry_Dash = "0";
 
         PenLineCap Geometry_LineCap; //Geometriecap der Geometrie
         PenLineJoin Geometry_LineJoin;

@@ -30,12 +30,12 @@ namespace BELDANOR.Schema
         private PathGeometry Geometry_Path;
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
-        private MemoryStream Geometry_Stream;
+        private string Name = "";
+        private string Description = "";
+        private MemoryStream Geometry_Stream = new MemoryStream();
         private Stretch Geometry_Stretch;
         private BELDANOR.Enums.ImageLink Geometry_Link;
-        private string Geometry_Type;
+        private string Geometry_Type = "";
 
         // ## Element
         private Viewbox _Viewbox = new Viewbox();

@@ -37,13 +37,13 @@ namespace BELDANOR.Schema
         private PathGeometry Geometry_Path;
         private Boolean IsLocked;
         private double Geometry_Opacity;
-        private String Name;
-        private String Description;
+        private String Name = "";
+        private String Description = "";
 
         private double Geometry_Thickness;
         private Color Geometry_Stroke;
         private Color Geometry_Fill;
-        private String Geometry_Dash;
+        private String Geometry_Dash = "0";
         private PenLineCap Geometry_LineCap;
         private PenLineJoin Geometry_LineJoin;
         private LineStyle Geometry_Style;

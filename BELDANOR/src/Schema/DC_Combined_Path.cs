@@ -37,15 +37,15 @@ namespace BELDANOR.Schema
         private PathGeometry Geometry_Path;
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
         private double Geometry_Thickness;
         private System.Windows.Media.Color Geometry_Stroke;
         private System.Windows.Media.Color Geometry_Fill;
-        private string Geometry_Dash;
+        private string Geometry_Dash = "0";
         private PenLineCap Geometry_LineCap;
         private PenLineJoin Geometry_LineJoin;
-        private string Geometry_Data;
+        private string Geometry_Data = "";
         #endregion Initialize
 
         #region Start

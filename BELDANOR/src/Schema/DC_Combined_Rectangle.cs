@@ -45,14 +45,14 @@ namespace BELDANOR.Schema
         //Properties
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
 
         //Geometrieproperties Line
         private double Geometry_Thickness;
         private Color Geometry_Stroke;
         private Color Geometry_Fill;
-        private string Geometry_Dash;
+        private string Geometry_Dash = "0";
         private PenLineCap Geometry_LineCap;
         private PenLineJoin Geometry_LineJoin;
 

@@ -25,7 +25,7 @@ namespace BELDANOR.Schema
     /// </summary>
     public class DC_Combined_SVG : Grid
     {
-        private MemoryStream Geometry_Stream;
+        private MemoryStream Geometry_Stream = new MemoryStream();
         private Canvas _CanvasCombined;
         private Viewbox _Viewbox = new Viewbox();
         private SvgViewbox _SvgViewbox = new SvgViewbox();
@@ -45,8 +45,8 @@ namespace BELDANOR.Schema
         //Properties
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
 
         /// <summary>
         /// Loads the image from a saved element. The "Stream" attribute holds the SVG bytes as

@@ -38,8 +38,8 @@ namespace BELDANOR.Schema
         private System.Windows.Media.PathGeometry Geometry_Path;
         private bool IsLocked;
         private double Geometry_Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
 
         private System.Windows.Shapes.Path _PathRect = new System.Windows.Shapes.Path();
         private Viewbox _Viewbox = new Viewbox();
@@ -47,20 +47,20 @@ namespace BELDANOR.Schema
         private System.Windows.Controls.Grid _Grid = new System.Windows.Controls.Grid();
 
         // TEXT GEOMETRY
-        private string Text;
+        private string Text = "";
         private double FontSize;
         private System.Windows.FontStyle FontStyle;
         private System.Windows.FontWeight FontWeight;
         private System.Windows.FontStretch FontStretch;
         private System.Windows.Media.Color FontColor;
-        private System.Windows.Media.FontFamily FontFamily;
+        private System.Windows.Media.FontFamily FontFamily = new System.Windows.Media.FontFamily("Arial");
         private System.Windows.HorizontalAlignment FontHorizontal;
         private System.Windows.VerticalAlignment FontVertical;
         private BELDANOR.Enums.TextDecorationCustom FontDecoration;
         private System.Windows.TextWrapping FontWrapping;
 
         private double Geometry_Thickness;
-        private string Geometry_Dash;
+        private string Geometry_Dash = "0";
         private System.Windows.Media.Color Geometry_Stroke;
         private System.Windows.Media.Color Geometry_Fill;
 
@@ -68,7 +68,7 @@ namespace BELDANOR.Schema
         /// FontLinkValue is read and saved but not used to choose the shown text.
         /// </summary>
         private BELDANOR.Enums.TextLink FontLink;
-        private string FontLinkValue;
+        private string FontLinkValue = "";
 
         /// <summary>
         /// Loads a box from XML and adds it to the combined canvas. _OffsetX and _OffsetY are added
