@@ -28,20 +28,20 @@ namespace BELDANOR.Schema
         private double ScaleY;
         private int ZIndex;
         private double Opacity;
-        private string Name;
-        private string Description;
+        private string Name = "";
+        private string Description = "";
         private double Thickness;
         private Color Stroke;
         private Color Fill;
-        private string Dash;
+        private string Dash = "0";
         private PenLineCap LineCap;
         private PenLineJoin LineJoin;
-        private string Data;
+        private string Data = "";
 
         /// <summary>
         /// Any missing attribute or bad value throws and is caught silently, which leaves the
-        /// object only partly filled and skips Load_Geometry. The offsets are added to every loaded
-        /// point.
+        /// object only partly filled and skips Load_Geometry; its points are set first and its
+        /// texts have defaults, so XSave still works. The offsets are added to every loaded point.
         /// </summary>
         public DC_New_Combined_Path(Canvas _CanvasCombined, XElement _xElement, double _OffsetX, double _OffsetY)
         {
