@@ -72,6 +72,7 @@ namespace BELDANOR.Schema
                 LineJoin = (PenLineJoin)Enum.Parse(typeof(PenLineJoin), _xElement.Attribute("LineJoin").Value);
                 Dash = _xElement.Attribute("Dash").Value;
                 Data = _xElement.Attribute("Data").Value;
+                ZIndex = int.Parse(_xElement.Attribute("Z").Value);
                 Load_Geometry();
 
             }
@@ -81,8 +82,8 @@ namespace BELDANOR.Schema
             }
         }
         /// <summary>
-        /// This writes the element named "Path" with IsGroup FALSE. ZIndex is written as Z but is
-        /// never read back by the constructor. Numbers here use XAttribute's invariant formatting.
+        /// This writes the element named "Path" with IsGroup FALSE. ZIndex is written as Z, which
+        /// the constructor reads back. Numbers here use XAttribute's invariant formatting.
         /// </summary>
         public XElement XSave()
         {
