@@ -474,6 +474,21 @@ namespace BELDANOR.Schema
                         }
                     }
 
+                    if (_lastFunction == "order")
+                    {
+                        var listSelected = trashcollection.Where(x => x.Number == _lastNumber).ToList();
+                        var AllElements = schemaCanvas.Children.OfType<IDrawingElement>().ToList();
+                        foreach (var item in listSelected)
+                        {
+                            // Undoing an order change puts every element with the stored ID back
+                            // at the z-index it had when the step was recorded.
+                            foreach (var elt in AllElements.Where(x => x.ID.ToString() == item.ID).ToList())
+                            {
+                                elt.Geometry_Z = int.Parse(item.Data);
+                            }
+                        }
+                    }
+
                     //clean up the current lastnumber functions wich were undo
                     var listDone = trashcollection.Where(x => x.Number == _lastNumber).ToList();
                     foreach (var item in listDone)
