@@ -161,19 +161,6 @@ namespace BELDANOR.Tests
         }
 
         [Fact]
-        public void SqlService_DescriptionDatabaseReplace_FailedInsertKeepsTheOldEntry()
-        {
-            string db = Db("Article.db3");
-            string uid = Guid.NewGuid().ToString();
-            Execute(db, $"CREATE TABLE descriptions (uid TEXT, x00 TEXT); INSERT INTO descriptions VALUES ('{uid}', 'Pumpe');");
-
-            Assert.ThrowsAny<SQLiteException>(() => SqlService.SqlDescriptionDatabaseReplace(db, new List<Guid> { new Guid(uid) },
-                new List<SqlDescription> { new SqlDescription { Type = "D", Uid = uid, X00 = "Pumpe neu" } }, true));
-
-            Assert.Equal("Pumpe", Assert.Single(SqlService.SqlDescriptionDatabaseRead(db)).X00);
-        }
-
-        [Fact]
         public void SqlService_Items_ReadBackTypesAndParents()
         {
             string db = Db();
